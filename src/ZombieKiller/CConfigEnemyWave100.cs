@@ -1,0 +1,11 @@
+namespace ZombieKiller
+{
+    public class CConfigEnemyWave100 : CConfigEnemyWave
+    {
+        protected override void InitMapEnemyWaves()
+        {
+            GenerateBonusRoundEnemy(EEnemyType.PrisonerPro);
+            CalculateRewardsPerZombie();
+        }
+    }
+}

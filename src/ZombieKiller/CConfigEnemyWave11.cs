@@ -1,0 +1,30 @@
+using Soft.Data;
+using UnityEngine;
+
+namespace ZombieKiller
+{
+    public class CConfigEnemyWave11 : CConfigEnemyWave
+    {
+        public CConfigEnemyWave11() { }
+
+        protected override void InitMapEnemyWaves()
+        {
+            CWaveData wavedata;
+            float startTime = 0f;
+
+            //0. NormalWave
+            wavedata = new CWaveData(startTime, EWaveType.None);
+
+            wavedata.AddUnit(new CUnitData(EEnemyType.Surgery, 0, 2, 1, 0));
+            wavedata.AddUnit(new CUnitData(EEnemyType.Surgery, 4, 2, 1, 0));
+
+            wavedata.AddUnit(new CUnitData(EEnemyType.Surgery, 8, 3, 1, 0));
+            wavedata.AddUnit(new CUnitData(EEnemyType.Surgery, 12, 3, 1, 0));
+
+            wavedata.AddUnit(new CUnitData(EEnemyType.Surgery, 16, 2, 1, 0));
+            waves.Add(wavedata);
+
+            CalculateRewardsPerZombie();
+        }
+    }
+}

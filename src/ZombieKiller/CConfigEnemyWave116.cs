@@ -1,0 +1,34 @@
+using UnityEngine;
+
+namespace ZombieKiller
+{
+	public class CConfigEnemyWave116 : CConfigEnemyWave
+	{
+		public CConfigEnemyWave116()
+		{
+
+		}
+
+		protected override void InitMapEnemyWaves()
+		{
+			float delay = 0;
+			CWaveData waveData;
+
+			waveData = new CWaveData(delay);
+			waveData.AddUnit(new CUnitData(EEnemyType.Scorpion, 0, 2));
+			waveData.AddUnit(new CUnitData(EEnemyType.Scorpion, 0, 3));
+			waveData.AddUnit(new CUnitData(EEnemyType.Scorpion, 4, 2));
+			waveData.AddUnit(new CUnitData(EEnemyType.Scorpion, 4, 3));
+			waves.Add(waveData);
+
+			waveData = new CWaveData(delay += 15);
+			waveData.AddUnit(new CUnitData(EEnemyType.Scorpion, 0, 1));
+			waveData.AddUnit(new CUnitData(EEnemyType.Scorpion, 0, 4));
+			waveData.AddUnit(new CUnitData(EEnemyType.Scorpion, 4, 1));
+			waveData.AddUnit(new CUnitData(EEnemyType.Scorpion, 4, 4));
+			waves.Add(waveData);
+
+			CalculateRewardsPerZombie();
+		}
+	}
+}

@@ -1,0 +1,45 @@
+using UnityEngine;
+
+namespace ZombieKiller
+{
+	public class CConfigEnemyWave147 : CConfigEnemyWave
+	{
+		public CConfigEnemyWave147(){}
+
+		protected override void InitMapEnemyWaves()
+		{
+			float t = 0f;
+			CWaveData wave = new CWaveData(t, EWaveType.None);
+			wave.AddUnit(new CUnitData(EEnemyType.Sheriff, 0f, 1));
+			wave.AddUnit(new CUnitData(EEnemyType.Sheriff, 1f, 1));
+			wave.AddUnit(new CUnitData(EEnemyType.Sheriff, 0f, 2));
+			wave.AddUnit(new CUnitData(EEnemyType.Sheriff, 1f, 2));
+			waves.Add(wave);
+
+			wave = new CWaveData(t + 18f, EWaveType.None);
+			wave.AddUnit(new CUnitData(EEnemyType.Sheriff, 0f, 1));
+			wave.AddUnit(new CUnitData(EEnemyType.Sheriff, 1f, 1));
+			wave.AddUnit(new CUnitData(EEnemyType.Sheriff, 4f, 2));
+			wave.AddUnit(new CUnitData(EEnemyType.Sheriff, 9f, 2));
+			waves.Add(wave);
+
+			wave = new CWaveData(t + 28f, EWaveType.None);
+			wave.AddUnit(new CUnitData(EEnemyType.Dog, 0f, 1));
+			wave.AddUnit(new CUnitData(EEnemyType.Dog, 0f, 2));
+			waves.Add(wave);
+
+			wave = new CWaveData(t + 42f, EWaveType.None);
+			wave.AddUnit(new CUnitData(EEnemyType.Sheriff, 0f, 1));
+			wave.AddUnit(new CUnitData(EEnemyType.Sheriff, 1f, 1));
+			wave.AddUnit(new CUnitData(EEnemyType.Sheriff, 1f, 2));
+			waves.Add(wave);
+
+			wave = new CWaveData(t + 60f, EWaveType.None);
+			wave.AddUnit(new CUnitData(EEnemyType.Dog, 0f, 1));
+			wave.AddUnit(new CUnitData(EEnemyType.Dog, 0f, 2));
+			waves.Add(wave);
+
+			CalculateRewardsPerZombie();
+		}
+	}
+}

@@ -1,0 +1,29 @@
+using UnityEngine;
+
+namespace ZombieKiller
+{
+    public class CConfigEnemyWave21 : CConfigEnemyWave
+    {
+        public CConfigEnemyWave21 () : base ()
+        {
+        }
+
+        protected override void InitMapEnemyWaves()
+        {
+			CWaveData waveData;
+			float waveTime = 0.0f;
+
+			waveData = new CWaveData(waveTime, EWaveType.None);
+			waveData.AddUnit(new CUnitData(EEnemyType.Prisoner, 0, 1,1,0));
+			waveData.AddUnit(new CUnitData(EEnemyType.Prisoner, 0, 2,1,0));
+			waves.Add(waveData);
+
+			waveData = new CWaveData(waveTime + 10.0f, EWaveType.None);
+			waveData.AddUnit(new CUnitData(EEnemyType.Prisoner, 0, 1,1,0));
+			waveData.AddUnit(new CUnitData(EEnemyType.Prisoner, 0, 2,1,0));
+			waves.Add(waveData);
+
+            CalculateRewardsPerZombie ();
+        }
+    }
+}

@@ -1,0 +1,46 @@
+using UnityEngine;
+
+namespace ZombieKiller
+{
+    public class CConfigEnemyWave25 : CConfigEnemyWave
+    {
+        public CConfigEnemyWave25 () : base ()
+        {
+        }
+
+        protected override void InitMapEnemyWaves()
+        {
+			CWaveData waveData;
+			float waveTime = 0.0f;
+
+			waveData = new CWaveData(waveTime, EWaveType.None);
+			waveData.AddUnit(new CUnitData(EEnemyType.Prisoner, 0, 0,1,0));
+			waveData.AddUnit(new CUnitData(EEnemyType.Prisoner, 1, 0,1,0));
+			waveData.AddUnit(new CUnitData(EEnemyType.Prisoner, 2, 0,1,0));
+			waveData.AddUnit(new CUnitData(EEnemyType.Prisoner, 4, 0,1,0));
+			waveData.AddUnit(new CUnitData(EEnemyType.Prisoner, 5, 0,1,0));
+			waveData.AddUnit(new CUnitData(EEnemyType.Prisoner, 6, 0,1,0));
+			waves.Add(waveData);
+
+			waveData = new CWaveData(waveTime + 10.0f, EWaveType.None);
+			waveData.AddUnit(new CUnitData(EEnemyType.Prisoner, 0, 0,1,0));
+			waveData.AddUnit(new CUnitData(EEnemyType.Prisoner, 1, 0,1,0));
+			waveData.AddUnit(new CUnitData(EEnemyType.Prisoner, 2, 0,1,0));
+			waveData.AddUnit(new CUnitData(EEnemyType.Prisoner, 4, 0,1,0));
+			waveData.AddUnit(new CUnitData(EEnemyType.Prisoner, 5, 0,1,0));
+			waveData.AddUnit(new CUnitData(EEnemyType.Prisoner, 6, 0,1,0));
+			waves.Add(waveData);
+
+			waveData = new CWaveData(waveTime + 20.0f, EWaveType.None);
+			waveData.AddUnit(new CUnitData(EEnemyType.Prisoner, 0, 0,1,0));
+			waveData.AddUnit(new CUnitData(EEnemyType.Prisoner, 1, 0,1,0));
+			waveData.AddUnit(new CUnitData(EEnemyType.Prisoner, 2, 0,1,0));
+			waveData.AddUnit(new CUnitData(EEnemyType.Prisoner, 4, 0,1,0));
+			waveData.AddUnit(new CUnitData(EEnemyType.Prisoner, 5, 0,1,0));
+			waveData.AddUnit(new CUnitData(EEnemyType.Prisoner, 6, 0,1,0));
+			waves.Add(waveData);
+
+            CalculateRewardsPerZombie ();
+        }
+    }
+}

@@ -1,0 +1,30 @@
+using UnityEngine;
+
+namespace ZombieKiller
+{
+    public class CConfigEnemyWave35 : CConfigEnemyWave
+    {
+        public CConfigEnemyWave35 () : base ()
+        {
+        }
+
+        protected override void InitMapEnemyWaves()
+        {
+			CWaveData waveData;
+			float waveTime = 0.0f;
+
+			waveData = new CWaveData(waveTime, EWaveType.None);
+			waveData.AddUnit(new CUnitData(EEnemyType.Clown, 0, 1,1,0));
+			waveData.AddUnit(new CUnitData(EEnemyType.Clown, 0, 2,1,0));
+			waves.Add(waveData);
+
+			waveData = new CWaveData(waveTime + 6.0f, EWaveType.None);
+			waveData.AddUnit(new CUnitData(EEnemyType.Soldier, 0, 1,1,0));
+			waveData.AddUnit(new CUnitData(EEnemyType.Soldier, 0, 2,1,0));
+			waves.Add(waveData);
+
+			
+            CalculateRewardsPerZombie ();
+        }
+    }
+}

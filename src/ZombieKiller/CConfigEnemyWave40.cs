@@ -1,0 +1,18 @@
+using UnityEngine;
+
+namespace ZombieKiller
+{
+    public class CConfigEnemyWave40 : CConfigEnemyWave
+    {
+        public CConfigEnemyWave40 () : base ()
+        {
+        }
+
+        protected override void InitMapEnemyWaves()
+        {
+            GenerateBonusRoundEnemy (EEnemyType.Clown);
+            
+            CalculateRewardsPerZombie ();
+        }
+    }
+}

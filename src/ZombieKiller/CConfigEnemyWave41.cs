@@ -1,0 +1,29 @@
+using UnityEngine;
+
+namespace ZombieKiller
+{
+    public class CConfigEnemyWave41 : CConfigEnemyWave
+    {
+        public CConfigEnemyWave41 () : base ()
+        {
+        }
+
+        protected override void InitMapEnemyWaves()
+        {
+			CWaveData waveData;
+			float waveTime = 0.0f;
+
+			waveData = new CWaveData(waveTime, EWaveType.None);
+			waveData.AddUnit(new CUnitData(EEnemyType.Prisoner, 0, 1,1,0));
+			waveData.AddUnit(new CUnitData(EEnemyType.Prisoner, 0, 2,1,0));
+			waveData.AddUnit(new CUnitData(EEnemyType.Prisoner, 2, 1,1,0));
+			waves.Add(waveData);
+
+			waveData = new CWaveData(waveTime + 6.0f, EWaveType.None);
+			waveData.AddUnit(new CUnitData(EEnemyType.Rat, 0, 1,1,0));
+			waves.Add(waveData);
+
+            CalculateRewardsPerZombie ();
+        }
+    }
+}

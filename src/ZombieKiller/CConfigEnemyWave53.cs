@@ -1,0 +1,29 @@
+using UnityEngine;
+
+namespace ZombieKiller
+{
+	public class CConfigEnemyWave53 : CConfigEnemyWave
+	{
+		public CConfigEnemyWave53() { }
+
+		override protected void InitMapEnemyWaves()
+		{
+			float nDelayTime = 0.0f;
+
+			// Wave 1
+			CWaveData waveData = new CWaveData(nDelayTime, EWaveType.None);
+			waveData.AddUnit(new CUnitData(EEnemyType.Bat, 0.0f, 3, 1));
+			waveData.AddUnit(new CUnitData(EEnemyType.Bat, 2.0f, 3, 1));
+			waveData.AddUnit(new CUnitData(EEnemyType.Bat, 4.0f, 3, 1));
+
+			waveData.AddUnit(new CUnitData(EEnemyType.Soldier, 6.0f, 1, 1));
+			waveData.AddUnit(new CUnitData(EEnemyType.Soldier, 8.0f, 2, 1));
+
+			waveData.AddUnit(new CUnitData(EEnemyType.Rat, 6.0f, 1, 1));
+
+			waves.Add(waveData);
+
+			CalculateRewardsPerZombie();
+		}
+	}
+}

@@ -1,0 +1,29 @@
+namespace ZombieKiller
+{
+    public class CConfigEnemyWave8 : CConfigEnemyWave
+    {
+        protected override void InitMapEnemyWaves()
+        {
+            CWaveData currentWave;
+            float time = 0;
+
+            currentWave = new CWaveData(time, EWaveType.None);
+            currentWave.AddUnit(new CUnitData(EEnemyType.Terrorist, 0, 1));
+            currentWave.AddUnit(new CUnitData(EEnemyType.Terrorist, 2, 2));
+            waves.Add(currentWave);
+
+            currentWave = new CWaveData(time + 8, EWaveType.None);
+            currentWave.AddUnit(new CUnitData(EEnemyType.PrisonerBaby, 0, 1));
+            currentWave.AddUnit(new CUnitData(EEnemyType.PrisonerBaby, 0, 2));
+            currentWave.AddUnit(new CUnitData(EEnemyType.PrisonerBaby, 0, 3));
+            waves.Add(currentWave);
+
+            currentWave = new CWaveData(time + 16, EWaveType.None);
+            currentWave.AddUnit(new CUnitData(EEnemyType.PrisonerBaby, 0, 1));
+            currentWave.AddUnit(new CUnitData(EEnemyType.PrisonerBaby, 0, 2));
+            waves.Add(currentWave);
+
+            CalculateRewardsPerZombie();
+        }
+    }
+}

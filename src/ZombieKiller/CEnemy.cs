@@ -1,0 +1,9 @@
+using SolvoTix;
+using UnityEngine;
+
+namespace ZombieKiller
+{
+	public class CEnemy : CEnemyBase
+	{
+	}
+}

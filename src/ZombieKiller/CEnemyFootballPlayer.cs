@@ -1,0 +1,25 @@
+using UnityEngine;
+using SolvoTix;
+using WelsarioGames;
+namespace ZombieKiller {
+    public class CEnemyFootballPlayer : CEnemyBase {
+
+
+
+        protected override void UseAttackType() {
+            if (animatorController.GetAnimatorLayerWeight(3) < 0.5f) {
+                animatorController.SetAnimatorLayer(3, 1f, 0.3f);
+                animatorController.SetAnimatorFloat("Attack_type", 1f);
+            } else {
+                animatorController.SetAnimatorFloat("Attack_type", -1f);
+            }
+        }
+
+
+
+        #region -= INITS =-
+        protected override void InitAction() {;
+        }
+        #endregion
+    }
+}

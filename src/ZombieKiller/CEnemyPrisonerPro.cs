@@ -1,0 +1,6 @@
+using UnityEngine;
+using SolvoTix;
+using WelsarioGames;
+namespace ZombieKiller {
+    public class CEnemyPrisonerPro : CEnemyPrisoner {}
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+using SolvoTix;
+using WelsarioGames;
+namespace ZombieKiller {
+    public class CEnemySurgery : CEnemyBase {
+        
+
+    }
+}

@@ -1,0 +1,472 @@
+using UnityEngine;
+using SolvoTix;
+
+namespace ZombieKiller
+{
+	[RequireComponent(typeof(BoxCollider))]
+	public class CPartialDamageHandler : CExtendedMonoBehaviour
+	{
+		[SerializeField]
+		private EBodyPart bodyPart;
+
+		[Tooltip("Naloaduje se ze stejného objektu.")]
+		private BoxCollider bodyCollider;
+
+		[Tooltip("Reference na damage handler celé postavy.")]
+		[SerializeField]
+		public CMainDamageHandler mainDamageHandler;
+
+		[Tooltip("Pokud je na stejném objektu, přiřadí se sám.")]
+		[SerializeField]
+		private Renderer meshRenderer;
+
+		[Tooltip("Extra krvavá část těla, která se zobrazí po částečném poranění. Po zničení odpadne")]
+		[SerializeField]
+		private GameObject bloodyPart_A;
+
+		private bool hasExtraBloodyParts;
+
+		[Tooltip("Extra krvavá část těla, která se zobrazí po částečném poranění. Při dalším poškození zmizí.")]
+		[SerializeField]
+		private GameObject bloodyPart_B;
+
+		[SerializeField]
+		private bool affectsModelPart;
+
+		[Tooltip("Část modelu, která bude ovivněna poškozením této části těla. Pokud model obsahuje 2 bloody parts, tato se poškodí jako první.")]
+		[SerializeField]
+		private CDamagableModelPart affectedModelPart_first;
+
+		[Tooltip("Část modelu, která bude ovivněna poškozením této části těla. Pokud model obsahuje 2 bloody parts, tato se poškodí jako druhá.")]
+		[SerializeField]
+		private CDamagableModelPart affectedModelPart_second;
+
+		[Tooltip("Může tato část odpadnout na zem")]
+		[SerializeField]
+		private bool canFallOff = true;
+
+		[Tooltip("Kostra, která se aktivuje po zničení této části. Je třeba definovat, pokud kostra překrývá zdravou část těla a musí být defaultně skryta.")]
+		[SerializeField]
+		private GameObject skeleton;
+
+		[Tooltip("Životy této části těla.")]
+		[SerializeField]
+		private int maxHealth;
+
+		[SerializeField]
+		private int currentHealth;
+
+		[Tooltip("Může být tato část zničena (vizuálně) - např.deaktivace Rendereru")]
+		[SerializeField]
+		private bool destructable = true;
+
+		[Tooltip("Bude přijímat damage i po zničení.")]
+		[SerializeField]
+		private bool recieveDamageAfterDesctruction = true;
+
+		[SerializeField]
+		private bool destroyed;
+
+		[SerializeField]
+		private CFallenBodyPart fallenPart;
+
+		private const float HIT_FORCE = 2f;
+
+		private const int MAX_FALL_FORCE = 300;
+
+		private const int HEADSHOT_MULTIPLIER = 2;
+
+		private int debugDamage = 10;
+
+		public void Init()
+		{
+			if (bodyCollider == null)
+			{
+				bodyCollider = GetComponent<BoxCollider>();
+			}
+			if (meshRenderer == null)
+			{
+				meshRenderer = GetComponent<Renderer>();
+			}
+			if (affectsModelPart)
+			{
+				CAssert.IsAssigned(affectedModelPart_first);
+				if (bloodyPart_B != null)
+				{
+					CAssert.IsAssigned(affectedModelPart_second);
+				}
+			}
+			CAssert.IsAssigned(mainDamageHandler);
+			CAssert.IsAssigned(bodyCollider);
+			CAssert.IsAssigned(meshRenderer);
+			if (canFallOff)
+			{
+				CAssert.IsAssigned(fallenPart);
+				fallenPart.Init(base.transform);
+			}
+			hasExtraBloodyParts = ((bloodyPart_A != null) || (bloodyPart_B != null));
+			base.gameObject.SetActive(value: true);
+			if (meshRenderer == null)
+			{
+				meshRenderer = GetComponent<Renderer>();
+			}
+			meshRenderer.enabled = true;
+			destroyed = false;
+			bodyCollider.enabled = true;
+			if (hasExtraBloodyParts)
+			{
+				SetBloodyPartActive(bloodyPart_A, pValue: false);
+				SetBloodyPartActive(bloodyPart_B, pValue: false);
+			}
+			if (skeleton != null)
+			{
+				skeleton.SetActive(value: false);
+			}
+		}
+
+		public void OnReturnToPool()
+		{
+			if (fallenPart != null)
+			{
+				fallenPart.Reinit();
+			}
+		}
+
+		public void InitHealth(int pHealthPercentage)
+		{
+			maxHealth = (int)((float)mainDamageHandler.MaxHealth() * ((float)pHealthPercentage / 100f));
+			currentHealth = maxHealth;
+		}
+
+		public void RecievePartialDamage(int pDamage, Vector3 normalizedDirectionalVectorHit = default(Vector3), float hitForce = 0f, bool pDamageFromPlayerWeapon = false, bool useStatistics = true, int multipleBulletsResistanceDivider = 1, bool pCanDamageEnemy = true, bool pPlayerIsLocal = true)
+		{
+			if (currentHealth <= 0 && !recieveDamageAfterDesctruction)
+			{
+				return;
+			}
+			Vector3 vector = -normalizedDirectionalVectorHit * hitForce;
+			if (pDamageFromPlayerWeapon)
+			{
+				float enemyHitForceResistance = mainDamageHandler.enemyScript.enemyHitForceResistance;
+				if (hitForce - enemyHitForceResistance > 300f)
+				{
+					hitForce /= 2f;
+				}
+				float num = hitForce - enemyHitForceResistance / (float)multipleBulletsResistanceDivider;
+				if (num <= 0f)
+				{
+					num = 0f;
+				}
+				vector = -normalizedDirectionalVectorHit * num;
+				if (pCanDamageEnemy && CScriptableSingleton<CConfigDebug>.Instance.kill1shotWithPlayerWeapon)
+				{
+					pDamage = Mathf.Max(mainDamageHandler.CurrentHealth() + 1, 100);
+				}
+			}
+			if (mainDamageHandler.enemyScript.isAlive || mainDamageHandler.enemyScript.deathTime > Time.time - 0.1f)
+			{
+				if (useStatistics && pPlayerIsLocal && mainDamageHandler.enemyScript.recieveReward)
+				{
+					EvaluationStatistics();
+				}
+				if (IsHeadshot() && pCanDamageEnemy && pPlayerIsLocal)
+				{
+					pDamage *= 2;
+					if (mainDamageHandler.enemyScript.recieveReward)
+					{
+						CSingleton<CZombieKiller>.Instance.googlePlayServices.IncrementAchievement("YOUR_HEADSHOT_ACHIEVEMENT_ID", 1);
+					}
+				}
+			}
+			mainDamageHandler.RecieveDamage(bodyPart, pDamage, pCanDamageEnemy);
+			mainDamageHandler.PushBody(vector, WasLastHit(pDamage));
+			currentHealth -= pDamage;
+			if (pCanDamageEnemy && hasExtraBloodyParts)
+			{
+				DisruptBodyPart();
+			}
+			if (pDamage > 0 && (currentHealth <= 0 || !mainDamageHandler.enemyScript.isAlive))
+			{
+				Destroy(vector);
+			}
+		}
+
+		public bool IsHeadshot()
+		{
+			if (bodyPart != EBodyPart.Head)
+			{
+				return bodyPart == EBodyPart.Head2;
+			}
+			return true;
+		}
+
+		public int GetHeadshotMultiplier()
+		{
+			return 2;
+		}
+
+		private void EvaluationStatistics()
+		{
+			if (mainDamageHandler.enemyScript.recieveReward)
+			{
+				if (CSingleton<CZombieKiller>.Instance.gameModeType == EGameModeType.MultiplayerGameMode)
+				{
+					CSingleton<CGameController>.Instance.hud.evaluationMultiplayerController.AddHitsStat();
+				}
+				else
+				{
+					CSingleton<CGameController>.Instance.hud.evaluationController.AddHitsStat();
+				}
+				if (bodyPart == EBodyPart.Head || bodyPart == EBodyPart.Head2)
+				{
+					if (CSingleton<CZombieKiller>.Instance.gameModeType == EGameModeType.MultiplayerGameMode)
+					{
+						CSingleton<CGameController>.Instance.hud.evaluationMultiplayerController.AddHeadshotsStat();
+					}
+					else
+					{
+						CSingleton<CGameController>.Instance.hud.evaluationController.AddHeadshotsStat();
+					}
+				}
+			}
+		}
+
+		private bool WasLastHit(int pDamage)
+		{
+			if (mainDamageHandler.CurrentHealth() < 0)
+			{
+				return mainDamageHandler.CurrentHealth() + pDamage > 0;
+			}
+			return false;
+		}
+
+		public void HitPosition(Vector3 pPoint, bool pAdjustNumberOfParticles = false, float pParticlesPercentage = 0f)
+		{
+			DoHitEffects(pPoint, pAdjustNumberOfParticles, pParticlesPercentage);
+		}
+
+		public void FadeOut()
+		{
+			Color color = meshRenderer.material.color;
+			color.a = 0f;
+			LeanTween.color(base.gameObject, color, 1f);
+		}
+
+		private void DoHitEffects(Vector3 pPosition, bool pAdjustNumberOfParticles, float pParticlesPercentage)
+		{
+			if (currentHealth <= 0 && !recieveDamageAfterDesctruction)
+			{
+				return;
+			}
+			CSingleton<CZombieKiller>.Instance.soundManager.PlayEnemyAttackSound3D(EGameEnemyAttackSounds.BloodSplash, mainDamageHandler.enemyScript.audioHandle);
+			GameObject gameObject;
+			if (bodyPart == EBodyPart.Head || bodyPart == EBodyPart.Head2)
+			{
+				if (mainDamageHandler.enemyScript.isBoss)
+				{
+					gameObject = CSingleton<CZombieKiller>.Instance.poolManager.Blood.Get<CBloodPoolId>(4, true).gameObject;
+				}
+				else
+				{
+					gameObject = CSingleton<CZombieKiller>.Instance.poolManager.Blood.Get<CBloodPoolId>(2, true).gameObject;
+				}
+			}
+			else if (mainDamageHandler.enemyScript.isBoss)
+			{
+				gameObject = CSingleton<CZombieKiller>.Instance.poolManager.Blood.Get<CBloodPoolId>(3, true).gameObject;
+			}
+			else
+			{
+				gameObject = CSingleton<CZombieKiller>.Instance.poolManager.Blood.Get<CBloodPoolId>(1, true).gameObject;
+			}
+			if (pAdjustNumberOfParticles)
+			{
+				ParticleSystem component = gameObject.GetComponent<ParticleSystem>();
+				ParticleSystem.Burst burst = component.emission.GetBurst(0);
+				component.emission.SetBursts(new ParticleSystem.Burst[1]
+				{
+					new ParticleSystem.Burst(burst.time, (short)((float)(int)burst.minCount * pParticlesPercentage), (short)((float)(int)burst.maxCount * pParticlesPercentage))
+				});
+			}
+			gameObject.transform.position = pPosition;
+			gameObject.transform.rotation = Random.rotation;
+			CSingleton<CZombieKiller>.Instance.poolManager.ReturnToPoolInTime(CSingleton<CZombieKiller>.Instance.poolManager.Blood, gameObject, 1.2f);
+			gameObject.SetActive(value: true);
+		}
+
+		private void Destroy(Vector3 pForce)
+		{
+			if (destroyed)
+			{
+				return;
+			}
+			destroyed = true;
+			if (CScriptableSingleton<CConfigDebug>.Instance.debug)
+			{
+				Debug.Log((bodyPart.ToString() ?? "") + " destroyed");
+			}
+			if (canFallOff)
+			{
+				FallOff(pForce);
+			}
+			if (skeleton != null)
+			{
+				skeleton.SetActive(value: true);
+			}
+			switch (bodyPart)
+			{
+			case EBodyPart.L_Thight:
+			case EBodyPart.L_Leg:
+			case EBodyPart.R_Thight:
+			case EBodyPart.R_Leg:
+				if (mainDamageHandler.enemyScript.canCrawl)
+				{
+					mainDamageHandler.enemyScript.canWalk = false;
+					if (CSingleton<CZombieKiller>.Instance.gameModeType == EGameModeType.MultiplayerGameMode)
+					{
+						if (CSingleton<CZombieKiller>.Instance.photonController.IsMaster)
+						{
+							mainDamageHandler.enemyScript.movementController.ChangeState(pValue: false, 0.5f);
+							mainDamageHandler.enemyScript.rpcMaster.SendChangeState(false);
+							if (mainDamageHandler.enemyScript.isAlive)
+							{
+								mainDamageHandler.UpdateHealthBar();
+							}
+						}
+					}
+					else
+					{
+						mainDamageHandler.enemyScript.movementController.ChangeState(pValue: false, 0.5f);
+					}
+				}
+				break;
+			}
+			if (destructable)
+			{
+				if (meshRenderer == null)
+				{
+					Debug.Log(base.gameObject.name + " - " + ((bodyPart.ToString() ?? "") + ""));
+				}
+				meshRenderer.enabled = false;
+				if (hasExtraBloodyParts)
+				{
+					SetBloodyPartActive(bloodyPart_A, pValue: false);
+					SetBloodyPartActive(bloodyPart_B, pValue: false);
+				}
+				AffectModelPart(1);
+				AffectModelPart(2);
+			}
+		}
+
+		private void DisruptBodyPart()
+		{
+			if (!destroyed)
+			{
+				if ((float)currentHealth / (float)maxHealth < 0.33333334f && bloodyPart_B != null)
+				{
+					meshRenderer.enabled = false;
+					SetBloodyPartActive(bloodyPart_A, pValue: true);
+					SetBloodyPartActive(bloodyPart_B, pValue: false);
+					AffectModelPart(1);
+				}
+				else if ((float)currentHealth / (float)maxHealth < 0.6666667f)
+				{
+					meshRenderer.enabled = false;
+					SetBloodyPartActive(bloodyPart_A, pValue: true);
+					SetBloodyPartActive(bloodyPart_B, pValue: true);
+				}
+			}
+		}
+
+		private void AffectModelPart(int pIndex)
+		{
+			if (!affectsModelPart)
+			{
+				return;
+			}
+			switch (pIndex)
+			{
+			case 1:
+				affectedModelPart_first.Affect();
+				break;
+			case 2:
+				if (affectedModelPart_second != null)
+				{
+					affectedModelPart_second.Affect();
+				}
+				break;
+			}
+		}
+
+		private void SetBloodyPartActive(GameObject pBloodyPart, bool pValue)
+		{
+			if (pBloodyPart != null)
+			{
+				pBloodyPart.SetActive(pValue);
+			}
+		}
+
+		private void FallOff(Vector3 pForce)
+		{
+			if (fallenPart != null)
+			{
+				fallenPart.FallOff(pForce);
+				return;
+			}
+			GameObject gameObject = (hasExtraBloodyParts ? bloodyPart_A : base.gameObject);
+			GameObject gameObject2 = Object.Instantiate(gameObject, gameObject.transform.position, gameObject.transform.rotation, CSingleton<CGameController>.Instance.bodyparts);
+			gameObject2.layer = 13;
+			gameObject2.SetActive(value: true);
+			gameObject2.name += " [fallen at " + Time.time + " | day = " + CSingleton<CZombieKiller>.Instance.GetPlayerData().GetMapDay() + "]";
+			Object.Destroy(gameObject2.GetComponent<CPartialDamageHandler>());
+			Object.Destroy(gameObject2.GetComponent<CDamageHandlerFromHittable>());
+			Renderer component = gameObject2.GetComponent<Renderer>();
+			if (component is SkinnedMeshRenderer)
+			{
+				gameObject2.AddComponent<MeshFilter>().mesh = gameObject2.GetComponent<SkinnedMeshRenderer>().sharedMesh;
+				gameObject2.AddComponent<MeshRenderer>().material = gameObject2.GetComponent<SkinnedMeshRenderer>().material;
+				gameObject2.GetComponent<SkinnedMeshRenderer>().enabled = false;
+				Object.Destroy(component);
+			}
+			gameObject2.GetComponent<MeshRenderer>().enabled = true;
+			if (gameObject2.GetComponent<BoxCollider>() == null)
+			{
+				gameObject2.AddComponent<BoxCollider>();
+			}
+			gameObject2.GetComponent<BoxCollider>().enabled = false;
+			this.Timer(delegate
+			{
+				gameObject2.GetComponent<BoxCollider>().enabled = true;
+			}, 0.2f);
+			gameObject2.AddComponent<Rigidbody>();
+			pForce.y = Mathf.Abs(pForce.y);
+			if (pForce.magnitude > 300f)
+			{
+				pForce /= pForce.magnitude / 300f;
+			}
+			gameObject2.GetComponent<Rigidbody>().AddForce(pForce);
+			if (!recieveDamageAfterDesctruction)
+			{
+				bodyCollider.enabled = false;
+			}
+			CSingleton<CGameController>.Instance.Timer(delegate
+			{
+				FadeOutFallenBodyPart(gameObject2);
+			}, 5f);
+		}
+
+		private void FadeOutFallenBodyPart(GameObject pFallenBodyPart)
+		{
+			if (!pFallenBodyPart.activeSelf)
+			{
+				Debug.LogError(pFallenBodyPart.name + " is inactive! This should not be called!");
+				return;
+			}
+			pFallenBodyPart.GetComponent<Rigidbody>().isKinematic = true;
+			LeanTween.moveLocalY(pFallenBodyPart, pFallenBodyPart.transform.localPosition.y - 2f, 2f).setOnComplete((System.Action)delegate
+			{
+				Object.Destroy(pFallenBodyPart);
+			});
+		}
+	}
+}

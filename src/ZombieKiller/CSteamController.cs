@@ -1,0 +1,11 @@
+using UnityEngine;
+#if !DISABLESTEAMWORKS
+	using Steamworks;
+#endif
+
+namespace ZombieKiller
+{
+    public class CSteamController : CExtendedMonoBehaviour
+    {
+    }	
+}

@@ -1,0 +1,10 @@
+using SolvoTix;
+using UnityEngine;
+
+namespace ZombieKiller
+{
+    public class CWeaponInfo : MonoBehaviour
+    {
+        public EWeaponId gun;
+    }
+}
