@@ -1,12 +1,39 @@
 using System;
+using System.IO;
+using UnityEngine;
 
 namespace ZombieKiller.Player
 {
-	/// <summary>The host's part of the start (see README).</summary>
+	/// <summary>
+	/// Starts the game as the engine would: player [--data FOLDER] [--frames N].
+	/// The data folder (Application.persistentDataPath) may also come from ZK_PERSISTENT_DATA_PATH.
+	/// </summary>
 	public static class Program
 	{
 		public static int Main(string[] pArgs)
 		{
+			string tmpData = Environment.GetEnvironmentVariable("ZK_PERSISTENT_DATA_PATH");
+			if (string.IsNullOrEmpty(tmpData))
+			{
+				tmpData = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), ".local", "share", "ZombieKiller");
+			}
+			int tmpFrames = 600;
+			for (int i = 0; i + 1 < pArgs.Length; i += 2)
+			{
+				if (pArgs[i] == "--data")
+				{
+					tmpData = pArgs[i + 1];
+				}
+				else if (pArgs[i] == "--frames")
+				{
+					tmpFrames = int.Parse(pArgs[i + 1]);
+				}
+			}
+
+			CHost.Boot(tmpData);
+			int tmpRun = EngineHost.Run(tmpFrames);
+			EngineHost.Quit();
+			Debug.Log("Player: " + tmpRun + " frames, data in " + Application.persistentDataPath);
 			return 0;
 		}
 	}

@@ -37,7 +37,7 @@ public class CNotificationsUT
 		SetNotification (time, notificationId, title, text, layout, sound);
 	}
 		
-	public static void SetNotificationInMinutes(int minutes, int notificationId, string title, string text, string layout, string sound)
+	public static void SetNotificationInMinutes(int minutes, int notificationId, string title, string text, string layout, string sound = null)
 	{
 		SetNotification (minutes*60, notificationId, title, text, layout, sound);
 	}

@@ -26,7 +26,7 @@ namespace SolvoTix
         /// Omitted ban lists are null, not empty arrays, so readers of BanedSceneIndexes and
         /// BanedSceneNames must check for null.
         /// </summary>
-        public CSingletonAttribute(string pName, bool pPersistant, int[] pBanedSceneIndexes = null, string[] pBanedSceneNames = null)
+        public CSingletonAttribute(string pName, bool pPersistant = true, int[] pBanedSceneIndexes = null, string[] pBanedSceneNames = null)
         {
             this.name = pName;
             this.persistant = pPersistant;

@@ -15,7 +15,7 @@ namespace ZombieKiller
             if (Debug)
                 SolvoTix.CDebug.Log("Play " + pMenuSoundType);
 
-            return PlaySound((int)ESoundCategoryType.MenuSound, (int)pMenuSoundType, pLoop, pIs2D, pOverridePitch);
+            return PlaySound((int)ESoundCat.MenuSounds, (int)pMenuSoundType, pLoop, pIs2D, pOverridePitch);
         }
 
         public AudioSource PlaySound(EGameReloadingSounds pGameReloadingSounds, bool pLoop = false, bool pIs2D = false, float? pOverridePitch = null)
@@ -23,7 +23,7 @@ namespace ZombieKiller
             if (Debug)
                 SolvoTix.CDebug.Log("Play " + pGameReloadingSounds);
 
-            return PlaySound((int)ESoundCategoryType.GameReloading, (int)pGameReloadingSounds, pLoop, pIs2D, pOverridePitch);
+            return PlaySound((int)ESoundCat.GameReloadingSounds, (int)pGameReloadingSounds, pLoop, pIs2D, pOverridePitch);
         }
 
         public AudioSource PlaySound(EGameShootingSounds pGameShootingSounds, bool pLoop = false, bool pIs2D = false, float? pOverridePitch = null)
@@ -31,7 +31,7 @@ namespace ZombieKiller
             if (Debug)
                 SolvoTix.CDebug.Log("Play " + pGameShootingSounds);
 
-            return PlaySound((int)ESoundCategoryType.GameShooting, (int)pGameShootingSounds, pLoop, pIs2D, pOverridePitch);
+            return PlaySound((int)ESoundCat.GameShootingSounds, (int)pGameShootingSounds, pLoop, pIs2D, pOverridePitch);
         }
 
         public AudioSource PlaySound(EGameMeleeAttackSounds pGameMeleeAttackingSounds, bool pLoop = false, bool pIs2D = false, float? pOverridePitch = null)
@@ -39,7 +39,7 @@ namespace ZombieKiller
             if (Debug)
                 SolvoTix.CDebug.Log("Play " + pGameMeleeAttackingSounds);
 
-            return PlaySound((int)ESoundCategoryType.GameMeleeAttacking, (int)pGameMeleeAttackingSounds, pLoop, pIs2D, pOverridePitch);
+            return PlaySound((int)ESoundCat.GameMeleeAttackSounds, (int)pGameMeleeAttackingSounds, pLoop, pIs2D, pOverridePitch);
         }
 
         public AudioSource PlaySound(EGameEmptyWeaponClickSounds pEmptyGameShooting, bool pLoop = false, bool pIs2D = false, float? pOverridePitch = null)
@@ -47,7 +47,7 @@ namespace ZombieKiller
             if (Debug)
                 SolvoTix.CDebug.Log("Play " + pEmptyGameShooting);
 
-            return PlaySound((int)ESoundCategoryType.GameEmptyWeaponSound, (int)pEmptyGameShooting, pLoop, pIs2D, pOverridePitch);
+            return PlaySound((int)ESoundCat.GameWeaponEmptySounds, (int)pEmptyGameShooting, pLoop, pIs2D, pOverridePitch);
         }
 
         public AudioSource PlaySound(EGameCasingsShellsSounds pGameCasingsShellsSounds, bool pLoop = false, bool pIs2D = false)
@@ -55,7 +55,7 @@ namespace ZombieKiller
             if (Debug)
                 SolvoTix.CDebug.Log("Play " + pGameCasingsShellsSounds);
 
-            return PlaySound((int)ESoundCategoryType.GameCasingsShellsSound, (int)pGameCasingsShellsSounds, pLoop, pIs2D);
+            return PlaySound((int)ESoundCat.GameCasingsShellsSounds, (int)pGameCasingsShellsSounds, pLoop, pIs2D);
         }
 
         public AudioSource PlaySound(EGameAmbientSoundLoops pAmbientSoundGameLoops, bool pLoop = false, bool pIs2D = false)
@@ -63,7 +63,7 @@ namespace ZombieKiller
             if (Debug)
                 SolvoTix.CDebug.Log("Play " + pAmbientSoundGameLoops);
 
-            return PlaySound((int)ESoundCategoryType.GameAmbientSoundLoops, (int)pAmbientSoundGameLoops, pLoop, pIs2D);
+            return PlaySound((int)ESoundCat.GameAmbientLoopSounds, (int)pAmbientSoundGameLoops, pLoop, pIs2D);
         }
 
         public AudioSource PlaySound(EGameEvaluationSounds pGameEvaluationSounds, bool pLoop = false, bool pIs2D = false)
@@ -71,7 +71,7 @@ namespace ZombieKiller
             if (Debug)
                 SolvoTix.CDebug.Log("Play " + pGameEvaluationSounds);
 
-            return PlaySound((int)ESoundCategoryType.GameEvaluationSounds, (int)pGameEvaluationSounds, pLoop, pIs2D);
+            return PlaySound((int)ESoundCat.GameEvaluationSounds, (int)pGameEvaluationSounds, pLoop, pIs2D);
         }
 
         public AudioSource PlaySound(EGamePlayerSounds pGamePlayerSounds, bool pLoop = false, bool pIs2D = false, float? pOverridePitch = null)
@@ -79,7 +79,7 @@ namespace ZombieKiller
             if (Debug)
                 SolvoTix.CDebug.Log("Play " + pGamePlayerSounds);
 
-            return PlaySound((int)ESoundCategoryType.GamePlayerSounds, (int)pGamePlayerSounds, pLoop, pIs2D, pOverridePitch);
+            return PlaySound((int)ESoundCat.GamePlayerSounds, (int)pGamePlayerSounds, pLoop, pIs2D, pOverridePitch);
         }
 
         public AudioSource PlaySound(EGameEnemyAttackSounds pGameEnemyAttackSounds, bool pLoop = false, bool pIs2D = false)
@@ -87,7 +87,7 @@ namespace ZombieKiller
             if (Debug)
                 SolvoTix.CDebug.Log("Play " + pGameEnemyAttackSounds);
 
-            return PlaySound((int)ESoundCategoryType.GameEnemyAttackSounds, (int)pGameEnemyAttackSounds, pLoop, pIs2D);
+            return PlaySound((int)ESoundCat.GameEnemyAttackSounds, (int)pGameEnemyAttackSounds, pLoop, pIs2D);
         }
 
         public AudioSource PlaySound(EGameEnemyIdleSounds pGameEnemyIdleSounds, bool pLoop = false, bool pIs2D = false)
@@ -95,7 +95,7 @@ namespace ZombieKiller
             if (Debug)
                 SolvoTix.CDebug.Log("Play " + pGameEnemyIdleSounds);
 
-            return PlaySound((int)ESoundCategoryType.GameEnemyIdleSounds, (int)pGameEnemyIdleSounds, pLoop, pIs2D);
+            return PlaySound((int)ESoundCat.GameEnemyIdleSounds, (int)pGameEnemyIdleSounds, pLoop, pIs2D);
         }
 
         public AudioSource PlaySound(EGameEnemyDeathSounds pGameEnemyDeathSounds, bool pLoop = false, bool pIs2D = false)
@@ -103,7 +103,7 @@ namespace ZombieKiller
             if (Debug)
                 SolvoTix.CDebug.Log("Play " + pGameEnemyDeathSounds);
 
-            return PlaySound((int)ESoundCategoryType.GameEnemyDeathSounds, (int)pGameEnemyDeathSounds, pLoop, pIs2D);
+            return PlaySound((int)ESoundCat.GameEnemyDeathSounds, (int)pGameEnemyDeathSounds, pLoop, pIs2D);
         }
 
         public AudioSource PlaySound(EGameEnemyAdditionalSounds pGameEnemyAdditionalSounds, bool pLoop = false, bool pIs2D = false)
@@ -111,7 +111,7 @@ namespace ZombieKiller
             if (Debug)
                 SolvoTix.CDebug.Log("Play " + pGameEnemyAdditionalSounds);
 
-            return PlaySound((int)ESoundCategoryType.GameEnemyAdditionalSounds, (int)pGameEnemyAdditionalSounds, pLoop, pIs2D);
+            return PlaySound((int)ESoundCat.GameEnemyAdditionalSounds, (int)pGameEnemyAdditionalSounds, pLoop, pIs2D);
         }
 
         public AudioSource PlaySound(EGameEnvironmentSounds pGameEnvironmentSounds, bool pLoop = false, bool pIs2D = false)
@@ -119,7 +119,7 @@ namespace ZombieKiller
             if (Debug)
                 SolvoTix.CDebug.Log("Play " + pGameEnvironmentSounds);
 
-            return PlaySound((int)ESoundCategoryType.GameEnvironmentSounds, (int)pGameEnvironmentSounds, pLoop, pIs2D);
+            return PlaySound((int)ESoundCat.GameEnvironmentSounds, (int)pGameEnvironmentSounds, pLoop, pIs2D);
         }
 
         protected override SolvoTix.Audio.CSoundManagerBase GetManager()

@@ -819,7 +819,7 @@ namespace ZombieKiller
                 hitPlayer = playerTargetId == CGameController.Instance.playerObject.PlayerPhotonView.viewID;
             }
 
-            hittableTarget.RecieveHit(pDamage > 0 ? pDamage : damage, transform, hitPlayer: hitPlayer, lastKnownSource: !isDummy);
+            hittableTarget.RecieveHit(pDamage > 0 ? pDamage : damage, transform, hitPlayer, !isDummy);
 
             HitAttackTargetAction();
             isAttacking = false;

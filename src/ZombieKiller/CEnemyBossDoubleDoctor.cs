@@ -41,7 +41,7 @@ namespace ZombieKiller
 					EGameEnemyAdditionalSounds.DoubleDoctorThrowSyringe,
 					audioHandle);
 
-			Transform needle = CSingleton<CZombieKiller>.Instance.poolManager.InteractiveObjects.Get<Transform>((int)EInteractiveObject.Needle);
+			Transform needle = CSingleton<CZombieKiller>.Instance.poolManager.InteractiveObjects.Get<Transform>((int)EInteractiveObject.DoctorNeedle);
 			needle.parent = throwBone;
 			needle.localPosition = Vector3.zero;
 			needle.gameObject.SetActive(true);

@@ -15,7 +15,7 @@ namespace ZombieKiller {
         protected override void AfterDeathAction() {
             movementController.navMeshAgent.enabled = false;
             damageHandler.rigidBody.isKinematic = true;
-            CheckIfIsDeadAndStill();
+            CheckIfIsDeadAndStill(5);
         }
     }
 }

@@ -259,7 +259,7 @@ namespace ZombieKiller
             }, 0.43f, true);
         }
 
-        public void EnableController(bool pValue, bool continueActualState, bool gameEnd, bool pWin, bool specialRound = false)
+        public void EnableController(bool pValue, bool continueActualState = true, bool gameEnd = false, bool pWin = false, bool specialRound = false)
         {
             if (instantiatedGameWeapons.Count == 0)
             {

@@ -203,7 +203,7 @@ namespace ZombieKiller
 
         protected override void SetInitialCrosshair()
         {
-            if (configWeapon.crosshair == EWeaponCrosshair.None)
+            if (configWeapon.crosshair == ECrosshairType.None)
             {
                 WeaponController.enabledCrosshair = false;
                 CSingleton<CGameController>.Instance.hud.crosshair.SetVisibility(false);
@@ -333,7 +333,7 @@ namespace ZombieKiller
 
         private void EffectsOfAttack()
         {
-            if (configWeapon.crosshair != EWeaponCrosshair.None)
+            if (configWeapon.crosshair != ECrosshairType.None)
             {
                 actualCrosshairSpread = WeaponDamage +
                     CSingleton<CGameController>.Instance.hud.crosshair.AddImpulse(configWeapon.crosshairPulse);

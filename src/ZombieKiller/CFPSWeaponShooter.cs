@@ -714,7 +714,7 @@ namespace ZombieKiller
 
         protected override void SetInitialCrosshair()
         {
-            if (configWeapon.crosshair == ECrosshair.None)
+            if (configWeapon.crosshair == ECrosshairType.None)
             {
                 WeaponController.enabledCrosshair = false;
                 CSingleton<CGameController>.Instance.hud.crosshair.SetVisibility(false);
@@ -1007,7 +1007,7 @@ namespace ZombieKiller
 
         private void EffectsOfFiring(bool pSecondWeaponFire)
         {
-            if (configWeapon.crosshair != ECrosshair.None)
+            if (configWeapon.crosshair != ECrosshairType.None)
             {
                 actualCrosshairSpread = WeaponSpread +
                                         CSingleton<CGameController>.Instance.hud.crosshair.AddImpulse(

@@ -323,7 +323,7 @@ namespace ZombieKiller
 			CSingleton<CZombieKiller>.Instance.soundManager.PlayPlayerSound2D(EGamePlayerSounds.ThrowItem, 1);
 			#endregion [Sound] Throw item sound
 
-			GameObject throwableInstance = CSingleton<CZombieKiller>.Instance.poolManager.Throwables.Get<CThrowablePoolId>(CThrowablePoolId.GrenadeBomb, true).gameObject;
+			GameObject throwableInstance = CSingleton<CZombieKiller>.Instance.poolManager.Throwables.Get<CThrowablePoolId>((int)EThrowable.Grenade, true).gameObject;
             throwableInstance.transform.position = thrownSpawnpoint.position;
 			throwableInstance.transform.rotation = UnityEngine.Random.rotation;
 

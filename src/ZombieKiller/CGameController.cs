@@ -105,7 +105,7 @@ namespace ZombieKiller
 		}
 		void OnApplicationAction(bool pauseStatus, bool pause)
 		{
-			if ((CSingleton<CZombieKiller>.Instance.gameModeType == EGameModeType.TutorialGameMode) || (CSingleton<CZombieKiller>.Instance.gameModeType == EGameModeType.NotSet))
+			if ((CSingleton<CZombieKiller>.Instance.gameModeType == EGameModeType.TutorialGameMode) || (CSingleton<CZombieKiller>.Instance.gameModeType == EGameModeType.None))
 			{
 				return;
 			}

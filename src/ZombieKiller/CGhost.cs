@@ -104,7 +104,7 @@ namespace ZombieKiller
 		[PunRPC]
 		public void GhostSwitchToItemWithID(EWeaponId pWeaponID) {
 			EWeaponId pWeaponId = pWeaponID;
-			if (pWeaponId == EWeaponId.EWI_NONE) {
+			if (pWeaponId == EWeaponId.None) {
 				pWeaponId = baseWeaponId;
 			}
 

@@ -92,6 +92,7 @@ public class CGooglePlayInAppBilling : MonoBehaviour, IStoreListener
 	public PurchaseProcessingResult ProcessPurchase(PurchaseEventArgs e)
 	{
 		if (string.Equals (e.purchasedProduct.definition.id, NO_ADS_NAME, StringComparison.Ordinal)) {
+			CPlayerPrefsX.SetBool(CPlayerPrefsInfo.C_ADS_DISABLED, true);
 			CSingleton<CGoogleAnalyticsZK>.Instance.LogBuyOffer (NO_ADS_NAME, CSingleton<CZombieKiller>.Instance.GetPlayerData().GetDay());
 			CSingleton<CGoogleAnalyticsZK>.Instance.LogTransaction (e.purchasedProduct);
         }

@@ -48,7 +48,7 @@ namespace ZombieKiller
         //------------------------------------------------------------------------
         private void DoHitEffects(Vector3 pPosition, bool pAdjustNumberOfParticles, float pParticlesPercentage)
         {
-            GameObject blood = CSingleton<CZombieKiller>.Instance.poolManager.Blood.Get<CBloodPoolId>((int)CBloodPoolId.EBloodType.HP, true).gameObject;
+            GameObject blood = CSingleton<CZombieKiller>.Instance.poolManager.Blood.Get<CBloodPoolId>((int)EBlood.BodyPlayer, true).gameObject;
 
             if (pAdjustNumberOfParticles)
             {

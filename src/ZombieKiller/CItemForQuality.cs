@@ -22,7 +22,7 @@ namespace ZombieKiller
 
         public override void Refresh()
         {
-            if (minimalQualityForShow == EGameQuality.Undefined)
+            if (minimalQualityForShow == EGameQuality.None)
             {
                 CDebug.LogError("Neni nastavena minimalne verze podporovane kvality");
 

@@ -7,6 +7,7 @@ namespace ZombieKiller
 {
 	public class CMenuManagerZK : CMenuManager
 	{
+		public enum MENU { MENU_CONFIRM_DIALOG = EGameMenuId.StandardPopup }
 		/* PUBLIC */
 
 		/* PROTECTED */

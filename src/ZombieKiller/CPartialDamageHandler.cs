@@ -326,7 +326,7 @@ namespace ZombieKiller
 					{
 						if (CSingleton<CZombieKiller>.Instance.photonController.IsMaster)
 						{
-							mainDamageHandler.enemyScript.movementController.ChangeState(pValue: false, 0.5f);
+							mainDamageHandler.enemyScript.movementController.ChangeState(false, 0.5f);
 							mainDamageHandler.enemyScript.rpcMaster.SendChangeState(false);
 							if (mainDamageHandler.enemyScript.isAlive)
 							{
@@ -336,7 +336,7 @@ namespace ZombieKiller
 					}
 					else
 					{
-						mainDamageHandler.enemyScript.movementController.ChangeState(pValue: false, 0.5f);
+						mainDamageHandler.enemyScript.movementController.ChangeState(false, 0.5f);
 					}
 				}
 				break;

@@ -154,15 +154,15 @@ namespace ZombieKiller
 			try
 			{
 				bw.Write(saveVersion);
-				bw.Write(CEncryptionRC4.Encrypt(level.ToString(), "<SAVE_ENCRYPTION_KEY>"));
-				bw.Write(CEncryptionRC4.Encrypt(coins.ToString(), "<SAVE_ENCRYPTION_KEY>"));
-				bw.Write(CEncryptionRC4.Encrypt(GetWeaponsString(), "<SAVE_ENCRYPTION_KEY>"));
-				bw.Write(CEncryptionRC4.Encrypt(((int)gameTestingDimension).ToString(), "<SAVE_ENCRYPTION_KEY>"));
-				bw.Write(CEncryptionRC4.Encrypt(GetShopItemsString(), "<SAVE_ENCRYPTION_KEY>"));
-				bw.Write(CEncryptionRC4.Encrypt(GetHintGroupsCompleteString(), "<SAVE_ENCRYPTION_KEY>"));
-				bw.Write(CEncryptionRC4.Encrypt(glory.ToString(), "<SAVE_ENCRYPTION_KEY>"));
-				bw.Write(CEncryptionRC4.Encrypt(userName == null ? string.Empty : userName, "<SAVE_ENCRYPTION_KEY>"));
-				bw.Write(CEncryptionRC4.Encrypt(GetDay3BonusDataString(), "<SAVE_ENCRYPTION_KEY>"));
+				bw.Write(CEncryptionRC4.Encrypt(level.ToString(), CSaveVersionConvertor.CRYPT_KEY));
+				bw.Write(CEncryptionRC4.Encrypt(coins.ToString(), CSaveVersionConvertor.CRYPT_KEY));
+				bw.Write(CEncryptionRC4.Encrypt(GetWeaponsString(), CSaveVersionConvertor.CRYPT_KEY));
+				bw.Write(CEncryptionRC4.Encrypt(((int)gameTestingDimension).ToString(), CSaveVersionConvertor.CRYPT_KEY));
+				bw.Write(CEncryptionRC4.Encrypt(GetShopItemsString(), CSaveVersionConvertor.CRYPT_KEY));
+				bw.Write(CEncryptionRC4.Encrypt(GetHintGroupsCompleteString(), CSaveVersionConvertor.CRYPT_KEY));
+				bw.Write(CEncryptionRC4.Encrypt(glory.ToString(), CSaveVersionConvertor.CRYPT_KEY));
+				bw.Write(CEncryptionRC4.Encrypt(userName == null ? string.Empty : userName, CSaveVersionConvertor.CRYPT_KEY));
+				bw.Write(CEncryptionRC4.Encrypt(GetDay3BonusDataString(), CSaveVersionConvertor.CRYPT_KEY));
 			}
 			catch (Exception bwEx)
 			{

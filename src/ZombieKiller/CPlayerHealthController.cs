@@ -109,7 +109,7 @@ namespace ZombieKiller {
       int duration = 2;
       for (int i = 0; i < 1; i++) {
         var p = CSingleton<CZombieKiller>.Instance.poolManager.Blood
-          .Get(CBloodPoolId.BLOOD_POND, true);
+          .Get((int)EBlood.HeadshotPlayer, true);
         var pond = p.gameObject;
         StartCoroutine(AttachToHead(pond, duration));
         pond.transform.rotation = Quaternion.Euler(Vector3.forward);
@@ -121,7 +121,7 @@ namespace ZombieKiller {
 
       for (int i = 0; i < 10; i++) {
         var p = CSingleton<CZombieKiller>.Instance.poolManager.Blood
-          .Get(CBloodPoolId.BLOOD_GROUND, true);
+          .Get((int)EBlood.BodyPlayer, true);
         var blood = p.gameObject;
         StartCoroutine(AttachToHead(blood, duration));
         blood.transform.rotation = UnityEngine.Random.rotation;

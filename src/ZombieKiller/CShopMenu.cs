@@ -122,8 +122,8 @@ namespace ZombieKiller
 
         public void button_BackToGunSelect()
         {
-            CSingleton<CMainMenuController>.Instance.menuManager.CloseMenu( ( int ) EGameMenuId.ShopSubmenu, true, true );
-            CSingleton<CMainMenuController>.Instance.menuManager.OpenMenu( ( int ) EGameMenuId.GunSelectSubmenu, false, true, true );
+            CSingleton<CMainMenuController>.Instance.menuManager.CloseMenu( ( int ) EGameMenuId.MainMenu_ShopMenu, true, true );
+            CSingleton<CMainMenuController>.Instance.menuManager.OpenMenu( ( int ) EGameMenuId.MainMenu_GunSelect, false, true, true );
         }
 
         public void RefreshAllItems()

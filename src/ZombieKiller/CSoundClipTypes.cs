@@ -33,7 +33,7 @@ namespace ZombieKiller
 
         public override int GetCategory()
         {
-            return (int)ESoundCategoryType.MenuSound;
+            return (int)ESoundCat.MenuSounds;
         }
     }
 
@@ -50,7 +50,7 @@ namespace ZombieKiller
 
         public override int GetCategory()
         {
-            return (int)ESoundCategoryType.GameShooting;
+            return (int)ESoundCat.GameShootingSounds;
         }
     }
 
@@ -67,7 +67,7 @@ namespace ZombieKiller
 
         public override int GetCategory()
         {
-            return (int)ESoundCategoryType.GameReloading;
+            return (int)ESoundCat.GameReloadingSounds;
         }
     }
 
@@ -84,7 +84,7 @@ namespace ZombieKiller
 
         public override int GetCategory()
         {
-            return (int)ESoundCategoryType.GameCasingsShellsSound;
+            return (int)ESoundCat.GameCasingsShellsSounds;
         }
     }
 
@@ -101,7 +101,7 @@ namespace ZombieKiller
 
         public override int GetCategory()
         {
-            return (int)ESoundCategoryType.GameEmptyWeaponSound;
+            return (int)ESoundCat.GameWeaponEmptySounds;
         }
     }
 
@@ -118,7 +118,7 @@ namespace ZombieKiller
 
         public override int GetCategory()
         {
-            return (int)ESoundCategoryType.GameMeleeAttacking;
+            return (int)ESoundCat.GameMeleeAttackSounds;
         }
     }
 
@@ -135,7 +135,7 @@ namespace ZombieKiller
 
         public override int GetCategory()
         {
-            return (int)ESoundCategoryType.GameAmbientSoundLoops;
+            return (int)ESoundCat.GameAmbientLoopSounds;
         }
     }
 
@@ -152,7 +152,7 @@ namespace ZombieKiller
 
         public override int GetCategory()
         {
-            return (int)ESoundCategoryType.GameEnvironmentSounds;
+            return (int)ESoundCat.GameEnvironmentSounds;
         }
     }
 
@@ -169,7 +169,7 @@ namespace ZombieKiller
 
         public override int GetCategory()
         {
-            return (int)ESoundCategoryType.GameEvaluationSounds;
+            return (int)ESoundCat.GameEvaluationSounds;
         }
     }
 
@@ -186,7 +186,7 @@ namespace ZombieKiller
 
         public override int GetCategory()
         {
-            return (int)ESoundCategoryType.GamePlayerSounds;
+            return (int)ESoundCat.GamePlayerSounds;
         }
     }
 
@@ -203,7 +203,7 @@ namespace ZombieKiller
 
         public override int GetCategory()
         {
-            return (int)ESoundCategoryType.GameEnemyAttackSounds;
+            return (int)ESoundCat.GameEnemyAttackSounds;
         }
     }
 
@@ -220,7 +220,7 @@ namespace ZombieKiller
 
         public override int GetCategory()
         {
-            return (int)ESoundCategoryType.GameEnemyIdleSounds;
+            return (int)ESoundCat.GameEnemyIdleSounds;
         }
     }
 
@@ -237,7 +237,7 @@ namespace ZombieKiller
 
         public override int GetCategory()
         {
-            return (int)ESoundCategoryType.GameEnemyDeathSounds;
+            return (int)ESoundCat.GameEnemyDeathSounds;
         }
     }
 
@@ -254,7 +254,7 @@ namespace ZombieKiller
 
         public override int GetCategory()
         {
-            return (int)ESoundCategoryType.GameEnemyAdditionalSounds;
+            return (int)ESoundCat.GameEnemyAdditionalSounds;
         }
     }
 }

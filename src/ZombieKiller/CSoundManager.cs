@@ -255,7 +255,7 @@ namespace ZombieKiller
 
         public AudioSource PlayMenuSound2D(EMenuSound pMenuSoundType, float pPitchCoefficient=1)
         {
-            if (pMenuSoundType != EMenuSound.Null)
+            if (pMenuSoundType != EMenuSound.None)
             {
                 return audioHandle.PlaySound(pMenuSoundType,false,true, 1 / pPitchCoefficient);
             }
@@ -265,7 +265,7 @@ namespace ZombieKiller
 
         public AudioSource PlayWeaponReloadSound2D(EGameReloadingSounds pReloadingSoundsType, float pPitchCoefficient=1)
         {
-            if (pReloadingSoundsType != EGameReloadingSounds.Null)
+            if (pReloadingSoundsType != EGameReloadingSounds.None)
             {                                
                 return audioHandle.PlaySound(pReloadingSoundsType,false,true,1/pPitchCoefficient);
             }
@@ -275,7 +275,7 @@ namespace ZombieKiller
 
         public AudioSource PlayWeaponReloadSound3D(EGameReloadingSounds pReloadingSoundsType, CAudioHandle pAudioHandler, float pPitchCoefficient=1)
         {
-            if (pReloadingSoundsType != EGameReloadingSounds.Null)
+            if (pReloadingSoundsType != EGameReloadingSounds.None)
             {
                 return pAudioHandler.PlaySound(pReloadingSoundsType,false,true,1/pPitchCoefficient);
             }
@@ -285,7 +285,7 @@ namespace ZombieKiller
 
         public AudioSource PlayWeaponFireSound2D(EGameShootingSounds pShootingSoundsType, float pPitchCoefficient=1)
         {
-            if (pShootingSoundsType != EGameShootingSounds.Null)
+            if (pShootingSoundsType != EGameShootingSounds.None)
             {
                 
                 return audioHandle.PlaySound(pShootingSoundsType,false,true,pPitchCoefficient);
@@ -296,7 +296,7 @@ namespace ZombieKiller
 
         public AudioSource PlayWeaponFireSound3D(EGameShootingSounds pShootingSoundsType, CAudioHandle pAudioHandler, float pPitchCoefficient=1)
         {
-            if (pShootingSoundsType != EGameShootingSounds.Null) {
+            if (pShootingSoundsType != EGameShootingSounds.None) {
                 return pAudioHandler.PlaySound(pShootingSoundsType,false,true,pPitchCoefficient);
             }
 
@@ -305,7 +305,7 @@ namespace ZombieKiller
 
         public AudioSource PlayMeleeWeaponAttackSound2D(EGameMeleeAttackSounds pMeleeAttackSoundsType, float pPitchCoefficient=1)
         {
-            if (pMeleeAttackSoundsType != EGameMeleeAttackSounds.Null) {
+            if (pMeleeAttackSoundsType != EGameMeleeAttackSounds.None) {
                 return audioHandle.PlaySound(pMeleeAttackSoundsType,false,true,pPitchCoefficient);
             }
 
@@ -314,7 +314,7 @@ namespace ZombieKiller
 
         public AudioSource PlayMeleeWeaponAttackSound3D(EGameMeleeAttackSounds pMeleeAttackSoundsType, CAudioHandle pAudioHandler, float pPitchCoefficient=1)
         {
-            if (pMeleeAttackSoundsType != EGameMeleeAttackSounds.Null) {
+            if (pMeleeAttackSoundsType != EGameMeleeAttackSounds.None) {
                 return pAudioHandler.PlaySound(pMeleeAttackSoundsType,false,true,pPitchCoefficient);
             }
 
@@ -323,7 +323,7 @@ namespace ZombieKiller
 
         public AudioSource PlayWeaponCasingShellsSound2D(EGameCasingsShellsSounds pCasingsShellsSoundsType)
         {
-            if (pCasingsShellsSoundsType != EGameCasingsShellsSounds.Null) {
+            if (pCasingsShellsSoundsType != EGameCasingsShellsSounds.None) {
                 return audioHandle.PlaySound(pCasingsShellsSoundsType,false,true);
             }
 
@@ -332,7 +332,7 @@ namespace ZombieKiller
 
         public AudioSource PlayWeaponCasingShellsSound3D(EGameCasingsShellsSounds pCasingsShellsSoundsType, CAudioHandle pAudioHandler)
         {
-            if (pCasingsShellsSoundsType != EGameCasingsShellsSounds.Null) {
+            if (pCasingsShellsSoundsType != EGameCasingsShellsSounds.None) {
                 return pAudioHandler.PlaySound(pCasingsShellsSoundsType,false,true);
             }
 
@@ -341,7 +341,7 @@ namespace ZombieKiller
         
         public AudioSource PlayWeaponEmptyClickSound2D(EGameEmptyWeaponClickSounds pWeaponEmptyClickSoundsType, float pPitchCoefficient = 1)
         {
-            if (pWeaponEmptyClickSoundsType != EGameEmptyWeaponClickSounds.Null) {
+            if (pWeaponEmptyClickSoundsType != EGameEmptyWeaponClickSounds.None) {
                 return audioHandle.PlaySound(pWeaponEmptyClickSoundsType,false,true,pPitchCoefficient);
             }
 
@@ -350,7 +350,7 @@ namespace ZombieKiller
 
         public AudioSource PlayWeaponEmptyClickSound3D(EGameEmptyWeaponClickSounds pWeaponEmptyClickSoundsType, CAudioHandle pAudioHandler, float pPitchCoefficient = 1)
         {
-            if (pWeaponEmptyClickSoundsType != EGameEmptyWeaponClickSounds.Null) {
+            if (pWeaponEmptyClickSoundsType != EGameEmptyWeaponClickSounds.None) {
                 return pAudioHandler.PlaySound(pWeaponEmptyClickSoundsType,false,true,pPitchCoefficient);
             }
 
@@ -363,7 +363,7 @@ namespace ZombieKiller
         public AudioSource PlayPlayerSound2D(EGamePlayerSounds pPlayerSoundType, float pPitchCoefficient=1)
         {
             
-            if(pPlayerSoundType != EGamePlayerSounds.Null)
+            if(pPlayerSoundType != EGamePlayerSounds.None)
             
                 return audioHandle.PlaySound(pPlayerSoundType, false, true,pPitchCoefficient);
             
@@ -373,7 +373,7 @@ namespace ZombieKiller
         public AudioSource PlayPlayerSound3D(EGamePlayerSounds pPlayerSoundType,CAudioHandle pAudioHandler, float pPitchCoefficient=1)
         {
             
-            if(pPlayerSoundType != EGamePlayerSounds.Null)
+            if(pPlayerSoundType != EGamePlayerSounds.None)
                 return pAudioHandler.PlaySound(pPlayerSoundType, false, true,pPitchCoefficient);
             
             
@@ -383,7 +383,7 @@ namespace ZombieKiller
 
         public AudioSource PlayEvaluationSound2D(EGameEvaluationSounds pEvaluationSoundsType)
         {
-            if (pEvaluationSoundsType != EGameEvaluationSounds.Null)
+            if (pEvaluationSoundsType != EGameEvaluationSounds.None)
                 return audioHandle.PlaySound(pEvaluationSoundsType, false, true);
             
             return null;
@@ -396,7 +396,7 @@ namespace ZombieKiller
         public AudioSource PlayAmbientSound2D(EGameAmbientSoundLoops pAmbientSoundsType, bool pLoop)
         {
 
-            if(pAmbientSoundsType != EGameAmbientSoundLoops.Null)
+            if(pAmbientSoundsType != EGameAmbientSoundLoops.None)
                 return audioHandle.PlaySound(pAmbientSoundsType, pLoop, true);
             
             return null;
@@ -405,7 +405,7 @@ namespace ZombieKiller
         public AudioSource PlayAmbientSound3D(EGameAmbientSoundLoops pAmbientSoundsType, bool pLoop,CAudioHandle pAudioHandler)
         {
             
-            if(pAmbientSoundsType != EGameAmbientSoundLoops.Null)
+            if(pAmbientSoundsType != EGameAmbientSoundLoops.None)
                 return pAudioHandler.PlaySound(pAmbientSoundsType, pLoop, false);
             
             return null;
@@ -418,7 +418,7 @@ namespace ZombieKiller
         public AudioSource PlayEnemyAttackSound2D(EGameEnemyAttackSounds pEnemyAttackSoundType)
         {
             
-            if(pEnemyAttackSoundType != EGameEnemyAttackSounds.Null)
+            if(pEnemyAttackSoundType != EGameEnemyAttackSounds.None)
                 return audioHandle.PlaySound(pEnemyAttackSoundType, false, true);
             
             return null;
@@ -427,7 +427,7 @@ namespace ZombieKiller
         public AudioSource PlayEnemyIdleSound2D(EGameEnemyIdleSounds pEnemyIdleSoundType)
         {
             
-            if(pEnemyIdleSoundType != EGameEnemyIdleSounds.Null)
+            if(pEnemyIdleSoundType != EGameEnemyIdleSounds.None)
                 return audioHandle.PlaySound(pEnemyIdleSoundType, false, true);
             
             return null;
@@ -436,7 +436,7 @@ namespace ZombieKiller
         public AudioSource PlayEnemyDeathSound2D(EGameEnemyDeathSounds pEnemyDeathSoundType)
         {
             
-            if(pEnemyDeathSoundType != EGameEnemyDeathSounds.Null)
+            if(pEnemyDeathSoundType != EGameEnemyDeathSounds.None)
                 return audioHandle.PlaySound(pEnemyDeathSoundType, false, true);
             
             return null;
@@ -445,7 +445,7 @@ namespace ZombieKiller
         public AudioSource PlayEnemyAdditionalSound2D(EGameEnemyAdditionalSounds pEnemyAdditionalSoundType, bool pLoop = false)
         {
             
-            if(pEnemyAdditionalSoundType != EGameEnemyAdditionalSounds.Null)
+            if(pEnemyAdditionalSoundType != EGameEnemyAdditionalSounds.None)
                 return audioHandle.PlaySound(pEnemyAdditionalSoundType, pLoop, true);
             
             return null;
@@ -454,7 +454,7 @@ namespace ZombieKiller
         public AudioSource PlayEnemyAttackSound3D(EGameEnemyAttackSounds pEnemyAttackSoundType,CAudioHandle pAudioHandler)
         {
             
-            if(pEnemyAttackSoundType != EGameEnemyAttackSounds.Null)
+            if(pEnemyAttackSoundType != EGameEnemyAttackSounds.None)
                 return pAudioHandler.PlaySound(pEnemyAttackSoundType, false, false);
             
             return null;
@@ -463,7 +463,7 @@ namespace ZombieKiller
         public AudioSource PlayEnemyIdleSound3D(EGameEnemyIdleSounds pEnemyIdleSoundType,CAudioHandle pAudioHandler)
         {
             
-            if(pEnemyIdleSoundType != EGameEnemyIdleSounds.Null)
+            if(pEnemyIdleSoundType != EGameEnemyIdleSounds.None)
                 return pAudioHandler.PlaySound(pEnemyIdleSoundType, false, false);
             
             return null;
@@ -472,7 +472,7 @@ namespace ZombieKiller
         public AudioSource PlayEnemyDeathSound3D(EGameEnemyDeathSounds pEnemyDeathSoundType,CAudioHandle pAudioHandler)
         {
             
-            if(pEnemyDeathSoundType != EGameEnemyDeathSounds.Null)
+            if(pEnemyDeathSoundType != EGameEnemyDeathSounds.None)
                 return pAudioHandler.PlaySound(pEnemyDeathSoundType, false, false);
             
             return null;
@@ -481,7 +481,7 @@ namespace ZombieKiller
         public AudioSource PlayEnemyAdditionalSound3D(EGameEnemyAdditionalSounds pEnemyAdditionalSoundType,CAudioHandle pAudioHandler)
         {
             
-            if(pEnemyAdditionalSoundType != EGameEnemyAdditionalSounds.Null)
+            if(pEnemyAdditionalSoundType != EGameEnemyAdditionalSounds.None)
                 return pAudioHandler.PlaySound(pEnemyAdditionalSoundType, false, false);
             
             return null;
@@ -494,7 +494,7 @@ namespace ZombieKiller
         public AudioSource PlayEnvironmentSound2D(EGameEnvironmentSounds pEnvironmentSoundType)
         {
             
-            if(pEnvironmentSoundType != EGameEnvironmentSounds.Null)
+            if(pEnvironmentSoundType != EGameEnvironmentSounds.None)
                 return audioHandle.PlaySound(pEnvironmentSoundType, false, true);
             
             return null;
@@ -503,7 +503,7 @@ namespace ZombieKiller
         public AudioSource PlayEnvironmentSound3D(EGameEnvironmentSounds pEnvironmentSoundType, CAudioHandle pAudioHandler)
         {
             
-            if(pEnvironmentSoundType != EGameEnvironmentSounds.Null)
+            if(pEnvironmentSoundType != EGameEnvironmentSounds.None)
                 return pAudioHandler.PlaySound(pEnvironmentSoundType, false, false);
             
             return null;

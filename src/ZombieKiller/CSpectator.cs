@@ -1,3 +1,4 @@
+using SolvoTix;
 using UnityEngine;
 
 namespace ZombieKiller

@@ -173,7 +173,7 @@ namespace ZombieKiller
 
 		private void DoSwipeffect(bool pEditor, Touch t)
 		{
-			GameObject blood = CSingleton<CZombieKiller>.Instance.poolManager.Blood.Get<CBloodPoolId>( CBloodPoolId.SlashyHave, true ).gameObject;
+			GameObject blood = CSingleton<CZombieKiller>.Instance.poolManager.Blood.Get<CBloodPoolId>( (int)EBlood.Swipe, true ).gameObject;
 			blood.transform.SetParent( CSingleton<CGameController>.Instance.miniGamesManager.miniGamesCanvasHolder );
 			blood.transform.position = GetCursorPosition( pEditor, t );
 			CSingleton<CZombieKiller>.Instance.poolManager.ReturnToPoolInTime( CSingleton<CZombieKiller>.Instance.poolManager.Blood, blood, 1.2f );
@@ -188,7 +188,7 @@ namespace ZombieKiller
 			
 			blood.SetActive(true);
 
-			blood = CSingleton<CZombieKiller>.Instance.poolManager.Blood.Get<CBloodPoolId>( CBloodPoolId.SlashyHave, true ).gameObject;
+			blood = CSingleton<CZombieKiller>.Instance.poolManager.Blood.Get<CBloodPoolId>( (int)EBlood.Swipe, true ).gameObject;
 			blood.transform.SetParent( progressBar.transform );
 			
 			float width = progressBar.GetComponent<RectTransform>().rect.width;

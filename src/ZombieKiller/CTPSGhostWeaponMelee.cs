@@ -129,7 +129,7 @@ namespace ZombieKiller
                 }
                 if (cHittableObject != null)
                 {
-                    cHittableObject.RecieveHit();
+                    cHittableObject.RecieveHit(pDamage);
                 }
                 if (cHitMaterialSound != null)
                 {

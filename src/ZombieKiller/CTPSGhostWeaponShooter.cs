@@ -700,7 +700,7 @@ namespace ZombieKiller
             Vector3 pRayOriginRaw = pRayOrigin == new Vector3() && pDirectionalVector == new Vector3() ? bulletSpawnpoint.position : pRayOrigin;
             Vector3 pRayDirection = pRayOrigin == new Vector3() && pDirectionalVector == new Vector3() ? bulletSpawnpoint.forward.normalized : pDirectionalVector;
             RaycastHit pHit;
-            GameObject pTrailGo = CSingleton<CZombieKiller>.Instance.poolManager.Projectile.Get<CProjectilePoolId>((int)CProjectilePoolId.ProjectileRaycastTrail, true).gameObject;
+            GameObject pTrailGo = CSingleton<CZombieKiller>.Instance.poolManager.Projectile.Get<CProjectilePoolId>((int)EProjectile.Base, true).gameObject;
 
             if (!pSecondWeaponFire)
             {
@@ -721,7 +721,7 @@ namespace ZombieKiller
                 // We don't want to shoot or do any impact projectile on enemy or other type of object
                 if (pPartDamageHandler == null && hittableObject == null && pHit.collider.gameObject.layer != 10 && pHit.collider.gameObject.layer != 13)
                 {
-                    GameObject pImpact = CSingleton<CZombieKiller>.Instance.poolManager.Impact.Get<CImpactPoolId>((int)CImpactPoolId.BulletImpact, true).gameObject;
+                    GameObject pImpact = CSingleton<CZombieKiller>.Instance.poolManager.Impact.Get<CImpactPoolId>((int)EImpact.ImpactBase, true).gameObject;
                     pImpact.transform.position = pHit.point;
                     pImpact.transform.SetParent(pHit.transform);
                     pImpact.transform.rotation = Quaternion.FromToRotation(Vector3.up, pHit.normal);

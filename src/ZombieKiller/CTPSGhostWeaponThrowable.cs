@@ -163,7 +163,7 @@ namespace ZombieKiller
         {
             CSingleton<CZombieKiller>.Instance.soundManager.PlayPlayerSound3D(EGamePlayerSounds.ThrowItem, audioHandle, 1f);
 
-            GameObject throwable = CSingleton<CZombieKiller>.Instance.poolManager.Throwables.Get<CThrowablePoolId>((int)EThrowable.ThrownThrowable, true).gameObject;
+            GameObject throwable = CSingleton<CZombieKiller>.Instance.poolManager.Throwables.Get<CThrowablePoolId>((int)EThrowable.Grenade, true).gameObject;
 
             throwable.transform.position = thrownSpawnpoint.position;
             throwable.transform.rotation = UnityEngine.Random.rotation;

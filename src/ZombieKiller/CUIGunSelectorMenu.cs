@@ -68,13 +68,13 @@ namespace ZombieKiller
         public void button_LevelSelectMapButton()
         {
             CSingleton<CMainMenuController>.Instance.menuManager.CloseMenu((int)EGameMenuId.MainMenu_GunSelect, true, true);
-            CSingleton<CMainMenuController>.Instance.menuManager.OpenMenu((int)EGameMenuId.MainMenu_LevelSelect, false, true, true);
+            CSingleton<CMainMenuController>.Instance.menuManager.OpenMenu((int)EGameMenuId.MainMenu_LevelSelectMap, false, true, true);
             CSingleton<CGoogleAnalyticsZK>.Instance.firstPassPrefs.SendStartMapFirstPass();
         }
         public void button_BackToMainMenu()
         {
             CSingleton<CMainMenuController>.Instance.menuManager.CloseMenu((int)EGameMenuId.MainMenu_GunSelect, true, true);
-            CSingleton<CMainMenuController>.Instance.menuManager.OpenMenu((int)EGameMenuId.MainMenu_MainMenu, false, true, true);
+            CSingleton<CMainMenuController>.Instance.menuManager.OpenMenu((int)EGameMenuId.MainMenu_BaseMenu, false, true, true);
             CSingleton<CZombieKiller>.Instance.OnCloseGunSelectToMenu();
         }
         public void button_CloseActualMenu()
@@ -83,12 +83,12 @@ namespace ZombieKiller
         }
         public void button_BuyMenu()
         {
-            CSingleton<CMainMenuController>.Instance.menuManager.OpenMenu((int)EGameMenuId.GunSelectMenu_Ammunition, false, true, true);
+            CSingleton<CMainMenuController>.Instance.menuManager.OpenMenu((int)EGameMenuId.MainMenu_BuyMenu, false, true, true);
         }
         public void button_ShopMenu()
         {
             CSingleton<CMainMenuController>.Instance.menuManager.CloseMenu((int)EGameMenuId.MainMenu_GunSelect, true, true);
-            CSingleton<CMainMenuController>.Instance.menuManager.OpenMenu((int)EGameMenuId.MainMenu_Shop, false, true, true);
+            CSingleton<CMainMenuController>.Instance.menuManager.OpenMenu((int)EGameMenuId.MainMenu_ShopMenu, false, true, true);
         }
 
         public void button_LevelUp()
@@ -107,7 +107,7 @@ namespace ZombieKiller
 
         public void ShowRewardMenu()
         {
-            CSingleton<CMainMenuController>.Instance.menuManager.OpenPopup((int)EGameMenuId.Popup_ReturnAfterInstallationFromPromo).OnMenuClose += AddInstalledGameReward;
+            CSingleton<CMainMenuController>.Instance.menuManager.OpenPopup((int)EGameMenuId.MainMenu_Reward).OnMenuClose += AddInstalledGameReward;
         }
 
         void AddInstalledGameReward()

@@ -96,7 +96,7 @@ namespace ZombieKiller
 
 		void ShowResetPopup( Action pOnYes, Action pOnNo )
 		{
-			CMenuBase popup = manager.OpenMenu( ( int )EGameMenuId.YesAndNoPopup, false );
+			CMenuBase popup = manager.OpenMenu( ( int )EGameMenuId.StandardPopup, false );
 			if( null != popup )
 			{
 				CMenuConfirmDialogZK popupConfirmDialog = ( CMenuConfirmDialogZK )popup;

@@ -75,7 +75,7 @@ namespace ZombieKiller
 				if( null != CSingleton<CPromoManager>.Instance.PromoAppInfo )
 				{
 					LoadPromoInfoValues();
-					CSingleton<CMainMenuController>.Instance.menuManager.OpenPopup( (int)EGameMenuId.UIPromo, false );
+					CSingleton<CMainMenuController>.Instance.menuManager.OpenPopup( (int)EGameMenuId.Promo, false );
 				}
 				else
 				{

@@ -845,6 +845,6 @@ namespace ZombieKiller
         None,
         MutantStone,
         DoctorNeedle,
-        Rocket
+        Rocket, Car
     }
 }

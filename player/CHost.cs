@@ -1,0 +1,96 @@
+using System;
+using System.Reflection;
+using SolvoTix;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+namespace ZombieKiller.Player
+{
+	/// <summary>
+	/// The engine's part of the start: the prefabs that the game loads from Resources, the singleton that the loading
+	/// scene would touch, the main-menu scene and the frame loop. Scenes and prefabs are engine assets: they hold only
+	/// the components and serialized references that the game's code asks for.
+	/// </summary>
+	public static class CHost
+	{
+		#region Boot
+		/// <summary>A fresh engine on pPersistentDataPath, the prefab builders registered.</summary>
+		public static void Prepare(string pPersistentDataPath)
+		{
+			EngineHost.Reset(pPersistentDataPath);
+			EngineHost.RegisterPrefab("Singletons/CZombieKiller", BuildZombieKiller);
+			EngineHost.RegisterPrefab("Singletons/CGoogleAnalytics", BuildGoogleAnalytics);
+		}
+
+		/// <summary>Creates the game singleton (its Init runs the whole start-up), then loads the main menu.</summary>
+		public static CZombieKiller Boot(string pPersistentDataPath)
+		{
+			Prepare(pPersistentDataPath);
+			CZombieKiller tmpGame = CSingleton<CZombieKiller>.Instance;
+			SceneManager.LoadScene(CScriptableSingleton<CConfigGame>.Instance.mainMenuSceneName);
+			EngineHost.Step();
+			return tmpGame;
+		}
+		#endregion
+
+		#region Prefabs
+		private static GameObject BuildZombieKiller()
+		{
+			GameObject tmpObject = new GameObject("CZombieKiller");
+			tmpObject.AddComponent<CMapNames>();
+			tmpObject.AddComponent<CCutScenesManager>();
+			CSoundManager tmpSound = tmpObject.AddComponent<CSoundManager>();
+			SetField(tmpSound, "holder2Dsounds", Child(tmpObject, "2DSounds").gameObject);
+			tmpObject.AddComponent<AdMobRewarded>();
+			tmpObject.AddComponent<CAdController>();
+			tmpObject.AddComponent<CGooglePlayInAppBilling>();
+			tmpObject.AddComponent<CFirebaseMessaging>();
+			tmpObject.AddComponent<CFirebaseAnalytics>();
+			tmpObject.AddComponent<CGooglePlayServices>();
+			tmpObject.AddComponent<CPhotonController>();
+			tmpObject.AddComponent<CMultiplayerStatistics>();
+
+			CZombieKiller tmpGame = tmpObject.AddComponent<CZombieKiller>();
+			tmpGame.configPlayerWeapon = Resources.LoadAll<CConfigPlayerWeaponBase>("Configs/Weapons");
+			tmpGame.configShopItems = Resources.LoadAll<CConfigShopItemBase>("Configs/ShopItems");
+			SetField(tmpGame, "configEnemies", Resources.LoadAll<CConfigEnemy>("Configs/Enemies"));
+			SetField(tmpGame, "configMultiplayerArenas", Resources.LoadAll<CConfigMultiplayerArena>("Configs/MultiplayerArenas"));
+			SetField(tmpGame, "configCutScenes", Resources.LoadAll<CConfigCutScene>("Configs/CutScenes"));
+			SetField(tmpGame, "configDayRewards", Resources.Load<CDayRewards>(CDayRewards.AssetPath));
+			tmpGame.poolManager = Child(tmpObject, "Pools").gameObject.AddComponent<CPoolManager>();
+			tmpGame.enemyBodyPartsHolder = Child(tmpObject, "EnemyBodyParts");
+			return tmpObject;
+		}
+
+		private static GameObject BuildGoogleAnalytics()
+		{
+			GameObject tmpObject = new GameObject("CGoogleAnalytics");
+			tmpObject.AddComponent<GoogleAnalyticsV4>();
+			tmpObject.AddComponent<CGoogleAnalyticsZK>();
+			return tmpObject;
+		}
+
+		private static Transform Child(GameObject pParent, string pName)
+		{
+			GameObject tmpChild = new GameObject(pName);
+			tmpChild.transform.SetParent(pParent.transform, false);
+			return tmpChild.transform;
+		}
+
+		/// <summary>Sets a serialized field, as the engine does when it loads an asset.</summary>
+		public static void SetField(object pTarget, string pName, object pValue)
+		{
+			for (Type tmpType = pTarget.GetType(); tmpType != null; tmpType = tmpType.BaseType)
+			{
+				FieldInfo tmpField = tmpType.GetField(pName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+				if (tmpField != null)
+				{
+					tmpField.SetValue(pTarget, pValue);
+					return;
+				}
+			}
+			throw new MissingFieldException(pTarget.GetType().Name, pName);
+		}
+		#endregion
+	}
+}

@@ -1,0 +1,45 @@
+// Stand-in for Firebase (Firebase.App): the dependency check, which finds every dependency present.
+using System.Threading.Tasks;
+
+namespace Firebase
+{
+	/// <summary>
+	/// Whether the services Firebase needs on the device are there.
+	/// </summary>
+	public enum DependencyStatus
+	{
+		Available = 0,
+		UnavailableDisabled = 1,
+		UnavailableInvalid = 2,
+		UnavailableMissing = 3,
+		UnavailablePermission = 4,
+		UnavailableUpdaterequired = 5,
+		UnavailableUpdating = 6,
+		UnavailableOther = 7,
+	}
+
+	/// <summary>
+	/// The Firebase app. On this machine there is nothing to fix: every check answers Available.
+	/// </summary>
+	public class FirebaseApp
+	{
+		#region Dependencies
+
+		public static DependencyStatus CheckDependencies()
+		{
+			return DependencyStatus.Available;
+		}
+
+		public static Task FixDependenciesAsync()
+		{
+			return Task.CompletedTask;
+		}
+
+		public static Task<DependencyStatus> CheckAndFixDependenciesAsync()
+		{
+			return Task.FromResult(CheckDependencies());
+		}
+
+		#endregion
+	}
+}

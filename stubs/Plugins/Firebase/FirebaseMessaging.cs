@@ -1,0 +1,90 @@
+// Stand-in for Firebase Cloud Messaging (Firebase.Messaging): hands a registration token made on this machine to each new token handler; no message arrives.
+using System;
+using System.Collections.Generic;
+
+namespace Firebase.Messaging
+{
+	/// <summary>
+	/// A received message.
+	/// </summary>
+	public class FirebaseMessage
+	{
+		public string From { get; set; }
+
+		public string MessageId { get; set; }
+
+		public IDictionary<string, string> Data { get; set; }
+	}
+
+	public sealed class TokenReceivedEventArgs : EventArgs
+	{
+		public string Token { get; private set; }
+
+		public TokenReceivedEventArgs(string pToken)
+		{
+			this.Token = pToken;
+		}
+	}
+
+	public sealed class MessageReceivedEventArgs : EventArgs
+	{
+		public FirebaseMessage Message { get; private set; }
+
+		public MessageReceivedEventArgs(FirebaseMessage pMessage)
+		{
+			this.Message = pMessage;
+		}
+	}
+
+	/// <summary>
+	/// Messaging. As with the SDK, subscribing to <see cref="TokenReceived"/> delivers the device's
+	/// registration token to the new handler; with no server, no message is ever received.
+	/// </summary>
+	public static class FirebaseMessaging
+	{
+		private static readonly object sync = new object();
+		private static readonly string token = Guid.NewGuid().ToString("N");
+		private static EventHandler<TokenReceivedEventArgs> tokenReceived;
+		private static EventHandler<MessageReceivedEventArgs> messageReceived;
+
+		public static event EventHandler<TokenReceivedEventArgs> TokenReceived
+		{
+			add
+			{
+				lock (sync)
+				{
+					tokenReceived += value;
+				}
+				if (value != null)
+				{
+					value(null, new TokenReceivedEventArgs(token));
+				}
+			}
+			remove
+			{
+				lock (sync)
+				{
+					tokenReceived -= value;
+				}
+			}
+		}
+
+		public static event EventHandler<MessageReceivedEventArgs> MessageReceived
+		{
+			add
+			{
+				lock (sync)
+				{
+					messageReceived += value;
+				}
+			}
+			remove
+			{
+				lock (sync)
+				{
+					messageReceived -= value;
+				}
+			}
+		}
+	}
+}

@@ -1,0 +1,98 @@
+// Stand-in for the engine's host side: the frame loop and asset registration a start program drives.
+using System;
+using System.IO;
+
+namespace UnityEngine
+{
+	/// <summary>What the engine would do around the scripts: a fresh world, prefab and scene builders, the frame loop, quit and pause.</summary>
+	public static class EngineHost
+	{
+		#region Fields
+		internal static bool s_QuitPending;
+		private static bool s_QuitDone;
+		#endregion
+
+		/// <summary>True once Application.Quit() was called (or the host quit).</summary>
+		public static bool QuitRequested { get { return s_QuitPending || s_QuitDone; } }
+
+		/// <summary>The folder Resources.Load reads (default: "Resources" beside the program).</summary>
+		public static string ResourcesFolder
+		{
+			get { return CResources.Folder; }
+			set { CResources.s_Folder = value; CResources.ClearCache(); }
+		}
+
+		/// <summary>A fresh world: destroys all objects, clears scenes and the prefab cache, time to 0, PlayerPrefs reloaded from the folder.</summary>
+		public static void Reset(string pPersistentDataPath)
+		{
+			CWorld.Clear();
+			CResources.ClearCache();
+			SceneManagement.SceneManager.Reset();
+			Time.Reset();
+			s_QuitPending = false;
+			s_QuitDone = false;
+			Application.isFocused = true;
+			Application.s_PersistentDataPath = string.IsNullOrEmpty(pPersistentDataPath) ? null : Path.GetFullPath(pPersistentDataPath);
+			PlayerPrefs.Reload();
+		}
+
+		/// <summary>Resources.Load(pPath) builds this once as an asset (not in the scene, no Awake) and returns it.</summary>
+		public static void RegisterPrefab(string pPath, Func<GameObject> pBuilder)
+		{
+			string tmpPath = (pPath ?? "").Replace('\\', '/').Trim('/');
+			CResources.s_PrefabBuilders[tmpPath] = pBuilder;
+		}
+
+		/// <summary>What LoadScene(pName) puts in the new scene.</summary>
+		public static void RegisterScene(string pName, Action pBuilder) { SceneManagement.SceneManager.Register(pName, pBuilder); }
+
+		/// <summary>One frame of pDeltaTime seconds of real time.</summary>
+		public static void Step(float pDeltaTime = 1f / 60f)
+		{
+			if (s_QuitDone) return;
+			CWorld.Step(pDeltaTime);
+			if (s_QuitPending) Quit();
+		}
+
+		/// <summary>Frames until Application.Quit() or pMaxFrames; returns the number of frames run.</summary>
+		public static int Run(int pMaxFrames, float pDeltaTime = 1f / 60f)
+		{
+			int tmpFrames = 0;
+			if (s_QuitPending) Quit();
+			while (tmpFrames < pMaxFrames && !s_QuitDone)
+			{
+				Step(pDeltaTime);
+				tmpFrames++;
+			}
+			return tmpFrames;
+		}
+
+		/// <summary>Quits as the engine does: OnApplicationQuit, then every object destroyed (OnDisable, OnDestroy), then PlayerPrefs.Save().</summary>
+		public static void Quit()
+		{
+			if (s_QuitDone) return;
+			s_QuitDone = true;
+			s_QuitPending = true;
+			CWorld.Broadcast("OnApplicationQuit", null);
+			CWorld.DestroyAll();
+			PlayerPrefs.Save();
+		}
+
+		/// <summary>The application goes to the background (true) or comes back (false).</summary>
+		public static void Pause(bool pPaused)
+		{
+			if (pPaused)
+			{
+				Application.isFocused = false;
+				CWorld.Broadcast("OnApplicationFocus", false);
+				CWorld.Broadcast("OnApplicationPause", true);
+			}
+			else
+			{
+				CWorld.Broadcast("OnApplicationPause", false);
+				Application.isFocused = true;
+				CWorld.Broadcast("OnApplicationFocus", true);
+			}
+		}
+	}
+}

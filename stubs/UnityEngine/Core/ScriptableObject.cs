@@ -1,0 +1,48 @@
+// Stand-in for UnityEngine.ScriptableObject.
+using System;
+using System.Reflection;
+
+namespace UnityEngine
+{
+	/// <summary>A data object that lives outside scenes (configs loaded from Resources).</summary>
+	public class ScriptableObject : Object
+	{
+		public ScriptableObject() { }
+
+		public static ScriptableObject CreateInstance(string pClassName)
+		{
+			Type tmpType = CResources.FindType(pClassName);
+			if (tmpType == null || !typeof(ScriptableObject).IsAssignableFrom(tmpType))
+			{
+				Debug.LogError("Instance of " + pClassName + " couldn't be created because there is no script with that name.");
+				return null;
+			}
+			return CreateInstance(tmpType);
+		}
+		public static ScriptableObject CreateInstance(Type pType) { return CreateInstance(pType, true); }
+		public static T CreateInstance<T>() where T : ScriptableObject { return (T)CreateInstance(typeof(T), true); }
+
+		internal static ScriptableObject CreateInstance(Type pType, bool pSendMessages)
+		{
+			if (pType == null || pType.IsAbstract || !typeof(ScriptableObject).IsAssignableFrom(pType))
+			{
+				Debug.LogError("Instance of " + pType + " couldn't be created because it is not a non-abstract ScriptableObject type.");
+				return null;
+			}
+			ScriptableObject tmpInstance;
+			try { tmpInstance = (ScriptableObject)Activator.CreateInstance(pType, true); }
+			catch (TargetInvocationException tmpException) { throw tmpException.InnerException ?? tmpException; }
+			if (pSendMessages) SendCreationMessages(tmpInstance);
+			return tmpInstance;
+		}
+
+		/// <summary>Awake then OnEnable, as the engine calls them on a new or loaded ScriptableObject.</summary>
+		internal static void SendCreationMessages(ScriptableObject pInstance)
+		{
+			CWorld.Send(pInstance, "Awake");
+			CWorld.Send(pInstance, "OnEnable");
+		}
+
+		public void SetDirty() { }
+	}
+}
