@@ -22,7 +22,7 @@ namespace SolvoTix
 		/// <summary>
 		/// Spread of this crosshair look.
 		/// </summary>
-		public float Spread
+		internal float Spread
 		{
 			get { return this.spread; }
 		}
@@ -38,11 +38,13 @@ namespace SolvoTix
 		/// The game's crosshair enum type, for showing the id by name.
 		/// </summary>
 		public abstract Type GetCrosshairEnumType();
+		#endregion
 
+		#region Internal Methods
 		/// <summary>
 		/// Opens the crosshair by pSpread: its scale grows from the rest scale by that amount.
 		/// </summary>
-		public void ShowSpread(float pSpread)
+		internal void ShowSpread(float pSpread)
 		{
 			if (!this.restScaleRead)
 			{

@@ -146,11 +146,11 @@ namespace SolvoTix.Mobile
 		}
 		#endregion
 
-		#region Public Methods
+		#region Internal Methods
 		/// <summary>
 		/// The look movement in pixels collected since the last call, then clears it.
 		/// </summary>
-		public Vector2 TakeLookDelta()
+		internal Vector2 TakeLookDelta()
 		{
 			Vector2 tmpDelta = this.lookDelta;
 			this.lookDelta = Vector2.zero;
