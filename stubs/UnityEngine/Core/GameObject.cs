@@ -119,6 +119,7 @@ namespace UnityEngine
 			{
 				Component tmpComponent = (Component)Activator.CreateInstance(pType, true);
 				tmpComponent.m_GameObject = this;
+				CSerialization.FillDefaults(tmpComponent);
 				return tmpComponent;
 			}
 			catch (TargetInvocationException tmpException) { throw tmpException.InnerException ?? tmpException; }

@@ -32,6 +32,7 @@ namespace UnityEngine
 			ScriptableObject tmpInstance;
 			try { tmpInstance = (ScriptableObject)Activator.CreateInstance(pType, true); }
 			catch (TargetInvocationException tmpException) { throw tmpException.InnerException ?? tmpException; }
+			CSerialization.FillDefaults(tmpInstance);
 			if (pSendMessages) SendCreationMessages(tmpInstance);
 			return tmpInstance;
 		}

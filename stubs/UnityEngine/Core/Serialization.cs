@@ -126,6 +126,20 @@ namespace UnityEngine
 					if (!tmpField.IsInitOnly && !tmpField.IsNotSerialized) yield return tmpField;
 		}
 
+		/// <summary>As the engine does for a new component or asset: null serialized strings, arrays, lists and [Serializable] classes get an empty value.</summary>
+		internal static void FillDefaults(object pTarget, int pDepth = 0)
+		{
+			if (pDepth >= C_MAX_DEPTH) return;
+			foreach (FieldInfo tmpField in GetFields(pTarget.GetType()))
+			{
+				Type tmpType = tmpField.FieldType;
+				if (tmpType.IsValueType || typeof(Object).IsAssignableFrom(tmpType) || GetWrapper(tmpType) != null || tmpField.GetValue(pTarget) != null) continue;
+				object tmpValue = CreateDefault(tmpType);
+				if (!tmpType.IsArray && GetListElement(tmpType) == null && tmpType != typeof(string)) FillDefaults(tmpValue, pDepth + 1);
+				tmpField.SetValue(pTarget, tmpValue);
+			}
+		}
+
 		internal static object CreateDefault(Type pType)
 		{
 			if (pType == typeof(string)) return "";
