@@ -119,14 +119,14 @@ namespace ZombieKiller
 
 		public void LevelIncrement()
 		{
-			level++;
 			PlayerMapLevel++;
+			level++;
 		}
 
 		public void LevelDecrement()
 		{
-			level--;
 			PlayerMapLevel--;
+			level--;
 		}
 
 		public bool IsPlayingNewLevel()
