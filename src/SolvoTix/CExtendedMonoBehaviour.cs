@@ -7,14 +7,14 @@
 using System;
 using System.Collections;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
 public class CExtendedMonoBehaviour : MonoBehaviour
 {
 	#region Fields
 	private static bool quitRequested;
-	private static int quitFrameCount;
-	private static float quitRealtime;
+	private static Scene quitScene;
 
 	private Transform cachedTransform;
 	private GameObject cachedGameObject;
@@ -29,14 +29,14 @@ public class CExtendedMonoBehaviour : MonoBehaviour
 	#region Properties
 	/// <summary>
 	/// True once the application has started to quit, so objects destroyed at shutdown can skip work.
-	/// A quitting application runs no further frame, so the flag holds only for the frame of the quit
-	/// (a host that steps on or restarts its clock afterwards is running again).
+	/// A quitting application loads no further scene, so the flag holds while the scene active at the
+	/// quit is still the active one (a host that starts a fresh world afterwards is running again).
 	/// </summary>
 	public static bool IsQuiting
 	{
 		get
 		{
-			return quitRequested && Time.frameCount == quitFrameCount && Time.realtimeSinceStartup == quitRealtime;
+			return quitRequested && SceneManager.GetActiveScene() == quitScene;
 		}
 	}
 
@@ -149,8 +149,7 @@ public class CExtendedMonoBehaviour : MonoBehaviour
 	protected virtual void OnApplicationQuit()
 	{
 		quitRequested = true;
-		quitFrameCount = Time.frameCount;
-		quitRealtime = Time.realtimeSinceStartup;
+		quitScene = SceneManager.GetActiveScene();
 	}
 	#endregion
 

@@ -42,7 +42,7 @@ namespace ZombieKiller
         public CGameSettings(CGameTesting gameTesting = null) {
             TouchSensitivity = CPlayerPrefsX.GetFloat("Sensitivity", 3.5f);
             MasterVolume = CPlayerPrefsX.GetFloat("Master", 0.5f);
-            ControlOrientation = EControlOrientation.Left;
+            ControlOrientation = (EControlOrientation)CPlayerPrefsX.GetInt("ControlOrientation", (int)EControlOrientation.Left);
             _supportedLanguageIndex = CPlayerPrefsX.GetInt("Language", 0);
             _actualGun = CPlayerPrefsX.GetInt("ActualGun", 0);
             _lastGift = CPlayerPrefsX.GetInt("LastGift", 0);

@@ -10,7 +10,11 @@ namespace UnityEngine
 		#region Fields
 		internal static bool s_QuitPending;
 		private static bool s_QuitDone;
+		internal static readonly System.Collections.Generic.HashSet<string> s_InstalledPackages = new System.Collections.Generic.HashSet<string>();
 		#endregion
+
+		/// <summary>Installs another app on the device, so the package manager finds it (kept for the process, as the device outlives the game).</summary>
+		public static void InstallPackage(string pPackageName) { s_InstalledPackages.Add(pPackageName); }
 
 		/// <summary>True once Application.Quit() was called (or the host quit).</summary>
 		public static bool QuitRequested { get { return s_QuitPending || s_QuitDone; } }
@@ -22,13 +26,14 @@ namespace UnityEngine
 			set { CResources.s_Folder = value; CResources.ClearCache(); }
 		}
 
-		/// <summary>A fresh world: destroys all objects, clears scenes and the prefab cache, time to 0, PlayerPrefs reloaded from the folder.</summary>
+		/// <summary>A fresh world: destroys all objects, clears scenes and the prefab cache, time to 0, the default quality level, PlayerPrefs reloaded from the folder.</summary>
 		public static void Reset(string pPersistentDataPath)
 		{
 			CWorld.Clear();
 			CResources.ClearCache();
 			SceneManagement.SceneManager.Reset();
 			Time.Reset();
+			QualitySettings.Reset();
 			s_QuitPending = false;
 			s_QuitDone = false;
 			Application.isFocused = true;

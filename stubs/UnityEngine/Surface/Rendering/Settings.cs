@@ -47,7 +47,11 @@ namespace UnityEngine
 	/// <summary>Quality levels and the settings that go with them.</summary>
 	public sealed class QualitySettings : Object
 	{
-		private static int s_Level = 2;
+		private const int DEFAULT_LEVEL = 2;
+		private static int s_Level = DEFAULT_LEVEL;
+
+		/// <summary>A fresh engine starts at the project's default level.</summary>
+		internal static void Reset() { s_Level = DEFAULT_LEVEL; }
 
 		/// <summary>The names of the quality levels (a host may replace them).</summary>
 		public static string[] names { get; set; } = new string[] { "Very Low", "Low", "Medium", "High", "Very High", "Ultra" };
