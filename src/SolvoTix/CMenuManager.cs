@@ -366,9 +366,7 @@ namespace SolvoTix
             // action stack; no menu is closed in that case.
             if (currentProcessingPopup != null && currentProcessingPopup.AllowCloseCurrentMenu)
             {
-                currentProcessingPopup.OnBeforeDeactivate();
-                currentProcessingPopup.DisableMenu(true, true);
-                currentProcessingPopup = null;
+                CloseCurrentPopup();
                 return;
             }
 
@@ -394,9 +392,12 @@ namespace SolvoTix
         {
             if (currentProcessingPopup != null)
             {
-                currentProcessingPopup.OnBeforeDeactivate();
-                currentProcessingPopup.DisableMenu(true, true);
+                // The slot is freed before the close, so a close that ends at once and shows the next
+                // queued pop-up (OnPopupClose) does not lose it.
+                CMenuPopup popup = currentProcessingPopup;
                 currentProcessingPopup = null;
+                popup.OnBeforeDeactivate();
+                popup.DisableMenu(true, true);
             }
         }
 

@@ -17,7 +17,7 @@ namespace ZombieKiller
 
         public override CPoolControllerBase GetPoolController()
         {
-            return CSingleton<CZombieKiller>.Instance.poolManager.Blood;
+            return CSingleton<CZombieKiller>.Instance.poolManager.ExtraMapObjects;
         }
 
         public override Type GetEnumType()

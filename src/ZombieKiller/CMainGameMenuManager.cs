@@ -30,14 +30,15 @@ namespace ZombieKiller
             }
             if (this.IsActive || this.IsPopupsActive)
             {
-                if (this.GetActualMenu() != null)
+                CMenuBase actualMenu = this.GetActualMenu();
+                if (actualMenu != null)
                 {
-                    if (this.GetActualMenu().GetMenuId() == (int)EMenuZombieKiller.ConfirmationMenu || this.GetActualMenu().GetMenuId() == (int)EMenuZombieKiller.ControlGame || this.GetActualMenu().GetMenuId() == (int)EMenuZombieKiller.Options)
+                    if (actualMenu.GetMenuId() == (int)EMenuZombieKiller.ConfirmationMenu || actualMenu.GetMenuId() == (int)EMenuZombieKiller.ControlGame || actualMenu.GetMenuId() == (int)EMenuZombieKiller.Options)
                     {
                         this.CloseCurrentMenu();
                     }
 
-                    if (this.GetActualMenu().GetMenuId() == (int)EMenuZombieKiller.ConfirmationMenu && this.GetActualMenu().MenuState == CMenuBase.EMenuState.Closing)
+                    if (actualMenu.GetMenuId() == (int)EMenuZombieKiller.ConfirmationMenu && actualMenu.MenuState == CMenuBase.EMenuState.Closing)
                     {
                         CSingleton<CGameController>.Instance.SetPauseGame(false);
                     }

@@ -34,6 +34,7 @@ namespace UnityEngine
 			SceneManagement.SceneManager.Reset();
 			Time.Reset();
 			QualitySettings.Reset();
+			Input.ResetState();
 			s_QuitPending = false;
 			s_QuitDone = false;
 			Application.isFocused = true;

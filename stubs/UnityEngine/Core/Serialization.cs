@@ -133,9 +133,17 @@ namespace UnityEngine
 			foreach (FieldInfo tmpField in GetFields(pTarget.GetType()))
 			{
 				Type tmpType = tmpField.FieldType;
-				if (tmpType.IsValueType || typeof(Object).IsAssignableFrom(tmpType) || GetWrapper(tmpType) != null || tmpField.GetValue(pTarget) != null) continue;
-				object tmpValue = CreateDefault(tmpType);
-				if (!tmpType.IsArray && GetListElement(tmpType) == null && tmpType != typeof(string)) FillDefaults(tmpValue, pDepth + 1);
+				if (tmpType.IsValueType || typeof(Object).IsAssignableFrom(tmpType) || GetWrapper(tmpType) != null) continue;
+				object tmpValue = tmpField.GetValue(pTarget);
+				bool tmpIsClass = !tmpType.IsArray && GetListElement(tmpType) == null && tmpType != typeof(string);
+				// A [Serializable] class that a field initializer made still gets its own fields filled.
+				if (tmpValue != null)
+				{
+					if (tmpIsClass) FillDefaults(tmpValue, pDepth + 1);
+					continue;
+				}
+				tmpValue = CreateDefault(tmpType);
+				if (tmpIsClass) FillDefaults(tmpValue, pDepth + 1);
 				tmpField.SetValue(pTarget, tmpValue);
 			}
 		}
