@@ -58,7 +58,7 @@ namespace SolvoTix {
         /// </summary>
         protected virtual void OnApplicationPause(bool pauseStatus) {
             if (!pauseStatus && GetEventController().IsEventRegistered(GetEventId())) {
-                if (GetRemainingTime() < 0) {
+                if (GetRemainingTime() <= 0) {
                     OnCountdownFinished();
                 }
             }
