@@ -1,4 +1,4 @@
-// Stand-in for Firebase Cloud Messaging (Firebase.Messaging): hands a registration token made on this machine to each new token handler; no message arrives.
+// Stand-in for Firebase Cloud Messaging (Firebase.Messaging): hands a registration token made on this machine to each new token handler; a message arrives only when a test delivers one.
 using System;
 using System.Collections.Generic;
 
@@ -38,7 +38,7 @@ namespace Firebase.Messaging
 
 	/// <summary>
 	/// Messaging. As with the SDK, subscribing to <see cref="TokenReceived"/> delivers the device's
-	/// registration token to the new handler; with no server, no message is ever received.
+	/// registration token to the new handler; with no server, a message is received only through <see cref="Receive"/>.
 	/// </summary>
 	public static class FirebaseMessaging
 	{
@@ -84,6 +84,22 @@ namespace Firebase.Messaging
 				{
 					messageReceived -= value;
 				}
+			}
+		}
+
+		/// <summary>
+		/// Delivers a message to the handlers, as the service does when one arrives (tests only).
+		/// </summary>
+		internal static void Receive(FirebaseMessage pMessage)
+		{
+			EventHandler<MessageReceivedEventArgs> tmpHandlers;
+			lock (sync)
+			{
+				tmpHandlers = messageReceived;
+			}
+			if (tmpHandlers != null)
+			{
+				tmpHandlers(null, new MessageReceivedEventArgs(pMessage));
 			}
 		}
 	}

@@ -9,7 +9,7 @@ namespace UnityEngine
 		public AndroidJavaException(string pMessage) : base(pMessage) { }
 	}
 
-	/// <summary>A Java object: known classes (android.os.StatFs, java.io.File, android.os.Environment) answer from this machine; anything else answers default.</summary>
+	/// <summary>A Java object: known classes (android.os.StatFs, java.io.File, android.os.Environment, the activity's package manager) answer from this machine; anything else answers default.</summary>
 	public class AndroidJavaObject : IDisposable
 	{
 		#region Fields
@@ -28,7 +28,7 @@ namespace UnityEngine
 		public ReturnType Call<ReturnType>(string pMethodName, params object[] pArgs) { return Convert<ReturnType>(this.Answer(pMethodName, pArgs, typeof(ReturnType))); }
 		public void CallStatic(string pMethodName, params object[] pArgs) { StaticAnswer(this.m_ClassName, pMethodName, pArgs, typeof(void)); }
 		public ReturnType CallStatic<ReturnType>(string pMethodName, params object[] pArgs) { return Convert<ReturnType>(StaticAnswer(this.m_ClassName, pMethodName, pArgs, typeof(ReturnType))); }
-		public FieldType Get<FieldType>(string pFieldName) { return default(FieldType); }
+		public FieldType Get<FieldType>(string pFieldName) { return this.m_ClassName + "." + pFieldName == "android.content.pm.PackageInfo.packageName" ? Convert<FieldType>(this.PathArgument) : default(FieldType); }
 		public void Set<FieldType>(string pFieldName, FieldType pValue) { }
 		public FieldType GetStatic<FieldType>(string pFieldName) { return Convert<FieldType>(StaticAnswer(this.m_ClassName, pFieldName, null, typeof(FieldType))); }
 		public void SetStatic<FieldType>(string pFieldName, FieldType pValue) { }
@@ -77,6 +77,13 @@ namespace UnityEngine
 				case "java.io.File.getFreeSpace":
 				case "java.io.File.getUsableSpace": return DriveOf(this.PathArgument) != null ? DriveOf(this.PathArgument).AvailableFreeSpace : 0L;
 				case "java.io.File.getTotalSpace": return DriveOf(this.PathArgument) != null ? DriveOf(this.PathArgument).TotalSize : 0L;
+				case "android.app.Activity.getPackageManager": return new AndroidJavaObject("android.content.pm.PackageManager");
+				case "android.content.pm.PackageManager.getPackageInfo":
+					{
+						string tmpPackage = pArgs.Length > 0 && pArgs[0] != null ? pArgs[0].ToString() : "";
+						if (tmpPackage != Application.identifier && !EngineHost.s_InstalledPackages.Contains(tmpPackage)) throw new AndroidJavaException("android.content.pm.PackageManager$NameNotFoundException: " + tmpPackage);
+						return new AndroidJavaObject("android.content.pm.PackageInfo", tmpPackage);
+					}
 			}
 			return pReturnType == typeof(AndroidJavaObject) ? new AndroidJavaObject("java.lang.Object") : null;
 		}
@@ -89,6 +96,7 @@ namespace UnityEngine
 				case "android.os.Environment.getExternalStorageDirectory": return new AndroidJavaObject("java.io.File", Application.persistentDataPath);
 				case "android.os.Environment.getExternalStorageState": return "mounted";
 				case "android.os.Build$VERSION.SDK_INT": return 28;
+				case "com.unity3d.player.UnityPlayer.currentActivity": return new AndroidJavaObject("android.app.Activity");
 			}
 			return pReturnType == typeof(AndroidJavaObject) || pReturnType == typeof(AndroidJavaClass) ? (pReturnType == typeof(AndroidJavaClass) ? new AndroidJavaClass("java.lang.Object") : new AndroidJavaObject("java.lang.Object")) : null;
 		}
