@@ -10,7 +10,7 @@ namespace CodeStage.AntiCheat.ObscuredTypes
 	/// data (JsonUtility) reads and writes it as a plain number.
 	/// </summary>
 	[Serializable]
-	public struct ObscuredFloat : IEquatable<ObscuredFloat>, IComparable<ObscuredFloat>
+	public struct ObscuredFloat : IEquatable<ObscuredFloat>
 	{
 		#region Fields
 
@@ -43,11 +43,6 @@ namespace CodeStage.AntiCheat.ObscuredTypes
 			return this.plainValue.ToString(CultureInfo.CurrentCulture);
 		}
 
-		public string ToString(string pFormat)
-		{
-			return this.plainValue.ToString(pFormat, CultureInfo.CurrentCulture);
-		}
-
 		public bool Equals(ObscuredFloat pOther)
 		{
 			return this.plainValue.Equals(pOther.plainValue);
@@ -71,11 +66,6 @@ namespace CodeStage.AntiCheat.ObscuredTypes
 		public override int GetHashCode()
 		{
 			return this.plainValue.GetHashCode();
-		}
-
-		public int CompareTo(ObscuredFloat pOther)
-		{
-			return this.plainValue.CompareTo(pOther.plainValue);
 		}
 
 		#endregion

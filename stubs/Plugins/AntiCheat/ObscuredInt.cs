@@ -9,7 +9,7 @@ namespace CodeStage.AntiCheat.ObscuredTypes
 	/// data (JsonUtility) reads and writes it as a plain number.
 	/// </summary>
 	[Serializable]
-	public struct ObscuredInt : IEquatable<ObscuredInt>, IComparable<ObscuredInt>
+	public struct ObscuredInt : IEquatable<ObscuredInt>
 	{
 		#region Fields
 
@@ -42,11 +42,6 @@ namespace CodeStage.AntiCheat.ObscuredTypes
 			return this.plainValue.ToString();
 		}
 
-		public string ToString(string pFormat)
-		{
-			return this.plainValue.ToString(pFormat);
-		}
-
 		public bool Equals(ObscuredInt pOther)
 		{
 			return this.plainValue == pOther.plainValue;
@@ -70,11 +65,6 @@ namespace CodeStage.AntiCheat.ObscuredTypes
 		public override int GetHashCode()
 		{
 			return this.plainValue.GetHashCode();
-		}
-
-		public int CompareTo(ObscuredInt pOther)
-		{
-			return this.plainValue.CompareTo(pOther.plainValue);
 		}
 
 		#endregion

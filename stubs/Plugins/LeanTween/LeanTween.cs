@@ -284,6 +284,7 @@ public class LeanTween : MonoBehaviour
 	/// </summary>
 	public static void cancel(GameObject pGameObject, bool pCallOnComplete)
 	{
+		CheckWorld();
 		if (ReferenceEquals(pGameObject, null))
 		{
 			return;
@@ -307,6 +308,7 @@ public class LeanTween : MonoBehaviour
 	/// </summary>
 	public static void cancel(int pUniqueId)
 	{
+		CheckWorld();
 		foreach (LTDescr tmpTween in tweens.ToArray())
 		{
 			if (tmpTween.IsActive && tmpTween.uniqueId == pUniqueId)
@@ -321,6 +323,7 @@ public class LeanTween : MonoBehaviour
 	/// </summary>
 	public static bool isTweening(GameObject pGameObject)
 	{
+		CheckWorld();
 		foreach (LTDescr tmpTween in tweens)
 		{
 			if (tmpTween.IsActive && ReferenceEquals(tmpTween.Target, pGameObject))
@@ -338,14 +341,9 @@ public class LeanTween : MonoBehaviour
 
 	private static LTDescr Add(LTDescr pTween)
 	{
+		CheckWorld();
 		if (runner == null)
 		{
-			if (!ReferenceEquals(runner, null))
-			{
-				// The runner was destroyed with its world: its tweens went with it.
-				tweens.Clear();
-			}
-
 			GameObject tmpHolder = new GameObject("~LeanTween");
 			tmpHolder.hideFlags = HideFlags.HideAndDontSave;
 			DontDestroyOnLoad(tmpHolder);
@@ -355,6 +353,23 @@ public class LeanTween : MonoBehaviour
 		pTween.IsActive = true;
 		tweens.Add(pTween);
 		return pTween;
+	}
+
+	/// <summary>
+	/// A runner destroyed without its OnDestroy means a fresh world: its tweens went with it.
+	/// </summary>
+	private static void CheckWorld()
+	{
+		if (!ReferenceEquals(runner, null) && runner == null)
+		{
+			foreach (LTDescr tmpTween in tweens)
+			{
+				tmpTween.IsActive = false;
+			}
+
+			tweens.Clear();
+			runner = null;
+		}
 	}
 
 	private static void Remove(LTDescr pTween)

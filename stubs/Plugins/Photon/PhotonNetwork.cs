@@ -57,6 +57,9 @@ public static class PhotonNetwork
 	private static readonly Queue<Action> pending = new Queue<Action>();
 	private static PhotonHandler handler;
 	private static int connectionEpoch;
+	private static ClientState clientState = ClientState.PeerCreated;
+	private static Room currentRoom;
+	private static CloudRegionCode cloudRegion = CloudRegionCode.none;
 
 	#endregion
 
@@ -64,7 +67,18 @@ public static class PhotonNetwork
 
 	public static string gameVersion { get; set; }
 
-	public static ClientState connectionStateDetailed { get; private set; } = ClientState.PeerCreated;
+	public static ClientState connectionStateDetailed
+	{
+		get
+		{
+			CheckWorld();
+			return clientState;
+		}
+		private set
+		{
+			clientState = value;
+		}
+	}
 
 	/// <summary>
 	/// True while connected to a server (also while authenticating or switching).
@@ -108,20 +122,35 @@ public static class PhotonNetwork
 	/// <summary>
 	/// The room the client is in; null outside a room.
 	/// </summary>
-	public static Room room { get; private set; }
+	public static Room room
+	{
+		get
+		{
+			CheckWorld();
+			return currentRoom;
+		}
+		private set
+		{
+			currentRoom = value;
+		}
+	}
 
 	/// <summary>
 	/// The local player (ID -1 outside a room).
 	/// </summary>
 	public static PhotonPlayer player
 	{
-		get { return localPlayer; }
+		get
+		{
+			CheckWorld();
+			return localPlayer;
+		}
 	}
 
 	public static string playerName
 	{
-		get { return localPlayer.NickName; }
-		set { localPlayer.NickName = value; }
+		get { return player.NickName; }
+		set { player.NickName = value; }
 	}
 
 	/// <summary>
@@ -151,7 +180,18 @@ public static class PhotonNetwork
 	/// <summary>
 	/// The region the client is connected to; none when not connected.
 	/// </summary>
-	public static CloudRegionCode CloudRegion { get; private set; } = CloudRegionCode.none;
+	public static CloudRegionCode CloudRegion
+	{
+		get
+		{
+			CheckWorld();
+			return cloudRegion;
+		}
+		private set
+		{
+			cloudRegion = value;
+		}
+	}
 
 	#endregion
 
@@ -421,6 +461,7 @@ public static class PhotonNetwork
 	/// </summary>
 	public static void SetPlayerCustomProperties(Hashtable pCustomProperties)
 	{
+		CheckWorld();
 		localPlayer.SetCustomProperties(pCustomProperties);
 	}
 
@@ -429,6 +470,7 @@ public static class PhotonNetwork
 	/// </summary>
 	public static void LoadLevel(string pLevelName)
 	{
+		CheckWorld();
 		if (automaticallySyncScene && isMasterClient)
 		{
 			room.state.Properties[CurrentSceneProperty] = pLevelName;
@@ -604,25 +646,23 @@ public static class PhotonNetwork
 	}
 
 	/// <summary>
-	/// A fresh world (the hidden handler was destroyed): no connection, no room, no views, nothing pending, default settings.
+	/// A fresh world (the hidden handler was destroyed): no connection, no room, no views, nothing
+	/// pending, no event listener. The settings (playerName, gameVersion, autoJoinLobby,
+	/// automaticallySyncScene) stay: the game sets them again as it starts.
 	/// </summary>
 	internal static void ResetState()
 	{
+		handler = null;
 		connectionEpoch++;
 		pending.Clear();
 		photonViewList.Clear();
 		PhotonLocalServer.Reset();
 		room = null;
 		localPlayer.ID = -1;
-		localPlayer.NickName = string.Empty;
 		localPlayer.CustomProperties.Clear();
 		connectionStateDetailed = ClientState.PeerCreated;
 		CloudRegion = CloudRegionCode.none;
-		gameVersion = null;
 		OnEventCall = null;
-		autoJoinLobby = true;
-		automaticallySyncScene = false;
-		handler = null;
 	}
 
 	#endregion

@@ -50,14 +50,6 @@ public class RoomInfo
 	}
 
 	/// <summary>
-	/// True once the room is gone from the server.
-	/// </summary>
-	public bool removedFromList
-	{
-		get { return this.state.IsRemoved; }
-	}
-
-	/// <summary>
 	/// The custom properties this view of the room shows (a missing key reads as null).
 	/// </summary>
 	public Hashtable CustomProperties

@@ -29,8 +29,6 @@ public class RoomOptions
 public class TypedLobby
 {
 	public static readonly TypedLobby Default = new TypedLobby();
-
-	public string Name = string.Empty;
 }
 
 /// <summary>
@@ -38,7 +36,5 @@ public class TypedLobby
 /// </summary>
 public class RaiseEventOptions
 {
-	public static readonly RaiseEventOptions Default = new RaiseEventOptions();
-
 	public ReceiverGroup Receivers;
 }
