@@ -1,0 +1,840 @@
+using System.Collections.Generic;
+using SolvoTix;
+using SolvoTix.Mobile;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using UnityStandardAssets.ImageEffects;
+using Xunit;
+using ZombieKiller.Player;
+
+namespace ZombieKiller.Tests
+{
+	/// <summary>Combat in the game scene: shooting and reloading, switching weapons, the quick bar, hits on enemies and on the player.</summary>
+	public class CCombatTests : CGameTestBase, System.IDisposable
+	{
+		private readonly List<string> exceptions = new List<string>();
+
+		public CCombatTests()
+		{
+			Application.logMessageReceived += this.OnLog;
+		}
+
+		void System.IDisposable.Dispose()
+		{
+			Application.logMessageReceived -= this.OnLog;
+			Input.ResetState();
+			this.Dispose();
+		}
+
+		private void OnLog(string pCondition, string pStackTrace, LogType pType)
+		{
+			if (pType == LogType.Exception)
+			{
+				this.exceptions.Add(pCondition + "\n" + pStackTrace);
+			}
+		}
+
+		private void AssertNoException()
+		{
+			Assert.True(this.exceptions.Count == 0, string.Join("\n----\n", System.Linq.Enumerable.Distinct(this.exceptions)));
+		}
+
+		#region Scene
+		private static T Child<T>(GameObject pParent, string pName) where T : Component
+		{
+			GameObject tmpChild = new GameObject(pName);
+			tmpChild.transform.SetParent(pParent.transform, false);
+			return tmpChild.GetComponent<T>() ?? tmpChild.AddComponent<T>();
+		}
+
+		private static T Field<T>(object pTarget, string pName)
+		{
+			System.Reflection.FieldInfo tmpField = pTarget.GetType().GetField(pName, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public);
+			return (T)tmpField.GetValue(pTarget);
+		}
+
+		private static AnimationClip Clip(float pLength)
+		{
+			return new AnimationClip { length = pLength };
+		}
+
+		/// <summary>The game scene as far as combat uses it: the game controller with its input, announcer and tutorial
+		/// hints, the player with the weapon holder and health, the HUD with ammo, crosshair, quick bar and evaluation,
+		/// the in-game menus.</summary>
+		private static void BuildGameScene()
+		{
+			GameObject tmpCameraObject = new GameObject("FPSCamera");
+			tmpCameraObject.tag = "MainCamera";
+			Camera tmpCamera = tmpCameraObject.AddComponent<Camera>();
+			CCameraShaker tmpShaker = tmpCameraObject.AddComponent<CCameraShaker>();
+			CPainHUD tmpPain = tmpCameraObject.AddComponent<CPainHUD>();
+
+			GameObject tmpRoot = new GameObject("GameController");
+			tmpRoot.SetActive(false);
+			CGameController tmpController = tmpRoot.AddComponent<CGameController>();
+			tmpRoot.AddComponent<CEnemyWaveController>();
+			tmpRoot.AddComponent<CInputController>();
+			tmpController.fpsCamera = tmpCamera;
+			tmpController.enemyManager = Child<CEnemyManager>(tmpRoot, "EnemyManager");
+			tmpController.enemyManager.gameObject.AddComponent<PhotonView>();
+			CHost.SetField(tmpRoot.GetComponent<CEnemyWaveController>(), "enemyManager", tmpController.enemyManager);
+			CHost.SetField(tmpRoot.GetComponent<CEnemyWaveController>(), "textWave", Child<Text>(tmpRoot, "WaveText"));
+			CHost.SetField(tmpRoot.GetComponent<CEnemyWaveController>(), "textEnemyCount", Child<Text>(tmpRoot, "EnemyCountText"));
+			tmpController.ghostController = Child<CGhostController>(tmpRoot, "Ghosts");
+			tmpController.gameControlTutorial = Child<CGameControlTutorial>(tmpRoot, "GameControlTutorial");
+			tmpController.bodyparts = Child<Transform>(tmpRoot, "Bodyparts");
+			tmpController.gameAnnouncer = BuildAnnouncer(tmpRoot);
+
+			CFPSTouchController tmpTouch = Child<CFPSTouchController>(tmpRoot, "FPSController");
+			tmpTouch.gameObject.AddComponent<CharacterController>();
+			tmpTouch.m_MouseLook = new CMouseLook();
+			tmpTouch.touchControllerNew = Child<CTouchControllerNew>(tmpRoot, "TouchController");
+			tmpController.fpsTouchController = tmpTouch;
+
+			CPlayerController tmpPlayer = Child<CPlayerController>(tmpRoot, "Player");
+			tmpPlayer.gameObject.AddComponent<CGAAnalyzeGameplay>();
+			CPlayerCameraEffects tmpEffects = tmpPlayer.gameObject.AddComponent<CPlayerCameraEffects>();
+			CHost.SetField(tmpEffects, "colorCorection", tmpCameraObject.AddComponent<ColorCorrectionCurves>());
+			CHost.SetField(tmpEffects, "vignette", tmpCameraObject.AddComponent<VignetteAndChromaticAberration>());
+			CHost.SetField(tmpEffects, "bloom", tmpCameraObject.AddComponent<BloomOptimized>());
+			CHost.SetField(tmpEffects, "occlusion", tmpCameraObject.AddComponent<AmplifyOcclusionEffect>());
+			tmpPlayer.touchControllerNew = tmpTouch.touchControllerNew;
+			tmpPlayer.cameraShaker = tmpShaker;
+			tmpPlayer.cameraForward = Child<Transform>(tmpCameraObject, "CameraForward");
+			tmpPlayer.head = Child<Transform>(tmpPlayer.gameObject, "Head");
+			tmpPlayer.firstPersonCharacter = tmpCameraObject.transform;
+			tmpPlayer.lineRenderer = Child<LineRenderer>(tmpPlayer.gameObject, "ThrowLine");
+			tmpPlayer.throwableAimSphere = Child<MeshRenderer>(tmpPlayer.gameObject, "ThrowSphere").gameObject;
+			CHost.SetField(tmpPlayer, "touchController", tmpTouch);
+			CHost.SetField(tmpPlayer, "blackScreen", Child<RectTransform>(tmpPlayer.gameObject, "BlackScreen"));
+			tmpPlayer.weaponController = Child<CFPSWeaponController>(tmpPlayer.gameObject, "Weapons");
+			CHost.SetField(tmpPlayer.weaponController, "weaponCameraAnimator", tmpCameraObject.AddComponent<Animator>());
+			tmpPlayer.healthController = Child<CPlayerHealthController>(tmpPlayer.gameObject, "Health");
+			CHost.SetField(tmpPlayer.healthController, "painHud", tmpPain);
+			CHost.SetField(tmpPlayer.healthController, "headAnimator", tmpPlayer.head.gameObject.AddComponent<Animator>());
+			tmpPlayer.healthController.cameraShaker = tmpShaker;
+			tmpController.playerController = tmpPlayer;
+
+			tmpController.hud = BuildHud(tmpRoot, tmpCamera);
+			tmpController.menuManager = BuildMenus(tmpRoot, tmpController.hud);
+			tmpRoot.SetActive(true);
+		}
+
+		private static CGameAnnouncer BuildAnnouncer(GameObject pRoot)
+		{
+			CGameAnnouncer tmpAnnouncer = Child<CGameAnnouncer>(pRoot, "GameAnnouncer");
+			foreach (string tmpName in new[] { "tripleKillImage", "multiKillImage", "megaKillImage", "ultraKillImage", "monsterKillImage", "ultraMonsterKillImage" })
+			{
+				CHost.SetField(tmpAnnouncer, tmpName, Child<Image>(tmpAnnouncer.gameObject, tmpName));
+			}
+			foreach (string tmpName in new[] { "topBorder", "bottomBorder", "leftBorder", "rightBorder" })
+			{
+				CHost.SetField(tmpAnnouncer, tmpName, Child<Transform>(tmpAnnouncer.gameObject, tmpName));
+			}
+			return tmpAnnouncer;
+		}
+
+		private static CHud BuildHud(GameObject pRoot, Camera pCamera)
+		{
+			CHud tmpHud = Child<CHud>(pRoot, "Hud");
+			GameObject tmpObject = tmpHud.gameObject;
+			foreach (string tmpName in new[] { "rectReloadButton", "rectShotButton", "rectAmmoBlock", "rectQuickBarHolder", "rectSniperSlider", "rectTutorialReloadText", "rectTutorialShotText", "rectTutorialAimZoneText", "rectTutorialAimZone" })
+			{
+				CHost.SetField(tmpHud, tmpName, Child<RectTransform>(tmpObject, tmpName));
+			}
+			Field<RectTransform>(tmpHud, "rectReloadButton").gameObject.AddComponent<Button>();
+			CHost.SetField(tmpHud, "ammoText", Child<Text>(tmpObject, "AmmoText"));
+			tmpHud.inGameMessageBackground = Child<Image>(tmpObject, "InGameMessageBackground");
+			tmpHud.inGameMessage = Child<CInGameMessage>(tmpObject, "InGameMessage");
+			CHost.SetField(tmpHud.inGameMessage, "text", Child<Text>(tmpHud.inGameMessage.gameObject, "Text"));
+			CHost.SetField(tmpHud, "blackScreenAds", Child<Image>(Child<RectTransform>(tmpObject, "Ads").gameObject, "BlackScreenAds"));
+			CEnemyIndicatorManager tmpIndicators = Child<CEnemyIndicatorManager>(tmpObject, "EnemyIndicators");
+			tmpIndicators.cam = pCamera;
+			CHost.SetField(tmpIndicators, "indicatorSubCanvas", tmpIndicators.gameObject.AddComponent<Canvas>());
+			CHost.SetField(tmpIndicators, "leftIndicator", Indicator(tmpIndicators.gameObject, "Left"));
+			CHost.SetField(tmpIndicators, "rightIndicator", Indicator(tmpIndicators.gameObject, "Right"));
+			tmpHud.enemyIndicatorManager = tmpIndicators;
+			CPlayerHealthBar tmpHealthBar = Child<CPlayerHealthBar>(tmpObject, "HealthBar");
+			CHost.SetField(tmpHealthBar, "heartIcon", Child<Image>(tmpHealthBar.gameObject, "Heart"));
+			CHost.SetField(tmpHealthBar, "standartPosition", Child<RectTransform>(tmpHealthBar.gameObject, "StandardPosition"));
+			CHost.SetField(tmpHealthBar, "sniperModePosition", Child<RectTransform>(tmpHealthBar.gameObject, "SniperModePosition"));
+			CHost.SetField(tmpHealthBar, "babyIcon", Child<RectTransform>(tmpHealthBar.gameObject, "Baby"));
+			CHost.SetField(tmpHealthBar, "heartProgressFillIcon", Child<Image>(tmpHealthBar.gameObject, "HeartFill"));
+			CHost.SetField(tmpHealthBar, "progressBar", Field<Image>(tmpHealthBar, "heartProgressFillIcon").gameObject);
+			CHost.SetField(tmpHealthBar, "isOnCanvas", true);
+			CHost.SetField(tmpHealthBar, "scaleAnimation", tmpHealthBar.gameObject.AddComponent<CScaleAnimationComponent>());
+			CHost.SetField(tmpHud, "healthBar", tmpHealthBar);
+
+			CCrosshairControllerZK tmpCrosshair = Child<CCrosshairControllerZK>(tmpObject, "Crosshair");
+			tmpCrosshair.crosshairSubCanvas = tmpCrosshair.gameObject.AddComponent<Canvas>();
+			tmpHud.crosshair = tmpCrosshair;
+			tmpHud.tooltipController = Child<CTooltipController>(tmpObject, "Tooltip");
+			CHost.SetField(tmpHud.tooltipController, "tooltipText", Child<Text>(tmpHud.tooltipController.gameObject, "Text"));
+
+			tmpHud.gameQuickBar = BuildQuickBar(tmpObject);
+			CSniperModeSlider tmpSlider = Child<CSniperModeSlider>(tmpObject, "SniperSlider");
+			CHost.SetField(tmpSlider, "slider", Child<Slider>(tmpSlider.gameObject, "Slider"));
+			CHost.SetField(tmpSlider, "sliderBackground", Child<Image>(tmpSlider.gameObject, "Background"));
+			CHost.SetField(tmpSlider, "sliderHandleImage", Child<Image>(tmpSlider.gameObject, "Handle"));
+			tmpHud.sniperModeSliderController = tmpSlider;
+
+			CLevelCompleted tmpCompleted = Child<CLevelCompleted>(tmpObject, "LevelCompleted");
+			CHost.SetField(tmpCompleted, "levelCompletedGroup", new GameObject("LevelCompletedGroup"));
+			CHost.SetField(tmpCompleted, "levelCompletedText", Child<Text>(tmpCompleted.gameObject, "Text"));
+			tmpCompleted.gameObject.AddComponent<Animator>();
+			tmpHud.levelCompleted = tmpCompleted;
+			return tmpHud;
+		}
+
+		/// <summary>The quick bar with its button prefab (a button, its images and the item count).</summary>
+		private static CGameQuickBar BuildQuickBar(GameObject pHud)
+		{
+			CGameQuickBar tmpBar = Child<CGameQuickBar>(pHud, "QuickBar");
+			foreach (string tmpName in new[] { "viewportImage", "leftBorderImage", "rightBorderImage" })
+			{
+				CHost.SetField(tmpBar, tmpName, Child<Image>(tmpBar.gameObject, tmpName));
+			}
+			RectTransform tmpRect = Child<RectTransform>(tmpBar.gameObject, "Bar");
+			CHost.SetField(tmpBar, "rectQuickBar", tmpRect);
+			CHost.SetField(tmpBar, "rectContent", Child<RectTransform>(tmpRect.gameObject, "Content"));
+
+			GameObject tmpPrefab = new GameObject("QuickBarButton");
+			tmpPrefab.SetActive(false);
+			tmpPrefab.AddComponent<Image>();
+			CQuickBarButton tmpButton = tmpPrefab.AddComponent<CQuickBarButton>();
+			CHost.SetField(tmpButton, "button", tmpPrefab.AddComponent<Button>());
+			CHost.SetField(tmpButton, "buttonImage", Child<Image>(tmpPrefab, "Image"));
+			CHost.SetField(tmpButton, "buttonHighlight", Child<Image>(tmpPrefab, "Highlight"));
+			CHost.SetField(tmpButton, "textBg", Child<Image>(tmpPrefab, "TextBg"));
+			CHost.SetField(tmpButton, "textNumOfItems", Child<Text>(tmpPrefab, "Count"));
+			CHost.SetField(tmpButton, "standaloneKeyBlock", Child<RectTransform>(tmpPrefab, "KeyBlock").gameObject);
+			CHost.SetField(tmpButton, "standaloneKeyText", Child<Text>(tmpPrefab, "KeyText"));
+			CHost.SetField(tmpBar, "defaultQuickBarElement", tmpButton);
+			return tmpBar;
+		}
+
+		private static CEnemyIndicator Indicator(GameObject pParent, string pName)
+		{
+			CEnemyIndicator tmpIndicator = Child<CEnemyIndicator>(pParent, pName);
+			CHost.SetField(tmpIndicator, "manager", pParent.GetComponent<CEnemyIndicatorManager>());
+			CHost.SetField(tmpIndicator, "arrow", Child<Image>(tmpIndicator.gameObject, "Arrow"));
+			CHost.SetField(tmpIndicator, "indicator", Child<Image>(tmpIndicator.gameObject, "Indicator"));
+			CHost.SetField(tmpIndicator, "arrowAnchor", Child<RectTransform>(tmpIndicator.gameObject, "ArrowAnchor"));
+			return tmpIndicator;
+		}
+
+		private static CMainGameMenuManager BuildMenus(GameObject pRoot, CHud pHud)
+		{
+			CMainGameMenuManager tmpMenus = Child<CMainGameMenuManager>(pRoot, "Menus");
+
+			CEvaluationMenu tmpEvaluationMenu = Child<CEvaluationMenu>(tmpMenus.gameObject, "EvaluationMenu");
+			CHost.SetField(tmpEvaluationMenu, "id", EGameMenuId.InGame_EvaluationMenu);
+			CEvaluationController tmpEvaluation = tmpEvaluationMenu.gameObject.AddComponent<CEvaluationController>();
+			foreach (string tmpName in new[] { "headerText", "textTotalReward", "textHeadshots", "textHealth", "textRewardZombie", "textRewardHeadshots", "textRewardHealth", "textRewardDay", "repeatDayText", "dayText" })
+			{
+				CHost.SetField(tmpEvaluation, tmpName, Child<Text>(tmpEvaluationMenu.gameObject, tmpName));
+			}
+			CHost.SetField(tmpEvaluation, "buttonContinue", Child<Button>(tmpEvaluationMenu.gameObject, "Continue").gameObject);
+			CDoubleCoinsRewardedAdButton tmpDouble = Child<CDoubleCoinsRewardedAdButton>(tmpEvaluationMenu.gameObject, "DoubleCoins");
+			CHost.SetField(tmpDouble, "doubleCoinsButton", tmpDouble.gameObject.AddComponent<Button>());
+			CHost.SetField(tmpDouble, "highlight", tmpDouble.gameObject.AddComponent<CScaleAnimationComponent>());
+			CHost.SetField(tmpDouble, "multiplyText", Child<Text>(tmpDouble.gameObject, "Multiply"));
+			CHost.SetField(tmpDouble, "multiplyTextShade", Child<Text>(tmpDouble.gameObject, "MultiplyShade"));
+			CHost.SetField(tmpEvaluation, "buttonDoubleCoins", tmpDouble);
+			CHost.SetField(tmpEvaluationMenu, "evaluationController", tmpEvaluation);
+			pHud.evaluationController = tmpEvaluation;
+
+			CHost.SetField(tmpMenus, "menus", new CMenuBase[] { tmpEvaluationMenu });
+			return tmpMenus;
+		}
+
+		/// <summary>A weapon prefab as the weapon's config names it: the weapon component on an object with its animator, the clips and parts its path uses.</summary>
+		private static GameObject WeaponPrefab<T>(EWeaponId pId) where T : CFPSWeaponBase
+		{
+			GameObject tmpPrefab = new GameObject(pId.ToString());
+			tmpPrefab.SetActive(false);
+			tmpPrefab.AddComponent<Animator>();
+			T tmpWeapon = tmpPrefab.AddComponent<T>();
+			if (tmpWeapon is CFPSWeaponShooter)
+			{
+				CHost.SetField(tmpWeapon, "bulletSpawnpoint", Child<Transform>(tmpPrefab, "BulletSpawnpoint"));
+				CHost.SetField(tmpWeapon, "weaponMeshRenderer", Child<SkinnedMeshRenderer>(tmpPrefab, "Mesh"));
+				CHost.SetField(tmpWeapon, "reloadAnimationClip", Clip(1f));
+				CHost.SetField(tmpWeapon, "fireAnimationClip", Clip(0.3f));
+				CHost.SetField(tmpWeapon, "aimFireAnimationClip", Clip(0.3f));
+			}
+			else if (tmpWeapon is CFPSWeaponMelee || tmpWeapon is CFPSWeaponTools)
+			{
+				CHost.SetField(tmpWeapon, "attackAnimationClip1", Clip(0.5f));
+				CHost.SetField(tmpWeapon, "attackAnimationClip2", Clip(0.5f));
+				CHost.SetField(tmpWeapon, "attackAnimationClip3", Clip(0.5f));
+			}
+			else if (tmpWeapon is CFPSWeaponThrowable)
+			{
+				CHost.SetField(tmpWeapon, "thrownSpawnpoint", Child<Transform>(tmpPrefab, "ThrownSpawnpoint"));
+				CHost.SetField(tmpWeapon, "meshRendererHands", Child<SkinnedMeshRenderer>(tmpPrefab, "Hands"));
+				CHost.SetField(tmpWeapon, "meshRendererWeapon", Child<SkinnedMeshRenderer>(tmpPrefab, "Grenade"));
+				CHost.SetField(tmpWeapon, "holdAnimationClip", Clip(0.3f));
+				CHost.SetField(tmpWeapon, "throwAnimationClip", Clip(0.3f));
+				CHost.SetField(tmpWeapon, "reloadAnimationClip", Clip(0.3f));
+			}
+			else if (tmpWeapon is CFPSWeaponUsable)
+			{
+				CHost.SetField(tmpWeapon, "meshRendererHands", Child<SkinnedMeshRenderer>(tmpPrefab, "Hands"));
+				CHost.SetField(tmpWeapon, "usableWeaponReference", Child<Transform>(tmpPrefab, "Kit").gameObject);
+				CHost.SetField(tmpWeapon, "useAnimationClip", Clip(0.5f));
+				CHost.SetField(tmpWeapon, "drawAnimationClip", Clip(0.5f));
+			}
+			return tmpPrefab;
+		}
+
+		/// <summary>Sets the weapon prefabs on the loaded configs: the chosen gun and the four shop-item weapons the controller always makes.</summary>
+		private static void SetWeaponPrefabs(CZombieKiller pGame, EWeaponId pGun)
+		{
+			Dictionary<EWeaponId, CConfigPlayerWeaponBase> tmpConfigs = pGame.weaponDataManager.configPlayerWeaponDic;
+			if (tmpConfigs[pGun] is CConfigPlayerWeaponTools)
+			{
+				tmpConfigs[pGun].prefabToWeapon = WeaponPrefab<CFPSWeaponTools>(pGun);
+			}
+			else
+			{
+				tmpConfigs[pGun].prefabToWeapon = tmpConfigs[pGun] is CConfigPlayerWeaponMelee ? WeaponPrefab<CFPSWeaponMelee>(pGun) : WeaponPrefab<CFPSWeaponShooter>(pGun);
+			}
+			tmpConfigs[EWeaponId.FirstAidKit].prefabToWeapon = WeaponPrefab<CFPSWeaponUsable>(EWeaponId.FirstAidKit);
+			tmpConfigs[EWeaponId.Grenade].prefabToWeapon = WeaponPrefab<CFPSWeaponThrowable>(EWeaponId.Grenade);
+			((CConfigPlayerWeaponThrowable)tmpConfigs[EWeaponId.Grenade]).throwableItemRigidbody = new GameObject("GrenadeBody").AddComponent<Rigidbody>();
+			tmpConfigs[EWeaponId.SniperSwissZFKar].prefabToWeapon = WeaponPrefab<CFPSWeaponShooter>(EWeaponId.SniperSwissZFKar);
+			tmpConfigs[EWeaponId.Knife].prefabToWeapon = WeaponPrefab<CFPSWeaponMelee>(EWeaponId.Knife);
+		}
+
+		/// <summary>An enemy prefab as its config names it: the enemy on an object with its animator, body and agent, the
+		/// damage handler with a head and a body part, each part with its collider and renderer.</summary>
+		private static GameObject EnemyPrefab(EEnemyType pType)
+		{
+			GameObject tmpPrefab = new GameObject(pType.ToString());
+			tmpPrefab.SetActive(false);
+			CHost.SetField(tmpPrefab.AddComponent<CEnemiesPoolId>(), "poolId", pType);
+			tmpPrefab.AddComponent<Animator>();
+			tmpPrefab.AddComponent<Rigidbody>();
+			tmpPrefab.AddComponent<UnityEngine.AI.NavMeshAgent>();
+			CEnemy tmpEnemy = tmpPrefab.AddComponent<CEnemy>();
+			tmpEnemy.enemyType = pType;
+			tmpEnemy.pelvis = Child<Transform>(tmpPrefab, "Pelvis").gameObject;
+			CMainDamageHandler tmpHandler = tmpPrefab.AddComponent<CMainDamageHandler>();
+			tmpHandler.pdh_Head = BodyPart(tmpHandler, EBodyPart.Head);
+			tmpHandler.pdh_Body = BodyPart(tmpHandler, EBodyPart.Body);
+			return tmpPrefab;
+		}
+
+		private static CPartialDamageHandler BodyPart(CMainDamageHandler pHandler, EBodyPart pPart)
+		{
+			GameObject tmpObject = Child<BoxCollider>(pHandler.gameObject, pPart.ToString()).gameObject;
+			tmpObject.AddComponent<MeshRenderer>();
+			CPartialDamageHandler tmpPart = tmpObject.AddComponent<CPartialDamageHandler>();
+			tmpPart.mainDamageHandler = pHandler;
+			CHost.SetField(tmpPart, "bodyPart", pPart);
+			CHost.SetField(tmpPart, "canFallOff", false);
+			return tmpPart;
+		}
+
+		private static T PoolPrefab<T>(string pName, System.Enum pId) where T : CPoolIdBase
+		{
+			GameObject tmpPrefab = new GameObject(pName);
+			tmpPrefab.SetActive(false);
+			T tmpId = tmpPrefab.AddComponent<T>();
+			CHost.SetField(tmpId, "poolId", pId);
+			CHost.SetField(tmpId, "poolSize", 1);
+			return tmpId;
+		}
+
+		/// <summary>The pools' prefabs as the game singleton holds them: the enemies from their configs' paths, the tracer, the blood effects.</summary>
+		private static void SetPoolPrefabs(CZombieKiller pGame)
+		{
+			foreach (CConfigEnemy tmpConfig in Field<CConfigEnemy[]>(pGame, "configEnemies"))
+			{
+				EEnemyType tmpType = tmpConfig.enemyType;
+				EngineHost.RegisterPrefab(tmpConfig.prefabPath, () => EnemyPrefab(tmpType));
+			}
+			CProjectilePoolId tmpTracer = PoolPrefab<CProjectilePoolId>("Tracer", EProjectile.Base);
+			tmpTracer.gameObject.AddComponent<TrailRenderer>();
+			tmpTracer.gameObject.AddComponent<Rigidbody>();
+			tmpTracer.gameObject.AddComponent<CReturnToPoolOnDisable>();
+			CHost.SetField(pGame.poolManager.Projectile, "prefabs", new CPoolIdBase[] { tmpTracer });
+			List<CPoolIdBase> tmpBlood = new List<CPoolIdBase>();
+			foreach (EBlood tmpType in new[] { EBlood.Body, EBlood.Headshot, EBlood.BodyBoss, EBlood.HeadshotBoss, EBlood.BodyPlayer, EBlood.HeadshotPlayer })
+			{
+				CBloodPoolId tmpId = PoolPrefab<CBloodPoolId>(tmpType.ToString(), tmpType);
+				tmpId.gameObject.AddComponent<ParticleSystem>();
+				tmpBlood.Add(tmpId);
+			}
+			CHost.SetField(pGame.poolManager.Blood, "prefabs", tmpBlood.ToArray());
+			CThrowablePoolId tmpGrenade = PoolPrefab<CThrowablePoolId>("Grenade", EThrowable.Grenade);
+			GameObject tmpGrenadeObject = tmpGrenade.gameObject;
+			tmpGrenadeObject.AddComponent<MeshRenderer>();
+			tmpGrenadeObject.AddComponent<MeshCollider>();
+			tmpGrenadeObject.AddComponent<Rigidbody>();
+			CGrenade tmpGrenadeScript = tmpGrenadeObject.AddComponent<CGrenade>();
+			CHost.SetField(tmpGrenadeScript, "lightFlash", Child<Light>(tmpGrenadeObject, "Light"));
+			foreach (string tmpName in new[] { "explosionSmokeParticles", "explosionSparksParticles", "explosionParticles", "explosionShockwaveParticles" })
+			{
+				CHost.SetField(tmpGrenadeScript, tmpName, Child<ParticleSystem>(tmpGrenadeObject, tmpName));
+			}
+			CHost.SetField(pGame.poolManager.Throwables, "prefabs", new CPoolIdBase[] { tmpGrenade });
+		}
+
+		/// <summary>The level's map as its scene holds it: the map controller with its navmesh manager and one spawn point far in front of the player.</summary>
+		private static CMapController BuildMap()
+		{
+			GameObject tmpObject = new GameObject("Map");
+			tmpObject.SetActive(false);
+			tmpObject.tag = "Map";
+			tmpObject.AddComponent<CItemForQualityManager>();
+			CMapController tmpMap = tmpObject.AddComponent<CMapController>();
+			tmpMap.navmeshManager = Child<CNavmeshManager>(tmpObject, "NavmeshManager");
+			CSpawnPoint tmpSpawnPoint = Child<CSpawnPoint>(tmpObject, "SpawnPoint");
+			tmpSpawnPoint.transform.position = new Vector3(0f, 0f, 200f);
+			CHost.SetField(tmpMap, "spawnPoints", new List<CSpawnPoint> { tmpSpawnPoint });
+			tmpObject.SetActive(true);
+			return tmpMap;
+		}
+
+		/// <summary>The map is loaded and one enemy of the level's first wave comes, as the map loader and the wave's timer do.</summary>
+		private static CEnemyBase SpawnEnemy(CGameController pController)
+		{
+			if (pController.mapController == null)
+			{
+				pController.SetMapController(BuildMap());
+				pController.enemyManager.Init();
+				pController.enemyWaveController.Init();
+			}
+			EEnemyType tmpType = pController.enemyWaveController.waves[0].units[0].enemyType;
+			pController.enemyManager.SpawnEnemy(tmpType, 0);
+			return pController.enemyManager.enemies[pController.enemyManager.enemies.Count - 1];
+		}
+
+		/// <summary>The player takes pGun into map level 0: the game scene loads and the game starts as the map loader's start does.</summary>
+		private static CGameController EnterGame(CZombieKiller pGame, EWeaponId pGun)
+		{
+			pGame.selectedWeaponsForGame = new[] { pGun };
+			EngineHost.RegisterScene(CConfigGame.Instance.mainGameSceneName, BuildGameScene);
+			SceneManager.LoadScene(CConfigGame.Instance.mainGameSceneName);
+			EngineHost.Step();
+			SetWeaponPrefabs(pGame, pGun);
+			SetPoolPrefabs(pGame);
+			CGameController tmpController = CSingleton<CGameController>.Instance;
+			tmpController.InitGame();
+			EngineHost.Step();
+			return tmpController;
+		}
+		#endregion
+
+		#region Helpers
+		private static CInputController InputOf(CGameController pController)
+		{
+			return pController.GetComponent<CInputController>();
+		}
+
+		private static string Ammo(CGameController pController)
+		{
+			return Field<Text>(pController.hud, "ammoText").text;
+		}
+
+		/// <summary>The fire button pressed and let go, then time for the shot to go.</summary>
+		private static void Shoot(CGameController pController)
+		{
+			InputOf(pController).button_SetStateFiringStart();
+			EngineHost.Step();
+			InputOf(pController).button_SetStateFiringStop();
+			EngineHost.Run(40);
+		}
+
+		private static CQuickBarButton QuickBarButton(CGameController pController, EShopItemID pItem)
+		{
+			return Field<Dictionary<EShopItemID, CQuickBarButton>>(pController.hud.gameQuickBar, "quickBarButtonsDictionary")[pItem];
+		}
+
+		/// <summary>A quick-bar button clicked, then time for the weapons to switch.</summary>
+		private static void ClickQuickBar(CGameController pController, EShopItemID pItem)
+		{
+			Field<Button>(QuickBarButton(pController, pItem), "button").onClick.Invoke();
+			EngineHost.Run(40);
+		}
+
+		private static int Damage(CZombieKiller pGame, EWeaponId pGun)
+		{
+			return (int)pGame.weaponDataManager.GetWeaponDamageForActualLevel(pGun);
+		}
+
+		/// <summary>A bullet of pGun hits pPart, as the shooter does with what its raycast hit.</summary>
+		private static void Hit(CZombieKiller pGame, CPartialDamageHandler pPart, EWeaponId pGun)
+		{
+			pPart.HitPosition(pPart.transform.position);
+			pPart.RecievePartialDamage(Damage(pGame, pGun), Vector3.back, pGame.weaponDataManager.configPlayerWeaponDic[pGun].hitForce, true, true);
+		}
+
+		private static void Kill(CZombieKiller pGame, CEnemyBase pEnemy)
+		{
+			while (pEnemy.isAlive)
+			{
+				Hit(pGame, pEnemy.damageHandler.pdh_Body, EWeaponId.Revolver);
+			}
+		}
+		#endregion
+
+		#region Shooting
+		[Fact]
+		public void FireSpendsOneRoundAShot()
+		{
+			CZombieKiller tmpGame = this.Boot();
+			CGameController tmpController = EnterGame(tmpGame, EWeaponId.Revolver);
+			int tmpClip = tmpGame.weaponDataManager.GetWeaponAmmoForActualLevel(EWeaponId.Revolver);
+			Assert.Equal(tmpClip.ToString(), Ammo(tmpController));
+
+			Shoot(tmpController);
+			Shoot(tmpController);
+
+			Assert.Equal((tmpClip - 2).ToString(), Ammo(tmpController));
+			Assert.Equal(2, tmpController.hud.evaluationController.GetShotsStat());
+			Assert.Equal(EWeaponState.Idle, tmpController.playerController.weaponController.State);
+			this.AssertNoException();
+		}
+
+		[Fact]
+		public void ReloadRefillsTheClipOnlyAfterTheReloadTime()
+		{
+			CZombieKiller tmpGame = this.Boot();
+			CGameController tmpController = EnterGame(tmpGame, EWeaponId.Revolver);
+			int tmpClip = tmpGame.weaponDataManager.GetWeaponAmmoForActualLevel(EWeaponId.Revolver);
+			float tmpReload = tmpGame.weaponDataManager.GetWeaponReloadingForActualLevel(EWeaponId.Revolver);
+			Shoot(tmpController);
+			Shoot(tmpController);
+
+			InputOf(tmpController).button_Reload();
+			EngineHost.Run((int)(tmpReload * 60f) - 10);
+			Assert.Equal(EWeaponState.Reloading, tmpController.playerController.weaponController.State);
+			Assert.Equal((tmpClip - 2).ToString(), Ammo(tmpController));
+
+			EngineHost.Run(20);
+			Assert.Equal(EWeaponState.Idle, tmpController.playerController.weaponController.State);
+			Assert.Equal(tmpClip.ToString(), Ammo(tmpController));
+			this.AssertNoException();
+		}
+
+		[Fact]
+		public void AFullClipIsNotReloaded()
+		{
+			CZombieKiller tmpGame = this.Boot();
+			CGameController tmpController = EnterGame(tmpGame, EWeaponId.Revolver);
+
+			InputOf(tmpController).button_Reload();
+			EngineHost.Step();
+
+			Assert.Equal(EWeaponState.Idle, tmpController.playerController.weaponController.State);
+		}
+
+		[Fact]
+		public void AnEmptyClipCannotFireAndReloadsByItself()
+		{
+			CZombieKiller tmpGame = this.Boot();
+			CGameController tmpController = EnterGame(tmpGame, EWeaponId.Revolver);
+			int tmpClip = tmpGame.weaponDataManager.GetWeaponAmmoForActualLevel(EWeaponId.Revolver);
+			for (int i = 0; i < tmpClip; i++)
+			{
+				Shoot(tmpController);
+			}
+			Assert.Equal("0", Ammo(tmpController));
+			Assert.Equal(EWeaponState.Reloading, tmpController.playerController.weaponController.State);
+
+			Shoot(tmpController);
+
+			Assert.Equal("0", Ammo(tmpController));
+			Assert.Equal(tmpClip, tmpController.hud.evaluationController.GetShotsStat());
+			EngineHost.Run(3 * 60);
+			Assert.Equal(tmpClip.ToString(), Ammo(tmpController));
+			this.AssertNoException();
+		}
+		#endregion
+
+		#region Switching weapons and the quick bar
+		[Fact]
+		public void TheQuickBarSwitchesToTheKnifeAndBackToTheGun()
+		{
+			CZombieKiller tmpGame = this.Boot();
+			tmpGame.ShopItemDataManager.GetFreeShopItems(EShopItemID.Knife, 2);
+			CGameController tmpController = EnterGame(tmpGame, EWeaponId.Revolver);
+			CFPSWeaponController tmpWeapons = tmpController.playerController.weaponController;
+			GameObject tmpAmmoBlock = Field<RectTransform>(tmpController.hud, "rectAmmoBlock").gameObject;
+			Assert.IsType<CFPSWeaponShooter>(tmpWeapons.ActualWeapon);
+
+			ClickQuickBar(tmpController, EShopItemID.Knife);
+
+			Assert.IsType<CFPSWeaponMelee>(tmpWeapons.ActualWeapon);
+			Assert.True(tmpWeapons.ActualWeapon.gameObject.activeSelf);
+			Assert.Equal(EWeaponState.Idle, tmpWeapons.State);
+			Assert.False(tmpAmmoBlock.activeSelf);
+			Assert.False(Field<Button>(QuickBarButton(tmpController, EShopItemID.Knife), "button").interactable);
+
+			ClickQuickBar(tmpController, EShopItemID.None);
+
+			Assert.IsType<CFPSWeaponShooter>(tmpWeapons.ActualWeapon);
+			Assert.True(tmpAmmoBlock.activeSelf);
+			Assert.True(Field<Button>(QuickBarButton(tmpController, EShopItemID.Knife), "button").interactable);
+			this.AssertNoException();
+		}
+
+		[Fact]
+		public void SniperShotsUseUpTheSniperAmmoItems()
+		{
+			CZombieKiller tmpGame = this.Boot();
+			tmpGame.ShopItemDataManager.GetFreeShopItems(EShopItemID.SniperAmmo, 3);
+			CGameController tmpController = EnterGame(tmpGame, EWeaponId.Revolver);
+			ClickQuickBar(tmpController, EShopItemID.SniperAmmo);
+
+			Shoot(tmpController);
+
+			Assert.Equal(2, tmpGame.ShopItemDataManager.GetPlayerShopItemData(EShopItemID.SniperAmmo).count);
+			Assert.Equal("2x", Field<Text>(QuickBarButton(tmpController, EShopItemID.SniperAmmo), "textNumOfItems").text);
+			this.AssertNoException();
+		}
+
+		[Fact]
+		public void TheLastItemUsedUpDisablesItsButtonAndGoesBackToTheGun()
+		{
+			CZombieKiller tmpGame = this.Boot();
+			tmpGame.ShopItemDataManager.GetFreeShopItems(EShopItemID.SniperAmmo, 1);
+			CGameController tmpController = EnterGame(tmpGame, EWeaponId.Revolver);
+			ClickQuickBar(tmpController, EShopItemID.SniperAmmo);
+
+			Shoot(tmpController);
+
+			Assert.Equal(0, tmpGame.ShopItemDataManager.GetPlayerShopItemData(EShopItemID.SniperAmmo).count);
+			Assert.False(Field<Button>(QuickBarButton(tmpController, EShopItemID.SniperAmmo), "button").interactable);
+			Assert.IsType<CFPSWeaponShooter>(tmpController.playerController.weaponController.ActualWeapon);
+			Assert.Equal(EWeaponId.Revolver, Field<CConfigPlayerWeaponShooter>(tmpController.playerController.weaponController.ActualWeapon, "configWeapon").WeaponID);
+			this.AssertNoException();
+		}
+
+		[Fact]
+		public void AKnifeStrikeUsesUpAKnife()
+		{
+			CZombieKiller tmpGame = this.Boot();
+			tmpGame.ShopItemDataManager.GetFreeShopItems(EShopItemID.Knife, 2);
+			CGameController tmpController = EnterGame(tmpGame, EWeaponId.Revolver);
+			ClickQuickBar(tmpController, EShopItemID.Knife);
+			CFPSWeaponMelee tmpKnife = (CFPSWeaponMelee)tmpController.playerController.weaponController.ActualWeapon;
+
+			Shoot(tmpController);
+			tmpKnife.animation_Attack();
+
+			Assert.Equal(1, tmpController.hud.evaluationController.GetShotsStat());
+			Assert.Equal(1, tmpGame.ShopItemDataManager.GetPlayerShopItemData(EShopItemID.Knife).count);
+			Assert.Equal("1x", Field<Text>(QuickBarButton(tmpController, EShopItemID.Knife), "textNumOfItems").text);
+			this.AssertNoException();
+		}
+
+		[Fact]
+		public void AGrenadeThrowUsesUpAGrenade()
+		{
+			CZombieKiller tmpGame = this.Boot();
+			tmpGame.ShopItemDataManager.GetFreeShopItems(EShopItemID.Grenade, 2);
+			CGameController tmpController = EnterGame(tmpGame, EWeaponId.Revolver);
+			ClickQuickBar(tmpController, EShopItemID.Grenade);
+			CFPSWeaponThrowable tmpGrenade = (CFPSWeaponThrowable)tmpController.playerController.weaponController.ActualWeapon;
+
+			Shoot(tmpController);
+			tmpGrenade.animation_OnThrow();
+
+			Assert.True(tmpGrenade.GetComponent<Animator>().GetBool("Throw"));
+			Assert.Equal(1, tmpGame.ShopItemDataManager.GetPlayerShopItemData(EShopItemID.Grenade).count);
+			Assert.Equal("1x", Field<Text>(QuickBarButton(tmpController, EShopItemID.Grenade), "textNumOfItems").text);
+			Assert.Single(Object.FindObjectsOfType<CGrenade>(), g => g.gameObject.activeInHierarchy);
+			this.AssertNoException();
+		}
+
+		[Fact]
+		public void AToolStrikesWhileFireIsHeld()
+		{
+			CZombieKiller tmpGame = this.Boot();
+			CGameController tmpController = EnterGame(tmpGame, EWeaponId.Hammer);
+			CFPSWeaponController tmpWeapons = tmpController.playerController.weaponController;
+			Animator tmpAnimator = tmpWeapons.ActualWeapon.GetComponent<Animator>();
+			Assert.IsType<CFPSWeaponTools>(tmpWeapons.ActualWeapon);
+
+			InputOf(tmpController).button_SetStateFiringStart();
+			EngineHost.Run(3);
+
+			AnimatorStateInfo tmpState = tmpAnimator.GetCurrentAnimatorStateInfo(0);
+			Assert.True(tmpState.IsName("Attack 1") || tmpState.IsName("Attack 2") || tmpState.IsName("Attack 3"));
+			Assert.Equal(EWeaponState.Attacking, tmpWeapons.State);
+
+			InputOf(tmpController).button_SetStateFiringStop();
+			EngineHost.Step();
+			Assert.Equal(EWeaponState.Idle, tmpWeapons.State);
+			this.AssertNoException();
+		}
+
+		[Fact]
+		public void AFirstAidKitHealsTheHurtPlayerAndIsUsedUp()
+		{
+			CZombieKiller tmpGame = this.Boot();
+			tmpGame.ShopItemDataManager.GetFreeShopItems(EShopItemID.FirstAidKid, 2);
+			CGameController tmpController = EnterGame(tmpGame, EWeaponId.Revolver);
+			CPlayerHealthController tmpHealth = tmpController.playerController.healthController;
+			tmpHealth.RecieveHit(60, null);
+			ClickQuickBar(tmpController, EShopItemID.FirstAidKid);
+			CFPSWeaponUsable tmpKit = (CFPSWeaponUsable)tmpController.playerController.weaponController.ActualWeapon;
+
+			Shoot(tmpController);
+			tmpKit.animation_OnUse();
+
+			Assert.Equal(90, (int)tmpHealth.health);
+			Assert.Equal(1, tmpGame.ShopItemDataManager.GetPlayerShopItemData(EShopItemID.FirstAidKid).count);
+			Assert.Equal("1x", Field<Text>(QuickBarButton(tmpController, EShopItemID.FirstAidKid), "textNumOfItems").text);
+			this.AssertNoException();
+		}
+
+		[Fact]
+		public void AFirstAidKitIsNotUsedAtFullHealth()
+		{
+			CZombieKiller tmpGame = this.Boot();
+			tmpGame.ShopItemDataManager.GetFreeShopItems(EShopItemID.FirstAidKid, 2);
+			CGameController tmpController = EnterGame(tmpGame, EWeaponId.Revolver);
+			ClickQuickBar(tmpController, EShopItemID.FirstAidKid);
+			Animator tmpAnimator = tmpController.playerController.weaponController.ActualWeapon.GetComponent<Animator>();
+
+			Shoot(tmpController);
+
+			Assert.False(tmpAnimator.GetBool("Attack"));
+			Assert.Equal(2, tmpGame.ShopItemDataManager.GetPlayerShopItemData(EShopItemID.FirstAidKid).count);
+			Assert.Equal(CTranslation.Instance.GetText("Tooltip.FullHealth"), Field<Text>(tmpController.hud.tooltipController, "tooltipText").text);
+			this.AssertNoException();
+		}
+		#endregion
+
+		#region Damage
+		[Fact]
+		public void AHitTakesTheWeaponsDamageFromTheEnemy()
+		{
+			CZombieKiller tmpGame = this.Boot();
+			CGameController tmpController = EnterGame(tmpGame, EWeaponId.Revolver);
+			CEnemyBase tmpEnemy = SpawnEnemy(tmpController);
+			int tmpHealth = tmpEnemy.damageHandler.CurrentHealth();
+
+			Hit(tmpGame, tmpEnemy.damageHandler.pdh_Body, EWeaponId.Revolver);
+			EngineHost.Step();
+
+			Assert.Equal(tmpHealth - Damage(tmpGame, EWeaponId.Revolver), tmpEnemy.damageHandler.CurrentHealth());
+			Assert.True(tmpEnemy.isAlive);
+			Assert.Equal(1, Field<int>(tmpController.hud.evaluationController, "numberOfHits"));
+			Assert.Equal(0, Field<int>(tmpController.hud.evaluationController, "numberOfHeadshots"));
+			this.AssertNoException();
+		}
+
+		[Fact]
+		public void AHeadshotCountsDouble()
+		{
+			CZombieKiller tmpGame = this.Boot();
+			CGameController tmpController = EnterGame(tmpGame, EWeaponId.Revolver);
+			CEnemyBase tmpEnemy = SpawnEnemy(tmpController);
+			int tmpHealth = tmpEnemy.damageHandler.CurrentHealth();
+
+			Hit(tmpGame, tmpEnemy.damageHandler.pdh_Head, EWeaponId.Revolver);
+
+			Assert.Equal(tmpHealth - 2 * Damage(tmpGame, EWeaponId.Revolver), tmpEnemy.damageHandler.CurrentHealth());
+			Assert.Equal(1, Field<int>(tmpController.hud.evaluationController, "numberOfHeadshots"));
+			this.AssertNoException();
+		}
+
+		[Fact]
+		public void AKillCountsForTheEvaluation()
+		{
+			CZombieKiller tmpGame = this.Boot();
+			CGameController tmpController = EnterGame(tmpGame, EWeaponId.Revolver);
+			CEnemyBase tmpEnemy = SpawnEnemy(tmpController);
+
+			Kill(tmpGame, tmpEnemy);
+			EngineHost.Step();
+
+			Assert.False(tmpEnemy.isAlive);
+			Assert.DoesNotContain(tmpEnemy, tmpController.enemyManager.enemies);
+			Assert.Equal(tmpController.enemyWaveController.waves[0].rewardOneZombie, (int)Field<CodeStage.AntiCheat.ObscuredTypes.ObscuredInt>(tmpController.hud.evaluationController, "rewardZombie"));
+			Assert.Equal(1, tmpController.playerController.gameplayAnalyzer.EnemiesKilled);
+			this.AssertNoException();
+		}
+
+		[Fact]
+		public void ThreeQuickKillsAnnounceATripleKill()
+		{
+			CZombieKiller tmpGame = this.Boot();
+			CGameController tmpController = EnterGame(tmpGame, EWeaponId.Revolver);
+			Image tmpTriple = Field<Image>(tmpController.gameAnnouncer, "tripleKillImage");
+			List<CEnemyBase> tmpEnemies = new List<CEnemyBase> { SpawnEnemy(tmpController), SpawnEnemy(tmpController), SpawnEnemy(tmpController) };
+
+			foreach (CEnemyBase tmpEnemy in tmpEnemies)
+			{
+				Kill(tmpGame, tmpEnemy);
+				EngineHost.Run(30);
+			}
+			EngineHost.Run(20);
+
+			Assert.True(tmpTriple.color.a > 0f);
+			this.AssertNoException();
+		}
+
+		[Fact]
+		public void KillsFarApartAnnounceNothing()
+		{
+			CZombieKiller tmpGame = this.Boot();
+			CGameController tmpController = EnterGame(tmpGame, EWeaponId.Revolver);
+			Image tmpTriple = Field<Image>(tmpController.gameAnnouncer, "tripleKillImage");
+			List<CEnemyBase> tmpEnemies = new List<CEnemyBase> { SpawnEnemy(tmpController), SpawnEnemy(tmpController), SpawnEnemy(tmpController) };
+
+			foreach (CEnemyBase tmpEnemy in tmpEnemies)
+			{
+				EngineHost.Run(6 * 60);
+				Kill(tmpGame, tmpEnemy);
+			}
+			EngineHost.Run(30);
+
+			Assert.Equal(0f, tmpTriple.color.a);
+			this.AssertNoException();
+		}
+
+		[Fact]
+		public void AnEnemysHitTakesItsDamageFromThePlayer()
+		{
+			CZombieKiller tmpGame = this.Boot();
+			CGameController tmpController = EnterGame(tmpGame, EWeaponId.Revolver);
+			CEnemyBase tmpEnemy = SpawnEnemy(tmpController);
+			EngineHost.Run(60);
+
+			tmpEnemy.HitAttackTarget(false);
+
+			Assert.Equal(100 - tmpEnemy.GetEnemyConfig().damage, (int)tmpController.playerController.healthController.health);
+			Assert.False(tmpController.GameEnded);
+			this.AssertNoException();
+		}
+
+		[Fact]
+		public void ThePlayersHealthAtZeroEndsTheGameLost()
+		{
+			CZombieKiller tmpGame = this.Boot();
+			CGameController tmpController = EnterGame(tmpGame, EWeaponId.Revolver);
+			CEnemyBase tmpEnemy = SpawnEnemy(tmpController);
+
+			while (tmpController.playerController.healthController.IsAlive())
+			{
+				tmpEnemy.HitAttackTarget(true);
+			}
+			EngineHost.Run(3 * 60);
+
+			Assert.True(tmpController.GameEnded);
+			Assert.False(tmpGame.LastGameResult);
+			Assert.False(tmpController.playerController.weaponController.EnabledController);
+			Assert.True(tmpController.menuManager.IsMenuActive((int)EMenuType.EvaluationWin));
+			this.AssertNoException();
+		}
+		#endregion
+	}
+}
