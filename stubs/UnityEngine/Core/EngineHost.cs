@@ -26,10 +26,11 @@ namespace UnityEngine
 			set { CResources.s_Folder = value; CResources.ClearCache(); }
 		}
 
-		/// <summary>A fresh world: destroys all objects, clears scenes and the prefab cache, time to 0, the default quality level, PlayerPrefs reloaded from the folder.</summary>
+		/// <summary>A fresh world: destroys all objects, clears scenes, the prefab builders and the prefab cache, time to 0, the default quality level, PlayerPrefs reloaded from the folder.</summary>
 		public static void Reset(string pPersistentDataPath)
 		{
 			CWorld.Clear();
+			CResources.s_PrefabBuilders.Clear();
 			CResources.ClearCache();
 			SceneManagement.SceneManager.Reset();
 			Time.Reset();
