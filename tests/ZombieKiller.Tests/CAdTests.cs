@@ -3,32 +3,19 @@ using System.Linq;
 using SolvoTix;
 using SolvoTix.Mobile;
 using UnityEngine;
-using UnityEngine.EventSystems;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 using ZombieKiller.Player;
+using static ZombieKiller.Tests.CTestScenes;
 
 namespace ZombieKiller.Tests
 {
 	/// <summary>Ads and offers around a game: double coins for a video at the evaluation, the interstitial on the way
 	/// back to the menu, the rate-us and top-deal pop-ups of the main menu.</summary>
-	public class CAdTests : CGameTestBase, System.IDisposable
+	public class CAdTests : CSceneTestBase
 	{
-		private readonly List<string> exceptions = new List<string>();
-
-		public CAdTests()
-		{
-			Application.logMessageReceived += this.OnLog;
-		}
-
-		void System.IDisposable.Dispose()
-		{
-			Application.logMessageReceived -= this.OnLog;
-			this.Dispose();
-		}
-
-		private void OnLog(string pCondition, string pStackTrace, LogType pType)
+		protected override void OnLog(string pCondition, string pStackTrace, LogType pType)
 		{
 			// the main menu's panels that these tests don't build fail in its start-up
 			if (pType == LogType.Exception && !pStackTrace.Contains("CMainMenuController.Init()") && !pStackTrace.Contains("CMainMenuController.CheckBaseMenuButtons()"))
@@ -37,165 +24,21 @@ namespace ZombieKiller.Tests
 			}
 		}
 
-		private void AssertNoException()
-		{
-			Assert.True(this.exceptions.Count == 0, string.Join("\n----\n", this.exceptions.Distinct()));
-		}
-
 		#region Game scene
-		private static T Child<T>(GameObject pParent, string pName) where T : Component
-		{
-			GameObject tmpChild = new GameObject(pName);
-			tmpChild.transform.SetParent(pParent.transform, false);
-			return tmpChild.GetComponent<T>() ?? tmpChild.AddComponent<T>();
-		}
-
-		/// <summary>The game scene as far as a level's end uses it: the game controller, its waves and enemy manager, the
-		/// player, the HUD with the evaluation menu and its double-coins button.</summary>
-		private static void BuildGameScene()
-		{
-			GameObject tmpCameraObject = new GameObject("FPSCamera");
-			tmpCameraObject.tag = "MainCamera";
-			Camera tmpCamera = tmpCameraObject.AddComponent<Camera>();
-
-			GameObject tmpRoot = new GameObject("GameController");
-			tmpRoot.SetActive(false);
-			CGameController tmpController = tmpRoot.AddComponent<CGameController>();
-			CEnemyWaveController tmpWaves = tmpRoot.AddComponent<CEnemyWaveController>();
-			tmpController.fpsCamera = tmpCamera;
-			tmpController.enemyManager = Child<CEnemyManager>(tmpRoot, "EnemyManager");
-			tmpController.ghostController = Child<CGhostController>(tmpRoot, "Ghosts");
-			CHost.SetField(tmpWaves, "enemyManager", tmpController.enemyManager);
-			CHost.SetField(tmpWaves, "textWave", Child<Text>(tmpRoot, "WaveText"));
-			CHost.SetField(tmpWaves, "textEnemyCount", Child<Text>(tmpRoot, "EnemyCountText"));
-
-			CFPSTouchController tmpTouch = Child<CFPSTouchController>(tmpRoot, "FPSController");
-			tmpTouch.gameObject.AddComponent<CharacterController>();
-			tmpTouch.m_MouseLook = new CMouseLook();
-			tmpTouch.touchControllerNew = Child<CTouchControllerNew>(tmpRoot, "TouchController");
-			tmpController.fpsTouchController = tmpTouch;
-
-			CPlayerController tmpPlayer = Child<CPlayerController>(tmpRoot, "Player");
-			tmpPlayer.gameObject.AddComponent<CGAAnalyzeGameplay>();
-			tmpPlayer.touchControllerNew = tmpTouch.touchControllerNew;
-			tmpPlayer.weaponController = Child<CFPSWeaponController>(tmpPlayer.gameObject, "Weapons");
-			tmpPlayer.healthController = Child<CPlayerHealthController>(tmpPlayer.gameObject, "Health");
-			tmpPlayer.cameraShaker = tmpCameraObject.AddComponent<CCameraShaker>();
-			tmpPlayer.cameraForward = Child<Camera>(tmpCameraObject, "CameraForward").transform;
-			CHost.SetField(tmpPlayer, "touchController", tmpTouch);
-			tmpController.playerController = tmpPlayer;
-
-			CHud tmpHud = BuildHud(tmpRoot, tmpCamera);
-			tmpController.hud = tmpHud;
-
-			CMainGameMenuManager tmpMenus = Child<CMainGameMenuManager>(tmpRoot, "Menus");
-			CEvaluationMenu tmpEvaluationMenu = Child<CEvaluationMenu>(tmpMenus.gameObject, "EvaluationMenu");
-			CHost.SetField(tmpEvaluationMenu, "id", EGameMenuId.InGame_EvaluationMenu);
-			CEvaluationController tmpEvaluation = tmpEvaluationMenu.gameObject.AddComponent<CEvaluationController>();
-			tmpEvaluationMenu.gameObject.AddComponent<CUIEvalution>();
-			foreach (string tmpName in new[] { "headerText", "textTotalReward", "textHeadshots", "textHealth", "textRewardZombie", "textRewardHeadshots", "textRewardHealth", "textRewardDay", "repeatDayText", "dayText" })
-			{
-				CHost.SetField(tmpEvaluation, tmpName, Child<Text>(tmpEvaluationMenu.gameObject, tmpName));
-			}
-			CHost.SetField(tmpEvaluation, "buttonContinue", Child<Button>(tmpEvaluationMenu.gameObject, "Continue").gameObject);
-			CDoubleCoinsRewardedAdButton tmpDouble = Child<CDoubleCoinsRewardedAdButton>(tmpEvaluationMenu.gameObject, "DoubleCoins");
-			Button tmpDoubleButton = tmpDouble.gameObject.AddComponent<Button>();
-			tmpDoubleButton.onClick.AddListener(tmpDouble.OnClickDoubleCoins);
-			CHost.SetField(tmpDouble, "doubleCoinsButton", tmpDoubleButton);
-			CHost.SetField(tmpDouble, "highlight", tmpDouble.gameObject.AddComponent<CScaleAnimationComponent>());
-			CHost.SetField(tmpDouble, "multiplyText", Child<Text>(tmpDouble.gameObject, "Multiply"));
-			CHost.SetField(tmpDouble, "multiplyTextShade", Child<Text>(tmpDouble.gameObject, "MultiplyShade"));
-			CHost.SetField(tmpEvaluation, "buttonDoubleCoins", tmpDouble);
-			CHost.SetField(tmpEvaluationMenu, "evaluationController", tmpEvaluation);
-			tmpHud.evaluationController = tmpEvaluation;
-			CHost.SetField(tmpMenus, "menus", new CMenuBase[] { tmpEvaluationMenu });
-			tmpController.menuManager = tmpMenus;
-			tmpRoot.SetActive(true);
-		}
-
-		private static CHud BuildHud(GameObject pRoot, Camera pCamera)
-		{
-			CHud tmpHud = Child<CHud>(pRoot, "Hud");
-			GameObject tmpObject = tmpHud.gameObject;
-			foreach (string tmpName in new[] { "rectReloadButton", "rectShotButton", "rectAmmoBlock", "rectQuickBarHolder", "rectSniperSlider", "rectTutorialReloadText", "rectTutorialShotText", "rectTutorialAimZoneText", "rectTutorialAimZone" })
-			{
-				CHost.SetField(tmpHud, tmpName, Child<RectTransform>(tmpObject, tmpName));
-			}
-			tmpHud.inGameMessageBackground = Child<Image>(tmpObject, "InGameMessageBackground");
-			tmpHud.inGameMessage = Child<CInGameMessage>(tmpObject, "InGameMessage");
-			CHost.SetField(tmpHud.inGameMessage, "text", Child<Text>(tmpHud.inGameMessage.gameObject, "Text"));
-			tmpHud.blackScreenSkipCutSceneButton = Child<Button>(tmpObject, "SkipCutScene");
-			tmpHud.blackScreenSkipCutSceneButton.gameObject.AddComponent<Image>();
-			tmpHud.blackScreenSkipCutSceneButton.interactable = false;
-			CHost.SetField(tmpHud, "blackScreenCutscene", Child<Image>(tmpObject, "BlackScreenCutscene").gameObject);
-			CHost.SetField(tmpHud, "blackScreenCutsceneFadeOut", Child<Image>(tmpObject, "BlackScreenCutsceneFadeOut").gameObject);
-			Text tmpCutsceneText = Child<Text>(tmpObject, "CutsceneText");
-			CHost.SetField(tmpHud, "blackScreenCutsceneTranslation", tmpCutsceneText.gameObject.AddComponent<CTextTranslation>());
-			CHost.SetField(tmpHud, "blackScreenAds", Child<Image>(Child<RectTransform>(tmpObject, "Ads").gameObject, "BlackScreenAds"));
-			CEnemyIndicatorManager tmpIndicators = Child<CEnemyIndicatorManager>(tmpObject, "EnemyIndicators");
-			tmpIndicators.cam = pCamera;
-			CHost.SetField(tmpIndicators, "leftIndicator", Indicator(tmpIndicators.gameObject, "Left"));
-			CHost.SetField(tmpIndicators, "rightIndicator", Indicator(tmpIndicators.gameObject, "Right"));
-			tmpHud.enemyIndicatorManager = tmpIndicators;
-			CPlayerHealthBar tmpHealthBar = Child<CPlayerHealthBar>(tmpObject, "HealthBar");
-			CHost.SetField(tmpHealthBar, "heartIcon", Child<Image>(tmpHealthBar.gameObject, "Heart"));
-			CHost.SetField(tmpHealthBar, "standartPosition", Child<RectTransform>(tmpHealthBar.gameObject, "StandardPosition"));
-			CHost.SetField(tmpHud, "healthBar", tmpHealthBar);
-			tmpHud.gameQuickBar = Child<CGameQuickBar>(tmpObject, "QuickBar");
-			foreach (string tmpName in new[] { "viewportImage", "leftBorderImage", "rightBorderImage" })
-			{
-				CHost.SetField(tmpHud.gameQuickBar, tmpName, Child<Image>(tmpHud.gameQuickBar.gameObject, tmpName));
-			}
-			CHost.SetField(tmpHud.gameQuickBar, "rectQuickBar", Child<RectTransform>(tmpHud.gameQuickBar.gameObject, "Bar"));
-			CSniperModeSlider tmpSlider = Child<CSniperModeSlider>(tmpObject, "SniperSlider");
-			CHost.SetField(tmpSlider, "slider", Child<Slider>(tmpSlider.gameObject, "Slider"));
-			CHost.SetField(tmpSlider, "sliderBackground", Child<Image>(tmpSlider.gameObject, "Background"));
-			CHost.SetField(tmpSlider, "sliderHandleImage", Child<Image>(tmpSlider.gameObject, "Handle"));
-			tmpHud.sniperModeSliderController = tmpSlider;
-
-			CLevelCompleted tmpCompleted = Child<CLevelCompleted>(tmpObject, "LevelCompleted");
-			CHost.SetField(tmpCompleted, "levelCompletedGroup", new GameObject("LevelCompletedGroup"));
-			CHost.SetField(tmpCompleted, "levelCompletedText", Child<Text>(tmpCompleted.gameObject, "Text"));
-			tmpCompleted.gameObject.AddComponent<Animator>();
-			tmpHud.levelCompleted = tmpCompleted;
-			return tmpHud;
-		}
-
-		private static CEnemyIndicator Indicator(GameObject pParent, string pName)
-		{
-			CEnemyIndicator tmpIndicator = Child<CEnemyIndicator>(pParent, pName);
-			CHost.SetField(tmpIndicator, "manager", pParent.GetComponent<CEnemyIndicatorManager>());
-			CHost.SetField(tmpIndicator, "arrow", Child<Image>(tmpIndicator.gameObject, "Arrow"));
-			CHost.SetField(tmpIndicator, "indicator", Child<Image>(tmpIndicator.gameObject, "Indicator"));
-			return tmpIndicator;
-		}
-
 		/// <summary>The player starts map level pLevel: the game scene loads, its menus start and the level's waves are
 		/// taken, the evaluation getting the day's reward as the wave start gives it.</summary>
 		private static CGameController EnterLevel(CZombieKiller pGame, int pLevel)
 		{
-			EngineHost.RegisterScene(CConfigGame.Instance.mainGameSceneName, BuildGameScene);
 			EngineHost.RegisterScene(CConfigGame.Instance.mainMenuSceneName, () => BuildMainMenu());
-			pGame.GetPlayerData().SetMapLevel(pLevel);
-			SceneManager.LoadScene(CConfigGame.Instance.mainGameSceneName);
-			EngineHost.Step();
-			CGameController tmpController = CSingleton<CGameController>.Instance;
-			tmpController.menuManager.Init();
-			tmpController.enemyWaveController.Init();
-			tmpController.hud.evaluationController.InitRewardDay(tmpController.enemyWaveController.GetEnemyConfigForActualLevel().GetRewardDay() / 2);
+			CGameController tmpController = CTestScenes.EnterLevel(pGame, pLevel);
+			StartLevel(tmpController);
 			return tmpController;
 		}
 
 		/// <summary>The level's last enemy dies and the evaluation opens; returns what it will pay.</summary>
 		private static int WinLevel(CZombieKiller pGame, CGameController pController)
 		{
-			GameObject tmpObject = new GameObject("Enemy");
-			tmpObject.SetActive(false);
-			CEnemyBase tmpEnemy = tmpObject.AddComponent<CEnemy>();
-			tmpEnemy.waveIndex = 0;
-			tmpEnemy.recieveReward = true;
-			pController.enemyManager.enemies.Add(tmpEnemy);
-			pController.enemyManager.OnEnemyKilled(tmpEnemy);
+			pController.enemyManager.OnEnemyKilled(SpawnedEnemy(pController, 0));
 			EngineHost.Run(60 * 5);
 			Assert.True(pController.menuManager.IsMenuActive((int)EMenuType.EvaluationWin));
 			int tmpDay = pGame.GetRewardForLevel(pGame.GetPlayerData().GetLevel()) / 2;
@@ -221,16 +64,6 @@ namespace ZombieKiller.Tests
 			return pController.hud.evaluationController.GetComponentInChildren<CDoubleCoinsRewardedAdButton>(true).GetComponent<Button>();
 		}
 
-		private static void Click(Button pButton)
-		{
-			pButton.OnPointerClick(new PointerEventData(null));
-		}
-
-		private static int Bank()
-		{
-			return CPlayerPrefsX.GetInt("1", 0);
-		}
-
 		/// <summary>The game's settings as the online-settings fetch leaves them.</summary>
 		private static void OnlineSettings(string pJson)
 		{
@@ -252,35 +85,6 @@ namespace ZombieKiller.Tests
 			public CMainMenuManager manager;
 			public CMenuPopupZK rateUs;
 			public CMenuPopupZK topDeal;
-		}
-
-		/// <summary>The shop's item prefab, as the shop instantiates it.</summary>
-		private static GameObject ShopItemPrefab(GameObject pParent)
-		{
-			GameObject tmpPrefab = new GameObject("ShopItem");
-			tmpPrefab.AddComponent<RectTransform>();
-			tmpPrefab.transform.SetParent(pParent.transform, false);
-			tmpPrefab.SetActive(false);
-			CShopItem tmpItem = tmpPrefab.AddComponent<CShopItem>();
-			tmpItem.background = Child<Image>(tmpPrefab, "Background");
-			tmpItem.icon = Child<Image>(tmpPrefab, "Icon");
-			tmpItem.giftLabel = Child<Transform>(tmpPrefab, "GiftLabel").gameObject;
-			tmpItem.header = Child<Text>(tmpPrefab, "Header");
-			tmpItem.unlockIcon = Child<Transform>(tmpPrefab, "UnlockIcon").gameObject;
-			tmpItem.unlockText = Child<Text>(tmpPrefab, "UnlockText");
-			tmpItem.currentCount = Child<Text>(tmpPrefab, "CurrentCount");
-			tmpItem.buyButton = Child<Button>(tmpPrefab, "BuyButton");
-			tmpItem.buttonCointIcon = Child<Image>(tmpPrefab, "CoinIcon");
-			tmpItem.buttonTextLeft = Child<Text>(tmpPrefab, "TextLeft");
-			tmpItem.buttonTextRight = Child<Text>(tmpPrefab, "TextRight");
-			tmpItem.textTimeToNormalPrice = Child<Text>(tmpPrefab, "TimeToNormalPrice");
-			CHost.SetField(tmpItem, "coinsParticleSystem", Child<ParticleSystem>(tmpPrefab, "Coins"));
-			tmpItem.giftButton = Child<CHourBonusButtonGift>(tmpPrefab, "GiftButton");
-			CHost.SetField(tmpItem.giftButton, "item", tmpItem);
-			CHost.SetField(tmpItem.giftButton, "eventid", EEventId.GiftItem);
-			CHost.SetField(tmpItem.giftButton, "timeText", Child<Text>(tmpItem.giftButton.gameObject, "Time"));
-			CHost.SetField(tmpItem.giftButton, "finalTextId", "Notifications.ShopGiftHeader");
-			return tmpPrefab;
 		}
 
 		/// <summary>The main menu as far as its start and the rate-us and top-deal pop-ups use it: the controller with its
@@ -353,15 +157,6 @@ namespace ZombieKiller.Tests
 		{
 			CMenuBase tmpPopup = Menu.menuManager.GetActualPopUp();
 			return tmpPopup == null ? (int?)null : tmpPopup.GetMenuId();
-		}
-
-		/// <summary>The application goes to the background and comes back pSeconds later (by the saved event starts).</summary>
-		private static void SpendInBackground(EEventId pEventId, long pSeconds)
-		{
-			EngineHost.Pause(true);
-			string tmpKey = "MainMenu" + (int)pEventId;
-			CPlayerPrefsX.SetLong(tmpKey, CPlayerPrefsX.GetLong(tmpKey) - pSeconds);
-			EngineHost.Pause(false);
 		}
 
 		/// <summary>The save as after the menu's hints (the revolver and the pistol bought, the shop hint seen), so no hint can cover an offer.</summary>

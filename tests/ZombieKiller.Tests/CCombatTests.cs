@@ -4,249 +4,19 @@ using SolvoTix.Mobile;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
-using UnityStandardAssets.ImageEffects;
 using Xunit;
 using ZombieKiller.Player;
+using static ZombieKiller.Tests.CTestScenes;
 
 namespace ZombieKiller.Tests
 {
 	/// <summary>Combat in the game scene: shooting and reloading, switching weapons, the quick bar, hits on enemies and on the player.</summary>
-	public class CCombatTests : CGameTestBase, System.IDisposable
+	public class CCombatTests : CSceneTestBase
 	{
-		private readonly List<string> exceptions = new List<string>();
-
-		public CCombatTests()
-		{
-			Application.logMessageReceived += this.OnLog;
-		}
-
-		void System.IDisposable.Dispose()
-		{
-			Application.logMessageReceived -= this.OnLog;
-			Input.ResetState();
-			this.Dispose();
-		}
-
-		private void OnLog(string pCondition, string pStackTrace, LogType pType)
-		{
-			if (pType == LogType.Exception)
-			{
-				this.exceptions.Add(pCondition + "\n" + pStackTrace);
-			}
-		}
-
-		private void AssertNoException()
-		{
-			Assert.True(this.exceptions.Count == 0, string.Join("\n----\n", System.Linq.Enumerable.Distinct(this.exceptions)));
-		}
-
 		#region Scene
-		private static T Child<T>(GameObject pParent, string pName) where T : Component
-		{
-			GameObject tmpChild = new GameObject(pName);
-			tmpChild.transform.SetParent(pParent.transform, false);
-			return tmpChild.GetComponent<T>() ?? tmpChild.AddComponent<T>();
-		}
-
-		private static T Field<T>(object pTarget, string pName)
-		{
-			System.Reflection.FieldInfo tmpField = pTarget.GetType().GetField(pName, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public);
-			return (T)tmpField.GetValue(pTarget);
-		}
-
 		private static AnimationClip Clip(float pLength)
 		{
 			return new AnimationClip { length = pLength };
-		}
-
-		/// <summary>The game scene as far as combat uses it: the game controller with its input, announcer and tutorial
-		/// hints, the player with the weapon holder and health, the HUD with ammo, crosshair, quick bar and evaluation,
-		/// the in-game menus.</summary>
-		private static void BuildGameScene()
-		{
-			GameObject tmpCameraObject = new GameObject("FPSCamera");
-			tmpCameraObject.tag = "MainCamera";
-			Camera tmpCamera = tmpCameraObject.AddComponent<Camera>();
-			CCameraShaker tmpShaker = tmpCameraObject.AddComponent<CCameraShaker>();
-			CPainHUD tmpPain = tmpCameraObject.AddComponent<CPainHUD>();
-
-			GameObject tmpRoot = new GameObject("GameController");
-			tmpRoot.SetActive(false);
-			CGameController tmpController = tmpRoot.AddComponent<CGameController>();
-			tmpRoot.AddComponent<CEnemyWaveController>();
-			tmpRoot.AddComponent<CInputController>();
-			tmpController.fpsCamera = tmpCamera;
-			tmpController.enemyManager = Child<CEnemyManager>(tmpRoot, "EnemyManager");
-			tmpController.enemyManager.gameObject.AddComponent<PhotonView>();
-			CHost.SetField(tmpRoot.GetComponent<CEnemyWaveController>(), "enemyManager", tmpController.enemyManager);
-			CHost.SetField(tmpRoot.GetComponent<CEnemyWaveController>(), "textWave", Child<Text>(tmpRoot, "WaveText"));
-			CHost.SetField(tmpRoot.GetComponent<CEnemyWaveController>(), "textEnemyCount", Child<Text>(tmpRoot, "EnemyCountText"));
-			tmpController.ghostController = Child<CGhostController>(tmpRoot, "Ghosts");
-			tmpController.gameControlTutorial = Child<CGameControlTutorial>(tmpRoot, "GameControlTutorial");
-			tmpController.bodyparts = Child<Transform>(tmpRoot, "Bodyparts");
-			tmpController.gameAnnouncer = BuildAnnouncer(tmpRoot);
-
-			CFPSTouchController tmpTouch = Child<CFPSTouchController>(tmpRoot, "FPSController");
-			tmpTouch.gameObject.AddComponent<CharacterController>();
-			tmpTouch.m_MouseLook = new CMouseLook();
-			tmpTouch.touchControllerNew = Child<CTouchControllerNew>(tmpRoot, "TouchController");
-			tmpController.fpsTouchController = tmpTouch;
-
-			CPlayerController tmpPlayer = Child<CPlayerController>(tmpRoot, "Player");
-			tmpPlayer.gameObject.AddComponent<CGAAnalyzeGameplay>();
-			CPlayerCameraEffects tmpEffects = tmpPlayer.gameObject.AddComponent<CPlayerCameraEffects>();
-			CHost.SetField(tmpEffects, "colorCorection", tmpCameraObject.AddComponent<ColorCorrectionCurves>());
-			CHost.SetField(tmpEffects, "vignette", tmpCameraObject.AddComponent<VignetteAndChromaticAberration>());
-			CHost.SetField(tmpEffects, "bloom", tmpCameraObject.AddComponent<BloomOptimized>());
-			CHost.SetField(tmpEffects, "occlusion", tmpCameraObject.AddComponent<AmplifyOcclusionEffect>());
-			tmpPlayer.touchControllerNew = tmpTouch.touchControllerNew;
-			tmpPlayer.cameraShaker = tmpShaker;
-			tmpPlayer.cameraForward = Child<Transform>(tmpCameraObject, "CameraForward");
-			tmpPlayer.head = Child<Transform>(tmpPlayer.gameObject, "Head");
-			tmpPlayer.firstPersonCharacter = tmpCameraObject.transform;
-			tmpPlayer.lineRenderer = Child<LineRenderer>(tmpPlayer.gameObject, "ThrowLine");
-			tmpPlayer.throwableAimSphere = Child<MeshRenderer>(tmpPlayer.gameObject, "ThrowSphere").gameObject;
-			CHost.SetField(tmpPlayer, "touchController", tmpTouch);
-			CHost.SetField(tmpPlayer, "blackScreen", Child<RectTransform>(tmpPlayer.gameObject, "BlackScreen"));
-			tmpPlayer.weaponController = Child<CFPSWeaponController>(tmpPlayer.gameObject, "Weapons");
-			CHost.SetField(tmpPlayer.weaponController, "weaponCameraAnimator", tmpCameraObject.AddComponent<Animator>());
-			tmpPlayer.healthController = Child<CPlayerHealthController>(tmpPlayer.gameObject, "Health");
-			CHost.SetField(tmpPlayer.healthController, "painHud", tmpPain);
-			CHost.SetField(tmpPlayer.healthController, "headAnimator", tmpPlayer.head.gameObject.AddComponent<Animator>());
-			tmpPlayer.healthController.cameraShaker = tmpShaker;
-			tmpController.playerController = tmpPlayer;
-
-			tmpController.hud = BuildHud(tmpRoot, tmpCamera);
-			tmpController.menuManager = BuildMenus(tmpRoot, tmpController.hud);
-			tmpRoot.SetActive(true);
-		}
-
-		private static CGameAnnouncer BuildAnnouncer(GameObject pRoot)
-		{
-			CGameAnnouncer tmpAnnouncer = Child<CGameAnnouncer>(pRoot, "GameAnnouncer");
-			foreach (string tmpName in new[] { "tripleKillImage", "multiKillImage", "megaKillImage", "ultraKillImage", "monsterKillImage", "ultraMonsterKillImage" })
-			{
-				CHost.SetField(tmpAnnouncer, tmpName, Child<Image>(tmpAnnouncer.gameObject, tmpName));
-			}
-			foreach (string tmpName in new[] { "topBorder", "bottomBorder", "leftBorder", "rightBorder" })
-			{
-				CHost.SetField(tmpAnnouncer, tmpName, Child<Transform>(tmpAnnouncer.gameObject, tmpName));
-			}
-			return tmpAnnouncer;
-		}
-
-		private static CHud BuildHud(GameObject pRoot, Camera pCamera)
-		{
-			CHud tmpHud = Child<CHud>(pRoot, "Hud");
-			GameObject tmpObject = tmpHud.gameObject;
-			foreach (string tmpName in new[] { "rectReloadButton", "rectShotButton", "rectAmmoBlock", "rectQuickBarHolder", "rectSniperSlider", "rectTutorialReloadText", "rectTutorialShotText", "rectTutorialAimZoneText", "rectTutorialAimZone" })
-			{
-				CHost.SetField(tmpHud, tmpName, Child<RectTransform>(tmpObject, tmpName));
-			}
-			Field<RectTransform>(tmpHud, "rectReloadButton").gameObject.AddComponent<Button>();
-			CHost.SetField(tmpHud, "ammoText", Child<Text>(tmpObject, "AmmoText"));
-			tmpHud.inGameMessageBackground = Child<Image>(tmpObject, "InGameMessageBackground");
-			tmpHud.inGameMessage = Child<CInGameMessage>(tmpObject, "InGameMessage");
-			CHost.SetField(tmpHud.inGameMessage, "text", Child<Text>(tmpHud.inGameMessage.gameObject, "Text"));
-			CHost.SetField(tmpHud, "blackScreenAds", Child<Image>(Child<RectTransform>(tmpObject, "Ads").gameObject, "BlackScreenAds"));
-			CEnemyIndicatorManager tmpIndicators = Child<CEnemyIndicatorManager>(tmpObject, "EnemyIndicators");
-			tmpIndicators.cam = pCamera;
-			CHost.SetField(tmpIndicators, "indicatorSubCanvas", tmpIndicators.gameObject.AddComponent<Canvas>());
-			CHost.SetField(tmpIndicators, "leftIndicator", Indicator(tmpIndicators.gameObject, "Left"));
-			CHost.SetField(tmpIndicators, "rightIndicator", Indicator(tmpIndicators.gameObject, "Right"));
-			tmpHud.enemyIndicatorManager = tmpIndicators;
-			CPlayerHealthBar tmpHealthBar = Child<CPlayerHealthBar>(tmpObject, "HealthBar");
-			CHost.SetField(tmpHealthBar, "heartIcon", Child<Image>(tmpHealthBar.gameObject, "Heart"));
-			CHost.SetField(tmpHealthBar, "standartPosition", Child<RectTransform>(tmpHealthBar.gameObject, "StandardPosition"));
-			CHost.SetField(tmpHealthBar, "sniperModePosition", Child<RectTransform>(tmpHealthBar.gameObject, "SniperModePosition"));
-			CHost.SetField(tmpHealthBar, "babyIcon", Child<RectTransform>(tmpHealthBar.gameObject, "Baby"));
-			CHost.SetField(tmpHealthBar, "heartProgressFillIcon", Child<Image>(tmpHealthBar.gameObject, "HeartFill"));
-			CHost.SetField(tmpHealthBar, "progressBar", Field<Image>(tmpHealthBar, "heartProgressFillIcon").gameObject);
-			CHost.SetField(tmpHealthBar, "isOnCanvas", true);
-			CHost.SetField(tmpHealthBar, "scaleAnimation", tmpHealthBar.gameObject.AddComponent<CScaleAnimationComponent>());
-			CHost.SetField(tmpHud, "healthBar", tmpHealthBar);
-
-			CCrosshairControllerZK tmpCrosshair = Child<CCrosshairControllerZK>(tmpObject, "Crosshair");
-			tmpCrosshair.crosshairSubCanvas = tmpCrosshair.gameObject.AddComponent<Canvas>();
-			tmpHud.crosshair = tmpCrosshair;
-			tmpHud.tooltipController = Child<CTooltipController>(tmpObject, "Tooltip");
-			CHost.SetField(tmpHud.tooltipController, "tooltipText", Child<Text>(tmpHud.tooltipController.gameObject, "Text"));
-
-			tmpHud.gameQuickBar = BuildQuickBar(tmpObject);
-			CSniperModeSlider tmpSlider = Child<CSniperModeSlider>(tmpObject, "SniperSlider");
-			CHost.SetField(tmpSlider, "slider", Child<Slider>(tmpSlider.gameObject, "Slider"));
-			CHost.SetField(tmpSlider, "sliderBackground", Child<Image>(tmpSlider.gameObject, "Background"));
-			CHost.SetField(tmpSlider, "sliderHandleImage", Child<Image>(tmpSlider.gameObject, "Handle"));
-			tmpHud.sniperModeSliderController = tmpSlider;
-
-			CLevelCompleted tmpCompleted = Child<CLevelCompleted>(tmpObject, "LevelCompleted");
-			CHost.SetField(tmpCompleted, "levelCompletedGroup", new GameObject("LevelCompletedGroup"));
-			CHost.SetField(tmpCompleted, "levelCompletedText", Child<Text>(tmpCompleted.gameObject, "Text"));
-			tmpCompleted.gameObject.AddComponent<Animator>();
-			tmpHud.levelCompleted = tmpCompleted;
-			return tmpHud;
-		}
-
-		/// <summary>The quick bar with its button prefab (a button, its images and the item count).</summary>
-		private static CGameQuickBar BuildQuickBar(GameObject pHud)
-		{
-			CGameQuickBar tmpBar = Child<CGameQuickBar>(pHud, "QuickBar");
-			foreach (string tmpName in new[] { "viewportImage", "leftBorderImage", "rightBorderImage" })
-			{
-				CHost.SetField(tmpBar, tmpName, Child<Image>(tmpBar.gameObject, tmpName));
-			}
-			RectTransform tmpRect = Child<RectTransform>(tmpBar.gameObject, "Bar");
-			CHost.SetField(tmpBar, "rectQuickBar", tmpRect);
-			CHost.SetField(tmpBar, "rectContent", Child<RectTransform>(tmpRect.gameObject, "Content"));
-
-			GameObject tmpPrefab = new GameObject("QuickBarButton");
-			tmpPrefab.SetActive(false);
-			tmpPrefab.AddComponent<Image>();
-			CQuickBarButton tmpButton = tmpPrefab.AddComponent<CQuickBarButton>();
-			CHost.SetField(tmpButton, "button", tmpPrefab.AddComponent<Button>());
-			CHost.SetField(tmpButton, "buttonImage", Child<Image>(tmpPrefab, "Image"));
-			CHost.SetField(tmpButton, "buttonHighlight", Child<Image>(tmpPrefab, "Highlight"));
-			CHost.SetField(tmpButton, "textBg", Child<Image>(tmpPrefab, "TextBg"));
-			CHost.SetField(tmpButton, "textNumOfItems", Child<Text>(tmpPrefab, "Count"));
-			CHost.SetField(tmpButton, "standaloneKeyBlock", Child<RectTransform>(tmpPrefab, "KeyBlock").gameObject);
-			CHost.SetField(tmpButton, "standaloneKeyText", Child<Text>(tmpPrefab, "KeyText"));
-			CHost.SetField(tmpBar, "defaultQuickBarElement", tmpButton);
-			return tmpBar;
-		}
-
-		private static CEnemyIndicator Indicator(GameObject pParent, string pName)
-		{
-			CEnemyIndicator tmpIndicator = Child<CEnemyIndicator>(pParent, pName);
-			CHost.SetField(tmpIndicator, "manager", pParent.GetComponent<CEnemyIndicatorManager>());
-			CHost.SetField(tmpIndicator, "arrow", Child<Image>(tmpIndicator.gameObject, "Arrow"));
-			CHost.SetField(tmpIndicator, "indicator", Child<Image>(tmpIndicator.gameObject, "Indicator"));
-			CHost.SetField(tmpIndicator, "arrowAnchor", Child<RectTransform>(tmpIndicator.gameObject, "ArrowAnchor"));
-			return tmpIndicator;
-		}
-
-		private static CMainGameMenuManager BuildMenus(GameObject pRoot, CHud pHud)
-		{
-			CMainGameMenuManager tmpMenus = Child<CMainGameMenuManager>(pRoot, "Menus");
-
-			CEvaluationMenu tmpEvaluationMenu = Child<CEvaluationMenu>(tmpMenus.gameObject, "EvaluationMenu");
-			CHost.SetField(tmpEvaluationMenu, "id", EGameMenuId.InGame_EvaluationMenu);
-			CEvaluationController tmpEvaluation = tmpEvaluationMenu.gameObject.AddComponent<CEvaluationController>();
-			foreach (string tmpName in new[] { "headerText", "textTotalReward", "textHeadshots", "textHealth", "textRewardZombie", "textRewardHeadshots", "textRewardHealth", "textRewardDay", "repeatDayText", "dayText" })
-			{
-				CHost.SetField(tmpEvaluation, tmpName, Child<Text>(tmpEvaluationMenu.gameObject, tmpName));
-			}
-			CHost.SetField(tmpEvaluation, "buttonContinue", Child<Button>(tmpEvaluationMenu.gameObject, "Continue").gameObject);
-			CDoubleCoinsRewardedAdButton tmpDouble = Child<CDoubleCoinsRewardedAdButton>(tmpEvaluationMenu.gameObject, "DoubleCoins");
-			CHost.SetField(tmpDouble, "doubleCoinsButton", tmpDouble.gameObject.AddComponent<Button>());
-			CHost.SetField(tmpDouble, "highlight", tmpDouble.gameObject.AddComponent<CScaleAnimationComponent>());
-			CHost.SetField(tmpDouble, "multiplyText", Child<Text>(tmpDouble.gameObject, "Multiply"));
-			CHost.SetField(tmpDouble, "multiplyTextShade", Child<Text>(tmpDouble.gameObject, "MultiplyShade"));
-			CHost.SetField(tmpEvaluation, "buttonDoubleCoins", tmpDouble);
-			CHost.SetField(tmpEvaluationMenu, "evaluationController", tmpEvaluation);
-			pHud.evaluationController = tmpEvaluation;
-
-			CHost.SetField(tmpMenus, "menus", new CMenuBase[] { tmpEvaluationMenu });
-			return tmpMenus;
 		}
 
 		/// <summary>A weapon prefab as the weapon's config names it: the weapon component on an object with its animator, the clips and parts its path uses.</summary>
@@ -308,36 +78,6 @@ namespace ZombieKiller.Tests
 			tmpConfigs[EWeaponId.Knife].prefabToWeapon = WeaponPrefab<CFPSWeaponMelee>(EWeaponId.Knife);
 		}
 
-		/// <summary>An enemy prefab as its config names it: the enemy on an object with its animator, body and agent, the
-		/// damage handler with a head and a body part, each part with its collider and renderer.</summary>
-		private static GameObject EnemyPrefab(EEnemyType pType)
-		{
-			GameObject tmpPrefab = new GameObject(pType.ToString());
-			tmpPrefab.SetActive(false);
-			CHost.SetField(tmpPrefab.AddComponent<CEnemiesPoolId>(), "poolId", pType);
-			tmpPrefab.AddComponent<Animator>();
-			tmpPrefab.AddComponent<Rigidbody>();
-			tmpPrefab.AddComponent<UnityEngine.AI.NavMeshAgent>();
-			CEnemy tmpEnemy = tmpPrefab.AddComponent<CEnemy>();
-			tmpEnemy.enemyType = pType;
-			tmpEnemy.pelvis = Child<Transform>(tmpPrefab, "Pelvis").gameObject;
-			CMainDamageHandler tmpHandler = tmpPrefab.AddComponent<CMainDamageHandler>();
-			tmpHandler.pdh_Head = BodyPart(tmpHandler, EBodyPart.Head);
-			tmpHandler.pdh_Body = BodyPart(tmpHandler, EBodyPart.Body);
-			return tmpPrefab;
-		}
-
-		private static CPartialDamageHandler BodyPart(CMainDamageHandler pHandler, EBodyPart pPart)
-		{
-			GameObject tmpObject = Child<BoxCollider>(pHandler.gameObject, pPart.ToString()).gameObject;
-			tmpObject.AddComponent<MeshRenderer>();
-			CPartialDamageHandler tmpPart = tmpObject.AddComponent<CPartialDamageHandler>();
-			tmpPart.mainDamageHandler = pHandler;
-			CHost.SetField(tmpPart, "bodyPart", pPart);
-			CHost.SetField(tmpPart, "canFallOff", false);
-			return tmpPart;
-		}
-
 		private static T PoolPrefab<T>(string pName, System.Enum pId) where T : CPoolIdBase
 		{
 			GameObject tmpPrefab = new GameObject(pName);
@@ -381,22 +121,6 @@ namespace ZombieKiller.Tests
 				CHost.SetField(tmpGrenadeScript, tmpName, Child<ParticleSystem>(tmpGrenadeObject, tmpName));
 			}
 			CHost.SetField(pGame.poolManager.Throwables, "prefabs", new CPoolIdBase[] { tmpGrenade });
-		}
-
-		/// <summary>The level's map as its scene holds it: the map controller with its navmesh manager and one spawn point far in front of the player.</summary>
-		private static CMapController BuildMap()
-		{
-			GameObject tmpObject = new GameObject("Map");
-			tmpObject.SetActive(false);
-			tmpObject.tag = "Map";
-			tmpObject.AddComponent<CItemForQualityManager>();
-			CMapController tmpMap = tmpObject.AddComponent<CMapController>();
-			tmpMap.navmeshManager = Child<CNavmeshManager>(tmpObject, "NavmeshManager");
-			CSpawnPoint tmpSpawnPoint = Child<CSpawnPoint>(tmpObject, "SpawnPoint");
-			tmpSpawnPoint.transform.position = new Vector3(0f, 0f, 200f);
-			CHost.SetField(tmpMap, "spawnPoints", new List<CSpawnPoint> { tmpSpawnPoint });
-			tmpObject.SetActive(true);
-			return tmpMap;
 		}
 
 		/// <summary>The map is loaded and one enemy of the level's first wave comes, as the map loader and the wave's timer do.</summary>

@@ -1,5 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
+using UnityEngine;
 using Xunit;
 using ZombieKiller.Player;
 
@@ -23,6 +26,38 @@ namespace ZombieKiller.Tests
 			{
 				Directory.Delete(this.dataPath, true);
 			}
+		}
+	}
+
+	/// <summary>A game test that collects the exceptions the engine logs, to assert that none was thrown; the input is reset after each test.</summary>
+	public abstract class CSceneTestBase : CGameTestBase, IDisposable
+	{
+		protected readonly List<string> exceptions = new List<string>();
+
+		protected CSceneTestBase()
+		{
+			Application.logMessageReceived += this.OnLog;
+		}
+
+		void IDisposable.Dispose()
+		{
+			Application.logMessageReceived -= this.OnLog;
+			Input.ResetState();
+			this.Dispose();
+		}
+
+		/// <summary>Keeps the exceptions; a test class overrides it to drop the ones its partial scene throws, or to keep other logs.</summary>
+		protected virtual void OnLog(string pCondition, string pStackTrace, LogType pType)
+		{
+			if (pType == LogType.Exception)
+			{
+				this.exceptions.Add(pCondition + "\n" + pStackTrace);
+			}
+		}
+
+		protected void AssertNoException()
+		{
+			Assert.True(this.exceptions.Count == 0, string.Join("\n----\n", this.exceptions.Distinct()));
 		}
 	}
 }

@@ -6,98 +6,33 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 using ZombieKiller.Player;
+using static ZombieKiller.Tests.CTestScenes;
 
 namespace ZombieKiller.Tests
 {
 	/// <summary>Play in the game scene: pause and quit, the pools.</summary>
-	public class CGameplayTests : CGameTestBase, System.IDisposable
+	public class CGameplayTests : CSceneTestBase
 	{
-		private readonly List<string> exceptions = new List<string>();
-
-		public CGameplayTests()
-		{
-			Application.logMessageReceived += this.OnLog;
-		}
-
-		void System.IDisposable.Dispose()
-		{
-			Application.logMessageReceived -= this.OnLog;
-			Input.ResetState();
-			this.Dispose();
-		}
-
-		private void OnLog(string pCondition, string pStackTrace, LogType pType)
-		{
-			if (pType == LogType.Exception)
-			{
-				this.exceptions.Add(pCondition + "\n" + pStackTrace);
-			}
-		}
-
-		private void AssertNoException()
-		{
-			Assert.True(this.exceptions.Count == 0, string.Join("\n----\n", System.Linq.Enumerable.Distinct(this.exceptions)));
-		}
-
 		#region Scene
-		private static T Child<T>(GameObject pParent, string pName) where T : Component
-		{
-			GameObject tmpChild = new GameObject(pName);
-			tmpChild.transform.SetParent(pParent.transform, false);
-			return tmpChild.GetComponent<T>() ?? tmpChild.AddComponent<T>();
-		}
-
-		/// <summary>The game scene as far as pause, quit and the pools use it: the game controller, the player, the HUD's
-		/// black screen, the in-game menus with the pause menu.</summary>
+		/// <summary>The shared game scene with what pause, quit and the pools use besides: the game's UI controller, the
+		/// player's gameplay analytics, the pause menu among the in-game menus.</summary>
 		private static void BuildGameScene()
 		{
-			GameObject tmpCameraObject = new GameObject("FPSCamera");
-			tmpCameraObject.tag = "MainCamera";
-			Camera tmpCamera = tmpCameraObject.AddComponent<Camera>();
-
-			GameObject tmpRoot = new GameObject("GameController");
-			tmpRoot.SetActive(false);
-			CGameController tmpController = tmpRoot.AddComponent<CGameController>();
-			tmpRoot.AddComponent<CEnemyWaveController>();
-			tmpRoot.AddComponent<CInputController>();
+			GameObject tmpRoot = BuildGameRoot();
+			CGameController tmpController = tmpRoot.GetComponent<CGameController>();
 			tmpRoot.AddComponent<CUIMainGame>();
-			tmpController.fpsCamera = tmpCamera;
-			tmpController.enemyManager = Child<CEnemyManager>(tmpRoot, "EnemyManager");
-			tmpController.ghostController = Child<CGhostController>(tmpRoot, "Ghosts");
+			tmpController.playerController.gameObject.AddComponent<CGAAnalyzeGameplay>();
 
-			CFPSTouchController tmpTouch = Child<CFPSTouchController>(tmpRoot, "FPSController");
-			tmpTouch.gameObject.AddComponent<CharacterController>();
-			tmpTouch.m_MouseLook = new CMouseLook();
-			tmpTouch.touchControllerNew = Child<CTouchControllerNew>(tmpRoot, "TouchController");
-			tmpController.fpsTouchController = tmpTouch;
-
-			CPlayerController tmpPlayer = Child<CPlayerController>(tmpRoot, "Player");
-			tmpPlayer.gameObject.AddComponent<CGAAnalyzeGameplay>();
-			tmpPlayer.touchControllerNew = tmpTouch.touchControllerNew;
-			tmpPlayer.weaponController = Child<CFPSWeaponController>(tmpPlayer.gameObject, "Weapons");
-			tmpPlayer.healthController = Child<CPlayerHealthController>(tmpPlayer.gameObject, "Health");
-			tmpPlayer.cameraShaker = tmpCameraObject.AddComponent<CCameraShaker>();
-			CHost.SetField(tmpPlayer, "touchController", tmpTouch);
-			tmpController.playerController = tmpPlayer;
-
-			CHud tmpHud = Child<CHud>(tmpRoot, "Hud");
-			foreach (string tmpName in new[] { "rectReloadButton", "rectShotButton", "rectAmmoBlock", "rectQuickBarHolder", "rectSniperSlider", "rectTutorialReloadText", "rectTutorialShotText", "rectTutorialAimZoneText", "rectTutorialAimZone" })
-			{
-				CHost.SetField(tmpHud, tmpName, Child<RectTransform>(tmpHud.gameObject, tmpName));
-			}
-			tmpHud.inGameMessageBackground = Child<Image>(tmpHud.gameObject, "InGameMessageBackground");
-			CHost.SetField(tmpHud, "blackScreenAds", Child<Image>(Child<RectTransform>(tmpHud.gameObject, "Ads").gameObject, "BlackScreenAds"));
-			tmpController.hud = tmpHud;
-
-			CMainGameMenuManager tmpMenus = Child<CMainGameMenuManager>(tmpRoot, "Menus");
+			CMainGameMenuManager tmpMenus = tmpController.menuManager;
 			CMenuBaseZK tmpPause = Child<CMenuBaseZK>(tmpMenus.gameObject, "PauseMenu");
 			CHost.SetField(tmpPause, "id", EGameMenuId.InGame_PauseMenu);
 			CUIPausaMenu tmpPauseButtons = tmpPause.gameObject.AddComponent<CUIPausaMenu>();
 			CHost.SetField(tmpPauseButtons, "quitButton", Child<Button>(tmpPause.gameObject, "Quit"));
 			CHost.SetField(tmpPauseButtons, "exitButton", Child<Button>(tmpPause.gameObject, "Exit"));
 			CHost.SetField(tmpPauseButtons, "gameControlButton", Child<Button>(tmpPause.gameObject, "GameControl"));
-			CHost.SetField(tmpMenus, "menus", new CMenuBase[] { tmpPause });
-			tmpController.menuManager = tmpMenus;
+			List<CMenuBase> tmpMenuList = new List<CMenuBase>(Field<CMenuBase[]>(tmpMenus, "menus"));
+			tmpMenuList.Add(tmpPause);
+			CHost.SetField(tmpMenus, "menus", tmpMenuList.ToArray());
 			tmpRoot.SetActive(true);
 		}
 

@@ -6,6 +6,7 @@ using UnityEngine.Purchasing;
 using UnityEngine.UI;
 using Xunit;
 using ZombieKiller.Player;
+using static ZombieKiller.Tests.CTestScenes;
 
 namespace ZombieKiller.Tests
 {
@@ -24,21 +25,6 @@ namespace ZombieKiller.Tests
 			public Text priceMonster;
 			public Text priceFakeNormal;
 			public Text priceTopDeal;
-		}
-
-		private static T Child<T>(GameObject pParent, string pName) where T : Component
-		{
-			GameObject tmpObject = new GameObject(pName);
-			tmpObject.transform.SetParent(pParent.transform, false);
-			return tmpObject.GetComponent<T>() ?? tmpObject.AddComponent<T>();
-		}
-
-		private static CUIEffects Effect(GameObject pParent, string pName)
-		{
-			CUIEffects tmpEffect = Child<CUIEffects>(pParent, pName);
-			System.Reflection.FieldInfo tmpField = typeof(CUIEffects).GetField("particleTypes", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
-			CHost.SetField(tmpEffect, "particleTypes", Array.CreateInstance(tmpField.FieldType.GetElementType(), 0));
-			return tmpEffect;
 		}
 
 		/// <summary>Builds the main menu inactive, sets its references, then activates it as a scene load does.</summary>

@@ -6,29 +6,17 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 using ZombieKiller.Player;
+using static ZombieKiller.Tests.CTestScenes;
 
 namespace ZombieKiller.Tests
 {
 	/// <summary>Playing a level: choosing it, its waves, its end, its rewards and a cut-scene day.</summary>
-	public class CLevelPlayTests : CGameTestBase, System.IDisposable
+	public class CLevelPlayTests : CSceneTestBase
 	{
-		private readonly List<string> exceptions = new List<string>();
-
 		/// <summary>Times at which the enemy manager was asked for a unit: the spawn stops at the map's spawn points, which only a map scene holds.</summary>
 		private readonly List<float> unitsAsked = new List<float>();
 
-		public CLevelPlayTests()
-		{
-			Application.logMessageReceived += this.OnLog;
-		}
-
-		void System.IDisposable.Dispose()
-		{
-			Application.logMessageReceived -= this.OnLog;
-			this.Dispose();
-		}
-
-		private void OnLog(string pCondition, string pStackTrace, LogType pType)
+		protected override void OnLog(string pCondition, string pStackTrace, LogType pType)
 		{
 			if (pType == LogType.Exception && pStackTrace.Contains("CEnemyManager.SpawnEnemy"))
 			{
@@ -38,192 +26,6 @@ namespace ZombieKiller.Tests
 			{
 				this.exceptions.Add(pCondition + "\n" + pStackTrace);
 			}
-		}
-
-		#region Scene
-		/// <summary>The game scene as far as the level's play uses it: the game controller, its wave controller and enemy manager, the HUD's evaluation, the player and the in-game menus.</summary>
-		private static void BuildGameScene()
-		{
-			GameObject tmpCameraObject = new GameObject("FPSCamera");
-			tmpCameraObject.tag = "MainCamera";
-			Camera tmpCamera = tmpCameraObject.AddComponent<Camera>();
-
-			GameObject tmpRoot = new GameObject("GameController");
-			tmpRoot.SetActive(false);
-			CGameController tmpController = tmpRoot.AddComponent<CGameController>();
-			CEnemyWaveController tmpWaves = tmpRoot.AddComponent<CEnemyWaveController>();
-			tmpController.fpsCamera = tmpCamera;
-			tmpController.enemyManager = Child<CEnemyManager>(tmpRoot, "EnemyManager");
-			tmpController.ghostController = Child<CGhostController>(tmpRoot, "Ghosts");
-			CHost.SetField(tmpWaves, "enemyManager", tmpController.enemyManager);
-			CHost.SetField(tmpWaves, "textWave", Child<Text>(tmpRoot, "WaveText"));
-			CHost.SetField(tmpWaves, "textEnemyCount", Child<Text>(tmpRoot, "EnemyCountText"));
-
-			CFPSTouchController tmpTouch = Child<CFPSTouchController>(tmpRoot, "FPSController");
-			tmpTouch.gameObject.AddComponent<CharacterController>();
-			tmpTouch.m_MouseLook = new CMouseLook();
-			tmpTouch.touchControllerNew = Child<CTouchControllerNew>(tmpRoot, "TouchController");
-			tmpController.fpsTouchController = tmpTouch;
-
-			CPlayerController tmpPlayer = Child<CPlayerController>(tmpRoot, "Player");
-			tmpPlayer.gameObject.AddComponent<CGAAnalyzeGameplay>();
-			tmpPlayer.touchControllerNew = tmpTouch.touchControllerNew;
-			tmpPlayer.weaponController = Child<CFPSWeaponController>(tmpPlayer.gameObject, "Weapons");
-			tmpPlayer.healthController = Child<CPlayerHealthController>(tmpPlayer.gameObject, "Health");
-			tmpPlayer.cameraShaker = tmpCameraObject.AddComponent<CCameraShaker>();
-			tmpPlayer.cameraForward = Child<Camera>(tmpCameraObject, "CameraForward").transform;
-			CHost.SetField(tmpPlayer, "touchController", tmpTouch);
-			tmpController.playerController = tmpPlayer;
-
-			tmpController.hud = BuildHud(tmpRoot, tmpCamera);
-			tmpController.menuManager = BuildMenus(tmpRoot, tmpController.hud);
-			tmpRoot.SetActive(true);
-		}
-
-		private static CHud BuildHud(GameObject pRoot, Camera pCamera)
-		{
-			CHud tmpHud = Child<CHud>(pRoot, "Hud");
-			GameObject tmpObject = tmpHud.gameObject;
-			foreach (string tmpName in new[] { "rectReloadButton", "rectShotButton", "rectAmmoBlock", "rectQuickBarHolder", "rectSniperSlider", "rectTutorialReloadText", "rectTutorialShotText", "rectTutorialAimZoneText", "rectTutorialAimZone" })
-			{
-				CHost.SetField(tmpHud, tmpName, Child<RectTransform>(tmpObject, tmpName));
-			}
-			tmpHud.inGameMessageBackground = Child<Image>(tmpObject, "InGameMessageBackground");
-			tmpHud.inGameMessage = Child<CInGameMessage>(tmpObject, "InGameMessage");
-			CHost.SetField(tmpHud.inGameMessage, "text", Child<Text>(tmpHud.inGameMessage.gameObject, "Text"));
-			tmpHud.blackScreenSkipCutSceneButton = Child<Button>(tmpObject, "SkipCutScene");
-			tmpHud.blackScreenSkipCutSceneButton.gameObject.AddComponent<Image>();
-			tmpHud.blackScreenSkipCutSceneButton.interactable = false;
-			CHost.SetField(tmpHud, "blackScreenCutscene", Child<Image>(tmpObject, "BlackScreenCutscene").gameObject);
-			CHost.SetField(tmpHud, "blackScreenCutsceneFadeOut", Child<Image>(tmpObject, "BlackScreenCutsceneFadeOut").gameObject);
-			Text tmpCutsceneText = Child<Text>(tmpObject, "CutsceneText");
-			CHost.SetField(tmpHud, "blackScreenCutsceneTranslation", tmpCutsceneText.gameObject.AddComponent<CTextTranslation>());
-			CHost.SetField(tmpHud, "blackScreenAds", Child<Image>(Child<RectTransform>(tmpObject, "Ads").gameObject, "BlackScreenAds"));
-			CEnemyIndicatorManager tmpIndicators = Child<CEnemyIndicatorManager>(tmpObject, "EnemyIndicators");
-			tmpIndicators.cam = pCamera;
-			CHost.SetField(tmpIndicators, "leftIndicator", Indicator(tmpIndicators.gameObject, "Left"));
-			CHost.SetField(tmpIndicators, "rightIndicator", Indicator(tmpIndicators.gameObject, "Right"));
-			tmpHud.enemyIndicatorManager = tmpIndicators;
-			CPlayerHealthBar tmpHealthBar = Child<CPlayerHealthBar>(tmpObject, "HealthBar");
-			CHost.SetField(tmpHealthBar, "heartIcon", Child<Image>(tmpHealthBar.gameObject, "Heart"));
-			CHost.SetField(tmpHealthBar, "standartPosition", Child<RectTransform>(tmpHealthBar.gameObject, "StandardPosition"));
-			CHost.SetField(tmpHud, "healthBar", tmpHealthBar);
-			tmpHud.gameQuickBar = Child<CGameQuickBar>(tmpObject, "QuickBar");
-			foreach (string tmpName in new[] { "viewportImage", "leftBorderImage", "rightBorderImage" })
-			{
-				CHost.SetField(tmpHud.gameQuickBar, tmpName, Child<Image>(tmpHud.gameQuickBar.gameObject, tmpName));
-			}
-			CHost.SetField(tmpHud.gameQuickBar, "rectQuickBar", Child<RectTransform>(tmpHud.gameQuickBar.gameObject, "Bar"));
-			CSniperModeSlider tmpSlider = Child<CSniperModeSlider>(tmpObject, "SniperSlider");
-			CHost.SetField(tmpSlider, "slider", Child<Slider>(tmpSlider.gameObject, "Slider"));
-			CHost.SetField(tmpSlider, "sliderBackground", Child<Image>(tmpSlider.gameObject, "Background"));
-			CHost.SetField(tmpSlider, "sliderHandleImage", Child<Image>(tmpSlider.gameObject, "Handle"));
-			tmpHud.sniperModeSliderController = tmpSlider;
-
-			CLevelCompleted tmpCompleted = Child<CLevelCompleted>(tmpObject, "LevelCompleted");
-			CHost.SetField(tmpCompleted, "levelCompletedGroup", new GameObject("LevelCompletedGroup"));
-			CHost.SetField(tmpCompleted, "levelCompletedText", Child<Text>(tmpCompleted.gameObject, "Text"));
-			tmpCompleted.gameObject.AddComponent<Animator>();
-			tmpHud.levelCompleted = tmpCompleted;
-			return tmpHud;
-		}
-
-		private static CEnemyIndicator Indicator(GameObject pParent, string pName)
-		{
-			CEnemyIndicator tmpIndicator = Child<CEnemyIndicator>(pParent, pName);
-			CHost.SetField(tmpIndicator, "manager", pParent.GetComponent<CEnemyIndicatorManager>());
-			CHost.SetField(tmpIndicator, "arrow", Child<Image>(tmpIndicator.gameObject, "Arrow"));
-			CHost.SetField(tmpIndicator, "indicator", Child<Image>(tmpIndicator.gameObject, "Indicator"));
-			return tmpIndicator;
-		}
-
-		private static CMainGameMenuManager BuildMenus(GameObject pRoot, CHud pHud)
-		{
-			CMainGameMenuManager tmpMenus = Child<CMainGameMenuManager>(pRoot, "Menus");
-
-			CEvaluationMenu tmpEvaluationMenu = Child<CEvaluationMenu>(tmpMenus.gameObject, "EvaluationMenu");
-			CHost.SetField(tmpEvaluationMenu, "id", EGameMenuId.InGame_EvaluationMenu);
-			CEvaluationController tmpEvaluation = tmpEvaluationMenu.gameObject.AddComponent<CEvaluationController>();
-			tmpEvaluationMenu.gameObject.AddComponent<CUIEvalution>();
-			foreach (string tmpName in new[] { "headerText", "textTotalReward", "textHeadshots", "textHealth", "textRewardZombie", "textRewardHeadshots", "textRewardHealth", "textRewardDay", "repeatDayText", "dayText" })
-			{
-				CHost.SetField(tmpEvaluation, tmpName, Child<Text>(tmpEvaluationMenu.gameObject, tmpName));
-			}
-			CHost.SetField(tmpEvaluation, "buttonContinue", Child<Button>(tmpEvaluationMenu.gameObject, "Continue").gameObject);
-			CDoubleCoinsRewardedAdButton tmpDouble = Child<CDoubleCoinsRewardedAdButton>(tmpEvaluationMenu.gameObject, "DoubleCoins");
-			CHost.SetField(tmpDouble, "doubleCoinsButton", tmpDouble.gameObject.AddComponent<Button>());
-			CHost.SetField(tmpDouble, "highlight", tmpDouble.gameObject.AddComponent<CScaleAnimationComponent>());
-			CHost.SetField(tmpDouble, "multiplyText", Child<Text>(tmpDouble.gameObject, "Multiply"));
-			CHost.SetField(tmpDouble, "multiplyTextShade", Child<Text>(tmpDouble.gameObject, "MultiplyShade"));
-			CHost.SetField(tmpEvaluation, "buttonDoubleCoins", tmpDouble);
-			CHost.SetField(tmpEvaluationMenu, "evaluationController", tmpEvaluation);
-			pHud.evaluationController = tmpEvaluation;
-
-			CEvaluationBonusMenu tmpBonusMenu = Child<CEvaluationBonusMenu>(tmpMenus.gameObject, "EvaluationBonusMenu");
-			CHost.SetField(tmpBonusMenu, "id", EGameMenuId.InGame_EvaluationBonusMenu);
-			CEvaluationBonusController tmpBonus = tmpBonusMenu.gameObject.AddComponent<CEvaluationBonusController>();
-			foreach (string tmpName in new[] { "textTotalReward", "textZombiesKilled", "repeatDayText", "textWin", "textLose", "textRewardedGlory" })
-			{
-				CHost.SetField(tmpBonus, tmpName, Child<Text>(tmpBonusMenu.gameObject, tmpName));
-			}
-			CHost.SetField(tmpBonus, "buttonContinue", Child<Button>(tmpBonusMenu.gameObject, "Continue").gameObject);
-			CHost.SetField(tmpBonus, "gloryBlock", new GameObject("GloryBlock"));
-			CHost.SetField(tmpBonusMenu, "evaluationController", tmpBonus);
-			pHud.evaluationBonusController = tmpBonus;
-
-			CHost.SetField(tmpMenus, "menus", new CMenuBase[] { tmpEvaluationMenu, tmpBonusMenu });
-			return tmpMenus;
-		}
-
-		private static T Child<T>(GameObject pParent, string pName) where T : Component
-		{
-			GameObject tmpChild = new GameObject(pName);
-			tmpChild.transform.SetParent(pParent.transform, false);
-			return tmpChild.AddComponent<T>();
-		}
-
-		/// <summary>The player picks a map level and loads the game scene, as the level-select menu does.</summary>
-		private CGameController EnterLevel(CZombieKiller pGame, int pLevel)
-		{
-			EngineHost.RegisterScene(CConfigGame.Instance.mainGameSceneName, BuildGameScene);
-			pGame.GetPlayerData().SetMapLevel(pLevel);
-			SceneManager.LoadScene(CConfigGame.Instance.mainGameSceneName);
-			EngineHost.Step();
-			CGameController tmpController = CSingleton<CGameController>.Instance;
-			tmpController.menuManager.Init();
-			return tmpController;
-		}
-
-		private void AssertNoException()
-		{
-			Assert.True(this.exceptions.Count == 0, string.Join("\n----\n", System.Linq.Enumerable.Distinct(this.exceptions)));
-		}
-
-		private static int Bank()
-		{
-			return CPlayerPrefsX.GetInt("1", 0);
-		}
-		#endregion
-
-		/// <summary>An enemy of the given wave as SpawnEnemy leaves it in the manager's list (enemy prefabs are engine assets, not written).</summary>
-		private static CEnemyBase SpawnedEnemy(CGameController pController, int pWaveIndex)
-		{
-			GameObject tmpObject = new GameObject("Enemy");
-			tmpObject.SetActive(false);
-			CEnemyBase tmpEnemy = tmpObject.AddComponent<CEnemy>();
-			tmpEnemy.waveIndex = pWaveIndex;
-			tmpEnemy.recieveReward = true;
-			pController.enemyManager.enemies.Add(tmpEnemy);
-			return tmpEnemy;
-		}
-
-		/// <summary>The level's waves are taken and the evaluation gets the day's reward, as the wave start does.</summary>
-		private static CConfigEnemyWave StartLevel(CGameController pController)
-		{
-			pController.enemyWaveController.Init();
-			CConfigEnemyWave tmpConfig = pController.enemyWaveController.GetEnemyConfigForActualLevel();
-			pController.hud.evaluationController.InitRewardDay(tmpConfig.GetRewardDay() / 2);
-			return tmpConfig;
 		}
 
 		/// <summary>The main menu as far as the level-select map's play button uses it; its other panels are not built, so what their start-up throws is dropped.</summary>
@@ -319,7 +121,7 @@ namespace ZombieKiller.Tests
 		{
 			CZombieKiller tmpGame = this.Boot();
 			int tmpBank = Bank();
-			CGameController tmpController = this.EnterLevel(tmpGame, 0);
+			CGameController tmpController = EnterLevel(tmpGame, 0);
 			CConfigEnemyWave tmpConfig = StartLevel(tmpController);
 
 			tmpController.enemyManager.OnEnemyKilled(SpawnedEnemy(tmpController, 0));
@@ -348,7 +150,7 @@ namespace ZombieKiller.Tests
 		{
 			CZombieKiller tmpGame = this.Boot();
 			int tmpBank = Bank();
-			CGameController tmpController = this.EnterLevel(tmpGame, 0);
+			CGameController tmpController = EnterLevel(tmpGame, 0);
 			CConfigEnemyWave tmpConfig = StartLevel(tmpController);
 			SpawnedEnemy(tmpController, 0);
 			tmpController.enemyManager.OnEnemyKilled(SpawnedEnemy(tmpController, 0));
@@ -374,7 +176,7 @@ namespace ZombieKiller.Tests
 			CZombieKiller tmpGame = this.Boot();
 			tmpGame.GetPlayerData().level = 3;
 			int tmpBank = Bank();
-			CGameController tmpController = this.EnterLevel(tmpGame, 1);
+			CGameController tmpController = EnterLevel(tmpGame, 1);
 			CConfigEnemyWave tmpConfig = StartLevel(tmpController);
 
 			tmpController.enemyManager.OnEnemyKilled(SpawnedEnemy(tmpController, 0));
@@ -397,7 +199,7 @@ namespace ZombieKiller.Tests
 			CZombieKiller tmpGame = this.Boot();
 			tmpGame.GetPlayerData().level = 10;
 			int tmpBank = Bank();
-			CGameController tmpController = this.EnterLevel(tmpGame, 10);
+			CGameController tmpController = EnterLevel(tmpGame, 10);
 			StartLevel(tmpController);
 			CEnemyBase tmpFirst = SpawnedEnemy(tmpController, 0);
 			CEnemyBase tmpSecond = SpawnedEnemy(tmpController, 1);
@@ -422,7 +224,7 @@ namespace ZombieKiller.Tests
 		{
 			CZombieKiller tmpGame = this.Boot();
 			tmpGame.gameModeType = EGameModeType.TutorialGameMode;
-			CGameController tmpController = this.EnterLevel(tmpGame, 0);
+			CGameController tmpController = EnterLevel(tmpGame, 0);
 			StartLevel(tmpController);
 
 			tmpController.enemyManager.OnEnemyKilled(SpawnedEnemy(tmpController, 0));
@@ -439,7 +241,7 @@ namespace ZombieKiller.Tests
 		{
 			CZombieKiller tmpGame = this.Boot();
 			tmpGame.GetPlayerData().level = 10;
-			CGameController tmpController = this.EnterLevel(tmpGame, 10);
+			CGameController tmpController = EnterLevel(tmpGame, 10);
 			StartLevel(tmpController);
 
 			tmpController.EndGame(false, 2f, false);
@@ -496,7 +298,7 @@ namespace ZombieKiller.Tests
 		public void NormalLevelAsksForEachUnitOfItsWavesAtItsTime()
 		{
 			CZombieKiller tmpGame = this.Boot();
-			CGameController tmpController = this.EnterLevel(tmpGame, 3);
+			CGameController tmpController = EnterLevel(tmpGame, 3);
 			CEnemyWaveController tmpWaves = tmpController.enemyWaveController;
 			tmpWaves.Init();
 			CConfigEnemyWave tmpConfig = tmpGame.levelController.GetLevelInfo(3).configLevel;
@@ -518,7 +320,7 @@ namespace ZombieKiller.Tests
 		{
 			CZombieKiller tmpGame = this.Boot();
 			tmpGame.GetPlayerData().level = 10;
-			CGameController tmpController = this.EnterLevel(tmpGame, 10);
+			CGameController tmpController = EnterLevel(tmpGame, 10);
 			CEnemyWaveController tmpWaves = tmpController.enemyWaveController;
 			tmpWaves.Init();
 			CConfigEnemyWave tmpConfig = tmpWaves.GetEnemyConfigForActualLevel();

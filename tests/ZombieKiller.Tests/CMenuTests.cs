@@ -4,39 +4,13 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 using ZombieKiller.Player;
+using static ZombieKiller.Tests.CTestScenes;
 
 namespace ZombieKiller.Tests
 {
 	/// <summary>The menu managers: menus opened and closed in turn, pop-ups over them, Escape back to the menu before, the confirm dialog.</summary>
-	public class CMenuTests : CGameTestBase, System.IDisposable
+	public class CMenuTests : CSceneTestBase
 	{
-		private readonly List<string> exceptions = new List<string>();
-
-		public CMenuTests()
-		{
-			Application.logMessageReceived += this.OnLog;
-		}
-
-		void System.IDisposable.Dispose()
-		{
-			Application.logMessageReceived -= this.OnLog;
-			Input.ResetState();
-			this.Dispose();
-		}
-
-		private void OnLog(string pCondition, string pStackTrace, LogType pType)
-		{
-			if (pType == LogType.Exception)
-			{
-				this.exceptions.Add(pCondition + "\n" + pStackTrace);
-			}
-		}
-
-		private void AssertNoException()
-		{
-			Assert.True(this.exceptions.Count == 0, string.Join("\n----\n", System.Linq.Enumerable.Distinct(this.exceptions)));
-		}
-
 		#region Scene
 		/// <summary>The main menu's manager with its menus, pop-ups and confirm dialog as the scene holds them.</summary>
 		private sealed class CMenuScene
@@ -51,13 +25,6 @@ namespace ZombieKiller.Tests
 			public Button okButton;
 			public Button noButton;
 			public Text confirmText;
-		}
-
-		private static T Child<T>(GameObject pParent, string pName) where T : Component
-		{
-			GameObject tmpChild = new GameObject(pName);
-			tmpChild.transform.SetParent(pParent.transform, false);
-			return tmpChild.GetComponent<T>() ?? tmpChild.AddComponent<T>();
 		}
 
 		private static CMenuBaseZK Menu(GameObject pParent, EGameMenuId pId, bool pEnabledByDefault)

@@ -8,142 +8,34 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 using ZombieKiller.Player;
+using static ZombieKiller.Tests.CTestScenes;
 
 namespace ZombieKiller.Tests
 {
 	/// <summary>A co-op match over the in-process game server: the room's events and RPCs, the glory at stake, a teammate leaving.</summary>
-	public class CMultiplayerMatchTests : CGameTestBase, System.IDisposable
+	public class CMultiplayerMatchTests : CSceneTestBase
 	{
 		private const string TeammateName = "Teammate";
 
-		private readonly List<string> exceptions = new List<string>();
-
-		public CMultiplayerMatchTests()
-		{
-			Application.logMessageReceived += this.OnLog;
-		}
-
-		void System.IDisposable.Dispose()
-		{
-			Application.logMessageReceived -= this.OnLog;
-			this.Dispose();
-		}
-
-		private void OnLog(string pCondition, string pStackTrace, LogType pType)
-		{
-			if (pType == LogType.Exception)
-			{
-				this.exceptions.Add(pCondition + "\n" + pStackTrace);
-			}
-		}
-
-		private void AssertNoException()
-		{
-			Assert.True(this.exceptions.Count == 0, string.Join("\n----\n", System.Linq.Enumerable.Distinct(this.exceptions)));
-		}
-
 		#region Game scene
-		private static T Child<T>(GameObject pParent, string pName) where T : Component
-		{
-			GameObject tmpChild = new GameObject(pName);
-			tmpChild.transform.SetParent(pParent.transform, false);
-			return tmpChild.GetComponent<T>() ?? tmpChild.AddComponent<T>();
-		}
-
-		private static T Field<T>(object pTarget, string pName)
-		{
-			System.Reflection.FieldInfo tmpField = pTarget.GetType().GetField(pName, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public);
-			return (T)tmpField.GetValue(pTarget);
-		}
-
-		/// <summary>The game scene as far as a match uses it: the game controller with its wave controller, the enemy manager with its view,
-		/// the ghosts' holder, the player, the HUD with the welcome, the tooltip and the multiplayer evaluation, the in-game menus.</summary>
+		/// <summary>The shared game scene with what a match uses besides: the enemy manager's client part, the ghosts'
+		/// prefab, the player's gameplay analytics, the health bar's multiplayer icons, the HUD's welcome and the
+		/// multiplayer evaluation among the in-game menus.</summary>
 		private static void BuildGameScene()
 		{
-			GameObject tmpCameraObject = new GameObject("FPSCamera");
-			tmpCameraObject.tag = "MainCamera";
-			Camera tmpCamera = tmpCameraObject.AddComponent<Camera>();
-
-			GameObject tmpRoot = new GameObject("GameController");
-			tmpRoot.SetActive(false);
-			CGameController tmpController = tmpRoot.AddComponent<CGameController>();
-			CEnemyWaveController tmpWaves = tmpRoot.AddComponent<CEnemyWaveController>();
-			tmpController.fpsCamera = tmpCamera;
-			tmpController.enemyManager = Child<CEnemyManager>(tmpRoot, "EnemyManager");
-			tmpController.enemyManager.gameObject.AddComponent<PhotonView>();
+			GameObject tmpRoot = BuildGameRoot();
+			CGameController tmpController = tmpRoot.GetComponent<CGameController>();
 			tmpController.enemyManager.gameObject.AddComponent<CEnemyManagerClient>();
-			tmpController.ghostController = Child<CGhostController>(tmpRoot, "Ghosts");
 			CHost.SetField(tmpController.ghostController, "ghostPrefab", new GameObject("GhostPrefab"));
-			CHost.SetField(tmpWaves, "enemyManager", tmpController.enemyManager);
-			CHost.SetField(tmpWaves, "textWave", Child<Text>(tmpRoot, "WaveText"));
-			CHost.SetField(tmpWaves, "textEnemyCount", Child<Text>(tmpRoot, "EnemyCountText"));
+			tmpController.playerController.gameObject.AddComponent<CGAAnalyzeGameplay>();
 
-			CFPSTouchController tmpTouch = Child<CFPSTouchController>(tmpRoot, "FPSController");
-			tmpTouch.gameObject.AddComponent<CharacterController>();
-			tmpTouch.m_MouseLook = new CMouseLook();
-			tmpTouch.touchControllerNew = Child<CTouchControllerNew>(tmpRoot, "TouchController");
-			tmpController.fpsTouchController = tmpTouch;
-
-			CPlayerController tmpPlayer = Child<CPlayerController>(tmpRoot, "Player");
-			tmpPlayer.gameObject.AddComponent<CGAAnalyzeGameplay>();
-			tmpPlayer.touchControllerNew = tmpTouch.touchControllerNew;
-			tmpPlayer.weaponController = Child<CFPSWeaponController>(tmpPlayer.gameObject, "Weapons");
-			tmpPlayer.healthController = Child<CPlayerHealthController>(tmpPlayer.gameObject, "Health");
-			tmpPlayer.cameraShaker = tmpCameraObject.AddComponent<CCameraShaker>();
-			tmpPlayer.cameraForward = Child<Camera>(tmpCameraObject, "CameraForward").transform;
-			CHost.SetField(tmpPlayer, "touchController", tmpTouch);
-			tmpController.playerController = tmpPlayer;
-
-			tmpController.hud = BuildHud(tmpRoot, tmpCamera);
-			tmpController.menuManager = BuildMenus(tmpRoot, tmpController.hud);
-			tmpRoot.SetActive(true);
-		}
-
-		private static CHud BuildHud(GameObject pRoot, Camera pCamera)
-		{
-			CHud tmpHud = Child<CHud>(pRoot, "Hud");
-			GameObject tmpObject = tmpHud.gameObject;
-			foreach (string tmpName in new[] { "rectReloadButton", "rectShotButton", "rectAmmoBlock", "rectQuickBarHolder", "rectSniperSlider", "rectTutorialReloadText", "rectTutorialShotText", "rectTutorialAimZoneText", "rectTutorialAimZone" })
-			{
-				CHost.SetField(tmpHud, tmpName, Child<RectTransform>(tmpObject, tmpName));
-			}
-			tmpHud.inGameMessageBackground = Child<Image>(tmpObject, "InGameMessageBackground");
-			tmpHud.inGameMessage = Child<CInGameMessage>(tmpObject, "InGameMessage");
-			CHost.SetField(tmpHud.inGameMessage, "text", Child<Text>(tmpHud.inGameMessage.gameObject, "Text"));
-			CHost.SetField(tmpHud, "blackScreenAds", Child<Image>(Child<RectTransform>(tmpObject, "Ads").gameObject, "BlackScreenAds"));
-			CEnemyIndicatorManager tmpIndicators = Child<CEnemyIndicatorManager>(tmpObject, "EnemyIndicators");
-			tmpIndicators.cam = pCamera;
-			CHost.SetField(tmpIndicators, "leftIndicator", Indicator(tmpIndicators.gameObject, "Left"));
-			CHost.SetField(tmpIndicators, "rightIndicator", Indicator(tmpIndicators.gameObject, "Right"));
-			tmpHud.enemyIndicatorManager = tmpIndicators;
-			CPlayerHealthBar tmpHealthBar = Child<CPlayerHealthBar>(tmpObject, "HealthBar");
-			CHost.SetField(tmpHealthBar, "heartIcon", Child<Image>(tmpHealthBar.gameObject, "Heart"));
-			CHost.SetField(tmpHealthBar, "standartPosition", Child<RectTransform>(tmpHealthBar.gameObject, "StandardPosition"));
-			CHost.SetField(tmpHealthBar, "sniperModePosition", Child<RectTransform>(tmpHealthBar.gameObject, "SniperModePosition"));
-			CHost.SetField(tmpHealthBar, "babyIcon", Child<RectTransform>(tmpHealthBar.gameObject, "Baby"));
-			CHost.SetField(tmpHealthBar, "heartProgressFillIcon", Child<Image>(tmpHealthBar.gameObject, "HeartFill"));
-			CHost.SetField(tmpHealthBar, "progressBar", Field<Image>(tmpHealthBar, "heartProgressFillIcon").gameObject);
-			CHost.SetField(tmpHealthBar, "isOnCanvas", true);
+			CHud tmpHud = tmpController.hud;
+			CPlayerHealthBar tmpHealthBar = Field<CPlayerHealthBar>(tmpHud, "healthBar");
 			CHost.SetField(tmpHealthBar, "multiplayerStandardPosition", Child<RectTransform>(tmpHealthBar.gameObject, "MultiplayerStandardPosition"));
 			CHost.SetField(tmpHealthBar, "multiplayerHeartIcon", Sprite.Create(new Texture2D(2, 2), new Rect(0, 0, 2, 2), Vector2.zero));
 			CHost.SetField(tmpHealthBar, "multiplayerHeartProgressFillIcon", Sprite.Create(new Texture2D(2, 2), new Rect(0, 0, 2, 2), Vector2.zero));
-			CHost.SetField(tmpHealthBar, "scaleAnimation", tmpHealthBar.gameObject.AddComponent<CScaleAnimationComponent>());
-			CHost.SetField(tmpHud, "healthBar", tmpHealthBar);
-			tmpHud.gameQuickBar = Child<CGameQuickBar>(tmpObject, "QuickBar");
-			foreach (string tmpName in new[] { "viewportImage", "leftBorderImage", "rightBorderImage" })
-			{
-				CHost.SetField(tmpHud.gameQuickBar, tmpName, Child<Image>(tmpHud.gameQuickBar.gameObject, tmpName));
-			}
-			CHost.SetField(tmpHud.gameQuickBar, "rectQuickBar", Child<RectTransform>(tmpHud.gameQuickBar.gameObject, "Bar"));
-			CSniperModeSlider tmpSlider = Child<CSniperModeSlider>(tmpObject, "SniperSlider");
-			CHost.SetField(tmpSlider, "slider", Child<Slider>(tmpSlider.gameObject, "Slider"));
-			CHost.SetField(tmpSlider, "sliderBackground", Child<Image>(tmpSlider.gameObject, "Background"));
-			CHost.SetField(tmpSlider, "sliderHandleImage", Child<Image>(tmpSlider.gameObject, "Handle"));
-			tmpHud.sniperModeSliderController = tmpSlider;
-			tmpHud.tooltipController = Child<CTooltipController>(tmpObject, "Tooltip");
-			CHost.SetField(tmpHud.tooltipController, "tooltipText", Child<Text>(tmpHud.tooltipController.gameObject, "Text"));
 
-			CLevelWelcome tmpWelcome = Child<CLevelWelcome>(tmpObject, "LevelWelcome");
+			CLevelWelcome tmpWelcome = Child<CLevelWelcome>(tmpHud.gameObject, "LevelWelcome");
 			CHost.SetField(tmpWelcome, "standartWelcome", new GameObject("StandardWelcome"));
 			tmpWelcome.bossWelcome = new GameObject("BossWelcome");
 			foreach (string tmpName in new[] { "textDay", "textDayBoss", "textLevelType", "multiplayerTextDay" })
@@ -153,27 +45,7 @@ namespace ZombieKiller.Tests
 			CHost.SetField(tmpWelcome, "textBackground", Child<RectTransform>(tmpWelcome.gameObject, "TextBackground"));
 			tmpHud.levelWelcome = tmpWelcome;
 
-			CLevelCompleted tmpCompleted = Child<CLevelCompleted>(tmpObject, "LevelCompleted");
-			CHost.SetField(tmpCompleted, "levelCompletedGroup", new GameObject("LevelCompletedGroup"));
-			CHost.SetField(tmpCompleted, "levelCompletedText", Child<Text>(tmpCompleted.gameObject, "Text"));
-			tmpCompleted.gameObject.AddComponent<Animator>();
-			tmpHud.levelCompleted = tmpCompleted;
-			return tmpHud;
-		}
-
-		private static CEnemyIndicator Indicator(GameObject pParent, string pName)
-		{
-			CEnemyIndicator tmpIndicator = Child<CEnemyIndicator>(pParent, pName);
-			CHost.SetField(tmpIndicator, "manager", pParent.GetComponent<CEnemyIndicatorManager>());
-			CHost.SetField(tmpIndicator, "arrow", Child<Image>(tmpIndicator.gameObject, "Arrow"));
-			CHost.SetField(tmpIndicator, "indicator", Child<Image>(tmpIndicator.gameObject, "Indicator"));
-			return tmpIndicator;
-		}
-
-		private static CMainGameMenuManager BuildMenus(GameObject pRoot, CHud pHud)
-		{
-			CMainGameMenuManager tmpMenus = Child<CMainGameMenuManager>(pRoot, "Menus");
-
+			CMainGameMenuManager tmpMenus = tmpController.menuManager;
 			CEvaluationMultiplayerMenu tmpMenu = Child<CEvaluationMultiplayerMenu>(tmpMenus.gameObject, "EvaluationMultiplayerMenu");
 			CHost.SetField(tmpMenu, "id", EGameMenuId.InGame_EvaluationMultiplayerMenu);
 			GameObject tmpObject = tmpMenu.gameObject;
@@ -190,40 +62,11 @@ namespace ZombieKiller.Tests
 			CHost.SetField(tmpEvaluation, "imageGloryCanceled", Child<Image>(tmpObject, "GloryCanceledImage"));
 			CHost.SetField(tmpEvaluation, "buttonContinue", Child<Button>(tmpObject, "Continue").gameObject);
 			CHost.SetField(tmpMenu, "evaluationController", tmpEvaluation);
-			pHud.evaluationMultiplayerController = tmpEvaluation;
-
-			CHost.SetField(tmpMenus, "menus", new CMenuBase[] { tmpMenu });
-			return tmpMenus;
-		}
-
-		/// <summary>An enemy prefab as its config names it: the enemy on an object with its animator, body and agent, the
-		/// damage handler with a head and a body part, each part with its collider and renderer.</summary>
-		private static GameObject EnemyPrefab(EEnemyType pType)
-		{
-			GameObject tmpPrefab = new GameObject(pType.ToString());
-			tmpPrefab.SetActive(false);
-			CHost.SetField(tmpPrefab.AddComponent<CEnemiesPoolId>(), "poolId", pType);
-			tmpPrefab.AddComponent<Animator>();
-			tmpPrefab.AddComponent<Rigidbody>();
-			tmpPrefab.AddComponent<UnityEngine.AI.NavMeshAgent>();
-			CEnemy tmpEnemy = tmpPrefab.AddComponent<CEnemy>();
-			tmpEnemy.enemyType = pType;
-			tmpEnemy.pelvis = Child<Transform>(tmpPrefab, "Pelvis").gameObject;
-			CMainDamageHandler tmpHandler = tmpPrefab.AddComponent<CMainDamageHandler>();
-			tmpHandler.pdh_Head = BodyPart(tmpHandler, EBodyPart.Head);
-			tmpHandler.pdh_Body = BodyPart(tmpHandler, EBodyPart.Body);
-			return tmpPrefab;
-		}
-
-		private static CPartialDamageHandler BodyPart(CMainDamageHandler pHandler, EBodyPart pPart)
-		{
-			GameObject tmpObject = Child<BoxCollider>(pHandler.gameObject, pPart.ToString()).gameObject;
-			tmpObject.AddComponent<MeshRenderer>();
-			CPartialDamageHandler tmpPart = tmpObject.AddComponent<CPartialDamageHandler>();
-			tmpPart.mainDamageHandler = pHandler;
-			CHost.SetField(tmpPart, "bodyPart", pPart);
-			CHost.SetField(tmpPart, "canFallOff", false);
-			return tmpPart;
+			tmpHud.evaluationMultiplayerController = tmpEvaluation;
+			List<CMenuBase> tmpMenuList = new List<CMenuBase>(Field<CMenuBase[]>(tmpMenus, "menus"));
+			tmpMenuList.Add(tmpMenu);
+			CHost.SetField(tmpMenus, "menus", tmpMenuList.ToArray());
+			tmpRoot.SetActive(true);
 		}
 
 		/// <summary>The enemies' prefabs under their configs' paths, where the enemy pool loads them.</summary>
@@ -236,21 +79,6 @@ namespace ZombieKiller.Tests
 			}
 		}
 
-		/// <summary>The arena's map as its scene holds it: the map controller with one spawn point.</summary>
-		private static CMapController BuildMap()
-		{
-			GameObject tmpObject = new GameObject("Map");
-			tmpObject.SetActive(false);
-			tmpObject.tag = "Map";
-			tmpObject.AddComponent<CItemForQualityManager>();
-			CMapController tmpMap = tmpObject.AddComponent<CMapController>();
-			tmpMap.navmeshManager = Child<CNavmeshManager>(tmpObject, "NavmeshManager");
-			CSpawnPoint tmpSpawnPoint = Child<CSpawnPoint>(tmpObject, "SpawnPoint");
-			tmpSpawnPoint.transform.position = new Vector3(0f, 0f, 200f);
-			CHost.SetField(tmpMap, "spawnPoints", new List<CSpawnPoint> { tmpSpawnPoint });
-			tmpObject.SetActive(true);
-			return tmpMap;
-		}
 		#endregion
 
 		#region Match
@@ -267,17 +95,6 @@ namespace ZombieKiller.Tests
 		private static CEvaluationMultiplayerController Evaluation
 		{
 			get { return Controller.hud.evaluationMultiplayerController; }
-		}
-
-		private static string Text(string pKey, params object[] pArguments)
-		{
-			return CSingleton<CTranslation>.Instance.GetText(pKey, pArguments);
-		}
-
-		/// <summary>Frames for pSeconds of game time.</summary>
-		private static void Wait(float pSeconds)
-		{
-			EngineHost.Run((int)(pSeconds * 10f) + 1, 0.1f);
 		}
 
 		private static int Glory
@@ -380,7 +197,7 @@ namespace ZombieKiller.Tests
 			CConfigEnemyWave tmpConfig = Game.levelController.GetMultiplayerLevelInfo().configLevel;
 			Assert.Same(Game.levelController.GetMultiplayerArenaWaveConfig(EMap.ArenaChurch, Game.cachedLevelIDOfMultiplayer), tmpConfig);
 			Assert.Equal(tmpConfig.GetUnitsCount(), Controller.enemyManager.totalEnemyCount);
-			Assert.Equal(Text("MainGame.Wave") + " 1/" + tmpConfig.GetEnemyWaves().Count, Field<Text>(tmpWaves, "textWave").text);
+			Assert.Equal(Translated("MainGame.Wave") + " 1/" + tmpConfig.GetEnemyWaves().Count, Field<Text>(tmpWaves, "textWave").text);
 			this.AssertNoException();
 		}
 
@@ -431,7 +248,7 @@ namespace ZombieKiller.Tests
 			PhotonLocalServer.RemoteRaiseEvent(tmpTeammate, 4, Ascii("1|3|5|20"));
 			EngineHost.Step();
 
-			Assert.Equal(Text("MainGame.Wave") + " 2/3", Field<Text>(Controller.enemyWaveController, "textWave").text);
+			Assert.Equal(Translated("MainGame.Wave") + " 2/3", Field<Text>(Controller.enemyWaveController, "textWave").text);
 			Assert.Equal("5/20", Field<Text>(Controller.enemyWaveController, "textEnemyCount").text);
 			this.AssertNoException();
 		}
@@ -487,7 +304,7 @@ namespace ZombieKiller.Tests
 			Vector3 tmpPosition = tmpEnemy.transform.position + new Vector3(5f, 0f, 0f);
 
 			PhotonLocalServer.RemoteRPC(tmpTeammate, Controller.enemyManager.GetComponent<PhotonView>().viewID, "ClientManagerSyncEnemiesPosition", 1f, new[] { 101 }, new[] { tmpPosition }, new[] { 0f });
-			Wait(2);
+			WaitInTenths(2);
 
 			Assert.True(Vector3.Distance(tmpPosition, tmpEnemy.transform.position) < 0.1f, tmpEnemy.transform.position.ToString());
 			this.AssertNoException();
@@ -504,12 +321,12 @@ namespace ZombieKiller.Tests
 			Assert.Equal(20 - tmpArena.loseGlory, Glory);
 
 			PhotonLocalServer.RemoteRaiseEvent(tmpTeammate, 3, null);
-			Wait(5);
+			WaitInTenths(5);
 
 			Assert.True(Game.LastGameResult);
 			Assert.True(EvaluationShown);
 			Assert.Equal(20 + tmpArena.gainGlory, Glory);
-			Assert.Equal(Text("EvalutionMenu.Win"), Field<Text>(Evaluation, "headerText").text);
+			Assert.Equal(Translated("EvalutionMenu.Win"), Field<Text>(Evaluation, "headerText").text);
 			Assert.Equal(CMenuEffect.GetPlusMinusNumberI(tmpArena.gainGlory), Field<Text>(Evaluation, "textRewardedGlory").text);
 
 			Evaluation.button_Continue();
@@ -528,12 +345,12 @@ namespace ZombieKiller.Tests
 			MatchAsMaster(20);
 
 			PhotonLocalServer.DropConnection(DisconnectCause.DisconnectByServerTimeout);
-			Wait(1);
+			WaitInTenths(1);
 
 			Assert.False(Game.LastGameResult);
 			Assert.True(EvaluationShown);
 			Assert.Equal(20 - Game.multiplayerArenas.GetMultiplayerArenaConfig(EMap.ArenaChurch).loseGlory, Glory);
-			Assert.Equal(Text("EvalutionMenu.Lose"), Field<Text>(Evaluation, "headerText").text);
+			Assert.Equal(Translated("EvalutionMenu.Lose"), Field<Text>(Evaluation, "headerText").text);
 			Assert.True(Field<Text>(Evaluation, "textPlayerLeftGame").enabled);
 			this.AssertNoException();
 		}
@@ -547,7 +364,7 @@ namespace ZombieKiller.Tests
 			Assert.Equal(3, Controller.gloryToReturn);
 
 			PhotonLocalServer.RemoteLeaveRoom(tmpTeammate);
-			Wait(3);
+			WaitInTenths(3);
 
 			Assert.Equal(3, Glory);
 			this.AssertNoException();
@@ -565,14 +382,14 @@ namespace ZombieKiller.Tests
 			EngineHost.Step();
 			Assert.True(Controller.playerDisconected);
 			Assert.True(Controller.GameEnded);
-			Assert.Equal(Text("Multiplayer.TeammateDisconnected"), Field<Text>(Controller.hud.tooltipController, "tooltipText").text);
+			Assert.Equal(Translated("Multiplayer.TeammateDisconnected"), Field<Text>(Controller.hud.tooltipController, "tooltipText").text);
 			Assert.False(EvaluationShown);
 
-			Wait(2);
+			WaitInTenths(2);
 			Assert.False(Game.LastGameResult);
 			Assert.True(EvaluationShown);
 			Assert.Equal(20, Glory);
-			Assert.Equal(Text("EvalutionMenu.GameCanceled"), Field<Text>(Evaluation, "headerText").text);
+			Assert.Equal(Translated("EvalutionMenu.GameCanceled"), Field<Text>(Evaluation, "headerText").text);
 			Assert.True(Field<Text>(Evaluation, "textCanceled").enabled);
 			Assert.True(Field<Text>(Evaluation, "textTeammateLeftGame").enabled);
 			this.AssertNoException();

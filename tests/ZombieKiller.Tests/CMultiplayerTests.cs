@@ -6,38 +6,13 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 using ZombieKiller.Player;
+using static ZombieKiller.Tests.CTestScenes;
 
 namespace ZombieKiller.Tests
 {
 	/// <summary>Co-op arenas over the in-process game server, from the multiplayer menu: connecting, random matches and playing with a friend.</summary>
-	public class CMultiplayerTests : CGameTestBase, System.IDisposable
+	public class CMultiplayerTests : CSceneTestBase
 	{
-		private readonly List<string> exceptions = new List<string>();
-
-		public CMultiplayerTests()
-		{
-			Application.logMessageReceived += this.OnLog;
-		}
-
-		void System.IDisposable.Dispose()
-		{
-			Application.logMessageReceived -= this.OnLog;
-			this.Dispose();
-		}
-
-		private void OnLog(string pCondition, string pStackTrace, LogType pType)
-		{
-			if (pType == LogType.Exception)
-			{
-				this.exceptions.Add(pCondition + "\n" + pStackTrace);
-			}
-		}
-
-		private void AssertNoException()
-		{
-			Assert.True(this.exceptions.Count == 0, string.Join("\n----\n", System.Linq.Enumerable.Distinct(this.exceptions)));
-		}
-
 		/// <summary>No exception but those of the menu's promo and top-deal timers, which need the hint manager that this scene leaves out.</summary>
 		private void AssertNoExceptionButPromoTimers()
 		{
@@ -61,18 +36,6 @@ namespace ZombieKiller.Tests
 			public InputField friendsGameId;
 			public Button backButton;
 			public Button connectButton;
-		}
-
-		private static T Child<T>(GameObject pParent, string pName) where T : Component
-		{
-			GameObject tmpObject = new GameObject(pName);
-			tmpObject.transform.SetParent(pParent.transform, false);
-			return tmpObject.GetComponent<T>() ?? tmpObject.AddComponent<T>();
-		}
-
-		private static GameObject ChildObject(GameObject pParent, string pName)
-		{
-			return Child<Transform>(pParent, pName).gameObject;
 		}
 
 		private static CMultiplayerMenuView MenuView(GameObject pParent, string pName)
@@ -235,17 +198,6 @@ namespace ZombieKiller.Tests
 			get { return CSingleton<CZombieKiller>.Instance; }
 		}
 
-		private static string Text(string pKey, params object[] pArguments)
-		{
-			return CSingleton<CTranslation>.Instance.GetText(pKey, pArguments);
-		}
-
-		/// <summary>Frames for pSeconds of game time.</summary>
-		private static void Wait(float pSeconds)
-		{
-			EngineHost.Run((int)(pSeconds * 10f) + 1, 0.1f);
-		}
-
 		/// <summary>The menu after its first frame (the arena shown is the first one).</summary>
 		private static CMenuScene OpenMenu()
 		{
@@ -300,10 +252,10 @@ namespace ZombieKiller.Tests
 			EngineHost.Step();
 			Assert.Equal(ClientState.Authenticating, PhotonNetwork.connectionStateDetailed);
 			Assert.Equal(Game.playerData.userName, PhotonNetwork.player.CustomProperties["userName"]);
-			Assert.Equal(Text("Multiplayer.Menu.Region") + ": " + Text("Multiplayer.Menu.Region.None"), tmpScene.regionText.text);
+			Assert.Equal(Translated("Multiplayer.Menu.Region") + ": " + Translated("Multiplayer.Menu.Region.None"), tmpScene.regionText.text);
 
 			EngineHost.Step();
-			Assert.Equal(Text("Multiplayer.Menu.Region") + ": " + Text("Multiplayer.Menu.Region.Europe"), tmpScene.regionText.text);
+			Assert.Equal(Translated("Multiplayer.Menu.Region") + ": " + Translated("Multiplayer.Menu.Region.Europe"), tmpScene.regionText.text);
 			this.AssertNoException();
 		}
 		#endregion
@@ -402,19 +354,19 @@ namespace ZombieKiller.Tests
 			EngineHost.Run(5);
 			string tmpRoom = PhotonNetwork.room.Name;
 
-			Wait(CPhotonController.maxMatchingTime - 1);
+			WaitInTenths(CPhotonController.maxMatchingTime - 1);
 			Assert.True(PhotonNetwork.inRoom);
 			Assert.False(CMainMenuController.Instance.menuManager.IsMenuActive(MENU_ID.CONFIRM_DIALOG));
 
-			Wait(2);
+			WaitInTenths(2);
 			Assert.False(PhotonNetwork.inRoom);
 			Assert.Null(PhotonLocalServer.FindRoom(tmpRoom, PhotonNetwork.gameVersion));
 			Assert.False(tmpScene.blackScreen.activeSelf);
 			Assert.Equal(EGameModeType.SinglePlayerGameMode, Game.gameModeType);
-			Assert.True(DialogShows(tmpScene, Text("Multiplayer.Menu.NotMatched")));
+			Assert.True(DialogShows(tmpScene, Translated("Multiplayer.Menu.NotMatched")));
 			Assert.True(PhotonNetwork.connected);
 
-			Wait(CPhotonController.disconnectionDelay);
+			WaitInTenths(CPhotonController.disconnectionDelay);
 			Assert.False(PhotonNetwork.connected);
 			this.AssertNoExceptionButPromoTimers();
 		}
@@ -466,10 +418,10 @@ namespace ZombieKiller.Tests
 			WaitingForAFriend();
 			Assert.True(CMainMenuController.Instance.menuManager.IsMenuActive(EMenu.MP_Connecting));
 
-			Wait(CPhotonController.maxFriendConnectTime - 1);
+			WaitInTenths(CPhotonController.maxFriendConnectTime - 1);
 			Assert.True(PhotonNetwork.inRoom);
 
-			Wait(2);
+			WaitInTenths(2);
 			Assert.False(PhotonNetwork.inRoom);
 			Assert.Equal(EGameModeType.SinglePlayerGameMode, Game.gameModeType);
 			Assert.False(CMainMenuController.Instance.menuManager.IsMenuActive(EMenu.MP_Connecting));
@@ -490,7 +442,7 @@ namespace ZombieKiller.Tests
 			Assert.False(tmpScene.backButton.interactable);
 			EngineHost.Run(6);
 
-			Assert.True(DialogShows(tmpScene, Text("Multiplayer.Friends.WrongRoomId", CScriptableSingleton<CVersionAssetZK>.Instance.MajorVersion)));
+			Assert.True(DialogShows(tmpScene, Translated("Multiplayer.Friends.WrongRoomId", CScriptableSingleton<CVersionAssetZK>.Instance.MajorVersion)));
 			Assert.True(tmpScene.connectButton.interactable);
 			Assert.True(tmpScene.backButton.interactable);
 			Assert.True(PhotonNetwork.inRoom);
@@ -510,7 +462,7 @@ namespace ZombieKiller.Tests
 			tmpScene.friendMenu.button_ConnectToFriend();
 			EngineHost.Run(2);
 
-			Assert.True(DialogShows(tmpScene, Text("Multiplayer.Friends.WrongRoomId", CScriptableSingleton<CVersionAssetZK>.Instance.MajorVersion)));
+			Assert.True(DialogShows(tmpScene, Translated("Multiplayer.Friends.WrongRoomId", CScriptableSingleton<CVersionAssetZK>.Instance.MajorVersion)));
 			Assert.Equal(tmpOwnCode, PhotonNetwork.room.Name);
 			this.AssertNoException();
 		}
@@ -526,7 +478,7 @@ namespace ZombieKiller.Tests
 			tmpScene.friendMenu.button_ConnectToFriend();
 			EngineHost.Run(6);
 
-			Assert.True(DialogShows(tmpScene, Text("Multiplayer.Friends.FriendsMapLocked")));
+			Assert.True(DialogShows(tmpScene, Translated("Multiplayer.Friends.FriendsMapLocked")));
 			Assert.True(PhotonNetwork.inRoom);
 			Assert.NotEqual(tmpFriends, PhotonNetwork.room.Name);
 			Assert.True(tmpScene.connectButton.interactable);

@@ -1,10 +1,10 @@
 using System.Collections.Generic;
 using SolvoTix;
 using UnityEngine;
-using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
 using ZombieKiller.Player;
+using static ZombieKiller.Tests.CTestScenes;
 
 namespace ZombieKiller.Tests
 {
@@ -12,207 +12,6 @@ namespace ZombieKiller.Tests
 	public class CShopTests : CGameTestBase
 	{
 		#region Scene
-		/// <summary>The parts of the main-menu scene that the gun select and the shop use, as the scene holds them.</summary>
-		private sealed class CMenuScene
-		{
-			public GameObject root;
-			public CMainMenuController controller;
-			public CEventControllerNew eventController;
-			public CGunSelectMenuManager gunManager;
-			public CUIGunMenu gunMenu;
-			public CUIGunSelectorMenu gunSelectorMenu;
-			public CCoinsController coins;
-			public CPanelBelowController panelBelow;
-			public Button buyGunButton;
-			public Button damageButton;
-			public Button ammoButton;
-			public Button spreadButton;
-			public Button reloadingButton;
-			public CShopMenu shop;
-			public CShopMenuButton shopButton;
-		}
-
-		private static readonly EWeaponId[] guns =
-		{
-			EWeaponId.Revolver, EWeaponId.Pistol, EWeaponId.DesertEagle, EWeaponId.Shotgun, EWeaponId.SMG, EWeaponId.AK47,
-			EWeaponId.M4A1, EWeaponId.M1Garand, EWeaponId.Uzi, EWeaponId.FNScar, EWeaponId.SawnOffShotgun, EWeaponId.DualDesertEagle
-		};
-
-		private static T Child<T>(GameObject pParent, string pName) where T : Component
-		{
-			GameObject tmpObject = new GameObject(pName);
-			tmpObject.transform.SetParent(pParent.transform, false);
-			return tmpObject.GetComponent<T>() ?? tmpObject.AddComponent<T>();
-		}
-
-		private static GameObject ChildObject(GameObject pParent, string pName)
-		{
-			return Child<Transform>(pParent, pName).gameObject;
-		}
-
-		/// <summary>An array field of a private element type, empty as the engine deserializes it.</summary>
-		private static void EmptyArray(object pTarget, string pName)
-		{
-			System.Reflection.FieldInfo tmpField = pTarget.GetType().GetField(pName, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public);
-			CHost.SetField(pTarget, pName, System.Array.CreateInstance(tmpField.FieldType.GetElementType(), 0));
-		}
-
-		private static CUIEffects Effect(GameObject pParent, string pName)
-		{
-			CUIEffects tmpEffect = Child<CUIEffects>(pParent, pName);
-			EmptyArray(tmpEffect, "particleTypes");
-			return tmpEffect;
-		}
-
-		private static Button WeaponProperty(GameObject pParent, string pName, CPanelBelowController pPanel, string pField)
-		{
-			CWeaponProperty tmpProperty = Child<CWeaponProperty>(pParent, pName);
-			Button tmpButton = tmpProperty.gameObject.AddComponent<Button>();
-			tmpProperty.value = Child<Text>(tmpProperty.gameObject, "Value");
-			tmpProperty.valueAdd = Child<Text>(tmpProperty.gameObject, "ValueAdd");
-			tmpProperty.price = Child<Text>(tmpProperty.gameObject, "Price");
-			CHost.SetField(tmpProperty, "priceBlock", ChildObject(tmpProperty.gameObject, "PriceBlock"));
-			CHost.SetField(tmpProperty, "addBlock", ChildObject(tmpProperty.gameObject, "AddBlock"));
-			CHost.SetField(tmpProperty, "maxInfoBlock", ChildObject(tmpProperty.gameObject, "MaxInfoBlock"));
-			tmpProperty.progressbar = Child<CWeaponPropertyProgressBar>(tmpProperty.gameObject, "Progressbar");
-			CHost.SetField(tmpProperty.progressbar, "progressbarElements", new List<CWeaponPropertyProgressBarElement>());
-			CHost.SetField(pPanel, pField, tmpProperty);
-			return tmpButton;
-		}
-
-		private static GameObject ShopItemPrefab(GameObject pParent)
-		{
-			GameObject tmpPrefab = new GameObject("ShopItem");
-			tmpPrefab.AddComponent<RectTransform>();
-			tmpPrefab.transform.SetParent(pParent.transform, false);
-			tmpPrefab.SetActive(false);
-			CShopItem tmpItem = tmpPrefab.AddComponent<CShopItem>();
-			tmpItem.background = Child<Image>(tmpPrefab, "Background");
-			tmpItem.icon = Child<Image>(tmpPrefab, "Icon");
-			tmpItem.giftLabel = ChildObject(tmpPrefab, "GiftLabel");
-			tmpItem.header = Child<Text>(tmpPrefab, "Header");
-			tmpItem.unlockIcon = ChildObject(tmpPrefab, "UnlockIcon");
-			tmpItem.unlockText = Child<Text>(tmpPrefab, "UnlockText");
-			tmpItem.currentCount = Child<Text>(tmpPrefab, "CurrentCount");
-			tmpItem.buyButton = Child<Button>(tmpPrefab, "BuyButton");
-			tmpItem.buttonCointIcon = Child<Image>(tmpPrefab, "CoinIcon");
-			tmpItem.buttonTextLeft = Child<Text>(tmpPrefab, "TextLeft");
-			tmpItem.buttonTextRight = Child<Text>(tmpPrefab, "TextRight");
-			tmpItem.textTimeToNormalPrice = Child<Text>(tmpPrefab, "TimeToNormalPrice");
-			CHost.SetField(tmpItem, "coinsParticleSystem", Child<ParticleSystem>(tmpPrefab, "Coins"));
-			tmpItem.giftButton = Child<CHourBonusButtonGift>(tmpPrefab, "GiftButton");
-			CHost.SetField(tmpItem.giftButton, "item", tmpItem);
-			CHost.SetField(tmpItem.giftButton, "eventid", EEventId.GiftItem);
-			CHost.SetField(tmpItem.giftButton, "timeText", Child<Text>(tmpItem.giftButton.gameObject, "Time"));
-			CHost.SetField(tmpItem.giftButton, "finalTextId", "Notifications.ShopGiftHeader");
-			return tmpPrefab;
-		}
-
-		/// <summary>Builds the main menu inactive, sets its references, then activates it as a scene load does.</summary>
-		private static CMenuScene BuildMenu()
-		{
-			CMenuScene tmpScene = new CMenuScene();
-			tmpScene.root = new GameObject("MainMenuController");
-			tmpScene.root.SetActive(false);
-			tmpScene.eventController = tmpScene.root.AddComponent<CEventControllerNew>();
-			CHost.SetField(tmpScene.eventController, "id", "MainMenu");
-			tmpScene.root.AddComponent<CLevelSelectMapConfig>();
-			CUIEffectsManager tmpEffects = tmpScene.root.AddComponent<CUIEffectsManager>();
-			foreach (string tmpName in new[] { "generalCurrencyEffect", "damageCurrencyEffect", "ammoCurrencyEffect", "spreadCurrencyEffect", "reloadingCurrencyEffect", "buyWeaponEffect" })
-			{
-				CHost.SetField(tmpEffects, tmpName, Effect(tmpScene.root, tmpName));
-			}
-			CEventManager tmpEventManager = tmpScene.root.AddComponent<CEventManager>();
-			tmpScene.controller = tmpScene.root.AddComponent<CMainMenuController>();
-			tmpScene.controller.eventManager = tmpEventManager;
-
-			// gun select
-			GameObject tmpGunSelect = ChildObject(tmpScene.root, "GunSelectMenu");
-			tmpScene.gunSelectorMenu = tmpGunSelect.AddComponent<CUIGunSelectorMenu>();
-			tmpScene.coins = tmpGunSelect.AddComponent<CCoinsController>();
-			CHost.SetField(tmpScene.coins, "textCoinsGunSelect", Child<Text>(tmpGunSelect, "CoinsGunSelect"));
-			CHost.SetField(tmpScene.coins, "textCoinsShop", Child<Text>(tmpGunSelect, "CoinsShop"));
-			CHost.SetField(tmpScene.coins, "menuBase", tmpScene.gunSelectorMenu);
-			CHost.SetField(tmpScene.coins, "GunSelectCoinsButton", Child<Button>(tmpGunSelect, "GunSelectCoinsButton"));
-			CHost.SetField(tmpScene.coins, "ShopCoinsButton", Child<Button>(tmpGunSelect, "ShopCoinsButton"));
-			CGunSelectController tmpGunSelectController = tmpGunSelect.AddComponent<CGunSelectController>();
-			CHost.SetField(tmpGunSelectController, "dayText", Child<Text>(tmpGunSelect, "Day"));
-			tmpGunSelectController.panelBelowRectTransform = Child<RectTransform>(tmpGunSelect, "PanelBelowRect");
-			tmpGunSelectController.lockedBlockRectTransform = Child<RectTransform>(tmpGunSelect, "LockedBlockRect");
-			tmpGunSelectController.gunsBlockRectTransform = Child<RectTransform>(tmpGunSelect, "GunsBlockRect");
-			tmpGunSelectController.gunsLeftRectTransform = Child<RectTransform>(tmpGunSelect, "GunsLeftRect");
-			tmpGunSelectController.gunsRightRectTransform = Child<RectTransform>(tmpGunSelect, "GunsRightRect");
-			tmpScene.gunManager = tmpGunSelect.AddComponent<CGunSelectMenuManager>();
-			tmpGunSelectController.gunSelectMenuManager = tmpScene.gunManager;
-			tmpScene.gunMenu = tmpGunSelect.AddComponent<CUIGunMenu>();
-			CHost.SetField(tmpScene.gunMenu, "gunChangeDuration", 0.5f);
-			CHost.SetField(tmpScene.gunMenu, "nextGunDelay", 0.2f);
-
-			GameObject tmpGunsHolder = ChildObject(tmpGunSelect, "Guns");
-			GameObject[] tmpGuns = new GameObject[guns.Length];
-			for (int i = 0; i < guns.Length; i++)
-			{
-				tmpGuns[i] = Child<CWeaponInfo>(tmpGunsHolder, guns[i].ToString()).gameObject;
-				tmpGuns[i].GetComponent<CWeaponInfo>().gun = guns[i];
-			}
-			CHost.SetField(tmpScene.gunManager, "guns", tmpGuns);
-			CHost.SetField(tmpScene.gunManager, "panelBelow", ChildObject(tmpGunSelect, "PanelBelow"));
-			CHost.SetField(tmpScene.gunManager, "lockedBlock", ChildObject(tmpGunSelect, "LockedBlock"));
-			CHost.SetField(tmpScene.gunManager, "lockedBlockBuyPart", ChildObject(tmpGunSelect, "LockedBlockBuyPart"));
-			CHost.SetField(tmpScene.gunManager, "lockImage", Child<Image>(tmpGunSelect, "LockImage"));
-			CHost.SetField(tmpScene.gunManager, "gunLockedInfo", ChildObject(tmpGunSelect, "GunLockedInfo"));
-			CHost.SetField(tmpScene.gunManager, "nextGunAvailableInfo", ChildObject(tmpGunSelect, "NextGunAvailableInfo"));
-			tmpScene.gunManager.leftGunSelectButton = Child<Button>(tmpGunSelect, "Left");
-			tmpScene.gunManager.rightGunSelectButton = Child<Button>(tmpGunSelect, "Right");
-			CModelRotator tmpRotator = Child<CModelRotator>(tmpGunSelect, "ModelRotator");
-			EmptyArray(tmpRotator, "controlledAxes");
-			CHost.SetField(tmpScene.gunManager, "modelRotator", tmpRotator);
-
-			GameObject tmpPanelObject = ChildObject(tmpGunSelect, "PanelBelowController");
-			tmpScene.panelBelow = tmpPanelObject.AddComponent<CPanelBelowController>();
-			tmpScene.gunManager.panelBelowController = tmpScene.panelBelow;
-			tmpScene.damageButton = WeaponProperty(tmpPanelObject, "Damage", tmpScene.panelBelow, "damage");
-			tmpScene.ammoButton = WeaponProperty(tmpPanelObject, "Ammo", tmpScene.panelBelow, "ammo");
-			tmpScene.spreadButton = WeaponProperty(tmpPanelObject, "Spread", tmpScene.panelBelow, "spread");
-			tmpScene.reloadingButton = WeaponProperty(tmpPanelObject, "Reloading", tmpScene.panelBelow, "reloading");
-			tmpScene.damageButton.onClick.AddListener(tmpScene.panelBelow.button_Damage);
-			tmpScene.ammoButton.onClick.AddListener(tmpScene.panelBelow.button_Ammo);
-			tmpScene.spreadButton.onClick.AddListener(tmpScene.panelBelow.button_Spread);
-			tmpScene.reloadingButton.onClick.AddListener(tmpScene.panelBelow.button_Reloading);
-			tmpScene.panelBelow.openMap = Child<Button>(tmpPanelObject, "OpenMap");
-			CHost.SetField(tmpScene.panelBelow, "costForBuyGun", Child<Text>(tmpPanelObject, "CostForBuyGun"));
-			tmpScene.buyGunButton = Child<Button>(tmpPanelObject, "BuyGun");
-			tmpScene.buyGunButton.gameObject.AddComponent<CScaleAnimationComponent>();
-			tmpScene.buyGunButton.onClick.AddListener(tmpScene.gunMenu.button_BuyGun);
-			CHost.SetField(tmpScene.panelBelow, "buyUnlockedButton", tmpScene.buyGunButton);
-			CHost.SetField(tmpScene.panelBelow, "startButton", Child<Button>(tmpPanelObject, "Start"));
-			CHost.SetField(tmpScene.panelBelow, "startButtonBossIcon", Child<Image>(tmpPanelObject, "BossIcon"));
-			CHost.SetField(tmpScene.panelBelow, "startButtonBonusIcon", Child<Image>(tmpPanelObject, "BonusIcon"));
-			tmpScene.controller.gunSelectController = tmpGunSelectController;
-
-			// shop
-			GameObject tmpShopObject = ChildObject(tmpScene.root, "ShopMenu");
-			tmpScene.shop = tmpShopObject.AddComponent<CShopMenu>();
-			GameObject tmpContent = Child<RectTransform>(tmpShopObject, "Content").gameObject;
-			CHost.SetField(tmpScene.shop, "contentHolder", tmpContent.GetComponent<RectTransform>());
-			CHost.SetField(tmpScene.shop, "shopItemsHolder", tmpContent.transform);
-			CHost.SetField(tmpScene.shop, "shopItemPrefab", ShopItemPrefab(tmpShopObject));
-			CHost.SetField(tmpScene.shop, "shopItems", new List<CShopItem>());
-			tmpScene.shopButton = Child<Button>(tmpScene.root, "ShopButton").gameObject.AddComponent<CShopMenuButton>();
-			CHost.SetField(tmpScene.shopButton, "giftAlert", ChildObject(tmpScene.shopButton.gameObject, "GiftAlert"));
-			tmpScene.shop.shopMenuButton = tmpScene.shopButton;
-			tmpScene.gunSelectorMenu.shopButton = tmpScene.shopButton;
-			tmpScene.controller.shopMenuController = tmpScene.shop;
-
-			tmpScene.root.SetActive(true);
-			return tmpScene;
-		}
-
-		private static void Click(Button pButton)
-		{
-			pButton.OnPointerClick(new PointerEventData(null));
-		}
-
 		private static CZombieKiller Game
 		{
 			get { return CSingleton<CZombieKiller>.Instance; }
@@ -221,9 +20,9 @@ namespace ZombieKiller.Tests
 
 		/// <summary>The menu after its first frame. The stand-in's events keep no persistent calls, so the buttons of the
 		/// shop items that the shop instantiated get here the calls that the item prefab holds.</summary>
-		private static CMenuScene OpenMenu()
+		private static CMainMenuScene OpenMenu()
 		{
-			CMenuScene tmpScene = BuildMenu();
+			CMainMenuScene tmpScene = BuildMenu();
 			EngineHost.Step();
 			foreach (CShopItem tmpItem in tmpScene.shop.GetComponentsInChildren<CShopItem>(true))
 			{
@@ -231,12 +30,6 @@ namespace ZombieKiller.Tests
 				tmpItem.giftButton.GetComponent<Button>().onClick.AddListener(tmpItem.giftButton.button_OnButtonClick);
 			}
 			return tmpScene;
-		}
-
-		/// <summary>Frames for pSeconds of game time, so tweens, timers and menu coroutines run.</summary>
-		private static void Wait(float pSeconds)
-		{
-			EngineHost.Run((int)(pSeconds * 60f) + 1);
 		}
 
 		/// <summary>The application goes to the background and comes back pSeconds later (by the saved event starts).</summary>
@@ -270,7 +63,7 @@ namespace ZombieKiller.Tests
 			Game.weaponDataManager.GetPlayerWeaponData(pWeapon).unlocked = true;
 		}
 
-		private static CShopItem ShopItem(CMenuScene pScene, EShopItemID pItem)
+		private static CShopItem ShopItem(CMainMenuScene pScene, EShopItemID pItem)
 		{
 			foreach (CShopItem tmpItem in pScene.shop.GetComponentsInChildren<CShopItem>())
 			{
@@ -282,7 +75,7 @@ namespace ZombieKiller.Tests
 			return null;
 		}
 
-		private static CShopItem GiftItem(CMenuScene pScene)
+		private static CShopItem GiftItem(CMainMenuScene pScene)
 		{
 			return pScene.shop.GetShopItemFromList(pScene.shop.GetItemIndex(EShopItemID.None, true));
 		}
@@ -297,7 +90,7 @@ namespace ZombieKiller.Tests
 		public void BuyingAGunSpendsItsConfigPriceAndUnlocksItForGood()
 		{
 			this.Boot();
-			CMenuScene tmpScene = OpenMenu();
+			CMainMenuScene tmpScene = OpenMenu();
 			int tmpPrice = ((CConfigPlayerWeaponShooter)Game.weaponDataManager.configPlayerWeaponDic[EWeaponId.Revolver]).costFullGun;
 
 			Click(tmpScene.buyGunButton);
@@ -315,7 +108,7 @@ namespace ZombieKiller.Tests
 			this.Boot();
 			Game.GetPlayerData().coins = 5000;
 			Game.settings.Actualgun = 1;
-			CMenuScene tmpScene = OpenMenu();
+			CMainMenuScene tmpScene = OpenMenu();
 
 			Click(tmpScene.buyGunButton);
 			Assert.Equal(5000, (int)Game.GetCoins());
@@ -337,7 +130,7 @@ namespace ZombieKiller.Tests
 		{
 			this.Boot();
 			Game.GetPlayerData().coins = 99;
-			CMenuScene tmpScene = OpenMenu();
+			CMainMenuScene tmpScene = OpenMenu();
 
 			Click(tmpScene.buyGunButton);
 			tmpScene.gunMenu.button_BuyGun();
@@ -354,7 +147,7 @@ namespace ZombieKiller.Tests
 			this.Boot();
 			Unlock(EWeaponId.Revolver);
 			Game.GetPlayerData().coins = 1000;
-			CMenuScene tmpScene = OpenMenu();
+			CMainMenuScene tmpScene = OpenMenu();
 
 			Click(tmpScene.damageButton);
 			Click(tmpScene.damageButton);
@@ -379,7 +172,7 @@ namespace ZombieKiller.Tests
 			Unlock(EWeaponId.Revolver);
 			Game.weaponDataManager.GetPlayerWeaponData(EWeaponId.Revolver).levelDamage = 4;
 			Game.GetPlayerData().coins = 1000;
-			CMenuScene tmpScene = OpenMenu();
+			CMainMenuScene tmpScene = OpenMenu();
 
 			Click(tmpScene.damageButton);
 			Click(tmpScene.damageButton);
@@ -395,7 +188,7 @@ namespace ZombieKiller.Tests
 			this.Boot();
 			Unlock(EWeaponId.Revolver);
 			Game.GetPlayerData().coins = 19;
-			CMenuScene tmpScene = OpenMenu();
+			CMainMenuScene tmpScene = OpenMenu();
 
 			Click(tmpScene.damageButton);
 			tmpScene.panelBelow.button_Ammo();
@@ -411,7 +204,7 @@ namespace ZombieKiller.Tests
 		public void TheChosenGunIsKeptForTheNextGame()
 		{
 			this.Boot();
-			CMenuScene tmpScene = OpenMenu();
+			CMainMenuScene tmpScene = OpenMenu();
 			Assert.Equal(new[] { EWeaponId.Revolver }, Game.selectedWeaponsForGame);
 
 			tmpScene.gunMenu.button_SetPrevGun();
@@ -439,7 +232,7 @@ namespace ZombieKiller.Tests
 			this.Boot();
 			SetDay(5);
 			Game.GetPlayerData().coins = 1000;
-			CMenuScene tmpScene = OpenMenu();
+			CMainMenuScene tmpScene = OpenMenu();
 			CShopItem tmpGrenade = ShopItem(tmpScene, EShopItemID.Grenade);
 			int tmpPrice = Game.GetRewardForLevel(4) / 10 * 5;
 			Assert.Equal(tmpPrice, tmpGrenade.GetActualPrice());
@@ -461,7 +254,7 @@ namespace ZombieKiller.Tests
 			this.Boot();
 			SetDay(5);
 			Game.GetPlayerData().coins = 1000;
-			CMenuScene tmpScene = OpenMenu();
+			CMainMenuScene tmpScene = OpenMenu();
 			CShopItem tmpGrenade = ShopItem(tmpScene, EShopItemID.Grenade);
 			int tmpPrice = tmpGrenade.GetActualPrice();
 			Click(tmpGrenade.buyButton);
@@ -482,7 +275,7 @@ namespace ZombieKiller.Tests
 		{
 			this.Boot();
 			SetDay(4);
-			CMenuScene tmpScene = OpenMenu();
+			CMainMenuScene tmpScene = OpenMenu();
 			Assert.Empty(tmpScene.shop.GetComponentsInChildren<CShopItem>());
 
 			this.Reboot();
@@ -520,7 +313,7 @@ namespace ZombieKiller.Tests
 		{
 			this.Boot();
 			SetDay(5);
-			CMenuScene tmpScene = OpenMenu();
+			CMainMenuScene tmpScene = OpenMenu();
 			CShopItem tmpGift = GiftItem(tmpScene);
 			EShopItemID tmpItem = tmpGift.itemId;
 			Button tmpGiftButton = tmpGift.giftButton.GetComponent<Button>();
@@ -557,7 +350,7 @@ namespace ZombieKiller.Tests
 			this.Boot();
 			CCoinsController.AddCoinsToBank(300);
 			CCoinsController.AddCoinsToBank(200);
-			CMenuScene tmpScene = BuildMenu();
+			CMainMenuScene tmpScene = BuildMenu();
 			Assert.Equal(CConfigGame.Instance.GetStartCoins(), (int)Game.GetCoins());
 
 			EngineHost.Step();

@@ -3,11 +3,11 @@ using System.Collections.Generic;
 using System.Linq;
 using SolvoTix;
 using UnityEngine;
-using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using UTNotifications;
 using Xunit;
 using ZombieKiller.Player;
+using static ZombieKiller.Tests.CTestScenes;
 
 namespace ZombieKiller.Tests
 {
@@ -27,26 +27,6 @@ namespace ZombieKiller.Tests
 			public CHourBonusButtonMoney hourBonus;
 			public Button freeMoneyButton;
 			public CFreeMoneyRewardedAdButton freeMoney;
-		}
-
-		private static T Child<T>(GameObject pParent, string pName) where T : Component
-		{
-			GameObject tmpObject = new GameObject(pName);
-			tmpObject.transform.SetParent(pParent.transform, false);
-			return tmpObject.GetComponent<T>() ?? tmpObject.AddComponent<T>();
-		}
-
-		private static GameObject ChildObject(GameObject pParent, string pName)
-		{
-			return Child<Transform>(pParent, pName).gameObject;
-		}
-
-		private static CUIEffects Effect(GameObject pParent, string pName)
-		{
-			CUIEffects tmpEffect = Child<CUIEffects>(pParent, pName);
-			System.Reflection.FieldInfo tmpField = typeof(CUIEffects).GetField("particleTypes", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public);
-			CHost.SetField(tmpEffect, "particleTypes", Array.CreateInstance(tmpField.FieldType.GetElementType(), 0));
-			return tmpEffect;
 		}
 
 		/// <summary>Builds the main menu inactive, sets its references, then activates it as a scene load does.</summary>
@@ -129,26 +109,6 @@ namespace ZombieKiller.Tests
 			CMenuScene tmpScene = BuildMenu();
 			EngineHost.Step();
 			return tmpScene;
-		}
-
-		private static void Click(Button pButton)
-		{
-			pButton.OnPointerClick(new PointerEventData(null));
-		}
-
-		/// <summary>Frames for pSeconds of game time, so timers and menu coroutines run.</summary>
-		private static void Wait(float pSeconds)
-		{
-			EngineHost.Run((int)(pSeconds * 60f) + 1);
-		}
-
-		/// <summary>The application goes to the background and comes back pSeconds later (by the saved event starts).</summary>
-		private static void SpendInBackground(EEventId pEventId, long pSeconds)
-		{
-			EngineHost.Pause(true);
-			string tmpKey = "MainMenu" + (int)pEventId;
-			CPlayerPrefsX.SetLong(tmpKey, CPlayerPrefsX.GetLong(tmpKey) - pSeconds);
-			EngineHost.Pause(false);
 		}
 
 		private void Reboot()

@@ -1,0 +1,571 @@
+using System.Collections.Generic;
+using SolvoTix;
+using SolvoTix.Mobile;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using UnityStandardAssets.ImageEffects;
+using ZombieKiller.Player;
+
+namespace ZombieKiller.Tests
+{
+	/// <summary>Scene builders and helpers that the test classes share (use them with <c>using static ZombieKiller.Tests.CTestScenes;</c>).</summary>
+	public static class CTestScenes
+	{
+		#region Helpers
+		/// <summary>A new child object of pParent with the component T (the one it already has, as a Transform, or a new one).</summary>
+		public static T Child<T>(GameObject pParent, string pName) where T : Component
+		{
+			GameObject tmpChild = new GameObject(pName);
+			tmpChild.transform.SetParent(pParent.transform, false);
+			return tmpChild.GetComponent<T>() ?? tmpChild.AddComponent<T>();
+		}
+
+		/// <summary>The value of a field of any access, declared by the target's class or one of its base classes.</summary>
+		public static T Field<T>(object pTarget, string pName)
+		{
+			System.Reflection.FieldInfo tmpField = null;
+			for (System.Type tmpType = pTarget.GetType(); tmpField == null && tmpType != null; tmpType = tmpType.BaseType)
+			{
+				tmpField = tmpType.GetField(pName, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public);
+			}
+			return (T)tmpField.GetValue(pTarget);
+		}
+
+		public static void Click(Button pButton)
+		{
+			pButton.OnPointerClick(new PointerEventData(null));
+		}
+
+		/// <summary>Frames for pSeconds of game time at 60 frames a second, so tweens, timers and menu coroutines run.</summary>
+		public static void Wait(float pSeconds)
+		{
+			EngineHost.Run((int)(pSeconds * 60f) + 1);
+		}
+
+		/// <summary>Frames for pSeconds of game time in steps of a tenth of a second.</summary>
+		public static void WaitInTenths(float pSeconds)
+		{
+			EngineHost.Run((int)(pSeconds * 10f) + 1, 0.1f);
+		}
+
+		/// <summary>The text of pKey in the language set, its arguments filled in.</summary>
+		public static string Translated(string pKey, params object[] pArguments)
+		{
+			return CSingleton<CTranslation>.Instance.GetText(pKey, pArguments);
+		}
+
+		/// <summary>The application goes to the background and comes back pSeconds later (by the saved event starts).</summary>
+		public static void SpendInBackground(EEventId pEventId, long pSeconds)
+		{
+			EngineHost.Pause(true);
+			string tmpKey = "MainMenu" + (int)pEventId;
+			CPlayerPrefsX.SetLong(tmpKey, CPlayerPrefsX.GetLong(tmpKey) - pSeconds);
+			EngineHost.Pause(false);
+		}
+
+		/// <summary>The coins in the bank, as the level's end pays into it.</summary>
+		public static int Bank()
+		{
+			return CPlayerPrefsX.GetInt("1", 0);
+		}
+		#endregion
+
+		#region Game scene
+		/// <summary>The game scene as the tests of a level use it: the game controller with its input, waves, enemy manager,
+		/// announcer and tutorial hints, the player with the weapon holder, health and camera effects, the HUD with ammo,
+		/// crosshair, quick bar, cut-scene black screen and evaluation, the in-game menus with the evaluation menus.</summary>
+		public static void BuildGameScene()
+		{
+			BuildGameRoot().SetActive(true);
+		}
+
+		/// <summary>The game scene of BuildGameScene, its root left inactive so that a test can add to it before it starts.</summary>
+		public static GameObject BuildGameRoot()
+		{
+			GameObject tmpCameraObject = new GameObject("FPSCamera");
+			tmpCameraObject.tag = "MainCamera";
+			Camera tmpCamera = tmpCameraObject.AddComponent<Camera>();
+			CCameraShaker tmpShaker = tmpCameraObject.AddComponent<CCameraShaker>();
+			CPainHUD tmpPain = tmpCameraObject.AddComponent<CPainHUD>();
+
+			GameObject tmpRoot = new GameObject("GameController");
+			tmpRoot.SetActive(false);
+			CGameController tmpController = tmpRoot.AddComponent<CGameController>();
+			tmpRoot.AddComponent<CEnemyWaveController>();
+			tmpRoot.AddComponent<CInputController>();
+			tmpController.fpsCamera = tmpCamera;
+			tmpController.enemyManager = Child<CEnemyManager>(tmpRoot, "EnemyManager");
+			tmpController.enemyManager.gameObject.AddComponent<PhotonView>();
+			CHost.SetField(tmpRoot.GetComponent<CEnemyWaveController>(), "enemyManager", tmpController.enemyManager);
+			CHost.SetField(tmpRoot.GetComponent<CEnemyWaveController>(), "textWave", Child<Text>(tmpRoot, "WaveText"));
+			CHost.SetField(tmpRoot.GetComponent<CEnemyWaveController>(), "textEnemyCount", Child<Text>(tmpRoot, "EnemyCountText"));
+			tmpController.ghostController = Child<CGhostController>(tmpRoot, "Ghosts");
+			tmpController.gameControlTutorial = Child<CGameControlTutorial>(tmpRoot, "GameControlTutorial");
+			tmpController.bodyparts = Child<Transform>(tmpRoot, "Bodyparts");
+			tmpController.gameAnnouncer = BuildAnnouncer(tmpRoot);
+
+			CFPSTouchController tmpTouch = Child<CFPSTouchController>(tmpRoot, "FPSController");
+			tmpTouch.gameObject.AddComponent<CharacterController>();
+			tmpTouch.m_MouseLook = new CMouseLook();
+			tmpTouch.touchControllerNew = Child<CTouchControllerNew>(tmpRoot, "TouchController");
+			tmpController.fpsTouchController = tmpTouch;
+
+			CPlayerController tmpPlayer = Child<CPlayerController>(tmpRoot, "Player");
+			tmpPlayer.gameObject.AddComponent<CGAAnalyzeGameplay>();
+			CPlayerCameraEffects tmpEffects = tmpPlayer.gameObject.AddComponent<CPlayerCameraEffects>();
+			CHost.SetField(tmpEffects, "colorCorection", tmpCameraObject.AddComponent<ColorCorrectionCurves>());
+			CHost.SetField(tmpEffects, "vignette", tmpCameraObject.AddComponent<VignetteAndChromaticAberration>());
+			CHost.SetField(tmpEffects, "bloom", tmpCameraObject.AddComponent<BloomOptimized>());
+			CHost.SetField(tmpEffects, "occlusion", tmpCameraObject.AddComponent<AmplifyOcclusionEffect>());
+			tmpPlayer.touchControllerNew = tmpTouch.touchControllerNew;
+			tmpPlayer.cameraShaker = tmpShaker;
+			tmpPlayer.cameraForward = Child<Transform>(tmpCameraObject, "CameraForward");
+			tmpPlayer.head = Child<Transform>(tmpPlayer.gameObject, "Head");
+			tmpPlayer.firstPersonCharacter = tmpCameraObject.transform;
+			tmpPlayer.lineRenderer = Child<LineRenderer>(tmpPlayer.gameObject, "ThrowLine");
+			tmpPlayer.throwableAimSphere = Child<MeshRenderer>(tmpPlayer.gameObject, "ThrowSphere").gameObject;
+			CHost.SetField(tmpPlayer, "touchController", tmpTouch);
+			CHost.SetField(tmpPlayer, "blackScreen", Child<RectTransform>(tmpPlayer.gameObject, "BlackScreen"));
+			tmpPlayer.weaponController = Child<CFPSWeaponController>(tmpPlayer.gameObject, "Weapons");
+			CHost.SetField(tmpPlayer.weaponController, "weaponCameraAnimator", tmpCameraObject.AddComponent<Animator>());
+			tmpPlayer.healthController = Child<CPlayerHealthController>(tmpPlayer.gameObject, "Health");
+			CHost.SetField(tmpPlayer.healthController, "painHud", tmpPain);
+			CHost.SetField(tmpPlayer.healthController, "headAnimator", tmpPlayer.head.gameObject.AddComponent<Animator>());
+			tmpPlayer.healthController.cameraShaker = tmpShaker;
+			tmpController.playerController = tmpPlayer;
+
+			tmpController.hud = BuildHud(tmpRoot, tmpCamera);
+			tmpController.menuManager = BuildMenus(tmpRoot, tmpController.hud);
+			return tmpRoot;
+		}
+
+		public static CGameAnnouncer BuildAnnouncer(GameObject pRoot)
+		{
+			CGameAnnouncer tmpAnnouncer = Child<CGameAnnouncer>(pRoot, "GameAnnouncer");
+			foreach (string tmpName in new[] { "tripleKillImage", "multiKillImage", "megaKillImage", "ultraKillImage", "monsterKillImage", "ultraMonsterKillImage" })
+			{
+				CHost.SetField(tmpAnnouncer, tmpName, Child<Image>(tmpAnnouncer.gameObject, tmpName));
+			}
+			foreach (string tmpName in new[] { "topBorder", "bottomBorder", "leftBorder", "rightBorder" })
+			{
+				CHost.SetField(tmpAnnouncer, tmpName, Child<Transform>(tmpAnnouncer.gameObject, tmpName));
+			}
+			return tmpAnnouncer;
+		}
+
+		public static CHud BuildHud(GameObject pRoot, Camera pCamera)
+		{
+			CHud tmpHud = Child<CHud>(pRoot, "Hud");
+			GameObject tmpObject = tmpHud.gameObject;
+			foreach (string tmpName in new[] { "rectReloadButton", "rectShotButton", "rectAmmoBlock", "rectQuickBarHolder", "rectSniperSlider", "rectTutorialReloadText", "rectTutorialShotText", "rectTutorialAimZoneText", "rectTutorialAimZone" })
+			{
+				CHost.SetField(tmpHud, tmpName, Child<RectTransform>(tmpObject, tmpName));
+			}
+			Field<RectTransform>(tmpHud, "rectReloadButton").gameObject.AddComponent<Button>();
+			CHost.SetField(tmpHud, "ammoText", Child<Text>(tmpObject, "AmmoText"));
+			tmpHud.inGameMessageBackground = Child<Image>(tmpObject, "InGameMessageBackground");
+			tmpHud.inGameMessage = Child<CInGameMessage>(tmpObject, "InGameMessage");
+			CHost.SetField(tmpHud.inGameMessage, "text", Child<Text>(tmpHud.inGameMessage.gameObject, "Text"));
+			tmpHud.blackScreenSkipCutSceneButton = Child<Button>(tmpObject, "SkipCutScene");
+			tmpHud.blackScreenSkipCutSceneButton.gameObject.AddComponent<Image>();
+			tmpHud.blackScreenSkipCutSceneButton.interactable = false;
+			CHost.SetField(tmpHud, "blackScreenCutscene", Child<Image>(tmpObject, "BlackScreenCutscene").gameObject);
+			CHost.SetField(tmpHud, "blackScreenCutsceneFadeOut", Child<Image>(tmpObject, "BlackScreenCutsceneFadeOut").gameObject);
+			Text tmpCutsceneText = Child<Text>(tmpObject, "CutsceneText");
+			CHost.SetField(tmpHud, "blackScreenCutsceneTranslation", tmpCutsceneText.gameObject.AddComponent<CTextTranslation>());
+			CHost.SetField(tmpHud, "blackScreenAds", Child<Image>(Child<RectTransform>(tmpObject, "Ads").gameObject, "BlackScreenAds"));
+			CEnemyIndicatorManager tmpIndicators = Child<CEnemyIndicatorManager>(tmpObject, "EnemyIndicators");
+			tmpIndicators.cam = pCamera;
+			CHost.SetField(tmpIndicators, "indicatorSubCanvas", tmpIndicators.gameObject.AddComponent<Canvas>());
+			CHost.SetField(tmpIndicators, "leftIndicator", Indicator(tmpIndicators.gameObject, "Left"));
+			CHost.SetField(tmpIndicators, "rightIndicator", Indicator(tmpIndicators.gameObject, "Right"));
+			tmpHud.enemyIndicatorManager = tmpIndicators;
+			CPlayerHealthBar tmpHealthBar = Child<CPlayerHealthBar>(tmpObject, "HealthBar");
+			CHost.SetField(tmpHealthBar, "heartIcon", Child<Image>(tmpHealthBar.gameObject, "Heart"));
+			CHost.SetField(tmpHealthBar, "standartPosition", Child<RectTransform>(tmpHealthBar.gameObject, "StandardPosition"));
+			CHost.SetField(tmpHealthBar, "sniperModePosition", Child<RectTransform>(tmpHealthBar.gameObject, "SniperModePosition"));
+			CHost.SetField(tmpHealthBar, "babyIcon", Child<RectTransform>(tmpHealthBar.gameObject, "Baby"));
+			CHost.SetField(tmpHealthBar, "heartProgressFillIcon", Child<Image>(tmpHealthBar.gameObject, "HeartFill"));
+			CHost.SetField(tmpHealthBar, "progressBar", Field<Image>(tmpHealthBar, "heartProgressFillIcon").gameObject);
+			CHost.SetField(tmpHealthBar, "isOnCanvas", true);
+			CHost.SetField(tmpHealthBar, "scaleAnimation", tmpHealthBar.gameObject.AddComponent<CScaleAnimationComponent>());
+			CHost.SetField(tmpHud, "healthBar", tmpHealthBar);
+
+			CCrosshairControllerZK tmpCrosshair = Child<CCrosshairControllerZK>(tmpObject, "Crosshair");
+			tmpCrosshair.crosshairSubCanvas = tmpCrosshair.gameObject.AddComponent<Canvas>();
+			tmpHud.crosshair = tmpCrosshair;
+			tmpHud.tooltipController = Child<CTooltipController>(tmpObject, "Tooltip");
+			CHost.SetField(tmpHud.tooltipController, "tooltipText", Child<Text>(tmpHud.tooltipController.gameObject, "Text"));
+
+			tmpHud.gameQuickBar = BuildQuickBar(tmpObject);
+			CSniperModeSlider tmpSlider = Child<CSniperModeSlider>(tmpObject, "SniperSlider");
+			CHost.SetField(tmpSlider, "slider", Child<Slider>(tmpSlider.gameObject, "Slider"));
+			CHost.SetField(tmpSlider, "sliderBackground", Child<Image>(tmpSlider.gameObject, "Background"));
+			CHost.SetField(tmpSlider, "sliderHandleImage", Child<Image>(tmpSlider.gameObject, "Handle"));
+			tmpHud.sniperModeSliderController = tmpSlider;
+
+			CLevelCompleted tmpCompleted = Child<CLevelCompleted>(tmpObject, "LevelCompleted");
+			CHost.SetField(tmpCompleted, "levelCompletedGroup", new GameObject("LevelCompletedGroup"));
+			CHost.SetField(tmpCompleted, "levelCompletedText", Child<Text>(tmpCompleted.gameObject, "Text"));
+			tmpCompleted.gameObject.AddComponent<Animator>();
+			tmpHud.levelCompleted = tmpCompleted;
+			return tmpHud;
+		}
+
+		/// <summary>The quick bar with its button prefab (a button, its images and the item count).</summary>
+		public static CGameQuickBar BuildQuickBar(GameObject pHud)
+		{
+			CGameQuickBar tmpBar = Child<CGameQuickBar>(pHud, "QuickBar");
+			foreach (string tmpName in new[] { "viewportImage", "leftBorderImage", "rightBorderImage" })
+			{
+				CHost.SetField(tmpBar, tmpName, Child<Image>(tmpBar.gameObject, tmpName));
+			}
+			RectTransform tmpRect = Child<RectTransform>(tmpBar.gameObject, "Bar");
+			CHost.SetField(tmpBar, "rectQuickBar", tmpRect);
+			CHost.SetField(tmpBar, "rectContent", Child<RectTransform>(tmpRect.gameObject, "Content"));
+
+			GameObject tmpPrefab = new GameObject("QuickBarButton");
+			tmpPrefab.SetActive(false);
+			tmpPrefab.AddComponent<Image>();
+			CQuickBarButton tmpButton = tmpPrefab.AddComponent<CQuickBarButton>();
+			CHost.SetField(tmpButton, "button", tmpPrefab.AddComponent<Button>());
+			CHost.SetField(tmpButton, "buttonImage", Child<Image>(tmpPrefab, "Image"));
+			CHost.SetField(tmpButton, "buttonHighlight", Child<Image>(tmpPrefab, "Highlight"));
+			CHost.SetField(tmpButton, "textBg", Child<Image>(tmpPrefab, "TextBg"));
+			CHost.SetField(tmpButton, "textNumOfItems", Child<Text>(tmpPrefab, "Count"));
+			CHost.SetField(tmpButton, "standaloneKeyBlock", Child<RectTransform>(tmpPrefab, "KeyBlock").gameObject);
+			CHost.SetField(tmpButton, "standaloneKeyText", Child<Text>(tmpPrefab, "KeyText"));
+			CHost.SetField(tmpBar, "defaultQuickBarElement", tmpButton);
+			return tmpBar;
+		}
+
+		public static CEnemyIndicator Indicator(GameObject pParent, string pName)
+		{
+			CEnemyIndicator tmpIndicator = Child<CEnemyIndicator>(pParent, pName);
+			CHost.SetField(tmpIndicator, "manager", pParent.GetComponent<CEnemyIndicatorManager>());
+			CHost.SetField(tmpIndicator, "arrow", Child<Image>(tmpIndicator.gameObject, "Arrow"));
+			CHost.SetField(tmpIndicator, "indicator", Child<Image>(tmpIndicator.gameObject, "Indicator"));
+			CHost.SetField(tmpIndicator, "arrowAnchor", Child<RectTransform>(tmpIndicator.gameObject, "ArrowAnchor"));
+			return tmpIndicator;
+		}
+
+		public static CMainGameMenuManager BuildMenus(GameObject pRoot, CHud pHud)
+		{
+			CMainGameMenuManager tmpMenus = Child<CMainGameMenuManager>(pRoot, "Menus");
+
+			CEvaluationMenu tmpEvaluationMenu = Child<CEvaluationMenu>(tmpMenus.gameObject, "EvaluationMenu");
+			CHost.SetField(tmpEvaluationMenu, "id", EGameMenuId.InGame_EvaluationMenu);
+			CEvaluationController tmpEvaluation = tmpEvaluationMenu.gameObject.AddComponent<CEvaluationController>();
+			tmpEvaluationMenu.gameObject.AddComponent<CUIEvalution>();
+			foreach (string tmpName in new[] { "headerText", "textTotalReward", "textHeadshots", "textHealth", "textRewardZombie", "textRewardHeadshots", "textRewardHealth", "textRewardDay", "repeatDayText", "dayText" })
+			{
+				CHost.SetField(tmpEvaluation, tmpName, Child<Text>(tmpEvaluationMenu.gameObject, tmpName));
+			}
+			CHost.SetField(tmpEvaluation, "buttonContinue", Child<Button>(tmpEvaluationMenu.gameObject, "Continue").gameObject);
+			CDoubleCoinsRewardedAdButton tmpDouble = Child<CDoubleCoinsRewardedAdButton>(tmpEvaluationMenu.gameObject, "DoubleCoins");
+			Button tmpDoubleButton = tmpDouble.gameObject.AddComponent<Button>();
+			tmpDoubleButton.onClick.AddListener(tmpDouble.OnClickDoubleCoins);
+			CHost.SetField(tmpDouble, "doubleCoinsButton", tmpDoubleButton);
+			CHost.SetField(tmpDouble, "highlight", tmpDouble.gameObject.AddComponent<CScaleAnimationComponent>());
+			CHost.SetField(tmpDouble, "multiplyText", Child<Text>(tmpDouble.gameObject, "Multiply"));
+			CHost.SetField(tmpDouble, "multiplyTextShade", Child<Text>(tmpDouble.gameObject, "MultiplyShade"));
+			CHost.SetField(tmpEvaluation, "buttonDoubleCoins", tmpDouble);
+			CHost.SetField(tmpEvaluationMenu, "evaluationController", tmpEvaluation);
+			pHud.evaluationController = tmpEvaluation;
+
+			CEvaluationBonusMenu tmpBonusMenu = Child<CEvaluationBonusMenu>(tmpMenus.gameObject, "EvaluationBonusMenu");
+			CHost.SetField(tmpBonusMenu, "id", EGameMenuId.InGame_EvaluationBonusMenu);
+			CEvaluationBonusController tmpBonus = tmpBonusMenu.gameObject.AddComponent<CEvaluationBonusController>();
+			foreach (string tmpName in new[] { "textTotalReward", "textZombiesKilled", "repeatDayText", "textWin", "textLose", "textRewardedGlory" })
+			{
+				CHost.SetField(tmpBonus, tmpName, Child<Text>(tmpBonusMenu.gameObject, tmpName));
+			}
+			CHost.SetField(tmpBonus, "buttonContinue", Child<Button>(tmpBonusMenu.gameObject, "Continue").gameObject);
+			CHost.SetField(tmpBonus, "gloryBlock", new GameObject("GloryBlock"));
+			CHost.SetField(tmpBonusMenu, "evaluationController", tmpBonus);
+			pHud.evaluationBonusController = tmpBonus;
+
+			CHost.SetField(tmpMenus, "menus", new CMenuBase[] { tmpEvaluationMenu, tmpBonusMenu });
+			return tmpMenus;
+		}
+
+		/// <summary>An enemy prefab as its config names it: the enemy on an object with its animator, body and agent, the
+		/// damage handler with a head and a body part, each part with its collider and renderer.</summary>
+		public static GameObject EnemyPrefab(EEnemyType pType)
+		{
+			GameObject tmpPrefab = new GameObject(pType.ToString());
+			tmpPrefab.SetActive(false);
+			CHost.SetField(tmpPrefab.AddComponent<CEnemiesPoolId>(), "poolId", pType);
+			tmpPrefab.AddComponent<Animator>();
+			tmpPrefab.AddComponent<Rigidbody>();
+			tmpPrefab.AddComponent<UnityEngine.AI.NavMeshAgent>();
+			CEnemy tmpEnemy = tmpPrefab.AddComponent<CEnemy>();
+			tmpEnemy.enemyType = pType;
+			tmpEnemy.pelvis = Child<Transform>(tmpPrefab, "Pelvis").gameObject;
+			CMainDamageHandler tmpHandler = tmpPrefab.AddComponent<CMainDamageHandler>();
+			tmpHandler.pdh_Head = BodyPart(tmpHandler, EBodyPart.Head);
+			tmpHandler.pdh_Body = BodyPart(tmpHandler, EBodyPart.Body);
+			return tmpPrefab;
+		}
+
+		public static CPartialDamageHandler BodyPart(CMainDamageHandler pHandler, EBodyPart pPart)
+		{
+			GameObject tmpObject = Child<BoxCollider>(pHandler.gameObject, pPart.ToString()).gameObject;
+			tmpObject.AddComponent<MeshRenderer>();
+			CPartialDamageHandler tmpPart = tmpObject.AddComponent<CPartialDamageHandler>();
+			tmpPart.mainDamageHandler = pHandler;
+			CHost.SetField(tmpPart, "bodyPart", pPart);
+			CHost.SetField(tmpPart, "canFallOff", false);
+			return tmpPart;
+		}
+
+		/// <summary>The level's map as its scene holds it: the map controller with its navmesh manager and one spawn point far in front of the player.</summary>
+		public static CMapController BuildMap()
+		{
+			GameObject tmpObject = new GameObject("Map");
+			tmpObject.SetActive(false);
+			tmpObject.tag = "Map";
+			tmpObject.AddComponent<CItemForQualityManager>();
+			CMapController tmpMap = tmpObject.AddComponent<CMapController>();
+			tmpMap.navmeshManager = Child<CNavmeshManager>(tmpObject, "NavmeshManager");
+			CSpawnPoint tmpSpawnPoint = Child<CSpawnPoint>(tmpObject, "SpawnPoint");
+			tmpSpawnPoint.transform.position = new Vector3(0f, 0f, 200f);
+			CHost.SetField(tmpMap, "spawnPoints", new List<CSpawnPoint> { tmpSpawnPoint });
+			tmpObject.SetActive(true);
+			return tmpMap;
+		}
+
+		/// <summary>The player picks a map level and loads the game scene, as the level-select menu does; pSettle runs one frame more after the menus' init.</summary>
+		public static CGameController EnterLevel(CZombieKiller pGame, int pLevel, bool pSettle = false)
+		{
+			EngineHost.RegisterScene(CConfigGame.Instance.mainGameSceneName, BuildGameScene);
+			pGame.GetPlayerData().SetMapLevel(pLevel);
+			SceneManager.LoadScene(CConfigGame.Instance.mainGameSceneName);
+			EngineHost.Step();
+			CGameController tmpController = CSingleton<CGameController>.Instance;
+			tmpController.menuManager.Init();
+			if (pSettle)
+			{
+				EngineHost.Step();
+			}
+			return tmpController;
+		}
+
+		/// <summary>An enemy of the given wave as SpawnEnemy leaves it in the manager's list (enemy prefabs are engine assets, not written).</summary>
+		public static CEnemyBase SpawnedEnemy(CGameController pController, int pWaveIndex)
+		{
+			GameObject tmpObject = new GameObject("Enemy");
+			tmpObject.SetActive(false);
+			CEnemyBase tmpEnemy = tmpObject.AddComponent<CEnemy>();
+			tmpEnemy.waveIndex = pWaveIndex;
+			tmpEnemy.recieveReward = true;
+			pController.enemyManager.enemies.Add(tmpEnemy);
+			return tmpEnemy;
+		}
+
+		/// <summary>The level's waves are taken and the evaluation gets the day's reward, as the wave start does.</summary>
+		public static CConfigEnemyWave StartLevel(CGameController pController)
+		{
+			pController.enemyWaveController.Init();
+			CConfigEnemyWave tmpConfig = pController.enemyWaveController.GetEnemyConfigForActualLevel();
+			pController.hud.evaluationController.InitRewardDay(tmpConfig.GetRewardDay() / 2);
+			return tmpConfig;
+		}
+
+		#endregion
+
+		#region Main menu
+		/// <summary>The parts of the main-menu scene that the gun select and the shop use, as the scene holds them.</summary>
+		public sealed class CMainMenuScene
+		{
+			public GameObject root;
+			public CMainMenuController controller;
+			public CEventControllerNew eventController;
+			public CGunSelectMenuManager gunManager;
+			public CUIGunMenu gunMenu;
+			public CUIGunSelectorMenu gunSelectorMenu;
+			public CCoinsController coins;
+			public CPanelBelowController panelBelow;
+			public Button buyGunButton;
+			public Button damageButton;
+			public Button ammoButton;
+			public Button spreadButton;
+			public Button reloadingButton;
+			public CShopMenu shop;
+			public CShopMenuButton shopButton;
+		}
+
+		internal static readonly EWeaponId[] guns =
+		{
+			EWeaponId.Revolver, EWeaponId.Pistol, EWeaponId.DesertEagle, EWeaponId.Shotgun, EWeaponId.SMG, EWeaponId.AK47,
+			EWeaponId.M4A1, EWeaponId.M1Garand, EWeaponId.Uzi, EWeaponId.FNScar, EWeaponId.SawnOffShotgun, EWeaponId.DualDesertEagle
+		};
+
+		public static GameObject ChildObject(GameObject pParent, string pName)
+		{
+			return Child<Transform>(pParent, pName).gameObject;
+		}
+
+		/// <summary>An array field of a private element type, empty as the engine deserializes it.</summary>
+		public static void EmptyArray(object pTarget, string pName)
+		{
+			System.Reflection.FieldInfo tmpField = pTarget.GetType().GetField(pName, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public);
+			CHost.SetField(pTarget, pName, System.Array.CreateInstance(tmpField.FieldType.GetElementType(), 0));
+		}
+
+		public static CUIEffects Effect(GameObject pParent, string pName)
+		{
+			CUIEffects tmpEffect = Child<CUIEffects>(pParent, pName);
+			EmptyArray(tmpEffect, "particleTypes");
+			return tmpEffect;
+		}
+
+		public static Button WeaponProperty(GameObject pParent, string pName, CPanelBelowController pPanel, string pField)
+		{
+			CWeaponProperty tmpProperty = Child<CWeaponProperty>(pParent, pName);
+			Button tmpButton = tmpProperty.gameObject.AddComponent<Button>();
+			tmpProperty.value = Child<Text>(tmpProperty.gameObject, "Value");
+			tmpProperty.valueAdd = Child<Text>(tmpProperty.gameObject, "ValueAdd");
+			tmpProperty.price = Child<Text>(tmpProperty.gameObject, "Price");
+			CHost.SetField(tmpProperty, "priceBlock", ChildObject(tmpProperty.gameObject, "PriceBlock"));
+			CHost.SetField(tmpProperty, "addBlock", ChildObject(tmpProperty.gameObject, "AddBlock"));
+			CHost.SetField(tmpProperty, "maxInfoBlock", ChildObject(tmpProperty.gameObject, "MaxInfoBlock"));
+			tmpProperty.progressbar = Child<CWeaponPropertyProgressBar>(tmpProperty.gameObject, "Progressbar");
+			CHost.SetField(tmpProperty.progressbar, "progressbarElements", new List<CWeaponPropertyProgressBarElement>());
+			CHost.SetField(pPanel, pField, tmpProperty);
+			return tmpButton;
+		}
+
+		public static GameObject ShopItemPrefab(GameObject pParent)
+		{
+			GameObject tmpPrefab = new GameObject("ShopItem");
+			tmpPrefab.AddComponent<RectTransform>();
+			tmpPrefab.transform.SetParent(pParent.transform, false);
+			tmpPrefab.SetActive(false);
+			CShopItem tmpItem = tmpPrefab.AddComponent<CShopItem>();
+			tmpItem.background = Child<Image>(tmpPrefab, "Background");
+			tmpItem.icon = Child<Image>(tmpPrefab, "Icon");
+			tmpItem.giftLabel = ChildObject(tmpPrefab, "GiftLabel");
+			tmpItem.header = Child<Text>(tmpPrefab, "Header");
+			tmpItem.unlockIcon = ChildObject(tmpPrefab, "UnlockIcon");
+			tmpItem.unlockText = Child<Text>(tmpPrefab, "UnlockText");
+			tmpItem.currentCount = Child<Text>(tmpPrefab, "CurrentCount");
+			tmpItem.buyButton = Child<Button>(tmpPrefab, "BuyButton");
+			tmpItem.buttonCointIcon = Child<Image>(tmpPrefab, "CoinIcon");
+			tmpItem.buttonTextLeft = Child<Text>(tmpPrefab, "TextLeft");
+			tmpItem.buttonTextRight = Child<Text>(tmpPrefab, "TextRight");
+			tmpItem.textTimeToNormalPrice = Child<Text>(tmpPrefab, "TimeToNormalPrice");
+			CHost.SetField(tmpItem, "coinsParticleSystem", Child<ParticleSystem>(tmpPrefab, "Coins"));
+			tmpItem.giftButton = Child<CHourBonusButtonGift>(tmpPrefab, "GiftButton");
+			CHost.SetField(tmpItem.giftButton, "item", tmpItem);
+			CHost.SetField(tmpItem.giftButton, "eventid", EEventId.GiftItem);
+			CHost.SetField(tmpItem.giftButton, "timeText", Child<Text>(tmpItem.giftButton.gameObject, "Time"));
+			CHost.SetField(tmpItem.giftButton, "finalTextId", "Notifications.ShopGiftHeader");
+			return tmpPrefab;
+		}
+
+		/// <summary>Builds the main menu inactive, sets its references, then activates it as a scene load does.</summary>
+		public static CMainMenuScene BuildMenu()
+		{
+			CMainMenuScene tmpScene = new CMainMenuScene();
+			tmpScene.root = new GameObject("MainMenuController");
+			tmpScene.root.SetActive(false);
+			tmpScene.eventController = tmpScene.root.AddComponent<CEventControllerNew>();
+			CHost.SetField(tmpScene.eventController, "id", "MainMenu");
+			tmpScene.root.AddComponent<CLevelSelectMapConfig>();
+			CUIEffectsManager tmpEffects = tmpScene.root.AddComponent<CUIEffectsManager>();
+			foreach (string tmpName in new[] { "generalCurrencyEffect", "damageCurrencyEffect", "ammoCurrencyEffect", "spreadCurrencyEffect", "reloadingCurrencyEffect", "buyWeaponEffect" })
+			{
+				CHost.SetField(tmpEffects, tmpName, Effect(tmpScene.root, tmpName));
+			}
+			CEventManager tmpEventManager = tmpScene.root.AddComponent<CEventManager>();
+			tmpScene.controller = tmpScene.root.AddComponent<CMainMenuController>();
+			tmpScene.controller.eventManager = tmpEventManager;
+
+			// gun select
+			GameObject tmpGunSelect = ChildObject(tmpScene.root, "GunSelectMenu");
+			tmpScene.gunSelectorMenu = tmpGunSelect.AddComponent<CUIGunSelectorMenu>();
+			tmpScene.coins = tmpGunSelect.AddComponent<CCoinsController>();
+			CHost.SetField(tmpScene.coins, "textCoinsGunSelect", Child<Text>(tmpGunSelect, "CoinsGunSelect"));
+			CHost.SetField(tmpScene.coins, "textCoinsShop", Child<Text>(tmpGunSelect, "CoinsShop"));
+			CHost.SetField(tmpScene.coins, "menuBase", tmpScene.gunSelectorMenu);
+			CHost.SetField(tmpScene.coins, "GunSelectCoinsButton", Child<Button>(tmpGunSelect, "GunSelectCoinsButton"));
+			CHost.SetField(tmpScene.coins, "ShopCoinsButton", Child<Button>(tmpGunSelect, "ShopCoinsButton"));
+			CGunSelectController tmpGunSelectController = tmpGunSelect.AddComponent<CGunSelectController>();
+			CHost.SetField(tmpGunSelectController, "dayText", Child<Text>(tmpGunSelect, "Day"));
+			tmpGunSelectController.panelBelowRectTransform = Child<RectTransform>(tmpGunSelect, "PanelBelowRect");
+			tmpGunSelectController.lockedBlockRectTransform = Child<RectTransform>(tmpGunSelect, "LockedBlockRect");
+			tmpGunSelectController.gunsBlockRectTransform = Child<RectTransform>(tmpGunSelect, "GunsBlockRect");
+			tmpGunSelectController.gunsLeftRectTransform = Child<RectTransform>(tmpGunSelect, "GunsLeftRect");
+			tmpGunSelectController.gunsRightRectTransform = Child<RectTransform>(tmpGunSelect, "GunsRightRect");
+			tmpScene.gunManager = tmpGunSelect.AddComponent<CGunSelectMenuManager>();
+			tmpGunSelectController.gunSelectMenuManager = tmpScene.gunManager;
+			tmpScene.gunMenu = tmpGunSelect.AddComponent<CUIGunMenu>();
+			CHost.SetField(tmpScene.gunMenu, "gunChangeDuration", 0.5f);
+			CHost.SetField(tmpScene.gunMenu, "nextGunDelay", 0.2f);
+
+			GameObject tmpGunsHolder = ChildObject(tmpGunSelect, "Guns");
+			GameObject[] tmpGuns = new GameObject[guns.Length];
+			for (int i = 0; i < guns.Length; i++)
+			{
+				tmpGuns[i] = Child<CWeaponInfo>(tmpGunsHolder, guns[i].ToString()).gameObject;
+				tmpGuns[i].GetComponent<CWeaponInfo>().gun = guns[i];
+			}
+			CHost.SetField(tmpScene.gunManager, "guns", tmpGuns);
+			CHost.SetField(tmpScene.gunManager, "panelBelow", ChildObject(tmpGunSelect, "PanelBelow"));
+			CHost.SetField(tmpScene.gunManager, "lockedBlock", ChildObject(tmpGunSelect, "LockedBlock"));
+			CHost.SetField(tmpScene.gunManager, "lockedBlockBuyPart", ChildObject(tmpGunSelect, "LockedBlockBuyPart"));
+			CHost.SetField(tmpScene.gunManager, "lockImage", Child<Image>(tmpGunSelect, "LockImage"));
+			CHost.SetField(tmpScene.gunManager, "gunLockedInfo", ChildObject(tmpGunSelect, "GunLockedInfo"));
+			CHost.SetField(tmpScene.gunManager, "nextGunAvailableInfo", ChildObject(tmpGunSelect, "NextGunAvailableInfo"));
+			tmpScene.gunManager.leftGunSelectButton = Child<Button>(tmpGunSelect, "Left");
+			tmpScene.gunManager.rightGunSelectButton = Child<Button>(tmpGunSelect, "Right");
+			CModelRotator tmpRotator = Child<CModelRotator>(tmpGunSelect, "ModelRotator");
+			EmptyArray(tmpRotator, "controlledAxes");
+			CHost.SetField(tmpScene.gunManager, "modelRotator", tmpRotator);
+
+			GameObject tmpPanelObject = ChildObject(tmpGunSelect, "PanelBelowController");
+			tmpScene.panelBelow = tmpPanelObject.AddComponent<CPanelBelowController>();
+			tmpScene.gunManager.panelBelowController = tmpScene.panelBelow;
+			tmpScene.damageButton = WeaponProperty(tmpPanelObject, "Damage", tmpScene.panelBelow, "damage");
+			tmpScene.ammoButton = WeaponProperty(tmpPanelObject, "Ammo", tmpScene.panelBelow, "ammo");
+			tmpScene.spreadButton = WeaponProperty(tmpPanelObject, "Spread", tmpScene.panelBelow, "spread");
+			tmpScene.reloadingButton = WeaponProperty(tmpPanelObject, "Reloading", tmpScene.panelBelow, "reloading");
+			tmpScene.damageButton.onClick.AddListener(tmpScene.panelBelow.button_Damage);
+			tmpScene.ammoButton.onClick.AddListener(tmpScene.panelBelow.button_Ammo);
+			tmpScene.spreadButton.onClick.AddListener(tmpScene.panelBelow.button_Spread);
+			tmpScene.reloadingButton.onClick.AddListener(tmpScene.panelBelow.button_Reloading);
+			tmpScene.panelBelow.openMap = Child<Button>(tmpPanelObject, "OpenMap");
+			CHost.SetField(tmpScene.panelBelow, "costForBuyGun", Child<Text>(tmpPanelObject, "CostForBuyGun"));
+			tmpScene.buyGunButton = Child<Button>(tmpPanelObject, "BuyGun");
+			tmpScene.buyGunButton.gameObject.AddComponent<CScaleAnimationComponent>();
+			tmpScene.buyGunButton.onClick.AddListener(tmpScene.gunMenu.button_BuyGun);
+			CHost.SetField(tmpScene.panelBelow, "buyUnlockedButton", tmpScene.buyGunButton);
+			CHost.SetField(tmpScene.panelBelow, "startButton", Child<Button>(tmpPanelObject, "Start"));
+			CHost.SetField(tmpScene.panelBelow, "startButtonBossIcon", Child<Image>(tmpPanelObject, "BossIcon"));
+			CHost.SetField(tmpScene.panelBelow, "startButtonBonusIcon", Child<Image>(tmpPanelObject, "BonusIcon"));
+			tmpScene.controller.gunSelectController = tmpGunSelectController;
+
+			// shop
+			GameObject tmpShopObject = ChildObject(tmpScene.root, "ShopMenu");
+			tmpScene.shop = tmpShopObject.AddComponent<CShopMenu>();
+			GameObject tmpContent = Child<RectTransform>(tmpShopObject, "Content").gameObject;
+			CHost.SetField(tmpScene.shop, "contentHolder", tmpContent.GetComponent<RectTransform>());
+			CHost.SetField(tmpScene.shop, "shopItemsHolder", tmpContent.transform);
+			CHost.SetField(tmpScene.shop, "shopItemPrefab", ShopItemPrefab(tmpShopObject));
+			CHost.SetField(tmpScene.shop, "shopItems", new List<CShopItem>());
+			tmpScene.shopButton = Child<Button>(tmpScene.root, "ShopButton").gameObject.AddComponent<CShopMenuButton>();
+			CHost.SetField(tmpScene.shopButton, "giftAlert", ChildObject(tmpScene.shopButton.gameObject, "GiftAlert"));
+			tmpScene.shop.shopMenuButton = tmpScene.shopButton;
+			tmpScene.gunSelectorMenu.shopButton = tmpScene.shopButton;
+			tmpScene.controller.shopMenuController = tmpScene.shop;
+
+			tmpScene.root.SetActive(true);
+			return tmpScene;
+		}
+
+		#endregion
+	}
+}
