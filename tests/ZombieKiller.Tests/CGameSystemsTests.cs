@@ -8,56 +8,35 @@ using UnityEngine.UI;
 using Xunit;
 using ZombieKiller.Player;
 
+using static ZombieKiller.Tests.CTestScenes;
+
 namespace ZombieKiller.Tests
 {
 	/// <summary>The game's systems that scenes hold: pools, mini-games, cut-scene talks, the tutorial, the automated UI test and the debug panel.</summary>
-	public class CGameSystemsTests : CGameTestBase, IDisposable
+	public class CGameSystemsTests : CSceneTestBase
 	{
-		private readonly List<string> exceptions = new List<string>();
 		private readonly List<string> errors = new List<string>();
 
 		/// <summary>The debug config is one asset for the whole process: what the debug panel changes is put back after each test.</summary>
 		private readonly string configDebug = JsonUtility.ToJson(CConfigDebug.Instance);
 
-		public CGameSystemsTests()
+		protected override void CleanUp()
 		{
-			Application.logMessageReceived += this.OnLog;
-		}
-
-		void IDisposable.Dispose()
-		{
-			Application.logMessageReceived -= this.OnLog;
 			JsonUtility.FromJsonOverwrite(this.configDebug, CConfigDebug.Instance);
-			Input.ResetState();
 			Time.timeScale = 1f;
-			this.Dispose();
 		}
 
-		private void OnLog(string pCondition, string pStackTrace, LogType pType)
+		/// <summary>Keeps the exceptions, and the errors the UI test reports.</summary>
+		protected override void OnLog(string pCondition, string pStackTrace, LogType pType)
 		{
-			if (pType == LogType.Exception)
-			{
-				this.exceptions.Add(pCondition + "\n" + pStackTrace);
-			}
-			else if (pType == LogType.Error)
+			base.OnLog(pCondition, pStackTrace, pType);
+			if (pType == LogType.Error)
 			{
 				this.errors.Add(pCondition);
 			}
 		}
 
-		private void AssertNoException()
-		{
-			Assert.True(this.exceptions.Count == 0, string.Join("\n----\n", System.Linq.Enumerable.Distinct(this.exceptions)));
-		}
-
 		#region Scene
-		private static T Child<T>(GameObject pParent, string pName) where T : Component
-		{
-			GameObject tmpChild = new GameObject(pName);
-			tmpChild.transform.SetParent(pParent.transform, false);
-			return tmpChild.AddComponent<T>();
-		}
-
 		/// <summary>A child of a canvas: a RectTransform and the component.</summary>
 		private static T UiChild<T>(GameObject pParent, string pName) where T : Component
 		{
@@ -65,98 +44,20 @@ namespace ZombieKiller.Tests
 			return tmpChild.gameObject.AddComponent<T>();
 		}
 
-		/// <summary>The game scene as far as these systems use it: the game controller with its wave controller and enemy manager, the player, the HUD's cut-scene screens, the mini-games and the control tutorial.</summary>
-		private static CGameController BuildGameScene()
+		/// <summary>The game scene of BuildGameRoot with what these systems use besides: the weapon camera, the player's screen fade, the in-game message text and the control tutorial's hints, hidden.</summary>
+		private static CGameController BuildSystemsScene()
 		{
-			GameObject tmpCameraObject = new GameObject("FPSCamera");
-			tmpCameraObject.tag = "MainCamera";
-			Camera tmpCamera = tmpCameraObject.AddComponent<Camera>();
-			tmpCameraObject.AddComponent<Animator>();
-
-			GameObject tmpRoot = new GameObject("GameController");
-			tmpRoot.SetActive(false);
-			CGameController tmpController = tmpRoot.AddComponent<CGameController>();
-			CEnemyWaveController tmpWaves = tmpRoot.AddComponent<CEnemyWaveController>();
-			tmpController.fpsCamera = tmpCamera;
+			GameObject tmpRoot = BuildGameRoot();
+			CGameController tmpController = tmpRoot.GetComponent<CGameController>();
 			tmpController.weaponCamera = Child<Camera>(tmpRoot, "WeaponCamera");
-			tmpController.enemyManager = Child<CEnemyManager>(tmpRoot, "EnemyManager");
-			tmpController.ghostController = Child<CGhostController>(tmpRoot, "Ghosts");
-			CHost.SetField(tmpWaves, "enemyManager", tmpController.enemyManager);
-			CHost.SetField(tmpWaves, "textWave", Child<Text>(tmpRoot, "WaveText"));
-			CHost.SetField(tmpWaves, "textEnemyCount", Child<Text>(tmpRoot, "EnemyCountText"));
-
-			CFPSTouchController tmpTouch = Child<CFPSTouchController>(tmpRoot, "FPSController");
-			tmpTouch.gameObject.AddComponent<CharacterController>();
-			tmpTouch.m_MouseLook = new CMouseLook();
-			tmpTouch.touchControllerNew = Child<CTouchControllerNew>(tmpRoot, "TouchController");
-			tmpController.fpsTouchController = tmpTouch;
-
-			CPlayerController tmpPlayer = Child<CPlayerController>(tmpRoot, "Player");
-			tmpPlayer.gameObject.AddComponent<CGAAnalyzeGameplay>();
-			tmpPlayer.touchControllerNew = tmpTouch.touchControllerNew;
-			tmpPlayer.weaponController = Child<CFPSWeaponController>(tmpPlayer.gameObject, "Weapons");
-			tmpPlayer.healthController = Child<CPlayerHealthController>(tmpPlayer.gameObject, "Health");
-			tmpPlayer.cameraShaker = tmpCameraObject.AddComponent<CCameraShaker>();
-			tmpPlayer.head = Child<Transform>(tmpPlayer.gameObject, "Head");
-			tmpPlayer.screenFade = Child<MeshRenderer>(tmpPlayer.gameObject, "ScreenFade").gameObject;
-			CHost.SetField(tmpPlayer, "touchController", tmpTouch);
-			tmpController.playerController = tmpPlayer;
-
-			CHud tmpHud = Child<CHud>(tmpRoot, "Hud");
-			foreach (string tmpName in new[] { "rectReloadButton", "rectShotButton", "rectAmmoBlock", "rectQuickBarHolder", "rectSniperSlider", "rectTutorialReloadText", "rectTutorialShotText", "rectTutorialAimZoneText", "rectTutorialAimZone" })
-			{
-				CHost.SetField(tmpHud, tmpName, Child<RectTransform>(tmpHud.gameObject, tmpName));
-			}
-			tmpHud.inGameMessageBackground = Child<Image>(tmpHud.gameObject, "InGameMessageBackground");
-			tmpHud.inGameMessage = Child<CInGameMessage>(tmpHud.gameObject, "InGameMessage");
-			tmpHud.inGameMessageText = Child<Text>(tmpHud.inGameMessage.gameObject, "Text");
-			CHost.SetField(tmpHud.inGameMessage, "text", tmpHud.inGameMessageText);
-			CHost.SetField(tmpHud, "blackScreenCutscene", Child<Image>(tmpHud.gameObject, "BlackScreenCutscene").gameObject);
-			CHost.SetField(tmpHud, "blackScreenCutsceneFadeOut", Child<Image>(tmpHud.gameObject, "BlackScreenCutsceneFadeOut").gameObject);
-			CHost.SetField(tmpHud, "blackScreenCutsceneTranslation", Child<Text>(tmpHud.gameObject, "CutsceneText").gameObject.AddComponent<CTextTranslation>());
-			tmpHud.blackScreenSkipCutSceneButton = Child<Button>(tmpHud.gameObject, "SkipCutScene");
-			tmpHud.blackScreenSkipCutSceneButton.gameObject.AddComponent<Image>();
-			tmpHud.blackScreenSkipCutSceneButton.interactable = false;
-			CEnemyIndicatorManager tmpIndicators = Child<CEnemyIndicatorManager>(tmpHud.gameObject, "EnemyIndicators");
-			tmpIndicators.cam = tmpCamera;
-			foreach (string tmpName in new[] { "leftIndicator", "rightIndicator" })
-			{
-				CEnemyIndicator tmpIndicator = Child<CEnemyIndicator>(tmpIndicators.gameObject, tmpName);
-				CHost.SetField(tmpIndicator, "manager", tmpIndicators);
-				CHost.SetField(tmpIndicator, "arrow", Child<Image>(tmpIndicator.gameObject, "Arrow"));
-				CHost.SetField(tmpIndicator, "indicator", Child<Image>(tmpIndicator.gameObject, "Indicator"));
-				CHost.SetField(tmpIndicators, tmpName, tmpIndicator);
-			}
-			tmpHud.enemyIndicatorManager = tmpIndicators;
-			CPlayerHealthBar tmpHealthBar = Child<CPlayerHealthBar>(tmpHud.gameObject, "HealthBar");
-			CHost.SetField(tmpHealthBar, "heartIcon", Child<Image>(tmpHealthBar.gameObject, "Heart"));
-			CHost.SetField(tmpHealthBar, "standartPosition", Child<RectTransform>(tmpHealthBar.gameObject, "StandardPosition"));
-			CHost.SetField(tmpHealthBar, "progressBar", Child<RectTransform>(tmpHealthBar.gameObject, "Fill").gameObject);
-			CHost.SetField(tmpHealthBar, "scaleAnimation", tmpHealthBar.gameObject.AddComponent<CScaleAnimationComponent>());
-			CHost.SetField(tmpHud, "healthBar", tmpHealthBar);
-			tmpHud.gameQuickBar = Child<CGameQuickBar>(tmpHud.gameObject, "QuickBar");
-			foreach (string tmpName in new[] { "viewportImage", "leftBorderImage", "rightBorderImage" })
-			{
-				CHost.SetField(tmpHud.gameQuickBar, tmpName, Child<Image>(tmpHud.gameQuickBar.gameObject, tmpName));
-			}
-			CHost.SetField(tmpHud.gameQuickBar, "rectQuickBar", Child<RectTransform>(tmpHud.gameQuickBar.gameObject, "Bar"));
-			CSniperModeSlider tmpSlider = Child<CSniperModeSlider>(tmpHud.gameObject, "SniperSlider");
-			CHost.SetField(tmpSlider, "slider", Child<Slider>(tmpSlider.gameObject, "Slider"));
-			CHost.SetField(tmpSlider, "sliderBackground", Child<Image>(tmpSlider.gameObject, "Background"));
-			CHost.SetField(tmpSlider, "sliderHandleImage", Child<Image>(tmpSlider.gameObject, "Handle"));
-			tmpHud.sniperModeSliderController = tmpSlider;
-			tmpController.hud = tmpHud;
-
-			GameObject tmpTutorial = new GameObject("GameControlTutorial");
-			tmpTutorial.transform.SetParent(tmpRoot.transform, false);
-			tmpController.gameControlTutorial = tmpTutorial.AddComponent<CGameControlTutorial>();
+			tmpController.playerController.screenFade = Child<MeshRenderer>(tmpController.playerController.gameObject, "ScreenFade").gameObject;
+			tmpController.hud.inGameMessageText = Field<Text>(tmpController.hud.inGameMessage, "text");
 			foreach (string tmpName in new[] { "tutorialShot", "tutorialReload", "tutorialAim" })
 			{
-				RectTransform tmpHint = Child<RectTransform>(tmpTutorial, tmpName);
+				RectTransform tmpHint = Child<RectTransform>(tmpController.gameControlTutorial.gameObject, tmpName);
 				tmpHint.gameObject.SetActive(false);
 				CHost.SetField(tmpController.gameControlTutorial, tmpName, tmpHint);
 			}
-
 			tmpRoot.SetActive(true);
 			return tmpController;
 		}
@@ -200,7 +101,7 @@ namespace ZombieKiller.Tests
 		public void AnExtraMapObjectGoesBackToItsOwnPool()
 		{
 			CZombieKiller tmpGame = this.Boot();
-			BuildGameScene();
+			BuildSystemsScene();
 			CPoolManager tmpPools = PreparePools(tmpGame);
 			tmpPools.Init();
 			CExtraMapObjectId tmpDirt = tmpPools.ExtraMapObjects.Get<CExtraMapObjectId>((int)EExtraMapObjectId.DigoutDirt);
@@ -315,6 +216,19 @@ namespace ZombieKiller.Tests
 			EngineHost.Step();
 		}
 
+		/// <summary>The game boots on pDay with the game scene, its pools and mini-games; a boss that reached the player starts the mini-game and pFrames run.</summary>
+		private T StartMiniGame<T>(int pDay, int pFrames, out CMiniGameManager pManager) where T : CMiniGameControllerBase
+		{
+			CZombieKiller tmpGame = this.Boot();
+			CGameController tmpController = BuildSystemsScene();
+			PreparePools(tmpGame).Init();
+			pManager = BuildMiniGames(tmpGame, tmpController, pDay);
+			T tmpMiniGame = RunningMiniGame<T>(pManager);
+			pManager.TryPlayMiniGame(AttackingBoss());
+			EngineHost.Run(pFrames);
+			return tmpMiniGame;
+		}
+
 		private static Image Icon(CMiniGameControllerBase pGame, string pName)
 		{
 			return pGame.transform.Find("Content/" + pName).GetComponent<Image>();
@@ -323,14 +237,8 @@ namespace ZombieKiller.Tests
 		[Fact]
 		public void EnoughSwipesInTimeWinTheSwipeMiniGameAndTheGameGoesOn()
 		{
-			CZombieKiller tmpGame = this.Boot();
-			CGameController tmpController = BuildGameScene();
-			PreparePools(tmpGame).Init();
-			CMiniGameManager tmpManager = BuildMiniGames(tmpGame, tmpController, 30);
-			CMiniGameSwipeController tmpMiniGame = RunningMiniGame<CMiniGameSwipeController>(tmpManager);
+			CMiniGameSwipeController tmpMiniGame = this.StartMiniGame<CMiniGameSwipeController>(30, 60, out CMiniGameManager tmpManager);
 
-			tmpManager.TryPlayMiniGame(AttackingBoss());
-			EngineHost.Run(60);
 			Assert.Equal(0f, Time.timeScale);
 			Assert.True(tmpMiniGame.gameObject.activeSelf);
 			for (int i = 0; i < 5; i++)
@@ -350,13 +258,7 @@ namespace ZombieKiller.Tests
 		[Fact]
 		public void TooFewSwipesLoseTheSwipeMiniGameWhenItsTimeRunsOut()
 		{
-			CZombieKiller tmpGame = this.Boot();
-			CGameController tmpController = BuildGameScene();
-			PreparePools(tmpGame).Init();
-			CMiniGameManager tmpManager = BuildMiniGames(tmpGame, tmpController, 30);
-			CMiniGameSwipeController tmpMiniGame = RunningMiniGame<CMiniGameSwipeController>(tmpManager);
-			tmpManager.TryPlayMiniGame(AttackingBoss());
-			EngineHost.Run(60);
+			CMiniGameSwipeController tmpMiniGame = this.StartMiniGame<CMiniGameSwipeController>(30, 60, out CMiniGameManager tmpManager);
 
 			for (int i = 0; i < 4; i++)
 			{
@@ -401,12 +303,7 @@ namespace ZombieKiller.Tests
 		[Fact]
 		public void APressWhileTheSawIsInTheGreenZoneWinsTheBuzzsawMiniGame()
 		{
-			CZombieKiller tmpGame = this.Boot();
-			CGameController tmpController = BuildGameScene();
-			CMiniGameManager tmpManager = BuildMiniGames(tmpGame, tmpController, 60);
-			CMiniGameBuzzsawController tmpMiniGame = RunningMiniGame<CMiniGameBuzzsawController>(tmpManager);
-			tmpManager.TryPlayMiniGame(AttackingBoss());
-			EngineHost.Run(90);
+			CMiniGameBuzzsawController tmpMiniGame = this.StartMiniGame<CMiniGameBuzzsawController>(60, 90, out CMiniGameManager tmpManager);
 			Assert.Equal(60f / 360f, tmpMiniGame.transform.Find("Content/GreenZone").GetComponent<Image>().fillAmount, 4);
 
 			WaitForIndicator(tmpMiniGame, 15f, 45f);
@@ -422,12 +319,7 @@ namespace ZombieKiller.Tests
 		[Fact]
 		public void APressOutsideTheGreenZoneLosesTheBuzzsawMiniGame()
 		{
-			CZombieKiller tmpGame = this.Boot();
-			CGameController tmpController = BuildGameScene();
-			CMiniGameManager tmpManager = BuildMiniGames(tmpGame, tmpController, 60);
-			CMiniGameBuzzsawController tmpMiniGame = RunningMiniGame<CMiniGameBuzzsawController>(tmpManager);
-			tmpManager.TryPlayMiniGame(AttackingBoss());
-			EngineHost.Run(90);
+			CMiniGameBuzzsawController tmpMiniGame = this.StartMiniGame<CMiniGameBuzzsawController>(60, 90, out CMiniGameManager tmpManager);
 
 			WaitForIndicator(tmpMiniGame, 180f, 240f);
 			tmpMiniGame.button_Press();
@@ -500,7 +392,7 @@ namespace ZombieKiller.Tests
 
 		private static string Line(string pSide, string pKey)
 		{
-			return pSide + ":" + CTranslation.Instance.GetText(pKey);
+			return pSide + ":" + Translated(pKey);
 		}
 
 		[Fact]
@@ -539,7 +431,7 @@ namespace ZombieKiller.Tests
 		public void TheCutSceneTimelineEndLoadsTheGameOfTheDay()
 		{
 			CZombieKiller tmpGame = this.Boot();
-			EngineHost.RegisterScene(CConfigGame.Instance.mainGameSceneName, () => BuildGameScene());
+			EngineHost.RegisterScene(CConfigGame.Instance.mainGameSceneName, () => BuildSystemsScene());
 			tmpGame.GetPlayerData().level = 10;
 			tmpGame.GetPlayerData().SetMapLevel(10);
 			UnityEngine.SceneManagement.SceneManager.LoadScene(CConfigGame.Instance.mainGameSceneName);
@@ -581,8 +473,8 @@ namespace ZombieKiller.Tests
 		{
 			CZombieKiller tmpGame = this.Boot();
 			tmpGame.gameModeType = EGameModeType.TutorialGameMode;
-			CGameController tmpController = BuildGameScene();
-			CInputController tmpInput = tmpController.gameObject.AddComponent<CInputController>();
+			CGameController tmpController = BuildSystemsScene();
+			CInputController tmpInput = tmpController.GetComponent<CInputController>();
 			tmpController.gameControlTutorial.Init();
 			Assert.True(HintShown(tmpController, "tutorialShot"));
 			Assert.True(HintShown(tmpController, "tutorialReload"));
@@ -604,7 +496,7 @@ namespace ZombieKiller.Tests
 			CZombieKiller tmpGame = this.Boot();
 			tmpGame.gameModeType = EGameModeType.TutorialGameMode;
 			tmpGame.playedInitialTutorial = true;
-			CGameController tmpController = BuildGameScene();
+			CGameController tmpController = BuildSystemsScene();
 
 			tmpController.gameControlTutorial.Init();
 
@@ -639,7 +531,7 @@ namespace ZombieKiller.Tests
 		{
 			CZombieKiller tmpGame = this.Boot();
 			tmpGame.gameModeType = EGameModeType.TutorialGameMode;
-			CGameController tmpController = BuildGameScene();
+			CGameController tmpController = BuildSystemsScene();
 			CTutorialRoundController tmpRound = BuildTutorialRound(tmpController);
 			Camera tmpCamera = tmpController.fpsCamera;
 
@@ -756,7 +648,7 @@ namespace ZombieKiller.Tests
 
 		private static string PanelText(CDebugButtons pPanel, string pName)
 		{
-			return pPanel.transform.Find("AllButtons/" + pName).GetComponent<Text>().text;
+			return Field<Text>(pPanel, pName).text;
 		}
 
 		[Fact]
@@ -798,7 +690,7 @@ namespace ZombieKiller.Tests
 		{
 			CZombieKiller tmpGame = this.Boot();
 			tmpGame.gameModeType = EGameModeType.SinglePlayerGameMode;
-			CGameController tmpController = BuildGameScene();
+			CGameController tmpController = BuildSystemsScene();
 			CDebugButtons tmpPanel = BuildDebugPanel();
 
 			tmpPanel.button_Immortality();
@@ -816,7 +708,7 @@ namespace ZombieKiller.Tests
 		{
 			CZombieKiller tmpGame = this.Boot();
 			tmpGame.gameModeType = EGameModeType.TutorialGameMode;
-			CGameController tmpController = BuildGameScene();
+			CGameController tmpController = BuildSystemsScene();
 			CDebugButtons tmpPanel = BuildDebugPanel();
 
 			tmpPanel.button_ShowTutorial();
@@ -830,7 +722,7 @@ namespace ZombieKiller.Tests
 		public void TheDebugDontEndGameButtonKeepsAMiniGameRunningPastItsTime()
 		{
 			CZombieKiller tmpGame = this.Boot();
-			CGameController tmpController = BuildGameScene();
+			CGameController tmpController = BuildSystemsScene();
 			CMiniGameManager tmpManager = BuildMiniGames(tmpGame, tmpController, 30);
 			CMiniGameSwipeController tmpMiniGame = RunningMiniGame<CMiniGameSwipeController>(tmpManager);
 			CDebugButtons tmpPanel = BuildDebugPanel();

@@ -42,8 +42,14 @@ namespace ZombieKiller.Tests
 		void IDisposable.Dispose()
 		{
 			Application.logMessageReceived -= this.OnLog;
+			this.CleanUp();
 			Input.ResetState();
 			this.Dispose();
+		}
+
+		/// <summary>Puts back what a test class changes for the whole process, before the input is reset; nothing by default.</summary>
+		protected virtual void CleanUp()
+		{
 		}
 
 		/// <summary>Keeps the exceptions; a test class overrides it to drop the ones its partial scene throws, or to keep other logs.</summary>
