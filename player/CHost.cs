@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Reflection;
 using SolvoTix;
 using UnityEngine;
@@ -14,18 +15,25 @@ namespace ZombieKiller.Player
 	public static class CHost
 	{
 		#region Boot
-		/// <summary>A fresh engine on pPersistentDataPath, the prefab builders registered.</summary>
-		public static void Prepare(string pPersistentDataPath)
+		/// <summary>A fresh engine on pPersistentDataPath, the prefab builders registered; pUrls points outside URLs (keys) at local ones.</summary>
+		public static void Prepare(string pPersistentDataPath, IDictionary<string, string> pUrls = null)
 		{
 			EngineHost.Reset(pPersistentDataPath);
+			if (pUrls != null)
+			{
+				foreach (KeyValuePair<string, string> tmpUrl in pUrls)
+				{
+					EngineHost.MapUrl(tmpUrl.Key, tmpUrl.Value);
+				}
+			}
 			EngineHost.RegisterPrefab("Singletons/CZombieKiller", BuildZombieKiller);
 			EngineHost.RegisterPrefab("Singletons/CGoogleAnalytics", BuildGoogleAnalytics);
 		}
 
 		/// <summary>Creates the game singleton (its Init runs the whole start-up), then loads the main menu.</summary>
-		public static CZombieKiller Boot(string pPersistentDataPath)
+		public static CZombieKiller Boot(string pPersistentDataPath, IDictionary<string, string> pUrls = null)
 		{
-			Prepare(pPersistentDataPath);
+			Prepare(pPersistentDataPath, pUrls);
 			CZombieKiller tmpGame = CSingleton<CZombieKiller>.Instance;
 			SceneManager.LoadScene(CScriptableSingleton<CConfigGame>.Instance.mainMenuSceneName);
 			EngineHost.Step();

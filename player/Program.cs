@@ -1,12 +1,14 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
 
 namespace ZombieKiller.Player
 {
 	/// <summary>
-	/// Starts the game as the engine would: player [--data FOLDER] [--frames N].
+	/// Starts the game as the engine would: player [--data FOLDER] [--frames N] [--url FROM=TO]...
 	/// The data folder (Application.persistentDataPath) may also come from ZK_PERSISTENT_DATA_PATH.
+	/// Each --url points an outside address (and every address that starts with it) at a file:// path or a loopback address.
 	/// </summary>
 	public static class Program
 	{
@@ -18,6 +20,7 @@ namespace ZombieKiller.Player
 				tmpData = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), ".local", "share", "ZombieKiller");
 			}
 			int tmpFrames = 600;
+			Dictionary<string, string> tmpUrls = new Dictionary<string, string>();
 			for (int i = 0; i + 1 < pArgs.Length; i += 2)
 			{
 				if (pArgs[i] == "--data")
@@ -28,9 +31,14 @@ namespace ZombieKiller.Player
 				{
 					tmpFrames = int.Parse(pArgs[i + 1]);
 				}
+				else if (pArgs[i] == "--url")
+				{
+					string[] tmpUrl = pArgs[i + 1].Split(new[] { '=' }, 2);
+					tmpUrls[tmpUrl[0]] = tmpUrl.Length > 1 ? tmpUrl[1] : string.Empty;
+				}
 			}
 
-			CHost.Boot(tmpData);
+			CHost.Boot(tmpData, tmpUrls);
 			int tmpRun = EngineHost.Run(tmpFrames);
 			EngineHost.Quit();
 			Debug.Log("Player: " + tmpRun + " frames, data in " + Application.persistentDataPath);

@@ -11,10 +11,33 @@ namespace UnityEngine
 		internal static bool s_QuitPending;
 		private static bool s_QuitDone;
 		internal static readonly System.Collections.Generic.HashSet<string> s_InstalledPackages = new System.Collections.Generic.HashSet<string>();
+		private static readonly System.Collections.Generic.Dictionary<string, string> s_UrlMap = new System.Collections.Generic.Dictionary<string, string>();
 		#endregion
 
 		/// <summary>Installs another app on the device, so the package manager finds it (kept for the process, as the device outlives the game).</summary>
 		public static void InstallPackage(string pPackageName) { s_InstalledPackages.Add(pPackageName); }
+
+		/// <summary>Points an outside URL, and every URL that starts with it, at this machine: pLocalUrl must be a file:// path or a loopback address.</summary>
+		public static void MapUrl(string pUrl, string pLocalUrl)
+		{
+			Uri tmpLocal;
+			if (string.IsNullOrEmpty(pUrl) || !Uri.TryCreate(pLocalUrl, UriKind.Absolute, out tmpLocal) || !(tmpLocal.IsFile || WWW.IsLocalHost(tmpLocal.Host)))
+			{
+				throw new ArgumentException("A URL can only be mapped to a file:// path or a loopback address: " + pUrl + "=" + pLocalUrl);
+			}
+			s_UrlMap[pUrl] = pLocalUrl;
+		}
+
+		/// <summary>pUrl with the longest mapped start replaced by its local URL; pUrl itself when no mapped URL starts it.</summary>
+		internal static string MappedUrl(string pUrl)
+		{
+			string tmpFrom = null;
+			foreach (string tmpKey in s_UrlMap.Keys)
+			{
+				if (pUrl.StartsWith(tmpKey, StringComparison.Ordinal) && (tmpFrom == null || tmpKey.Length > tmpFrom.Length)) tmpFrom = tmpKey;
+			}
+			return tmpFrom == null ? pUrl : s_UrlMap[tmpFrom] + pUrl.Substring(tmpFrom.Length);
+		}
 
 		/// <summary>True once Application.Quit() was called (or the host quit).</summary>
 		public static bool QuitRequested { get { return s_QuitPending || s_QuitDone; } }
@@ -26,12 +49,13 @@ namespace UnityEngine
 			set { CResources.s_Folder = value; CResources.ClearCache(); }
 		}
 
-		/// <summary>A fresh world: destroys all objects, clears scenes, the prefab builders and the prefab cache, time to 0, the default quality level, PlayerPrefs reloaded from the folder.</summary>
+		/// <summary>A fresh world: destroys all objects, clears scenes, the prefab builders, the prefab cache and the URL map, time to 0, the default quality level, PlayerPrefs reloaded from the folder.</summary>
 		public static void Reset(string pPersistentDataPath)
 		{
 			CWorld.Clear();
 			CResources.s_PrefabBuilders.Clear();
 			CResources.ClearCache();
+			s_UrlMap.Clear();
 			SceneManagement.SceneManager.Reset();
 			Time.Reset();
 			QualitySettings.Reset();

@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.WWW and WWWForm: only this machine is reachable (file:// and loopback URLs).
+// Stand-in for UnityEngine.WWW and WWWForm: only this machine is reachable (file:// and loopback URLs, and outside URLs that the host maps to them).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -34,7 +34,7 @@ namespace UnityEngine
 		}
 	}
 
-	/// <summary>A download: a URL off this machine ends at once with an error, as with no network.</summary>
+	/// <summary>A download: a URL that the host mapped is fetched from its local URL; a URL off this machine ends at once with an error, as with no network.</summary>
 	public class WWW : CustomYieldInstruction, IDisposable
 	{
 		#region Fields
@@ -52,7 +52,7 @@ namespace UnityEngine
 		{
 			this.url = pUrl;
 			Uri tmpUri;
-			if (!Uri.TryCreate(pUrl, UriKind.Absolute, out tmpUri)) { this.Fail("Malformed URL"); return; }
+			if (!Uri.TryCreate(EngineHost.MappedUrl(pUrl ?? ""), UriKind.Absolute, out tmpUri)) { this.Fail("Malformed URL"); return; }
 			if (tmpUri.IsFile)
 			{
 				try { this.m_Bytes = File.ReadAllBytes(tmpUri.LocalPath); this.m_Done = true; }
