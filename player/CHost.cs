@@ -15,8 +15,9 @@ namespace ZombieKiller.Player
 	public static class CHost
 	{
 		#region Boot
-		/// <summary>A fresh engine on pPersistentDataPath, the prefab builders registered; pUrls points outside URLs (keys) at local ones.</summary>
-		public static void Prepare(string pPersistentDataPath, IDictionary<string, string> pUrls = null)
+		/// <summary>A fresh engine on pPersistentDataPath, the prefab builders registered; pUrls points outside URLs (keys) at local ones,
+		/// pPromoUrl is the promo feed's address in the CPromoManager prefab (none: no feed).</summary>
+		public static void Prepare(string pPersistentDataPath, IDictionary<string, string> pUrls = null, string pPromoUrl = null)
 		{
 			EngineHost.Reset(pPersistentDataPath);
 			if (pUrls != null)
@@ -28,12 +29,13 @@ namespace ZombieKiller.Player
 			}
 			EngineHost.RegisterPrefab("Singletons/CZombieKiller", BuildZombieKiller);
 			EngineHost.RegisterPrefab("Singletons/CGoogleAnalytics", BuildGoogleAnalytics);
+			EngineHost.RegisterPrefab("Singletons/CPromoManager", () => BuildPromoManager(pPromoUrl));
 		}
 
 		/// <summary>Creates the game singleton (its Init runs the whole start-up), then loads the main menu.</summary>
-		public static CZombieKiller Boot(string pPersistentDataPath, IDictionary<string, string> pUrls = null)
+		public static CZombieKiller Boot(string pPersistentDataPath, IDictionary<string, string> pUrls = null, string pPromoUrl = null)
 		{
-			Prepare(pPersistentDataPath, pUrls);
+			Prepare(pPersistentDataPath, pUrls, pPromoUrl);
 			CZombieKiller tmpGame = CSingleton<CZombieKiller>.Instance;
 			SceneManager.LoadScene(CScriptableSingleton<CConfigGame>.Instance.mainMenuSceneName);
 			EngineHost.Step();
@@ -75,6 +77,13 @@ namespace ZombieKiller.Player
 			GameObject tmpObject = new GameObject("CGoogleAnalytics");
 			tmpObject.AddComponent<GoogleAnalyticsV4>();
 			tmpObject.AddComponent<CGoogleAnalyticsZK>();
+			return tmpObject;
+		}
+
+		private static GameObject BuildPromoManager(string pPromoUrl)
+		{
+			GameObject tmpObject = new GameObject("CPromoManager");
+			SetField(tmpObject.AddComponent<CPromoManager>(), "promoUrl", pPromoUrl ?? string.Empty);
 			return tmpObject;
 		}
 

@@ -6,9 +6,10 @@ using UnityEngine;
 namespace ZombieKiller.Player
 {
 	/// <summary>
-	/// Starts the game as the engine would: player [--data FOLDER] [--frames N] [--url FROM=TO]...
+	/// Starts the game as the engine would: player [--data FOLDER] [--frames N] [--url FROM=TO]... [--promo URL]
 	/// The data folder (Application.persistentDataPath) may also come from ZK_PERSISTENT_DATA_PATH.
 	/// Each --url points an outside address (and every address that starts with it) at a file:// path or a loopback address.
+	/// --promo is the address of the cross-promotion feed (none: no feed, the online settings keep their defaults).
 	/// </summary>
 	public static class Program
 	{
@@ -21,6 +22,7 @@ namespace ZombieKiller.Player
 			}
 			int tmpFrames = 600;
 			Dictionary<string, string> tmpUrls = new Dictionary<string, string>();
+			string tmpPromoUrl = null;
 			for (int i = 0; i + 1 < pArgs.Length; i += 2)
 			{
 				if (pArgs[i] == "--data")
@@ -36,9 +38,13 @@ namespace ZombieKiller.Player
 					string[] tmpUrl = pArgs[i + 1].Split(new[] { '=' }, 2);
 					tmpUrls[tmpUrl[0]] = tmpUrl.Length > 1 ? tmpUrl[1] : string.Empty;
 				}
+				else if (pArgs[i] == "--promo")
+				{
+					tmpPromoUrl = pArgs[i + 1];
+				}
 			}
 
-			CHost.Boot(tmpData, tmpUrls);
+			CHost.Boot(tmpData, tmpUrls, tmpPromoUrl);
 			int tmpRun = EngineHost.Run(tmpFrames);
 			EngineHost.Quit();
 			Debug.Log("Player: " + tmpRun + " frames, data in " + Application.persistentDataPath);

@@ -14,7 +14,7 @@ using UnityEngine;
 
 namespace SolvoTix
 {
-	[CSingleton(true)]
+	[CSingleton("Singletons/CPromoManager", true)]
 	public class CPromoManager : CSingleton<CPromoManager>
 	{
 		#region Nested Types

@@ -15,9 +15,10 @@ namespace ZombieKiller.Tests
 	{
 		protected readonly string dataPath = Path.Combine(Path.GetTempPath(), "zk-tests", Guid.NewGuid().ToString("N"));
 
-		protected CZombieKiller Boot()
+		/// <summary>Boots as player/ does with its --url map (pUrls) and --promo address (pPromoUrl).</summary>
+		protected CZombieKiller Boot(IDictionary<string, string> pUrls = null, string pPromoUrl = null)
 		{
-			return CHost.Boot(this.dataPath);
+			return CHost.Boot(this.dataPath, pUrls, pPromoUrl);
 		}
 
 		public void Dispose()

@@ -44,13 +44,13 @@ namespace ZombieKiller.Tests
 			return PlayGamesPlatform.Instance.GetAchievement(pAchievementId).CurrentSteps;
 		}
 
-		/// <summary>Writes the settings JSON as the last fetch left it in PlayerPrefs, then boots again.</summary>
-		private CZombieKiller BootWithCachedSettings(string pJson)
+		/// <summary>Writes the settings JSON as the last fetch left it in PlayerPrefs, then boots again with the promo feed's address pPromoUrl.</summary>
+		private CZombieKiller BootWithCachedSettings(string pJson, string pPromoUrl = null)
 		{
 			this.Boot();
 			PlayerPrefs.SetString("onlineSettingsJson", pJson);
 			EngineHost.Quit();
-			return this.Boot();
+			return this.Boot(null, pPromoUrl);
 		}
 		#endregion
 
@@ -195,15 +195,11 @@ namespace ZombieKiller.Tests
 		[Fact]
 		public void FailedFetchKeepsTheCachedSettings()
 		{
-			CZombieKiller tmpGame = this.BootWithCachedSettings("{\"adsInterestStartDay\":\"4\"}");
-			CPromoManager tmpPromo = CSingleton<CPromoManager>.Instance;
-			CHost.SetField(tmpPromo, "promoUrl", new System.Uri(Path.Combine(this.dataPath, "missing.xml")).AbsoluteUri);
-
-			tmpPromo.RefreshInfo(tmpGame.ReloadOnlineSettings);
+			CZombieKiller tmpGame = this.BootWithCachedSettings("{\"adsInterestStartDay\":\"4\"}", new System.Uri(Path.Combine(this.dataPath, "missing.xml")).AbsoluteUri);
 			EngineHost.Run(3);
 
 			Assert.Contains(this.logs, l => l.StartsWith("Warning: CPromoManager: promo feed not loaded: "));
-			Assert.Null(tmpPromo.PromoAppInfo);
+			Assert.Null(CSingleton<CPromoManager>.Instance.PromoAppInfo);
 			Assert.Equal(4, tmpGame.settings.adsInterestStartDay);
 		}
 
@@ -244,21 +240,19 @@ namespace ZombieKiller.Tests
 			return new System.Uri(tmpPath).AbsoluteUri;
 		}
 
-		private CPromoManager RefreshPromo(CZombieKiller pGame, string pUrl)
+		/// <summary>The game started with the promo feed's address pUrl (player's --promo), its start's fetch of the feed done.</summary>
+		private CZombieKiller BootWithPromo(string pUrl)
 		{
-			CPromoManager tmpPromo = CSingleton<CPromoManager>.Instance;
-			CHost.SetField(tmpPromo, "promoUrl", pUrl);
-			tmpPromo.RefreshInfo(pGame.ReloadOnlineSettings);
+			CZombieKiller tmpGame = this.Boot(null, pUrl);
 			EngineHost.Run(5);
-			return tmpPromo;
+			return tmpGame;
 		}
 
 		[Fact]
 		public void PromoFeedIsParsedIntoTheAppToPromoteAndItsSettings()
 		{
-			CZombieKiller tmpGame = this.Boot();
-
-			CPromoManager tmpPromo = this.RefreshPromo(tmpGame, this.Feed(C_OTHER_APP, "{\"adsInterestStartDay\":\"5\"}"));
+			CZombieKiller tmpGame = this.BootWithPromo(this.Feed(C_OTHER_APP, "{\"adsInterestStartDay\":\"5\"}"));
+			CPromoManager tmpPromo = CSingleton<CPromoManager>.Instance;
 
 			Assert.NotNull(tmpPromo.PromoAppInfo);
 			Assert.Equal("Other Game", tmpPromo.PromoAppInfo.Name);
@@ -274,9 +268,8 @@ namespace ZombieKiller.Tests
 		[Fact]
 		public void PromoFeedWithAnAppWithoutBundleIdIsRefused()
 		{
-			CZombieKiller tmpGame = this.Boot();
-
-			CPromoManager tmpPromo = this.RefreshPromo(tmpGame, this.Feed("", "{\"adsInterestStartDay\":\"5\"}"));
+			CZombieKiller tmpGame = this.BootWithPromo(this.Feed("", "{\"adsInterestStartDay\":\"5\"}"));
+			CPromoManager tmpPromo = CSingleton<CPromoManager>.Instance;
 
 			Assert.Contains("Warning: CPromoManager: promo feed could not be parsed", this.logs);
 			Assert.Null(tmpPromo.PromoAppInfo);
@@ -287,8 +280,7 @@ namespace ZombieKiller.Tests
 		public void PromoInstallRewardIsPaidOnce()
 		{
 			const string C_APP = "com.example.rewardgame";
-			CZombieKiller tmpGame = this.Boot();
-			this.RefreshPromo(tmpGame, this.Feed(C_APP, ""));
+			this.BootWithPromo(this.Feed(C_APP, ""));
 			CMainMenuScene tmpScene = OpenMenu();
 			GameObject tmpPopup = new GameObject("Promo");
 			tmpPopup.SetActive(false);
