@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.Events: UnityAction and UnityEvent.
+// Stand-in for UnityEngine.Events: UnityAction and UnityEvent (a listener on a destroyed object is skipped).
 using System;
 using System.Collections.Generic;
 
@@ -23,7 +23,15 @@ namespace UnityEngine.Events
 		}
 		public void RemoveAllListeners() { this.m_Listeners.Clear(); }
 		public int GetPersistentEventCount() { return 0; }
-		protected Delegate[] Snapshot() { return this.m_Listeners.ToArray(); }
+		/// <summary>The listeners as they were when the event was raised; one whose target is a destroyed UnityEngine.Object is skipped, as the engine does.</summary>
+		protected IEnumerable<Delegate> Snapshot()
+		{
+			foreach (Delegate tmpCall in this.m_Listeners.ToArray())
+			{
+				Object tmpTarget = tmpCall.Target as Object;
+				if (ReferenceEquals(tmpTarget, null) || tmpTarget != null) yield return tmpCall;
+			}
+		}
 	}
 
 	[Serializable]
