@@ -625,7 +625,7 @@ public static class PhotonNetwork
 	}
 
 	/// <summary>
-	/// The connection is lost: OnConnectionFail then OnDisconnectedFromPhoton (with OnLeftRoom first when in a room).
+	/// The connection is lost: OnConnectionFail, then OnLeftRoom when in a room, then OnDisconnectedFromPhoton.
 	/// </summary>
 	internal static void FailConnection(DisconnectCause pCause)
 	{
@@ -882,10 +882,16 @@ public static class PhotonNetwork
 	}
 
 	/// <summary>
-	/// Ends the connection: OnLeftRoom when in a room, OnConnectionFail when pCause is given, then OnDisconnectedFromPhoton.
+	/// Ends the connection: OnConnectionFail when pCause is given (still in the room and the region), then OnLeftRoom when in a room,
+	/// then OnDisconnectedFromPhoton.
 	/// </summary>
 	private static void EndConnection(DisconnectCause? pCause)
 	{
+		if (pCause.HasValue)
+		{
+			SendCallback(pBehaviour => pBehaviour.OnConnectionFail(pCause.Value));
+		}
+
 		bool tmpWasInRoom = room != null;
 		LeaveServerRoom();
 		connectionStateDetailed = ClientState.Disconnected;
@@ -894,11 +900,6 @@ public static class PhotonNetwork
 		if (tmpWasInRoom)
 		{
 			SendCallback(pBehaviour => pBehaviour.OnLeftRoom());
-		}
-
-		if (pCause.HasValue)
-		{
-			SendCallback(pBehaviour => pBehaviour.OnConnectionFail(pCause.Value));
 		}
 
 		SendCallback(pBehaviour => pBehaviour.OnDisconnectedFromPhoton());
