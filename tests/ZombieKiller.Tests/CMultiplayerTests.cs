@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using ExitGames.Client.Photon;
 using SolvoTix;
 using UnityEngine;
@@ -24,7 +23,6 @@ namespace ZombieKiller.Tests
 		/// <summary>The parts of the main-menu scene that the multiplayer menu uses, as the scene holds them.</summary>
 		private sealed class CMenuScene
 		{
-			public CMainMenuController controller;
 			public CMultiplayerMenuController multiplayer;
 			public CMultiplayerMenuView view;
 			public CMultiplayerPlayWithFriendMenu friendMenu;
@@ -84,112 +82,93 @@ namespace ZombieKiller.Tests
 			return tmpManager;
 		}
 
-		/// <summary>Builds the main menu inactive, sets its references, then activates it as a scene load does.</summary>
+		/// <summary>The main menu of CTestScenes.BuildMenu with what the multiplayer menu uses added.</summary>
 		private static CMenuScene BuildMenu()
 		{
 			CMenuScene tmpScene = new CMenuScene();
-			GameObject tmpRoot = new GameObject("MainMenuController");
-			tmpRoot.SetActive(false);
-			CEventControllerNew tmpEventController = tmpRoot.AddComponent<CEventControllerNew>();
-			CHost.SetField(tmpEventController, "id", "MainMenu");
-			tmpRoot.AddComponent<CLevelSelectMapConfig>();
-			tmpRoot.AddComponent<CUIEffectsManager>();
-
-			// the info dialog
-			GameObject tmpDialogObject = ChildObject(tmpRoot, "ConfirmDialog");
-			tmpScene.dialog = tmpDialogObject.AddComponent<CMenuConfirmDialogZK>();
-			CHost.SetField(tmpScene.dialog, "id", EGameMenuId.StandardPopup);
-			tmpScene.dialogText = Child<Text>(tmpDialogObject, "InfoContent");
-			CHost.SetField(tmpScene.dialog, "infoDialogContent", tmpScene.dialogText);
-			CHost.SetField(tmpScene.dialog, "confirmDialogContent", Child<Text>(tmpDialogObject, "ConfirmContent"));
-			CHost.SetField(tmpScene.dialog, "content", tmpScene.dialogText);
-			CHost.SetField(tmpScene.dialog, "closeButton", Child<Button>(tmpDialogObject, "Close").gameObject);
-
-			CMenuBaseZK tmpBaseMenu = Child<CMenuBaseZK>(tmpRoot, "BaseMenu");
-			CHost.SetField(tmpBaseMenu, "id", EGameMenuId.MainMenu_BaseMenu);
-			CMainMenuManager tmpMenuManager = tmpRoot.AddComponent<CMainMenuManager>();
-			CMultiplayerMenu tmpMultiplayerMenu = Child<CMultiplayerMenu>(tmpRoot, "MultiplayerMenuPanel");
-			CHost.SetField(tmpMultiplayerMenu, "id", EGameMenuId.MainMenu_Multiplayer);
-			CHost.SetField(tmpMultiplayerMenu, "unavailableMessage", Child<Text>(tmpMultiplayerMenu.gameObject, "Unavailable"));
-			CHost.SetField(tmpMenuManager, "menusPrefabs", new CMenuBase[0]);
-			CHost.SetField(tmpMenuManager, "popups", new CMenuPopup[0]);
-			CHost.SetField(tmpMenuManager, "popupPrefabs", new CMenuPopup[0]);
-			tmpScene.controller = tmpRoot.AddComponent<CMainMenuController>();
-			tmpScene.controller.eventManager = tmpRoot.AddComponent<CEventManager>();
-			tmpScene.controller.menuManager = tmpMenuManager;
-			tmpScene.controller.eventController = tmpEventController;
-
-			// the rest of the menu as far as the controller's start uses it: level map, shop button, season graphics, day-3 bonus
-			tmpScene.controller.levelSelectMapManager = LevelSelectMap(tmpRoot);
-			CShopMenu tmpShop = Child<CShopMenu>(tmpRoot, "ShopMenu");
-			CHost.SetField(tmpShop, "shopItems", new List<CShopItem>());
-			tmpShop.shopMenuButton = Child<CShopMenuButton>(tmpRoot, "ShopButton");
-			CHost.SetField(tmpShop.shopMenuButton, "giftAlert", ChildObject(tmpShop.shopMenuButton.gameObject, "GiftAlert"));
-			tmpScene.controller.shopMenuController = tmpShop;
-			CSeasonalGraphicsMenuController tmpSeason = Child<CSeasonalGraphicsMenuController>(tmpRoot, "SeasonalGraphics");
-			CHost.SetField(tmpSeason, "baseMenuXmasItems", new Image[0]);
-			CHost.SetField(tmpSeason, "xMasParticles", new GameObject[0]);
-			CHost.SetField(tmpSeason, "gunSelectXmasItems", new Image[0]);
-			CHost.SetField(tmpSeason, "levelSelectMapItems", new Image[0]);
-			tmpScene.controller.menuSeasonController = tmpSeason;
-			Day3Bonus tmpBonus = Child<Day3Bonus>(tmpRoot, "Day3Bonus");
-			CHost.SetField(tmpBonus, "baseMenu", Child<CUIBaseMenu>(tmpRoot, "BaseMenuContent"));
-			CHost.SetField(tmpBonus, "gunSelectorMenu", Child<CUIGunSelectorMenu>(tmpRoot, "GunSelectMenu"));
-			CHost.SetField(tmpBonus, "giftAlert", ChildObject(tmpBonus.gameObject, "GiftAlert"));
-			CHost.SetField(tmpBonus, "rewardText", Child<Text>(tmpBonus.gameObject, "Reward"));
-			Button tmpClaim = Child<Button>(tmpBonus.gameObject, "Claim");
-			CHost.SetField(tmpBonus, "claimButton", tmpClaim);
-			CHost.SetField(tmpBonus, "clamButtonScaleAnimation", tmpClaim.gameObject.AddComponent<CScaleAnimationComponent>());
-			CHost.SetField(tmpBonus, "claimButtonText", Child<Text>(tmpBonus.gameObject, "ClaimText"));
-			CHost.SetField(tmpBonus, "checks", new[] { ChildObject(tmpBonus.gameObject, "Check1"), ChildObject(tmpBonus.gameObject, "Check2"), ChildObject(tmpBonus.gameObject, "Check3") });
-			CHost.SetField(tmpScene.controller, "day3Bonus", tmpBonus);
-			CHost.SetField(tmpScene.controller, "menuButtons", Child<RectTransform>(tmpRoot, "MenuButtons"));
-			CHost.SetField(tmpScene.controller, "versionInfo", Child<RectTransform>(tmpRoot, "VersionInfo"));
-			CHost.SetField(tmpScene.controller, "exitGameButton", ChildObject(tmpRoot, "ExitGame"));
-
-			// multiplayer menu
-			GameObject tmpMultiplayer = ChildObject(tmpRoot, "MultiplayerMenu");
-			tmpScene.multiplayer = tmpMultiplayer.AddComponent<CMultiplayerMenuController>();
-			foreach (string tmpName in new[] { "connectionBlock", "playersIndicator", "playersMenuOnline", "playersInMapIndicator", "playersInMapOnline", "multiplayerDayLockBlock" })
+			CTestScenes.BuildMenu(pMenu =>
 			{
-				CHost.SetField(tmpScene.multiplayer, tmpName, ChildObject(tmpMultiplayer, tmpName));
-			}
-			foreach (string tmpName in new[] { "buttonLeftText", "buttonRightText", "ribbonGloryText", "playersIndicatorText", "playersMenuOfflineText", "playersInMapIndicatorText", "playersInMapOfflineText", "multiplayerDayLockText", "playersReadyText", "timerText" })
-			{
-				CHost.SetField(tmpScene.multiplayer, tmpName, Child<Text>(tmpMultiplayer, tmpName));
-			}
-			CHost.SetField(tmpScene.multiplayer, "buttonLeft", Child<Button>(tmpMultiplayer, "Left"));
-			CHost.SetField(tmpScene.multiplayer, "buttonRight", Child<Button>(tmpMultiplayer, "Right"));
-			CHost.SetField(tmpScene.multiplayer, "gloryBadge", Child<Image>(tmpMultiplayer, "GloryBadge"));
-			tmpScene.regionText = Child<Text>(tmpMultiplayer, "Region");
-			CHost.SetField(tmpScene.multiplayer, "regionText", tmpScene.regionText);
-			tmpScene.blackScreen = ChildObject(tmpMultiplayer, "MatchmakingBlackScreen");
-			tmpScene.blackScreen.SetActive(false);
-			CHost.SetField(tmpScene.multiplayer, "matchMakingBlackScreen", tmpScene.blackScreen);
-			tmpScene.view = MenuView(tmpMultiplayer, "ArenaView");
-			CMultiplayerMenuView tmpNextView = MenuView(tmpMultiplayer, "NextArenaView");
-			CHost.SetField(tmpScene.multiplayer, "multiplayerMenuViews", new[] { tmpScene.view, tmpNextView });
-			CHost.SetField(tmpScene.multiplayer, "multiplayerMenuViewRects", new[] { tmpScene.view.gameObject.AddComponent<RectTransform>(), tmpNextView.gameObject.AddComponent<RectTransform>() });
-			tmpScene.controller.multiplayerMenuController = tmpScene.multiplayer;
+				GameObject tmpRoot = pMenu.root;
 
-			// play with a friend
-			GameObject tmpFriend = ChildObject(tmpRoot, "PlayWithFriendMenu");
-			tmpScene.friendMenu = tmpFriend.AddComponent<CMultiplayerPlayWithFriendMenu>();
-			CHost.SetField(tmpScene.friendMenu, "id", EGameMenuId.MainMenu_Multiplayer_PlayWithFriend);
-			CHost.SetField(tmpScene.friendMenu, "multiplayerMenuController", tmpScene.multiplayer);
-			CHost.SetField(tmpScene.friendMenu, "playersCount", Child<Text>(tmpFriend, "PlayersCount"));
-			tmpScene.gameId = Child<Text>(tmpFriend, "GameId");
-			CHost.SetField(tmpScene.friendMenu, "gameId", tmpScene.gameId);
-			CHost.SetField(tmpScene.friendMenu, "timerText", Child<Text>(tmpFriend, "Timer"));
-			tmpScene.friendsGameId = Child<InputField>(tmpFriend, "FriendsGameId");
-			CHost.SetField(tmpScene.friendMenu, "friendsGameId", tmpScene.friendsGameId);
-			tmpScene.backButton = Child<Button>(tmpFriend, "Back");
-			CHost.SetField(tmpScene.friendMenu, "backButton", tmpScene.backButton);
-			tmpScene.connectButton = Child<Button>(tmpFriend, "Connect");
-			CHost.SetField(tmpScene.friendMenu, "connectButton", tmpScene.connectButton);
+				// the info dialog
+				GameObject tmpDialogObject = ChildObject(tmpRoot, "ConfirmDialog");
+				tmpScene.dialog = tmpDialogObject.AddComponent<CMenuConfirmDialogZK>();
+				CHost.SetField(tmpScene.dialog, "id", EGameMenuId.StandardPopup);
+				tmpScene.dialogText = Child<Text>(tmpDialogObject, "InfoContent");
+				CHost.SetField(tmpScene.dialog, "infoDialogContent", tmpScene.dialogText);
+				CHost.SetField(tmpScene.dialog, "confirmDialogContent", Child<Text>(tmpDialogObject, "ConfirmContent"));
+				CHost.SetField(tmpScene.dialog, "content", tmpScene.dialogText);
+				CHost.SetField(tmpScene.dialog, "closeButton", Child<Button>(tmpDialogObject, "Close").gameObject);
 
-			CHost.SetField(tmpMenuManager, "menus", new CMenuBase[] { tmpBaseMenu, tmpScene.dialog, tmpMultiplayerMenu, tmpScene.friendMenu });
-			tmpRoot.SetActive(true);
+				CMenuBaseZK tmpBaseMenu = Child<CMenuBaseZK>(tmpRoot, "BaseMenu");
+				CHost.SetField(tmpBaseMenu, "id", EGameMenuId.MainMenu_BaseMenu);
+				CMainMenuManager tmpMenuManager = tmpRoot.AddComponent<CMainMenuManager>();
+				CMultiplayerMenu tmpMultiplayerMenu = Child<CMultiplayerMenu>(tmpRoot, "MultiplayerMenuPanel");
+				CHost.SetField(tmpMultiplayerMenu, "id", EGameMenuId.MainMenu_Multiplayer);
+				CHost.SetField(tmpMultiplayerMenu, "unavailableMessage", Child<Text>(tmpMultiplayerMenu.gameObject, "Unavailable"));
+				pMenu.controller.menuManager = tmpMenuManager;
+
+				// the rest of the menu as far as the controller's start uses it: level map, season graphics, day-3 bonus
+				pMenu.controller.levelSelectMapManager = LevelSelectMap(tmpRoot);
+				pMenu.controller.menuSeasonController = Child<CSeasonalGraphicsMenuController>(tmpRoot, "SeasonalGraphics");
+				Day3Bonus tmpBonus = Child<Day3Bonus>(tmpRoot, "Day3Bonus");
+				CHost.SetField(tmpBonus, "baseMenu", Child<CUIBaseMenu>(tmpRoot, "BaseMenuContent"));
+				CHost.SetField(tmpBonus, "gunSelectorMenu", pMenu.gunSelectorMenu);
+				CHost.SetField(tmpBonus, "giftAlert", ChildObject(tmpBonus.gameObject, "GiftAlert"));
+				CHost.SetField(tmpBonus, "rewardText", Child<Text>(tmpBonus.gameObject, "Reward"));
+				Button tmpClaim = Child<Button>(tmpBonus.gameObject, "Claim");
+				CHost.SetField(tmpBonus, "claimButton", tmpClaim);
+				CHost.SetField(tmpBonus, "clamButtonScaleAnimation", tmpClaim.gameObject.AddComponent<CScaleAnimationComponent>());
+				CHost.SetField(tmpBonus, "claimButtonText", Child<Text>(tmpBonus.gameObject, "ClaimText"));
+				CHost.SetField(tmpBonus, "checks", new[] { ChildObject(tmpBonus.gameObject, "Check1"), ChildObject(tmpBonus.gameObject, "Check2"), ChildObject(tmpBonus.gameObject, "Check3") });
+				CHost.SetField(pMenu.controller, "day3Bonus", tmpBonus);
+				CHost.SetField(pMenu.controller, "menuButtons", Child<RectTransform>(tmpRoot, "MenuButtons"));
+				CHost.SetField(pMenu.controller, "versionInfo", Child<RectTransform>(tmpRoot, "VersionInfo"));
+				CHost.SetField(pMenu.controller, "exitGameButton", ChildObject(tmpRoot, "ExitGame"));
+
+				// multiplayer menu
+				GameObject tmpMultiplayer = ChildObject(tmpRoot, "MultiplayerMenu");
+				tmpScene.multiplayer = tmpMultiplayer.AddComponent<CMultiplayerMenuController>();
+				foreach (string tmpName in new[] { "connectionBlock", "playersIndicator", "playersMenuOnline", "playersInMapIndicator", "playersInMapOnline", "multiplayerDayLockBlock" })
+				{
+					CHost.SetField(tmpScene.multiplayer, tmpName, ChildObject(tmpMultiplayer, tmpName));
+				}
+				foreach (string tmpName in new[] { "buttonLeftText", "buttonRightText", "ribbonGloryText", "playersIndicatorText", "playersMenuOfflineText", "playersInMapIndicatorText", "playersInMapOfflineText", "multiplayerDayLockText", "playersReadyText", "timerText" })
+				{
+					CHost.SetField(tmpScene.multiplayer, tmpName, Child<Text>(tmpMultiplayer, tmpName));
+				}
+				CHost.SetField(tmpScene.multiplayer, "buttonLeft", Child<Button>(tmpMultiplayer, "Left"));
+				CHost.SetField(tmpScene.multiplayer, "buttonRight", Child<Button>(tmpMultiplayer, "Right"));
+				CHost.SetField(tmpScene.multiplayer, "gloryBadge", Child<Image>(tmpMultiplayer, "GloryBadge"));
+				tmpScene.regionText = Child<Text>(tmpMultiplayer, "Region");
+				CHost.SetField(tmpScene.multiplayer, "regionText", tmpScene.regionText);
+				tmpScene.blackScreen = ChildObject(tmpMultiplayer, "MatchmakingBlackScreen");
+				tmpScene.blackScreen.SetActive(false);
+				CHost.SetField(tmpScene.multiplayer, "matchMakingBlackScreen", tmpScene.blackScreen);
+				tmpScene.view = MenuView(tmpMultiplayer, "ArenaView");
+				CMultiplayerMenuView tmpNextView = MenuView(tmpMultiplayer, "NextArenaView");
+				CHost.SetField(tmpScene.multiplayer, "multiplayerMenuViews", new[] { tmpScene.view, tmpNextView });
+				CHost.SetField(tmpScene.multiplayer, "multiplayerMenuViewRects", new[] { tmpScene.view.gameObject.AddComponent<RectTransform>(), tmpNextView.gameObject.AddComponent<RectTransform>() });
+				pMenu.controller.multiplayerMenuController = tmpScene.multiplayer;
+
+				// play with a friend
+				GameObject tmpFriend = ChildObject(tmpRoot, "PlayWithFriendMenu");
+				tmpScene.friendMenu = tmpFriend.AddComponent<CMultiplayerPlayWithFriendMenu>();
+				CHost.SetField(tmpScene.friendMenu, "id", EGameMenuId.MainMenu_Multiplayer_PlayWithFriend);
+				CHost.SetField(tmpScene.friendMenu, "multiplayerMenuController", tmpScene.multiplayer);
+				CHost.SetField(tmpScene.friendMenu, "playersCount", Child<Text>(tmpFriend, "PlayersCount"));
+				tmpScene.gameId = Child<Text>(tmpFriend, "GameId");
+				CHost.SetField(tmpScene.friendMenu, "gameId", tmpScene.gameId);
+				CHost.SetField(tmpScene.friendMenu, "timerText", Child<Text>(tmpFriend, "Timer"));
+				tmpScene.friendsGameId = Child<InputField>(tmpFriend, "FriendsGameId");
+				CHost.SetField(tmpScene.friendMenu, "friendsGameId", tmpScene.friendsGameId);
+				tmpScene.backButton = Child<Button>(tmpFriend, "Back");
+				CHost.SetField(tmpScene.friendMenu, "backButton", tmpScene.backButton);
+				tmpScene.connectButton = Child<Button>(tmpFriend, "Connect");
+				CHost.SetField(tmpScene.friendMenu, "connectButton", tmpScene.connectButton);
+
+				CHost.SetField(tmpMenuManager, "menus", new CMenuBase[] { tmpBaseMenu, tmpScene.dialog, tmpMultiplayerMenu, tmpScene.friendMenu });
+			});
 			return tmpScene;
 		}
 

@@ -466,8 +466,9 @@ namespace ZombieKiller.Tests
 			return tmpPrefab;
 		}
 
-		/// <summary>Builds the main menu inactive, sets its references, then activates it as a scene load does.</summary>
-		public static CMainMenuScene BuildMenu()
+		/// <summary>Builds the main menu inactive, sets its references, lets pAdd add the parts a test class needs, then
+		/// activates it as a scene load does.</summary>
+		public static CMainMenuScene BuildMenu(System.Action<CMainMenuScene> pAdd = null)
 		{
 			CMainMenuScene tmpScene = new CMainMenuScene();
 			tmpScene.root = new GameObject("MainMenuController");
@@ -562,6 +563,10 @@ namespace ZombieKiller.Tests
 			tmpScene.gunSelectorMenu.shopButton = tmpScene.shopButton;
 			tmpScene.controller.shopMenuController = tmpScene.shop;
 
+			if (pAdd != null)
+			{
+				pAdd(tmpScene);
+			}
 			tmpScene.root.SetActive(true);
 			return tmpScene;
 		}
