@@ -99,11 +99,6 @@ namespace SolvoTix
 			return true;
 		}
 
-		public static Vector3 GetVector3(string pKey)
-		{
-			return GetVector3(pKey, Vector3.zero);
-		}
-
 		public static Vector3 GetVector3(string pKey, Vector3 pDefaultValue)
 		{
 			if (!PlayerPrefs.HasKey(pKey))

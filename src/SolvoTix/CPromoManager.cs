@@ -24,7 +24,6 @@ namespace SolvoTix
 			public string Name;
 			public string BundleId;
 			public string Url;
-			public string UrlMoreGames;
 			/// <summary>Downloaded promo image; null when it could not be loaded.</summary>
 			public Texture2D Image;
 		}
@@ -234,8 +233,7 @@ namespace SolvoTix
 				{
 					Name = tmpChosen.name,
 					BundleId = tmpChosen.bundleId,
-					Url = tmpChosen.url,
-					UrlMoreGames = tmpChosen.urlMoreGames
+					Url = tmpChosen.url
 				};
 				this.moreGamesAppInfo = !string.IsNullOrEmpty(tmpChosen.urlMoreGames) ? tmpChosen.urlMoreGames : tmpChosen.url;
 			}

@@ -8,7 +8,6 @@
  */
 using System;
 using System.Collections.Generic;
-using System.Globalization;
 using Newtonsoft.Json.Linq;
 using UnityEngine;
 
@@ -237,21 +236,6 @@ namespace SolvoTix
 					return "en";
 				case SystemLanguage.Czech:
 					return "cs";
-			}
-
-			string tmpName = pLanguage.ToString();
-			try
-			{
-				foreach (CultureInfo tmpCulture in CultureInfo.GetCultures(CultureTypes.NeutralCultures))
-				{
-					if (tmpCulture.EnglishName == tmpName)
-					{
-						return tmpCulture.TwoLetterISOLanguageName;
-					}
-				}
-			}
-			catch (Exception)
-			{
 			}
 			return null;
 		}

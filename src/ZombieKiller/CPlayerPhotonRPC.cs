@@ -4,27 +4,11 @@ using UnityEngine;
 namespace ZombieKiller
 {
 	/// <summary>
-	/// The RPCs that the local player's PhotonView sends to the other players (callers name them with nameof).
-	/// It sits beside the player's PhotonView; on a receiving client the same view id belongs to the ghost of the
-	/// sending player, so each call is carried out by the CGhost with that view id.
+	/// The RPC that a caller names (with nameof) on the local player's PhotonView. On a receiving client the same
+	/// view id belongs to the ghost of the sending player, so the call is carried out by that CGhost.
 	/// </summary>
 	public class CPlayerPhotonRPC : MonoBehaviour
 	{
-		#region Private members
-
-		private PhotonView playerPhotonView;
-
-		#endregion
-
-		#region MonoBehaviour
-
-		private void Awake()
-		{
-			this.playerPhotonView = this.GetComponent<PhotonView>();
-		}
-
-		#endregion
-
 		#region RPC
 
 		/// <summary>
@@ -37,35 +21,6 @@ namespace ZombieKiller
 			{
 				CSingleton<CGameController>.Instance.enemyManager.MultiplayerDamageEnemy(pEnemyViewId, pDamage, pPlayerName);
 			}
-		}
-
-		/// <summary>
-		/// The sender switched to another weapon or item: the ghost that stands for it does the same.
-		/// </summary>
-		[PunRPC]
-		public void GhostSwitchToItemWithID(EWeaponId pWeaponID)
-		{
-			CGhost tmpGhost = this.GetSenderGhost();
-			if (tmpGhost != null)
-			{
-				tmpGhost.GhostSwitchToItemWithID(pWeaponID);
-			}
-		}
-
-		#endregion
-
-		#region Private methods
-
-		/// <summary>
-		/// The ghost of this view id on this client; null in single player or when no ghost has this id.
-		/// </summary>
-		private CGhost GetSenderGhost()
-		{
-			if (this.playerPhotonView == null || CSingleton<CGameController>.IsNull || CSingleton<CGameController>.Instance.ghostController == null)
-			{
-				return null;
-			}
-			return CSingleton<CGameController>.Instance.ghostController.GetGhostWithViewId(this.playerPhotonView.viewID);
 		}
 
 		#endregion

@@ -1,8 +1,7 @@
 /*
- * One place to read buttons and axes on every platform. Code registers virtual axes and buttons
- * (on-screen joysticks, touch buttons) by name; on a standalone platform the engine's Input axes
- * and buttons of the same name also count, while on mobile (SetPlatform(true)) only the virtual
- * ones do.
+ * One place to read buttons and axes on every platform. Code registers virtual axes (on-screen
+ * joysticks) by name; on a standalone platform the engine's Input axes of the same name also count
+ * and its buttons are read, while on mobile (SetPlatform(true)) only the virtual axes are.
  */
 using System.Collections.Generic;
 using UnityEngine;
@@ -47,67 +46,16 @@ namespace SolvoTix.Mobile
 				UnRegisterVirtualAxis(this.name);
 			}
 		}
-
-		/// <summary>
-		/// A button that code presses and releases, e.g. an on-screen button. A press counts as
-		/// "down" during the frame after the one it happened in, so every reader sees it once.
-		/// </summary>
-		public class VirtualButton
-		{
-			private bool pressed;
-			private int lastPressedFrame = -5;
-
-			public VirtualButton(string pName)
-			{
-				this.name = pName;
-			}
-
-			public string name { get; private set; }
-
-			public bool GetButton
-			{
-				get { return this.pressed; }
-			}
-
-			public bool GetButtonDown
-			{
-				get { return this.lastPressedFrame - Time.frameCount == -1; }
-			}
-
-			public void Pressed()
-			{
-				if (this.pressed)
-				{
-					return;
-				}
-				this.pressed = true;
-				this.lastPressedFrame = Time.frameCount;
-			}
-
-			public void Released()
-			{
-				this.pressed = false;
-			}
-
-			/// <summary>
-			/// Unregisters the button.
-			/// </summary>
-			public void Remove()
-			{
-				UnRegisterVirtualButton(this.name);
-			}
-		}
 		#endregion
 
 		#region Fields
 		private static readonly Dictionary<string, VirtualAxis> virtualAxes = new Dictionary<string, VirtualAxis>();
-		private static readonly Dictionary<string, VirtualButton> virtualButtons = new Dictionary<string, VirtualButton>();
 		private static bool mobile;
 		#endregion
 
 		#region Public Methods
 		/// <summary>
-		/// pMobile true reads only the virtual axes and buttons; false also reads the engine's Input.
+		/// pMobile true reads only the virtual axes; false also reads the engine's Input.
 		/// </summary>
 		public static void SetPlatform(bool pMobile)
 		{
@@ -124,24 +72,9 @@ namespace SolvoTix.Mobile
 			virtualAxes.Add(pAxis.name, pAxis);
 		}
 
-		public static void RegisterVirtualButton(VirtualButton pButton)
-		{
-			if (virtualButtons.ContainsKey(pButton.name))
-			{
-				Debug.LogError("There is already a virtual button named " + pButton.name + " registered.");
-				return;
-			}
-			virtualButtons.Add(pButton.name, pButton);
-		}
-
 		public static void UnRegisterVirtualAxis(string pName)
 		{
 			virtualAxes.Remove(pName);
-		}
-
-		public static void UnRegisterVirtualButton(string pName)
-		{
-			virtualButtons.Remove(pName);
 		}
 
 		/// <summary>
@@ -170,21 +103,11 @@ namespace SolvoTix.Mobile
 
 		public static bool GetButton(string pName)
 		{
-			VirtualButton tmpButton;
-			if (virtualButtons.TryGetValue(pName, out tmpButton) && tmpButton.GetButton)
-			{
-				return true;
-			}
 			return !mobile && Input.GetButton(pName);
 		}
 
 		public static bool GetButtonDown(string pName)
 		{
-			VirtualButton tmpButton;
-			if (virtualButtons.TryGetValue(pName, out tmpButton) && tmpButton.GetButtonDown)
-			{
-				return true;
-			}
 			return !mobile && Input.GetButtonDown(pName);
 		}
 		#endregion
