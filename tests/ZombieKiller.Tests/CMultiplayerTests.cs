@@ -1,3 +1,4 @@
+using System.Linq;
 using ExitGames.Client.Photon;
 using SolvoTix;
 using UnityEngine;
@@ -348,6 +349,26 @@ namespace ZombieKiller.Tests
 			WaitInTenths(CPhotonController.disconnectionDelay);
 			Assert.False(PhotonNetwork.connected);
 			this.AssertNoExceptionButPromoTimers();
+		}
+
+		[Fact]
+		public void ALostConnectionWhileWaitingForAMatchIsLoggedAsAFailedMatchmakingInItsRegion()
+		{
+			this.Boot();
+			CMenuScene tmpScene = OpenMenu();
+			tmpScene.view.button_Play();
+			EngineHost.Run(5);
+			GoogleAnalyticsV4 tmpTracker = CSingleton<CGoogleAnalyticsZK>.Instance.GetComponent<GoogleAnalyticsV4>();
+			int tmpHits = tmpTracker.Hits.Count;
+
+			PhotonLocalServer.DropConnection(DisconnectCause.DisconnectByServerTimeout);
+			EngineHost.Step();
+
+			Assert.False(PhotonNetwork.connected);
+			EventHitBuilder tmpFailure = Assert.Single(tmpTracker.Hits.Skip(tmpHits).OfType<EventHitBuilder>(), e => e.GetEventCategory() == "MultiplayerMatchmaking");
+			Assert.Equal("eu - Failed", tmpFailure.GetEventAction());
+			Assert.Equal("ArenaChurch Disconnect", tmpFailure.GetEventLabel());
+			this.AssertNoException();
 		}
 
 		[Fact]
