@@ -52,8 +52,8 @@ namespace SolvoTix
         protected Action onOk;
 
         /// <summary>
-        /// Null unless a button was clicked, so closing by escape or through the manager falls back
-        /// to onClose.
+        /// Null unless a button of this use was clicked (Close clears it), so closing by escape or
+        /// through the manager falls back to onClose.
         /// </summary>
         protected Action selectedAction;
         private   bool   canBeClosed = true;
@@ -136,7 +136,7 @@ namespace SolvoTix
             {
                 selectedAction();
             }
-
+            selectedAction = null;
 
             return base.Close(pCloseInterupted, pPlayAnim, pExecuteImmediately);
         }

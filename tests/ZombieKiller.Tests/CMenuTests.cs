@@ -249,6 +249,29 @@ namespace ZombieKiller.Tests
 			Assert.False(tmpDialog.IsActive);
 			Assert.Same(tmpScene.gunSelect, tmpScene.manager.GetActualMenu());
 		}
+
+		[Fact]
+		public void EachUseOfTheDialogRunsItsOwnHandler()
+		{
+			this.Boot();
+			CMenuScene tmpScene = this.BuildMainMenu();
+			List<string> tmpCalls = new List<string>();
+			CMenuConfirmDialogZK tmpDialog = (CMenuConfirmDialogZK)tmpScene.manager.OpenMenu((int)EGameMenuId.StandardPopup, false);
+			tmpDialog.InitAsYesOrNo();
+			tmpDialog.InitAsConfirm("Reset?", () => tmpCalls.Add("reset"), () => tmpCalls.Add("keep"));
+			EngineHost.Run(3);
+			tmpScene.okButton.onClick.Invoke();
+			EngineHost.Run(3);
+
+			tmpDialog = (CMenuConfirmDialogZK)tmpScene.manager.OpenMenu((int)EGameMenuId.StandardPopup, false);
+			tmpDialog.InitAsInfo();
+			tmpDialog.InitAsInfo("Done", () => tmpCalls.Add("info closed"));
+			EngineHost.Run(3);
+			Escape();
+
+			Assert.Equal(new[] { "reset", "info closed" }, tmpCalls);
+			Assert.False(tmpDialog.IsActive);
+		}
 		#endregion
 	}
 }
