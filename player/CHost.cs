@@ -58,6 +58,13 @@ namespace ZombieKiller.Player
 			SetField(tmpGame, "configCutScenes", Resources.LoadAll<CConfigCutScene>("Configs/CutScenes"));
 			SetField(tmpGame, "configDayRewards", Resources.Load<CDayRewards>(CDayRewards.AssetPath));
 			tmpGame.poolManager = Child(tmpObject, "Pools").gameObject.AddComponent<CPoolManager>();
+			foreach (FieldInfo tmpPool in typeof(CPoolManager).GetFields(BindingFlags.Instance | BindingFlags.NonPublic))
+			{
+				if (tmpPool.GetValue(tmpGame.poolManager) is CPoolControllerBase tmpController)
+				{
+					SetField(tmpController, "poolHolder", Child(tmpGame.poolManager.gameObject, tmpPool.Name));
+				}
+			}
 			tmpGame.enemyBodyPartsHolder = Child(tmpObject, "EnemyBodyParts");
 			return tmpObject;
 		}

@@ -83,13 +83,8 @@ namespace ZombieKiller.Tests
 		private static CPoolManager PreparePools(CZombieKiller pGame)
 		{
 			CPoolManager tmpPools = pGame.poolManager;
-			Transform tmpHolder = tmpPools.transform;
 			CHost.SetField(tmpPools.Blood, "prefabs", new CPoolIdBase[] { PoolPrefab<CBloodPoolId>("Test/BloodBody", EBlood.Body, 2), PoolPrefab<CBloodPoolId>("Test/BloodSwipe", EBlood.Swipe, 2) });
 			CHost.SetField(tmpPools.ExtraMapObjects, "prefabs", new CPoolIdBase[] { PoolPrefab<CExtraMapObjectId>("Test/DigoutDirt", EExtraMapObjectId.DigoutDirt, 1) });
-			foreach (CPoolControllerBase tmpPool in new CPoolControllerBase[] { tmpPools.Blood, tmpPools.Enemies, tmpPools.ExtraMapObjects })
-			{
-				CHost.SetField(tmpPool, "poolHolder", tmpHolder);
-			}
 			foreach (CConfigEnemy tmpConfig in Resources.LoadAll<CConfigEnemy>("Configs/Enemies"))
 			{
 				PoolPrefab<CEnemiesPoolId>(tmpConfig.prefabPath, tmpConfig.enemyType, 1);

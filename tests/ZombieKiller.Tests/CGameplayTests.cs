@@ -142,7 +142,6 @@ namespace ZombieKiller.Tests
 			CHost.SetField(tmpId, "poolSize", pPoolSize);
 			tmpPrefab.AddComponent<CReturnToPoolOnDisable>();
 			CHost.SetField(pGame.poolManager.Projectile, "prefabs", new CPoolIdBase[] { tmpId });
-			CHost.SetField(pGame.poolManager.Projectile, "poolHolder", Child<Transform>(pGame.poolManager.gameObject, "Projectiles"));
 			pGame.poolManager.Init();
 			return tmpId;
 		}
