@@ -30,7 +30,7 @@ namespace ZombieKiller.Tests
 		private static CGameController EnterLevel(CZombieKiller pGame, int pLevel)
 		{
 			EngineHost.RegisterScene(CConfigGame.Instance.mainMenuSceneName, () => BuildMainMenu());
-			CGameController tmpController = CTestScenes.EnterLevel(pGame, pLevel);
+			CGameController tmpController = CTestScenes.EnterLevelDirect(pGame, pLevel);
 			StartLevel(tmpController);
 			return tmpController;
 		}

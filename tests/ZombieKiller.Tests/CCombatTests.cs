@@ -14,142 +14,11 @@ namespace ZombieKiller.Tests
 	public class CCombatTests : CSceneTestBase
 	{
 		#region Scene
-		private static AnimationClip Clip(float pLength)
-		{
-			return new AnimationClip { length = pLength };
-		}
-
-		/// <summary>A weapon prefab as the weapon's config names it: the weapon component on an object with its animator, the clips and parts its path uses.</summary>
-		private static GameObject WeaponPrefab<T>(EWeaponId pId) where T : CFPSWeaponBase
-		{
-			GameObject tmpPrefab = new GameObject(pId.ToString());
-			tmpPrefab.SetActive(false);
-			tmpPrefab.AddComponent<Animator>();
-			T tmpWeapon = tmpPrefab.AddComponent<T>();
-			if (tmpWeapon is CFPSWeaponShooter)
-			{
-				CHost.SetField(tmpWeapon, "bulletSpawnpoint", Child<Transform>(tmpPrefab, "BulletSpawnpoint"));
-				CHost.SetField(tmpWeapon, "weaponMeshRenderer", Child<SkinnedMeshRenderer>(tmpPrefab, "Mesh"));
-				CHost.SetField(tmpWeapon, "reloadAnimationClip", Clip(1f));
-				CHost.SetField(tmpWeapon, "fireAnimationClip", Clip(0.3f));
-				CHost.SetField(tmpWeapon, "aimFireAnimationClip", Clip(0.3f));
-			}
-			else if (tmpWeapon is CFPSWeaponMelee || tmpWeapon is CFPSWeaponTools)
-			{
-				CHost.SetField(tmpWeapon, "attackAnimationClip1", Clip(0.5f));
-				CHost.SetField(tmpWeapon, "attackAnimationClip2", Clip(0.5f));
-				CHost.SetField(tmpWeapon, "attackAnimationClip3", Clip(0.5f));
-			}
-			else if (tmpWeapon is CFPSWeaponThrowable)
-			{
-				CHost.SetField(tmpWeapon, "thrownSpawnpoint", Child<Transform>(tmpPrefab, "ThrownSpawnpoint"));
-				CHost.SetField(tmpWeapon, "meshRendererHands", Child<SkinnedMeshRenderer>(tmpPrefab, "Hands"));
-				CHost.SetField(tmpWeapon, "meshRendererWeapon", Child<SkinnedMeshRenderer>(tmpPrefab, "Grenade"));
-				CHost.SetField(tmpWeapon, "holdAnimationClip", Clip(0.3f));
-				CHost.SetField(tmpWeapon, "throwAnimationClip", Clip(0.3f));
-				CHost.SetField(tmpWeapon, "reloadAnimationClip", Clip(0.3f));
-			}
-			else if (tmpWeapon is CFPSWeaponUsable)
-			{
-				CHost.SetField(tmpWeapon, "meshRendererHands", Child<SkinnedMeshRenderer>(tmpPrefab, "Hands"));
-				CHost.SetField(tmpWeapon, "usableWeaponReference", Child<Transform>(tmpPrefab, "Kit").gameObject);
-				CHost.SetField(tmpWeapon, "useAnimationClip", Clip(0.5f));
-				CHost.SetField(tmpWeapon, "drawAnimationClip", Clip(0.5f));
-			}
-			return tmpPrefab;
-		}
-
-		/// <summary>Sets the weapon prefabs on the loaded configs: the chosen gun and the four shop-item weapons the controller always makes.</summary>
-		private static void SetWeaponPrefabs(CZombieKiller pGame, EWeaponId pGun)
-		{
-			Dictionary<EWeaponId, CConfigPlayerWeaponBase> tmpConfigs = pGame.weaponDataManager.configPlayerWeaponDic;
-			if (tmpConfigs[pGun] is CConfigPlayerWeaponTools)
-			{
-				tmpConfigs[pGun].prefabToWeapon = WeaponPrefab<CFPSWeaponTools>(pGun);
-			}
-			else
-			{
-				tmpConfigs[pGun].prefabToWeapon = tmpConfigs[pGun] is CConfigPlayerWeaponMelee ? WeaponPrefab<CFPSWeaponMelee>(pGun) : WeaponPrefab<CFPSWeaponShooter>(pGun);
-			}
-			tmpConfigs[EWeaponId.FirstAidKit].prefabToWeapon = WeaponPrefab<CFPSWeaponUsable>(EWeaponId.FirstAidKit);
-			tmpConfigs[EWeaponId.Grenade].prefabToWeapon = WeaponPrefab<CFPSWeaponThrowable>(EWeaponId.Grenade);
-			((CConfigPlayerWeaponThrowable)tmpConfigs[EWeaponId.Grenade]).throwableItemRigidbody = new GameObject("GrenadeBody").AddComponent<Rigidbody>();
-			tmpConfigs[EWeaponId.SniperSwissZFKar].prefabToWeapon = WeaponPrefab<CFPSWeaponShooter>(EWeaponId.SniperSwissZFKar);
-			tmpConfigs[EWeaponId.Knife].prefabToWeapon = WeaponPrefab<CFPSWeaponMelee>(EWeaponId.Knife);
-		}
-
-		private static T PoolPrefab<T>(string pName, System.Enum pId) where T : CPoolIdBase
-		{
-			GameObject tmpPrefab = new GameObject(pName);
-			tmpPrefab.SetActive(false);
-			T tmpId = tmpPrefab.AddComponent<T>();
-			CHost.SetField(tmpId, "poolId", pId);
-			CHost.SetField(tmpId, "poolSize", 1);
-			return tmpId;
-		}
-
-		/// <summary>The pools' prefabs as the game singleton holds them: the enemies from their configs' paths, the tracer, the blood effects.</summary>
-		private static void SetPoolPrefabs(CZombieKiller pGame)
-		{
-			foreach (CConfigEnemy tmpConfig in Field<CConfigEnemy[]>(pGame, "configEnemies"))
-			{
-				EEnemyType tmpType = tmpConfig.enemyType;
-				EngineHost.RegisterPrefab(tmpConfig.prefabPath, () => EnemyPrefab(tmpType));
-			}
-			CProjectilePoolId tmpTracer = PoolPrefab<CProjectilePoolId>("Tracer", EProjectile.Base);
-			tmpTracer.gameObject.AddComponent<TrailRenderer>();
-			tmpTracer.gameObject.AddComponent<Rigidbody>();
-			tmpTracer.gameObject.AddComponent<CReturnToPoolOnDisable>();
-			CHost.SetField(pGame.poolManager.Projectile, "prefabs", new CPoolIdBase[] { tmpTracer });
-			List<CPoolIdBase> tmpBlood = new List<CPoolIdBase>();
-			foreach (EBlood tmpType in new[] { EBlood.Body, EBlood.Headshot, EBlood.BodyBoss, EBlood.HeadshotBoss, EBlood.BodyPlayer, EBlood.HeadshotPlayer })
-			{
-				CBloodPoolId tmpId = PoolPrefab<CBloodPoolId>(tmpType.ToString(), tmpType);
-				tmpId.gameObject.AddComponent<ParticleSystem>();
-				tmpBlood.Add(tmpId);
-			}
-			CHost.SetField(pGame.poolManager.Blood, "prefabs", tmpBlood.ToArray());
-			CThrowablePoolId tmpGrenade = PoolPrefab<CThrowablePoolId>("Grenade", EThrowable.Grenade);
-			GameObject tmpGrenadeObject = tmpGrenade.gameObject;
-			tmpGrenadeObject.AddComponent<MeshRenderer>();
-			tmpGrenadeObject.AddComponent<MeshCollider>();
-			tmpGrenadeObject.AddComponent<Rigidbody>();
-			CGrenade tmpGrenadeScript = tmpGrenadeObject.AddComponent<CGrenade>();
-			CHost.SetField(tmpGrenadeScript, "lightFlash", Child<Light>(tmpGrenadeObject, "Light"));
-			foreach (string tmpName in new[] { "explosionSmokeParticles", "explosionSparksParticles", "explosionParticles", "explosionShockwaveParticles" })
-			{
-				CHost.SetField(tmpGrenadeScript, tmpName, Child<ParticleSystem>(tmpGrenadeObject, tmpName));
-			}
-			CHost.SetField(pGame.poolManager.Throwables, "prefabs", new CPoolIdBase[] { tmpGrenade });
-		}
-
-		/// <summary>The map is loaded and one enemy of the level's first wave comes, as the map loader and the wave's timer do.</summary>
-		private static CEnemyBase SpawnEnemy(CGameController pController)
-		{
-			if (pController.mapController == null)
-			{
-				pController.SetMapController(BuildMap());
-				pController.enemyManager.Init();
-				pController.enemyWaveController.Init();
-			}
-			EEnemyType tmpType = pController.enemyWaveController.waves[0].units[0].enemyType;
-			pController.enemyManager.SpawnEnemy(tmpType, 0);
-			return pController.enemyManager.enemies[pController.enemyManager.enemies.Count - 1];
-		}
-
-		/// <summary>The player takes pGun into map level 0: the game scene loads and the game starts as the map loader's start does.</summary>
+		/// <summary>The player takes pGun into map level 0 from the level-select map.</summary>
 		private static CGameController EnterGame(CZombieKiller pGame, EWeaponId pGun)
 		{
 			pGame.selectedWeaponsForGame = new[] { pGun };
-			EngineHost.RegisterScene(CConfigGame.Instance.mainGameSceneName, BuildGameScene);
-			SceneManager.LoadScene(CConfigGame.Instance.mainGameSceneName);
-			EngineHost.Step();
-			SetWeaponPrefabs(pGame, pGun);
-			SetPoolPrefabs(pGame);
-			CGameController tmpController = CSingleton<CGameController>.Instance;
-			tmpController.InitGame();
-			EngineHost.Step();
-			return tmpController;
+			return EnterLevel(pGame, 0);
 		}
 		#endregion
 
@@ -188,21 +57,6 @@ namespace ZombieKiller.Tests
 		private static int Damage(CZombieKiller pGame, EWeaponId pGun)
 		{
 			return (int)pGame.weaponDataManager.GetWeaponDamageForActualLevel(pGun);
-		}
-
-		/// <summary>A bullet of pGun hits pPart, as the shooter does with what its raycast hit.</summary>
-		private static void Hit(CZombieKiller pGame, CPartialDamageHandler pPart, EWeaponId pGun)
-		{
-			pPart.HitPosition(pPart.transform.position);
-			pPart.RecievePartialDamage(Damage(pGame, pGun), Vector3.back, pGame.weaponDataManager.configPlayerWeaponDic[pGun].hitForce, true, true);
-		}
-
-		private static void Kill(CZombieKiller pGame, CEnemyBase pEnemy)
-		{
-			while (pEnemy.isAlive)
-			{
-				Hit(pGame, pEnemy.damageHandler.pdh_Body, EWeaponId.Revolver);
-			}
 		}
 		#endregion
 
@@ -442,7 +296,7 @@ namespace ZombieKiller.Tests
 		{
 			CZombieKiller tmpGame = this.Boot();
 			CGameController tmpController = EnterGame(tmpGame, EWeaponId.Revolver);
-			CEnemyBase tmpEnemy = SpawnEnemy(tmpController);
+			CEnemyBase tmpEnemy = Enemies(tmpController, 1)[0];
 			int tmpHealth = tmpEnemy.damageHandler.CurrentHealth();
 
 			Hit(tmpGame, tmpEnemy.damageHandler.pdh_Body, EWeaponId.Revolver);
@@ -460,7 +314,7 @@ namespace ZombieKiller.Tests
 		{
 			CZombieKiller tmpGame = this.Boot();
 			CGameController tmpController = EnterGame(tmpGame, EWeaponId.Revolver);
-			CEnemyBase tmpEnemy = SpawnEnemy(tmpController);
+			CEnemyBase tmpEnemy = Enemies(tmpController, 1)[0];
 			int tmpHealth = tmpEnemy.damageHandler.CurrentHealth();
 
 			Hit(tmpGame, tmpEnemy.damageHandler.pdh_Head, EWeaponId.Revolver);
@@ -475,7 +329,7 @@ namespace ZombieKiller.Tests
 		{
 			CZombieKiller tmpGame = this.Boot();
 			CGameController tmpController = EnterGame(tmpGame, EWeaponId.Revolver);
-			CEnemyBase tmpEnemy = SpawnEnemy(tmpController);
+			CEnemyBase tmpEnemy = Enemies(tmpController, 1)[0];
 
 			Kill(tmpGame, tmpEnemy);
 			EngineHost.Step();
@@ -493,7 +347,7 @@ namespace ZombieKiller.Tests
 			CZombieKiller tmpGame = this.Boot();
 			CGameController tmpController = EnterGame(tmpGame, EWeaponId.Revolver);
 			Image tmpTriple = Field<Image>(tmpController.gameAnnouncer, "tripleKillImage");
-			List<CEnemyBase> tmpEnemies = new List<CEnemyBase> { SpawnEnemy(tmpController), SpawnEnemy(tmpController), SpawnEnemy(tmpController) };
+			List<CEnemyBase> tmpEnemies = Enemies(tmpController, 3);
 
 			foreach (CEnemyBase tmpEnemy in tmpEnemies)
 			{
@@ -512,7 +366,7 @@ namespace ZombieKiller.Tests
 			CZombieKiller tmpGame = this.Boot();
 			CGameController tmpController = EnterGame(tmpGame, EWeaponId.Revolver);
 			Image tmpTriple = Field<Image>(tmpController.gameAnnouncer, "tripleKillImage");
-			List<CEnemyBase> tmpEnemies = new List<CEnemyBase> { SpawnEnemy(tmpController), SpawnEnemy(tmpController), SpawnEnemy(tmpController) };
+			List<CEnemyBase> tmpEnemies = Enemies(tmpController, 3);
 
 			foreach (CEnemyBase tmpEnemy in tmpEnemies)
 			{
@@ -530,7 +384,7 @@ namespace ZombieKiller.Tests
 		{
 			CZombieKiller tmpGame = this.Boot();
 			CGameController tmpController = EnterGame(tmpGame, EWeaponId.Revolver);
-			CEnemyBase tmpEnemy = SpawnEnemy(tmpController);
+			CEnemyBase tmpEnemy = Enemies(tmpController, 1)[0];
 			EngineHost.Run(60);
 
 			tmpEnemy.HitAttackTarget(false);
@@ -545,7 +399,7 @@ namespace ZombieKiller.Tests
 		{
 			CZombieKiller tmpGame = this.Boot();
 			CGameController tmpController = EnterGame(tmpGame, EWeaponId.Revolver);
-			CEnemyBase tmpEnemy = SpawnEnemy(tmpController);
+			CEnemyBase tmpEnemy = Enemies(tmpController, 1)[0];
 
 			while (tmpController.playerController.healthController.IsAlive())
 			{

@@ -52,10 +52,11 @@ namespace ZombieKiller.Tests
 		{
 		}
 
-		/// <summary>Keeps the exceptions; a test class overrides it to drop the ones its partial scene throws, or to keep other logs.</summary>
+		/// <summary>Keeps the exceptions, but not those of the main-menu controller's start-up: the tests build the main menu only as
+		/// far as their job uses it. A test class overrides it to drop the ones its partial scene throws, or to keep other logs.</summary>
 		protected virtual void OnLog(string pCondition, string pStackTrace, LogType pType)
 		{
-			if (pType == LogType.Exception)
+			if (pType == LogType.Exception && !pStackTrace.Contains("CMainMenuController.Init()") && !pStackTrace.Contains("CMainMenuController.Start()"))
 			{
 				this.exceptions.Add(pCondition + "\n" + pStackTrace);
 			}

@@ -22,28 +22,14 @@ namespace ZombieKiller.Tests
 			{
 				this.unitsAsked.Add(Time.time);
 			}
-			else if (pType == LogType.Exception)
+			else if (pCondition.StartsWith("V poolu je null"))
 			{
-				this.exceptions.Add(pCondition + "\n" + pStackTrace);
+				this.exceptions.Add(pCondition);
 			}
-		}
-
-		/// <summary>The main menu as far as the level-select map's play button uses it; its other panels are not built, so what their start-up throws is dropped.</summary>
-		private CUILevelSelectMapMenu BuildMainMenu()
-		{
-			GameObject tmpRoot = new GameObject("MainMenuController");
-			tmpRoot.SetActive(false);
-			CMainMenuController tmpMenu = tmpRoot.AddComponent<CMainMenuController>();
-			tmpRoot.AddComponent<CLevelSelectMapConfig>();
-			GameObject tmpGunSelect = new GameObject("GunSelect");
-			tmpGunSelect.SetActive(false);
-			tmpGunSelect.transform.SetParent(tmpRoot.transform, false);
-			tmpMenu.gunSelectController = tmpGunSelect.AddComponent<CGunSelectController>();
-			CUILevelSelectMapMenu tmpLevelSelect = Child<CUILevelSelectMapMenu>(tmpRoot, "LevelSelectMapMenu");
-			tmpRoot.SetActive(true);
-			EngineHost.Step();
-			this.exceptions.Clear();
-			return tmpLevelSelect;
+			else
+			{
+				base.OnLog(pCondition, pStackTrace, pType);
+			}
 		}
 
 		#region Choosing a level
@@ -52,7 +38,7 @@ namespace ZombieKiller.Tests
 		{
 			CZombieKiller tmpGame = this.Boot();
 			tmpGame.GetPlayerData().level = 3;
-			CUILevelSelectMapMenu tmpMenu = this.BuildMainMenu();
+			CUILevelSelectMapMenu tmpMenu = BuildLevelSelect();
 
 			tmpGame.GetPlayerData().SetMapLevel(1);
 			tmpMenu.button_PlayGame();
@@ -70,7 +56,7 @@ namespace ZombieKiller.Tests
 		{
 			CZombieKiller tmpGame = this.Boot();
 			tmpGame.GetPlayerData().level = 3;
-			this.BuildMainMenu();
+			BuildLevelSelect();
 
 			Assert.True(new CLevel(3).IsUnlocked);
 			Assert.True(new CLevel(3).IsLastUnlocked);
@@ -85,8 +71,8 @@ namespace ZombieKiller.Tests
 		{
 			CZombieKiller tmpGame = this.Boot();
 			tmpGame.GetPlayerData().level = 10;
-			CUILevelSelectMapMenu tmpMenu = this.BuildMainMenu();
-			EngineHost.RegisterScene(CConfigGame.Instance.mainGameSceneName, BuildGameScene);
+			CUILevelSelectMapMenu tmpMenu = BuildLevelSelect();
+			EngineHost.RegisterScene(CConfigGame.Instance.mainGameSceneName, () => BuildGameRoot().SetActive(true));
 			tmpGame.GetPlayerData().SetMapLevel(10);
 
 			tmpMenu.button_PlayGame();
@@ -116,24 +102,41 @@ namespace ZombieKiller.Tests
 		#endregion
 
 		#region End and rewards
+		/// <summary>Frames until the day ends, each enemy killed through the damage path as the waves bring it; returns the kills.</summary>
+		private static int KillEveryEnemy(CZombieKiller pGame, CGameController pController)
+		{
+			int tmpKills = 0;
+			for (int i = 0; i < 60 * 60 && !pController.GameEnded; i++)
+			{
+				EngineHost.Step();
+				foreach (CEnemyBase tmpEnemy in pController.enemyManager.enemies.ToArray())
+				{
+					Kill(pGame, tmpEnemy);
+					tmpKills++;
+				}
+			}
+			return tmpKills;
+		}
+
 		[Fact]
-		public void WinPaysTheLevelRewardIntoTheBankAndMovesToTheNextLevel()
+		public void ADayWonPaysItsRewardAndADayLostInTheSameRunPaysOnlyTheKills()
 		{
 			CZombieKiller tmpGame = this.Boot();
+			EngineHost.RegisterScene(CConfigGame.Instance.mainMenuSceneName, () => BuildLevelSelect());
 			int tmpBank = Bank();
 			CGameController tmpController = EnterLevel(tmpGame, 0);
-			CConfigEnemyWave tmpConfig = StartLevel(tmpController);
+			CConfigEnemyWave tmpConfig = tmpController.enemyWaveController.GetEnemyConfigForActualLevel();
+			Assert.Same(tmpGame.levelController.GetLevelInfo(0).configLevel, tmpConfig);
 
-			tmpController.enemyManager.OnEnemyKilled(SpawnedEnemy(tmpController, 0));
-			EngineHost.Run(60 * 5);
+			Assert.Equal(tmpConfig.GetUnitsCount(), KillEveryEnemy(tmpGame, tmpController));
 			this.AssertNoException();
 
 			Assert.True(tmpGame.LastGameResult);
-			Assert.True(tmpController.GameEnded);
+			Assert.Equal(tmpConfig.GetUnitsCount(), tmpController.enemyManager.totalEnemyCount);
 			Assert.True(tmpController.menuManager.IsMenuActive((int)EMenuType.EvaluationWin));
 			int tmpDay = tmpGame.GetRewardForLevel(0) / 2;
 			int tmpHealth = (100 / 10) * (tmpDay / 10) / 2;
-			int tmpExpected = tmpConfig.GetEnemyWaves()[0].rewardOneZombie + tmpHealth + tmpDay;
+			int tmpExpected = tmpConfig.GetUnitsCount() * tmpConfig.GetEnemyWaves()[0].rewardOneZombie + tmpHealth + tmpDay;
 
 			tmpController.hud.evaluationController.GetComponent<CUIEvalution>().button_Continue();
 			EngineHost.Run(5);
@@ -142,21 +145,16 @@ namespace ZombieKiller.Tests
 			Assert.Equal(1, tmpGame.GetPlayerData().GetLevel());
 			Assert.Equal(1, tmpGame.GetPlayerData().GetMapLevel());
 			Assert.Equal(CConfigGame.Instance.mainMenuSceneName, SceneManager.GetActiveScene().name);
-			this.AssertNoException();
-		}
 
-		[Fact]
-		public void LossPaysOnlyTheKillsAndKeepsTheLevel()
-		{
-			CZombieKiller tmpGame = this.Boot();
-			int tmpBank = Bank();
-			CGameController tmpController = EnterLevel(tmpGame, 0);
-			CConfigEnemyWave tmpConfig = StartLevel(tmpController);
-			SpawnedEnemy(tmpController, 0);
-			tmpController.enemyManager.OnEnemyKilled(SpawnedEnemy(tmpController, 0));
-
-			tmpController.playerController.healthController.health = 0;
-			tmpController.EndGame(false, 2f, false);
+			tmpBank = Bank();
+			tmpController = EnterLevel(tmpGame, 1);
+			tmpConfig = tmpController.enemyWaveController.GetEnemyConfigForActualLevel();
+			List<CEnemyBase> tmpEnemies = Enemies(tmpController, 2);
+			Kill(tmpGame, tmpEnemies[0]);
+			while (tmpController.playerController.healthController.IsAlive())
+			{
+				tmpEnemies[1].HitAttackTarget(true);
+			}
 			EngineHost.Run(60 * 3);
 
 			Assert.False(tmpGame.LastGameResult);
@@ -165,8 +163,8 @@ namespace ZombieKiller.Tests
 			EngineHost.Run(5);
 
 			Assert.Equal(tmpConfig.GetEnemyWaves()[0].rewardOneZombie, Bank() - tmpBank);
-			Assert.Equal(0, tmpGame.GetPlayerData().GetLevel());
-			Assert.Equal(0, tmpGame.GetPlayerData().GetMapLevel());
+			Assert.Equal(1, tmpGame.GetPlayerData().GetLevel());
+			Assert.Equal(1, tmpGame.GetPlayerData().GetMapLevel());
 			this.AssertNoException();
 		}
 
@@ -176,7 +174,7 @@ namespace ZombieKiller.Tests
 			CZombieKiller tmpGame = this.Boot();
 			tmpGame.GetPlayerData().level = 3;
 			int tmpBank = Bank();
-			CGameController tmpController = EnterLevel(tmpGame, 1);
+			CGameController tmpController = EnterLevelDirect(tmpGame, 1);
 			CConfigEnemyWave tmpConfig = StartLevel(tmpController);
 
 			tmpController.enemyManager.OnEnemyKilled(SpawnedEnemy(tmpController, 0));
@@ -199,7 +197,7 @@ namespace ZombieKiller.Tests
 			CZombieKiller tmpGame = this.Boot();
 			tmpGame.GetPlayerData().level = 10;
 			int tmpBank = Bank();
-			CGameController tmpController = EnterLevel(tmpGame, 10);
+			CGameController tmpController = EnterLevelDirect(tmpGame, 10);
 			StartLevel(tmpController);
 			CEnemyBase tmpFirst = SpawnedEnemy(tmpController, 0);
 			CEnemyBase tmpSecond = SpawnedEnemy(tmpController, 1);
@@ -224,7 +222,7 @@ namespace ZombieKiller.Tests
 		{
 			CZombieKiller tmpGame = this.Boot();
 			tmpGame.gameModeType = EGameModeType.TutorialGameMode;
-			CGameController tmpController = EnterLevel(tmpGame, 0);
+			CGameController tmpController = EnterLevelDirect(tmpGame, 0);
 			StartLevel(tmpController);
 
 			tmpController.enemyManager.OnEnemyKilled(SpawnedEnemy(tmpController, 0));
@@ -241,7 +239,7 @@ namespace ZombieKiller.Tests
 		{
 			CZombieKiller tmpGame = this.Boot();
 			tmpGame.GetPlayerData().level = 10;
-			CGameController tmpController = EnterLevel(tmpGame, 10);
+			CGameController tmpController = EnterLevelDirect(tmpGame, 10);
 			StartLevel(tmpController);
 
 			tmpController.EndGame(false, 2f, false);
@@ -298,7 +296,7 @@ namespace ZombieKiller.Tests
 		public void NormalLevelAsksForEachUnitOfItsWavesAtItsTime()
 		{
 			CZombieKiller tmpGame = this.Boot();
-			CGameController tmpController = EnterLevel(tmpGame, 3);
+			CGameController tmpController = EnterLevelDirect(tmpGame, 3);
 			CEnemyWaveController tmpWaves = tmpController.enemyWaveController;
 			tmpWaves.Init();
 			CConfigEnemyWave tmpConfig = tmpGame.levelController.GetLevelInfo(3).configLevel;
@@ -320,7 +318,7 @@ namespace ZombieKiller.Tests
 		{
 			CZombieKiller tmpGame = this.Boot();
 			tmpGame.GetPlayerData().level = 10;
-			CGameController tmpController = EnterLevel(tmpGame, 10);
+			CGameController tmpController = EnterLevelDirect(tmpGame, 10);
 			CEnemyWaveController tmpWaves = tmpController.enemyWaveController;
 			tmpWaves.Init();
 			CConfigEnemyWave tmpConfig = tmpWaves.GetEnemyConfigForActualLevel();

@@ -82,7 +82,6 @@ namespace ZombieKiller.Tests
 			CHost.SetField(tmpScene.manager, "popups", new CMenuPopup[] { tmpScene.rateUs, tmpScene.topDeal });
 			tmpRoot.SetActive(true);
 			EngineHost.Step();
-			this.exceptions.RemoveAll(e => e.Contains("CMainMenuController.Init()") || e.Contains("CMainMenuController.Start()"));
 			return tmpScene;
 		}
 

@@ -19,8 +19,8 @@ namespace ZombieKiller.Tests
 
 		#region Game scene
 		/// <summary>The shared game scene with what a match uses besides: the enemy manager's client part, the ghosts'
-		/// prefab, the player's gameplay analytics, the health bar's multiplayer icons, the HUD's welcome and the
-		/// multiplayer evaluation among the in-game menus.</summary>
+		/// prefab, the player's gameplay analytics, the health bar's multiplayer icons and the multiplayer evaluation
+		/// among the in-game menus.</summary>
 		private static void BuildGameScene()
 		{
 			GameObject tmpRoot = BuildGameRoot();
@@ -34,16 +34,6 @@ namespace ZombieKiller.Tests
 			CHost.SetField(tmpHealthBar, "multiplayerStandardPosition", Child<RectTransform>(tmpHealthBar.gameObject, "MultiplayerStandardPosition"));
 			CHost.SetField(tmpHealthBar, "multiplayerHeartIcon", Sprite.Create(new Texture2D(2, 2), new Rect(0, 0, 2, 2), Vector2.zero));
 			CHost.SetField(tmpHealthBar, "multiplayerHeartProgressFillIcon", Sprite.Create(new Texture2D(2, 2), new Rect(0, 0, 2, 2), Vector2.zero));
-
-			CLevelWelcome tmpWelcome = Child<CLevelWelcome>(tmpHud.gameObject, "LevelWelcome");
-			CHost.SetField(tmpWelcome, "standartWelcome", new GameObject("StandardWelcome"));
-			tmpWelcome.bossWelcome = new GameObject("BossWelcome");
-			foreach (string tmpName in new[] { "textDay", "textDayBoss", "textLevelType", "multiplayerTextDay" })
-			{
-				CHost.SetField(tmpWelcome, tmpName, Child<Text>(tmpWelcome.gameObject, tmpName));
-			}
-			CHost.SetField(tmpWelcome, "textBackground", Child<RectTransform>(tmpWelcome.gameObject, "TextBackground"));
-			tmpHud.levelWelcome = tmpWelcome;
 
 			CMainGameMenuManager tmpMenus = tmpController.menuManager;
 			CEvaluationMultiplayerMenu tmpMenu = Child<CEvaluationMultiplayerMenu>(tmpMenus.gameObject, "EvaluationMultiplayerMenu");
@@ -67,16 +57,6 @@ namespace ZombieKiller.Tests
 			tmpMenuList.Add(tmpMenu);
 			CHost.SetField(tmpMenus, "menus", tmpMenuList.ToArray());
 			tmpRoot.SetActive(true);
-		}
-
-		/// <summary>The enemies' prefabs under their configs' paths, where the enemy pool loads them.</summary>
-		private static void RegisterEnemyPrefabs()
-		{
-			foreach (CConfigEnemy tmpConfig in Field<CConfigEnemy[]>(Game, "configEnemies"))
-			{
-				EEnemyType tmpType = tmpConfig.enemyType;
-				EngineHost.RegisterPrefab(tmpConfig.prefabPath, () => EnemyPrefab(tmpType));
-			}
 		}
 
 		#endregion
@@ -117,7 +97,7 @@ namespace ZombieKiller.Tests
 		private static void FindMatch(int pGlory)
 		{
 			EngineHost.RegisterScene(CConfigGame.Instance.mainGameSceneName, BuildGameScene);
-			RegisterEnemyPrefabs();
+			RegisterGamePrefabs(Game);
 			Game.SetGlory(pGlory);
 			Game.gameModeType = EGameModeType.MultiplayerGameMode;
 			Game.cachedMapIdOfMultiplayer = EMap.ArenaChurch;

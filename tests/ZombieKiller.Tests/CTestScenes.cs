@@ -78,7 +78,9 @@ namespace ZombieKiller.Tests
 		/// crosshair, quick bar, cut-scene black screen and evaluation, the in-game menus with the evaluation menus.</summary>
 		public static void BuildGameScene()
 		{
-			BuildGameRoot().SetActive(true);
+			GameObject tmpRoot = BuildGameRoot();
+			tmpRoot.AddComponent<CGameLoaderMap>();
+			tmpRoot.SetActive(true);
 		}
 
 		/// <summary>The game scene of BuildGameScene, its root left inactive so that a test can add to it before it starts.</summary>
@@ -111,6 +113,9 @@ namespace ZombieKiller.Tests
 			tmpTouch.m_MouseLook = new CMouseLook();
 			tmpTouch.touchControllerNew = Child<CTouchControllerNew>(tmpRoot, "TouchController");
 			tmpController.fpsTouchController = tmpTouch;
+			tmpController.playerObject = tmpTouch.gameObject.AddComponent<CPlayerObject>();
+			tmpController.playerObject.PlayerPhotonView = tmpTouch.gameObject.AddComponent<PhotonView>();
+			CHost.SetField(tmpController.playerObject, "playersMultiplayerWheelChair", ChildObject(tmpTouch.gameObject, "WheelChair"));
 
 			CPlayerController tmpPlayer = Child<CPlayerController>(tmpRoot, "Player");
 			tmpPlayer.gameObject.AddComponent<CGAAnalyzeGameplay>();
@@ -165,6 +170,18 @@ namespace ZombieKiller.Tests
 			}
 			Field<RectTransform>(tmpHud, "rectReloadButton").gameObject.AddComponent<Button>();
 			CHost.SetField(tmpHud, "ammoText", Child<Text>(tmpObject, "AmmoText"));
+			CHost.SetField(tmpHud, "curtianLoading", ChildObject(tmpObject, "CurtainLoading"));
+			CHost.SetField(tmpHud, "loadingTextPercent", Child<Text>(tmpObject, "LoadingText"));
+			CLevelWelcome tmpWelcome = Child<CLevelWelcome>(tmpObject, "LevelWelcome");
+			tmpWelcome.gameObject.AddComponent<Animator>();
+			CHost.SetField(tmpWelcome, "standartWelcome", ChildObject(tmpWelcome.gameObject, "StandardWelcome"));
+			tmpWelcome.bossWelcome = ChildObject(tmpWelcome.gameObject, "BossWelcome");
+			foreach (string tmpName in new[] { "textDay", "textDayBoss", "textLevelType", "multiplayerTextDay" })
+			{
+				CHost.SetField(tmpWelcome, tmpName, Child<Text>(tmpWelcome.gameObject, tmpName));
+			}
+			CHost.SetField(tmpWelcome, "textBackground", Child<RectTransform>(tmpWelcome.gameObject, "TextBackground"));
+			tmpHud.levelWelcome = tmpWelcome;
 			tmpHud.inGameMessageBackground = Child<Image>(tmpObject, "InGameMessageBackground");
 			tmpHud.inGameMessage = Child<CInGameMessage>(tmpObject, "InGameMessage");
 			CHost.SetField(tmpHud.inGameMessage, "text", Child<Text>(tmpHud.inGameMessage.gameObject, "Text"));
@@ -321,7 +338,8 @@ namespace ZombieKiller.Tests
 			return tmpPart;
 		}
 
-		/// <summary>The level's map as its scene holds it: the map controller with its navmesh manager and one spawn point far in front of the player.</summary>
+		/// <summary>The level's map as its scene holds it: the map controller with its navmesh manager, the player's spawn
+		/// point and one enemy spawn point far in front of the player.</summary>
 		public static CMapController BuildMap()
 		{
 			GameObject tmpObject = new GameObject("Map");
@@ -330,6 +348,7 @@ namespace ZombieKiller.Tests
 			tmpObject.AddComponent<CItemForQualityManager>();
 			CMapController tmpMap = tmpObject.AddComponent<CMapController>();
 			tmpMap.navmeshManager = Child<CNavmeshManager>(tmpObject, "NavmeshManager");
+			tmpMap.playerSpawnPoint = new[] { Child<Transform>(tmpObject, "PlayerSpawnPoint") };
 			CSpawnPoint tmpSpawnPoint = Child<CSpawnPoint>(tmpObject, "SpawnPoint");
 			tmpSpawnPoint.transform.position = new Vector3(0f, 0f, 200f);
 			CHost.SetField(tmpMap, "spawnPoints", new List<CSpawnPoint> { tmpSpawnPoint });
@@ -337,10 +356,157 @@ namespace ZombieKiller.Tests
 			return tmpMap;
 		}
 
-		/// <summary>The player picks a map level and loads the game scene, as the level-select menu does; pSettle runs one frame more after the menus' init.</summary>
+		/// <summary>The map scene pSceneName (a level's map, the tutorial's, an arena's) holds the map of BuildMap.</summary>
+		public static void RegisterMap(string pSceneName)
+		{
+			EngineHost.RegisterScene(pSceneName, () => BuildMap());
+		}
+
+		/// <summary>A prefab asset that pBuilder makes once, as the engine loads it from pPath.</summary>
+		public static GameObject Asset(string pPath, System.Func<GameObject> pBuilder)
+		{
+			EngineHost.RegisterPrefab(pPath, pBuilder);
+			return Resources.Load<GameObject>(pPath);
+		}
+
+		private static AnimationClip Clip(float pLength)
+		{
+			return new AnimationClip { length = pLength };
+		}
+
+		/// <summary>A weapon prefab as its config names it: the weapon component of the config's kind (CConfigPlayerWeaponX
+		/// takes CFPSWeaponX) on an object with its animator, the clips and parts its path uses.</summary>
+		public static GameObject WeaponPrefab(CConfigPlayerWeaponBase pConfig)
+		{
+			GameObject tmpPrefab = new GameObject(pConfig.WeaponID.ToString());
+			tmpPrefab.SetActive(false);
+			tmpPrefab.AddComponent<Animator>();
+			System.Type tmpType = typeof(CFPSWeaponBase).Assembly.GetType("ZombieKiller.CFPSWeapon" + pConfig.GetType().Name.Substring("CConfigPlayerWeapon".Length));
+			Component tmpWeapon = tmpPrefab.AddComponent(tmpType);
+			if (tmpWeapon is CFPSWeaponShooter)
+			{
+				CHost.SetField(tmpWeapon, "bulletSpawnpoint", Child<Transform>(tmpPrefab, "BulletSpawnpoint"));
+				CHost.SetField(tmpWeapon, "weaponMeshRenderer", Child<SkinnedMeshRenderer>(tmpPrefab, "Mesh"));
+				CHost.SetField(tmpWeapon, "reloadAnimationClip", Clip(1f));
+				CHost.SetField(tmpWeapon, "fireAnimationClip", Clip(0.3f));
+				CHost.SetField(tmpWeapon, "aimFireAnimationClip", Clip(0.3f));
+			}
+			else if (tmpWeapon is CFPSWeaponMelee || tmpWeapon is CFPSWeaponTools)
+			{
+				CHost.SetField(tmpWeapon, "attackAnimationClip1", Clip(0.5f));
+				CHost.SetField(tmpWeapon, "attackAnimationClip2", Clip(0.5f));
+				CHost.SetField(tmpWeapon, "attackAnimationClip3", Clip(0.5f));
+			}
+			else if (tmpWeapon is CFPSWeaponThrowable)
+			{
+				CHost.SetField(tmpWeapon, "thrownSpawnpoint", Child<Transform>(tmpPrefab, "ThrownSpawnpoint"));
+				CHost.SetField(tmpWeapon, "meshRendererHands", Child<SkinnedMeshRenderer>(tmpPrefab, "Hands"));
+				CHost.SetField(tmpWeapon, "meshRendererWeapon", Child<SkinnedMeshRenderer>(tmpPrefab, "Grenade"));
+				CHost.SetField(tmpWeapon, "holdAnimationClip", Clip(0.3f));
+				CHost.SetField(tmpWeapon, "throwAnimationClip", Clip(0.3f));
+				CHost.SetField(tmpWeapon, "reloadAnimationClip", Clip(0.3f));
+			}
+			else
+			{
+				CHost.SetField(tmpWeapon, "meshRendererHands", Child<SkinnedMeshRenderer>(tmpPrefab, "Hands"));
+				CHost.SetField(tmpWeapon, "usableWeaponReference", Child<Transform>(tmpPrefab, "Kit").gameObject);
+				CHost.SetField(tmpWeapon, "useAnimationClip", Clip(0.5f));
+				CHost.SetField(tmpWeapon, "drawAnimationClip", Clip(0.5f));
+			}
+			return tmpPrefab;
+		}
+
+		/// <summary>A pool's prefab: the pool id component of pool pId (one object a pool) and the components pComponents.</summary>
+		public static GameObject PoolPrefab<T>(string pName, System.Enum pId, params System.Type[] pComponents) where T : CPoolIdBase
+		{
+			GameObject tmpPrefab = new GameObject(pName);
+			tmpPrefab.SetActive(false);
+			T tmpId = tmpPrefab.AddComponent<T>();
+			CHost.SetField(tmpId, "poolId", pId);
+			CHost.SetField(tmpId, "poolSize", 1);
+			foreach (System.Type tmpType in pComponents)
+			{
+				tmpPrefab.AddComponent(tmpType);
+			}
+			return tmpPrefab;
+		}
+
+		/// <summary>The grenade that the throwables pool holds: its body, collider, light and explosion particles.</summary>
+		private static GameObject GrenadePrefab()
+		{
+			GameObject tmpPrefab = PoolPrefab<CThrowablePoolId>("Grenade", EThrowable.Grenade, typeof(MeshRenderer), typeof(MeshCollider), typeof(Rigidbody), typeof(CGrenade));
+			CHost.SetField(tmpPrefab.GetComponent<CGrenade>(), "lightFlash", Child<Light>(tmpPrefab, "Light"));
+			foreach (string tmpName in new[] { "explosionSmokeParticles", "explosionSparksParticles", "explosionParticles", "explosionShockwaveParticles" })
+			{
+				CHost.SetField(tmpPrefab.GetComponent<CGrenade>(), tmpName, Child<ParticleSystem>(tmpPrefab, tmpName));
+			}
+			return tmpPrefab;
+		}
+
+		/// <summary>The prefabs that a game loads, as the engine's assets hold them: each enemy under its config's path, where
+		/// the enemy pool loads it; each weapon on its config, the grenade's body on the grenade's; the tracer, the blood
+		/// effects and the grenade in the game's pools.</summary>
+		public static void RegisterGamePrefabs(CZombieKiller pGame)
+		{
+			foreach (CConfigEnemy tmpConfig in Field<CConfigEnemy[]>(pGame, "configEnemies"))
+			{
+				EEnemyType tmpType = tmpConfig.enemyType;
+				EngineHost.RegisterPrefab(tmpConfig.prefabPath, () => EnemyPrefab(tmpType));
+			}
+			foreach (CConfigPlayerWeaponBase tmpConfig in pGame.configPlayerWeapon)
+			{
+				tmpConfig.prefabToWeapon = Asset("Weapons/" + tmpConfig.WeaponID, () => WeaponPrefab(tmpConfig));
+			}
+			((CConfigPlayerWeaponThrowable)pGame.weaponDataManager.configPlayerWeaponDic[EWeaponId.Grenade]).throwableItemRigidbody = Asset("Weapons/GrenadeBody", () => new GameObject("GrenadeBody", typeof(Rigidbody))).GetComponent<Rigidbody>();
+			GameObject tmpTracer = Asset("Pools/Tracer", () => PoolPrefab<CProjectilePoolId>("Tracer", EProjectile.Base, typeof(TrailRenderer), typeof(Rigidbody), typeof(CReturnToPoolOnDisable)));
+			CHost.SetField(pGame.poolManager.Projectile, "prefabs", new CPoolIdBase[] { tmpTracer.GetComponent<CPoolIdBase>() });
+			List<CPoolIdBase> tmpBlood = new List<CPoolIdBase>();
+			foreach (EBlood tmpType in new[] { EBlood.Body, EBlood.Headshot, EBlood.BodyBoss, EBlood.HeadshotBoss, EBlood.BodyPlayer, EBlood.HeadshotPlayer })
+			{
+				tmpBlood.Add(Asset("Pools/Blood" + tmpType, () => PoolPrefab<CBloodPoolId>(tmpType.ToString(), tmpType, typeof(ParticleSystem))).GetComponent<CPoolIdBase>());
+			}
+			CHost.SetField(pGame.poolManager.Blood, "prefabs", tmpBlood.ToArray());
+			CHost.SetField(pGame.poolManager.Throwables, "prefabs", new CPoolIdBase[] { Asset("Pools/Grenade", GrenadePrefab).GetComponent<CPoolIdBase>() });
+		}
+
+		/// <summary>The main menu as far as the level-select map's Play button uses it: the main-menu controller with its map config and gun
+		/// select, the level-select map menu.</summary>
+		public static CUILevelSelectMapMenu BuildLevelSelect()
+		{
+			GameObject tmpRoot = new GameObject("MainMenuController");
+			tmpRoot.SetActive(false);
+			CMainMenuController tmpMenu = tmpRoot.AddComponent<CMainMenuController>();
+			tmpRoot.AddComponent<CLevelSelectMapConfig>();
+			GameObject tmpGunSelect = ChildObject(tmpRoot, "GunSelect");
+			tmpGunSelect.SetActive(false);
+			tmpMenu.gunSelectController = tmpGunSelect.AddComponent<CGunSelectController>();
+			CUILevelSelectMapMenu tmpLevelSelect = Child<CUILevelSelectMapMenu>(tmpRoot, "LevelSelectMapMenu");
+			tmpRoot.SetActive(true);
+			return tmpLevelSelect;
+		}
+
+		/// <summary>The player picks map level pLevel and plays it from the level-select map: the game scene loads, its map loader
+		/// starts the game (InitGame) and loads the level's map, whose waves then start. The map and the prefabs are registered first.</summary>
 		public static CGameController EnterLevel(CZombieKiller pGame, int pLevel, bool pSettle = false)
 		{
 			EngineHost.RegisterScene(CConfigGame.Instance.mainGameSceneName, BuildGameScene);
+			RegisterMap(pGame.mapNames.GetSceneName(pGame.levelController.GetLevelInfo(pLevel).mapName));
+			RegisterGamePrefabs(pGame);
+			pGame.GetPlayerData().SetMapLevel(pLevel);
+			CUILevelSelectMapMenu tmpLevelSelect = Object.FindObjectOfType<CUILevelSelectMapMenu>();
+			if (tmpLevelSelect == null)
+			{
+				tmpLevelSelect = BuildLevelSelect();
+			}
+			tmpLevelSelect.button_PlayGame();
+			EngineHost.Run(5);
+			return CSingleton<CGameController>.Instance;
+		}
+
+		/// <summary>The game scene loaded past its map loader, for the tests not yet moved onto EnterLevel.</summary>
+		public static CGameController EnterLevelDirect(CZombieKiller pGame, int pLevel, bool pSettle = false)
+		{
+			EngineHost.RegisterScene(CConfigGame.Instance.mainGameSceneName, () => BuildGameRoot().SetActive(true));
 			pGame.GetPlayerData().SetMapLevel(pLevel);
 			SceneManager.LoadScene(CConfigGame.Instance.mainGameSceneName);
 			EngineHost.Step();
@@ -372,6 +538,32 @@ namespace ZombieKiller.Tests
 			CConfigEnemyWave tmpConfig = pController.enemyWaveController.GetEnemyConfigForActualLevel();
 			pController.hud.evaluationController.InitRewardDay(tmpConfig.GetRewardDay() / 2);
 			return tmpConfig;
+		}
+
+		/// <summary>Frames until the waves have spawned pCount enemies alive; returns them.</summary>
+		public static List<CEnemyBase> Enemies(CGameController pController, int pCount)
+		{
+			for (int i = 0; i < 60 * 60 && pController.enemyManager.enemies.Count < pCount; i++)
+			{
+				EngineHost.Step();
+			}
+			return new List<CEnemyBase>(pController.enemyManager.enemies);
+		}
+
+		/// <summary>A bullet of pGun hits pPart, as the shooter does with what its raycast hit.</summary>
+		public static void Hit(CZombieKiller pGame, CPartialDamageHandler pPart, EWeaponId pGun)
+		{
+			pPart.HitPosition(pPart.transform.position);
+			pPart.RecievePartialDamage((int)pGame.weaponDataManager.GetWeaponDamageForActualLevel(pGun), Vector3.back, pGame.weaponDataManager.configPlayerWeaponDic[pGun].hitForce, true, true);
+		}
+
+		/// <summary>Revolver shots into pEnemy's body until it dies.</summary>
+		public static void Kill(CZombieKiller pGame, CEnemyBase pEnemy)
+		{
+			while (pEnemy.isAlive)
+			{
+				Hit(pGame, pEnemy.damageHandler.pdh_Body, EWeaponId.Revolver);
+			}
 		}
 
 		#endregion
