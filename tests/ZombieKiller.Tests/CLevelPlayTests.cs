@@ -102,22 +102,6 @@ namespace ZombieKiller.Tests
 		#endregion
 
 		#region End and rewards
-		/// <summary>Frames until the day ends, each enemy killed through the damage path as the waves bring it; returns the kills.</summary>
-		private static int KillEveryEnemy(CZombieKiller pGame, CGameController pController)
-		{
-			int tmpKills = 0;
-			for (int i = 0; i < 60 * 60 && !pController.GameEnded; i++)
-			{
-				EngineHost.Step();
-				foreach (CEnemyBase tmpEnemy in pController.enemyManager.enemies.ToArray())
-				{
-					Kill(pGame, tmpEnemy);
-					tmpKills++;
-				}
-			}
-			return tmpKills;
-		}
-
 		[Fact]
 		public void ADayWonPaysItsRewardAndADayLostInTheSameRunPaysOnlyTheKills()
 		{

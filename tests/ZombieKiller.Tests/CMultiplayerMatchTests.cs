@@ -1,9 +1,9 @@
 using System.Collections.Generic;
+using System.IO;
 using ExitGames.Client.Photon;
 using SolvoTix;
 using SolvoTix.Mobile;
 using UnityEngine;
-using UnityEngine.Events;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
@@ -18,15 +18,15 @@ namespace ZombieKiller.Tests
 		private const string TeammateName = "Teammate";
 
 		#region Game scene
-		/// <summary>The shared game scene with what a match uses besides: the enemy manager's client part, the ghosts'
-		/// prefab, the player's gameplay analytics, the health bar's multiplayer icons and the multiplayer evaluation
+		/// <summary>The shared game scene with its map loader and what a match uses besides: the enemy manager's client part, the
+		/// teammate's ghost prefab, the player's gameplay analytics, the health bar's multiplayer icons and the multiplayer evaluation
 		/// among the in-game menus.</summary>
 		private static void BuildGameScene()
 		{
 			GameObject tmpRoot = BuildGameRoot();
 			CGameController tmpController = tmpRoot.GetComponent<CGameController>();
 			tmpController.enemyManager.gameObject.AddComponent<CEnemyManagerClient>();
-			CHost.SetField(tmpController.ghostController, "ghostPrefab", new GameObject("GhostPrefab"));
+			CHost.SetField(tmpController.ghostController, "ghostPrefab", Asset("Multiplayer/Ghost", GhostPrefab));
 			tmpController.playerController.gameObject.AddComponent<CGAAnalyzeGameplay>();
 
 			CHud tmpHud = tmpController.hud;
@@ -56,9 +56,25 @@ namespace ZombieKiller.Tests
 			List<CMenuBase> tmpMenuList = new List<CMenuBase>(Field<CMenuBase[]>(tmpMenus, "menus"));
 			tmpMenuList.Add(tmpMenu);
 			CHost.SetField(tmpMenus, "menus", tmpMenuList.ToArray());
+			tmpRoot.AddComponent<CGameLoaderMap>();
 			tmpRoot.SetActive(true);
 		}
 
+		/// <summary>The teammate's ghost as its prefab holds it: the ghost with its view, weapons holder, head and name tag.</summary>
+		private static GameObject GhostPrefab()
+		{
+			GameObject tmpPrefab = new GameObject("Ghost");
+			CGhost tmpGhost = tmpPrefab.AddComponent<CGhost>();
+			tmpGhost.GhostPhotonView = tmpPrefab.AddComponent<PhotonView>();
+			CHost.SetField(tmpGhost, "weaponsHolder", Child<Transform>(tmpPrefab, "Weapons"));
+			CHost.SetField(tmpGhost, "head", Child<Transform>(tmpPrefab, "Head"));
+			CPlayerName tmpName = Child<CPlayerName>(tmpPrefab, "Name");
+			CHost.SetField(tmpName, "playerName", tmpName.gameObject.AddComponent<TextMesh>());
+			CHost.SetField(tmpName, "playerNameRenderer", tmpName.gameObject.AddComponent<MeshRenderer>());
+			CHost.SetField(tmpName, "background", Child<Transform>(tmpName.gameObject, "Background"));
+			CHost.SetField(tmpGhost, "playerName", tmpName);
+			return tmpPrefab;
+		}
 		#endregion
 
 		#region Match
@@ -87,73 +103,40 @@ namespace ZombieKiller.Tests
 			get { return Controller.menuManager.IsMenuActive((int)EMenuType.MultiplayerEvaluation); }
 		}
 
-		/// <summary>A private method of the game as a delegate, for the steps of the game's start that only the start reaches.</summary>
-		private static UnityAction Listener(object pTarget, string pMethod)
-		{
-			return (UnityAction)System.Delegate.CreateDelegate(typeof(UnityAction), pTarget, pMethod);
-		}
-
-		/// <summary>The player looks for a match on the church arena, as the arena's play button does.</summary>
-		private static void FindMatch(int pGlory)
+		/// <summary>The multiplayer lobby as the main menu opens it with pGlory glory; the game scene with its map loader, the church
+		/// arena's map, the game's prefabs and the main menu to come back to are registered.</summary>
+		private static CMultiplayerTests.CMenuScene Lobby(int pGlory)
 		{
 			EngineHost.RegisterScene(CConfigGame.Instance.mainGameSceneName, BuildGameScene);
+			EngineHost.RegisterScene(CConfigGame.Instance.mainMenuSceneName, () => CMultiplayerTests.BuildMenu());
+			RegisterMap(Game.mapNames.GetSceneName(EMap.ArenaChurch), 2);
 			RegisterGamePrefabs(Game);
 			Game.SetGlory(pGlory);
-			Game.gameModeType = EGameModeType.MultiplayerGameMode;
-			Game.cachedMapIdOfMultiplayer = EMap.ArenaChurch;
-			Game.photonController.FindMatch();
+			return CMultiplayerTests.OpenMenu();
 		}
 
-		/// <summary>The local player opens the room and the teammate joins it: the game scene loads on the master.</summary>
+		/// <summary>The local player opens the room from the lobby and the teammate joins it: the game scene and the arena's map load on the master.</summary>
 		private static PhotonPlayer MatchAsMaster(int pGlory = 20)
 		{
-			FindMatch(pGlory);
+			Lobby(pGlory).view.button_Play();
 			EngineHost.Run(5);
 			PhotonPlayer tmpTeammate = PhotonLocalServer.RemoteJoinRoom("Friend", new Hashtable { { "userName", TeammateName } });
-			EngineHost.Run(2);
-			MapLoaded();
+			EngineHost.Run(6);
 			return tmpTeammate;
 		}
 
-		/// <summary>The teammate's room is joined and its master loads the game scene.</summary>
+		/// <summary>The teammate's room is joined from the lobby and its master loads the game scene; the arena's map loads.</summary>
 		private static PhotonPlayer MatchAsClient(int pGlory = 20)
 		{
-			FindMatch(pGlory);
+			Lobby(pGlory).view.button_Play();
 			RoomOptions tmpOptions = new RoomOptions { MaxPlayers = 2, CustomRoomPropertiesForLobby = new[] { "map", "private", "mobilePlatform" } };
 			tmpOptions.CustomRoomProperties = new Hashtable { { "map", EMap.ArenaChurch }, { "private", false }, { "mobilePlatform", true }, { "enemyWaveConfigId", 0 }, { "baseReward", 700 } };
 			PhotonLocalServer.RemoteCreateRoom(null, tmpOptions, "Friend", new Hashtable { { "userName", TeammateName } });
 			EngineHost.Run(4);
 			PhotonPlayer tmpTeammate = PhotonNetwork.otherPlayers[0];
 			PhotonLocalServer.RemoteLoadLevel(tmpTeammate, CConfigGame.Instance.mainGameSceneName);
-			EngineHost.Run(2);
-			MapLoaded();
+			EngineHost.Run(6);
 			return tmpTeammate;
-		}
-
-		/// <summary>What the map loader's start and its loaded map hand on to a match (the loader itself needs the arena's map scene and
-		/// the weapon prefabs, engine assets): the game's start reserves the glory and listens for disconnects, the loaded map
-		/// readies the enemies and waves, listens for the room's events and tells the room that this player is in.</summary>
-		private static void MapLoaded()
-		{
-			CGameController tmpController = Controller;
-			CPhotonController tmpPhoton = Game.photonController;
-			tmpController.menuManager.Init();
-			Game.levelController.Refresh();
-			Game.poolManager.Init();
-			typeof(CGameController).GetMethod("ReservePlayersGlory", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(tmpController, null);
-			tmpPhoton.OnPhotonDisconnected.AddListener(Listener(tmpController, "OnPhotonDisconnected"));
-			tmpPhoton.OnTeammateDisconnected.AddListener(Listener(tmpController, "OnTeammateDisconnected"));
-
-			tmpController.SetMapController(BuildMap());
-			tmpController.enemyManager.Init();
-			tmpController.enemyWaveController.Init();
-			tmpPhoton.OnEnemyWasHit.AddListener(tmpController.hud.evaluationMultiplayerController.OnPlayerHitEnemy);
-			tmpPhoton.OnHeadshotEnemy.AddListener(tmpController.hud.evaluationMultiplayerController.OnPlayerHeadshotEnemy);
-			tmpPhoton.OnSpawnEnemy.AddListener(tmpController.enemyManager.OnClientSpawnEnemy);
-			tmpPhoton.OnEnemyDied.AddListener(tmpController.enemyManager.OnPlayerKilledEnemy);
-			tmpPhoton.OnVictory.AddListener(tmpController.OnLevelCompleted);
-			tmpPhoton.OnWaveInfoSent.AddListener(tmpController.enemyWaveController.OnClientUpdateWaveAndEnemyCountInfo);
-			tmpPhoton.SetSceneLoaded();
 		}
 
 		private static byte[] Ascii(string pText)
@@ -162,25 +145,55 @@ namespace ZombieKiller.Tests
 		}
 		#endregion
 
-		#region Events
+		#region The job
 		[Fact]
-		public void BothPlayersLoadedStartsTheWavesOnTheMaster()
+		public void PlayInTheLobbyFindsAMatchWhoseWinIsPaidInGloryAndCoinsAndContinueGoesBackToTheLobby()
 		{
-			this.Boot();
-			PhotonPlayer tmpTeammate = MatchAsMaster();
-			CEnemyWaveController tmpWaves = Controller.enemyWaveController;
-			Assert.Equal(0, Controller.enemyManager.totalEnemyCount);
+			string tmpOnline = Path.Combine(this.dataPath, "online.txt");
+			Directory.CreateDirectory(this.dataPath);
+			File.WriteAllText(tmpOnline, "ok");
+			this.Boot(new Dictionary<string, string> { { "http://google.com", new System.Uri(tmpOnline).AbsoluteUri } });
+			CMultiplayerTests.CMenuScene tmpLobby = Lobby(20);
+			Button tmpPlay = Field<Button>(tmpLobby.view, "playOnlineButton");
+			Assert.True(Game.photonController.IsOnline);
+			Assert.True(tmpPlay.interactable);
+			CConfigMultiplayerArena tmpArena = Game.multiplayerArenas.GetMultiplayerArenaConfig(EMap.ArenaChurch);
+			int tmpCoins = (int)Game.GetCoins();
+
+			Click(tmpPlay);
+			EngineHost.Run(5);
+			Assert.True(PhotonNetwork.isMasterClient);
+			Assert.Equal(CScriptableSingleton<CVersionAssetZK>.Instance.GetMajorVersion(), PhotonNetwork.gameVersion);
+			Assert.Equal(EMap.ArenaChurch, PhotonNetwork.room.CustomProperties["map"]);
+			Assert.Equal(Translated("Multiplayer.Menu.Region") + ": " + Translated("Multiplayer.Menu.Region.Europe"), tmpLobby.regionText.text);
+
+			PhotonPlayer tmpTeammate = PhotonLocalServer.RemoteJoinRoom("Friend", new Hashtable { { "userName", TeammateName } });
+			EngineHost.Run(6);
+			Assert.False(PhotonNetwork.room.IsOpen);
+			Assert.NotNull(Controller.mapController);
+			Assert.Equal(20 - tmpArena.loseGlory, Glory);
 
 			PhotonLocalServer.RemoteRaiseEvent(tmpTeammate, 0, null);
-			EngineHost.Step();
+			CConfigEnemyWave tmpConfig = Game.levelController.GetMultiplayerArenaWaveConfig(EMap.ArenaChurch, Game.cachedLevelIDOfMultiplayer);
+			Assert.Equal(tmpConfig.GetUnitsCount(), KillEveryEnemy(Game, Controller));
+			WaitInTenths(1);
+			Assert.True(Game.LastGameResult);
+			Assert.True(EvaluationShown);
+			Assert.Equal(20 + tmpArena.gainGlory, Glory);
 
-			CConfigEnemyWave tmpConfig = Game.levelController.GetMultiplayerLevelInfo().configLevel;
-			Assert.Same(Game.levelController.GetMultiplayerArenaWaveConfig(EMap.ArenaChurch, Game.cachedLevelIDOfMultiplayer), tmpConfig);
-			Assert.Equal(tmpConfig.GetUnitsCount(), Controller.enemyManager.totalEnemyCount);
-			Assert.Equal(Translated("MainGame.Wave") + " 1/" + tmpConfig.GetEnemyWaves().Count, Field<Text>(tmpWaves, "textWave").text);
+			Evaluation.button_Continue();
+			EngineHost.Run(5);
+			int tmpZombies = tmpConfig.GetUnitsCount() * tmpConfig.GetEnemyWaves()[tmpConfig.GetEnemyWaves().Count - 1].rewardOneZombie;
+			int tmpReward = tmpZombies + (100 / 10) * (tmpZombies / 10) / 2;
+			Assert.Equal(tmpCoins + tmpReward + (int)(tmpReward * 0.2f), (int)Game.GetCoins());
+			Assert.False(PhotonNetwork.inRoom);
+			Assert.Equal(CConfigGame.Instance.mainMenuSceneName, SceneManager.GetActiveScene().name);
+			Assert.True(CMainMenuController.Instance.menuManager.IsMenuActive((int)EMainMenuType.MultiplayerMenu));
 			this.AssertNoException();
 		}
+		#endregion
 
+		#region Events
 		[Fact]
 		public void TheTeammatesHitsHeadshotsAndKillsCountInItsStatistics()
 		{
@@ -293,28 +306,18 @@ namespace ZombieKiller.Tests
 
 		#region Glory
 		[Fact]
-		public void TheMastersVictoryWinsTheClientsGameAndGivesBackTheStakeWithTheGain()
+		public void TheMastersVictoryWinsTheClientsGameWithTheGain()
 		{
 			this.Boot();
 			PhotonPlayer tmpTeammate = MatchAsClient(20);
-			CConfigMultiplayerArena tmpArena = Game.multiplayerArenas.GetMultiplayerArenaConfig(EMap.ArenaChurch);
-			Assert.Equal(20 - tmpArena.loseGlory, Glory);
 
 			PhotonLocalServer.RemoteRaiseEvent(tmpTeammate, 3, null);
 			WaitInTenths(5);
 
 			Assert.True(Game.LastGameResult);
 			Assert.True(EvaluationShown);
-			Assert.Equal(20 + tmpArena.gainGlory, Glory);
+			Assert.Equal(20 + Game.multiplayerArenas.GetMultiplayerArenaConfig(EMap.ArenaChurch).gainGlory, Glory);
 			Assert.Equal(Translated("EvalutionMenu.Win"), Field<Text>(Evaluation, "headerText").text);
-			Assert.Equal(CMenuEffect.GetPlusMinusNumberI(tmpArena.gainGlory), Field<Text>(Evaluation, "textRewardedGlory").text);
-
-			Evaluation.button_Continue();
-			EngineHost.Run(5);
-			Assert.False(PhotonNetwork.inRoom);
-			Assert.Equal(EGameModeType.SinglePlayerGameMode, Game.gameModeType);
-			Assert.Equal(CConfigGame.Instance.mainMenuSceneName, SceneManager.GetActiveScene().name);
-			Assert.Equal(20 + tmpArena.gainGlory, Glory);
 			this.AssertNoException();
 		}
 

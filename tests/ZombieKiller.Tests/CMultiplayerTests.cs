@@ -22,7 +22,7 @@ namespace ZombieKiller.Tests
 
 		#region Menu scene
 		/// <summary>The parts of the main-menu scene that the multiplayer menu uses, as the scene holds them.</summary>
-		private sealed class CMenuScene
+		internal sealed class CMenuScene
 		{
 			public CMultiplayerMenuController multiplayer;
 			public CMultiplayerMenuView view;
@@ -56,8 +56,11 @@ namespace ZombieKiller.Tests
 			CHost.SetField(tmpView, "unlocked", Sprite.Create(new Texture2D(2, 2), new Rect(0, 0, 2, 2), Vector2.zero));
 			CHost.SetField(tmpView, "locked", Sprite.Create(new Texture2D(2, 2), new Rect(0, 0, 2, 2), Vector2.zero));
 			CHost.SetField(tmpView, "grayMaterial", new Material(Shader.Find("UI/Default")));
-			CHost.SetField(tmpView, "playWithFriendButton", Child<Button>(tmpObject, "PlayWithFriend"));
+			Button tmpPlayWithFriend = Child<Button>(tmpObject, "PlayWithFriend");
+			tmpPlayWithFriend.onClick.AddListener(tmpView.button_PlayWithFriend);
+			CHost.SetField(tmpView, "playWithFriendButton", tmpPlayWithFriend);
 			Button tmpPlay = Child<Button>(tmpObject, "PlayOnline");
+			tmpPlay.onClick.AddListener(tmpView.button_Play);
 			CHost.SetField(tmpView, "playOnlineButton", tmpPlay);
 			CHost.SetField(tmpView, "playOnlineAnimationComponent", tmpPlay.gameObject.AddComponent<CScaleAnimationComponent>());
 			return tmpView;
@@ -84,7 +87,7 @@ namespace ZombieKiller.Tests
 		}
 
 		/// <summary>The main menu of CTestScenes.BuildMenu with what the multiplayer menu uses added.</summary>
-		private static CMenuScene BuildMenu()
+		internal static CMenuScene BuildMenu()
 		{
 			CMenuScene tmpScene = new CMenuScene();
 			CTestScenes.BuildMenu(pMenu =>
@@ -179,7 +182,7 @@ namespace ZombieKiller.Tests
 		}
 
 		/// <summary>The menu after its first frame (the arena shown is the first one).</summary>
-		private static CMenuScene OpenMenu()
+		internal static CMenuScene OpenMenu()
 		{
 			CMenuScene tmpScene = BuildMenu();
 			EngineHost.Step();
@@ -214,77 +217,7 @@ namespace ZombieKiller.Tests
 		}
 		#endregion
 
-		#region Connect
-		[Fact]
-		public void PlayConnectsWithTheMajorVersionAndShowsTheServersRegion()
-		{
-			this.Boot();
-			CMenuScene tmpScene = BuildMenu();
-			EngineHost.Step();
-
-			tmpScene.view.button_Play();
-			Assert.True(tmpScene.blackScreen.activeSelf);
-			Assert.Equal(CScriptableSingleton<CVersionAssetZK>.Instance.GetMajorVersion(), PhotonNetwork.gameVersion);
-			Assert.False(PhotonNetwork.autoJoinLobby);
-			Assert.True(PhotonNetwork.automaticallySyncScene);
-			Assert.Equal(SystemInfo.deviceUniqueIdentifier, PhotonNetwork.playerName);
-
-			EngineHost.Step();
-			Assert.Equal(ClientState.Authenticating, PhotonNetwork.connectionStateDetailed);
-			Assert.Equal(Game.playerData.userName, PhotonNetwork.player.CustomProperties["userName"]);
-			Assert.Equal(Translated("Multiplayer.Menu.Region") + ": " + Translated("Multiplayer.Menu.Region.None"), tmpScene.regionText.text);
-
-			EngineHost.Step();
-			Assert.Equal(Translated("Multiplayer.Menu.Region") + ": " + Translated("Multiplayer.Menu.Region.Europe"), tmpScene.regionText.text);
-			this.AssertNoException();
-		}
-		#endregion
-
 		#region Random match
-		[Fact]
-		public void RandomMatchWithNoWaitingRoomCreatesOneWithTheArenasProperties()
-		{
-			this.Boot();
-			CMenuScene tmpScene = OpenMenu();
-
-			tmpScene.view.button_Play();
-			EngineHost.Run(5);
-
-			Assert.True(PhotonNetwork.inRoom);
-			Assert.True(PhotonNetwork.isMasterClient);
-			Assert.Equal(2, PhotonNetwork.room.MaxPlayers);
-			Assert.True(PhotonNetwork.room.IsVisible);
-			Assert.Equal(EGameModeType.MultiplayerGameMode, Game.gameModeType);
-			Hashtable tmpProperties = PhotonNetwork.room.CustomProperties;
-			Assert.Equal(EMap.ArenaChurch, tmpProperties["map"]);
-			Assert.Equal(false, tmpProperties["private"]);
-			Assert.Equal(true, tmpProperties["mobilePlatform"]);
-			Assert.Equal(Game.cachedLevelIDOfMultiplayer, tmpProperties["enemyWaveConfigId"]);
-			Assert.NotNull(Game.levelController.GetMultiplayerArenaWaveConfig(EMap.ArenaChurch, Game.cachedLevelIDOfMultiplayer));
-			Assert.Equal(Game.cachedMultiplayerLevelReward, tmpProperties["baseReward"]);
-			Assert.InRange(Game.cachedMultiplayerLevelReward, 400, 800);
-			Assert.True(tmpScene.blackScreen.activeSelf);
-			this.AssertNoException();
-		}
-
-		[Fact]
-		public void ASecondPlayerJoiningStartsTheGameOnTheMaster()
-		{
-			this.Boot();
-			CMenuScene tmpScene = OpenMenu();
-			tmpScene.view.button_Play();
-			EngineHost.Run(5);
-
-			PhotonLocalServer.RemoteJoinRoom("Friend", new Hashtable { { "userName", "Teammate" } });
-			EngineHost.Run(2);
-
-			Assert.False(PhotonNetwork.room.IsOpen);
-			Assert.Equal(CConfigGame.Instance.mainGameSceneName, SceneManager.GetActiveScene().name);
-			Assert.Equal(CConfigGame.Instance.mainGameSceneName, PhotonNetwork.room.CustomProperties["curScn"]);
-			Assert.Equal("Teammate", Game.photonController.TeammateName);
-			this.AssertNoException();
-		}
-
 		[Fact]
 		public void RandomMatchJoinsAWaitingRoomOfTheArenaAndTakesItsLevelAndReward()
 		{

@@ -338,9 +338,9 @@ namespace ZombieKiller.Tests
 			return tmpPart;
 		}
 
-		/// <summary>The level's map as its scene holds it: the map controller with its navmesh manager, the player's spawn
-		/// point and one enemy spawn point far in front of the player.</summary>
-		public static CMapController BuildMap()
+		/// <summary>The level's map as its scene holds it: the map controller with its navmesh manager, pPlayers player spawn
+		/// points (an arena has one a player) and one enemy spawn point far in front of the player.</summary>
+		public static CMapController BuildMap(int pPlayers = 1)
 		{
 			GameObject tmpObject = new GameObject("Map");
 			tmpObject.SetActive(false);
@@ -348,7 +348,11 @@ namespace ZombieKiller.Tests
 			tmpObject.AddComponent<CItemForQualityManager>();
 			CMapController tmpMap = tmpObject.AddComponent<CMapController>();
 			tmpMap.navmeshManager = Child<CNavmeshManager>(tmpObject, "NavmeshManager");
-			tmpMap.playerSpawnPoint = new[] { Child<Transform>(tmpObject, "PlayerSpawnPoint") };
+			tmpMap.playerSpawnPoint = new Transform[pPlayers];
+			for (int i = 0; i < pPlayers; i++)
+			{
+				tmpMap.playerSpawnPoint[i] = Child<Transform>(tmpObject, "PlayerSpawnPoint" + i);
+			}
 			CSpawnPoint tmpSpawnPoint = Child<CSpawnPoint>(tmpObject, "SpawnPoint");
 			tmpSpawnPoint.transform.position = new Vector3(0f, 0f, 200f);
 			CHost.SetField(tmpMap, "spawnPoints", new List<CSpawnPoint> { tmpSpawnPoint });
@@ -356,10 +360,10 @@ namespace ZombieKiller.Tests
 			return tmpMap;
 		}
 
-		/// <summary>The map scene pSceneName (a level's map, the tutorial's, an arena's) holds the map of BuildMap.</summary>
-		public static void RegisterMap(string pSceneName)
+		/// <summary>The map scene pSceneName (a level's map, the tutorial's, an arena's) holds the map of BuildMap for pPlayers.</summary>
+		public static void RegisterMap(string pSceneName, int pPlayers = 1)
 		{
-			EngineHost.RegisterScene(pSceneName, () => BuildMap());
+			EngineHost.RegisterScene(pSceneName, () => BuildMap(pPlayers));
 		}
 
 		/// <summary>A prefab asset that pBuilder makes once, as the engine loads it from pPath.</summary>
@@ -416,6 +420,16 @@ namespace ZombieKiller.Tests
 			return tmpPrefab;
 		}
 
+		/// <summary>The teammate's weapon in its ghost's hands as its config names it: the ghost weapon component of the config's kind
+		/// (CConfigPlayerWeaponX takes CTPSGhostWeaponX) on an object with its animator.</summary>
+		public static GameObject GhostWeaponPrefab(CConfigPlayerWeaponBase pConfig)
+		{
+			GameObject tmpPrefab = new GameObject(pConfig.WeaponID.ToString());
+			tmpPrefab.AddComponent<Animator>();
+			tmpPrefab.AddComponent(typeof(CTPSGhostWeaponBase).Assembly.GetType("ZombieKiller.CTPSGhostWeapon" + pConfig.GetType().Name.Substring("CConfigPlayerWeapon".Length)));
+			return tmpPrefab;
+		}
+
 		/// <summary>A pool's prefab: the pool id component of pool pId (one object a pool) and the components pComponents.</summary>
 		public static GameObject PoolPrefab<T>(string pName, System.Enum pId, params System.Type[] pComponents) where T : CPoolIdBase
 		{
@@ -444,7 +458,7 @@ namespace ZombieKiller.Tests
 		}
 
 		/// <summary>The prefabs that a game loads, as the engine's assets hold them: each enemy under its config's path, where
-		/// the enemy pool loads it; each weapon on its config, the grenade's body on the grenade's; the tracer, the blood
+		/// the enemy pool loads it; each weapon on its config and its ghost weapon under its config's path, the grenade's body on the grenade's; the tracer, the blood
 		/// effects and the grenade in the game's pools.</summary>
 		public static void RegisterGamePrefabs(CZombieKiller pGame)
 		{
@@ -456,6 +470,7 @@ namespace ZombieKiller.Tests
 			foreach (CConfigPlayerWeaponBase tmpConfig in pGame.configPlayerWeapon)
 			{
 				tmpConfig.prefabToWeapon = Asset("Weapons/" + tmpConfig.WeaponID, () => WeaponPrefab(tmpConfig));
+				EngineHost.RegisterPrefab(tmpConfig.prefabPathGhostWeapon, () => GhostWeaponPrefab(tmpConfig));
 			}
 			((CConfigPlayerWeaponThrowable)pGame.weaponDataManager.configPlayerWeaponDic[EWeaponId.Grenade]).throwableItemRigidbody = Asset("Weapons/GrenadeBody", () => new GameObject("GrenadeBody", typeof(Rigidbody))).GetComponent<Rigidbody>();
 			GameObject tmpTracer = Asset("Pools/Tracer", () => PoolPrefab<CProjectilePoolId>("Tracer", EProjectile.Base, typeof(TrailRenderer), typeof(Rigidbody), typeof(CReturnToPoolOnDisable)));
@@ -555,6 +570,22 @@ namespace ZombieKiller.Tests
 		{
 			pPart.HitPosition(pPart.transform.position);
 			pPart.RecievePartialDamage((int)pGame.weaponDataManager.GetWeaponDamageForActualLevel(pGun), Vector3.back, pGame.weaponDataManager.configPlayerWeaponDic[pGun].hitForce, true, true);
+		}
+
+		/// <summary>Frames until the game ends, each enemy killed through the damage path as the waves bring it; returns the kills.</summary>
+		public static int KillEveryEnemy(CZombieKiller pGame, CGameController pController)
+		{
+			int tmpKills = 0;
+			for (int i = 0; i < 60 * 60 && !pController.GameEnded; i++)
+			{
+				EngineHost.Step();
+				foreach (CEnemyBase tmpEnemy in pController.enemyManager.enemies.ToArray())
+				{
+					Kill(pGame, tmpEnemy);
+					tmpKills++;
+				}
+			}
+			return tmpKills;
 		}
 
 		/// <summary>Revolver shots into pEnemy's body until it dies.</summary>
