@@ -7,29 +7,38 @@ using UnityEngine.SceneManagement;
 namespace ZombieKiller.Player
 {
 	/// <summary>
-	/// The engine's part of the start: the prefabs that the game loads from Resources, the singleton that the loading
-	/// scene would touch, the main-menu scene and the frame loop. Scenes and prefabs are engine assets: they hold only
+	/// The engine's part of the start: the prefabs that the game loads from Resources, the loading scene (scene 0) with
+	/// the game's loader and the frame loop. Scenes and prefabs are engine assets: they hold only
 	/// the components and serialized references that the game's code asks for.
 	/// </summary>
 	public static class CHost
 	{
 		#region Boot
-		/// <summary>A fresh engine on pPersistentDataPath, the prefab builders registered.</summary>
+		/// <summary>A fresh engine on pPersistentDataPath, the loading scene and the prefab builders registered.</summary>
 		public static void Prepare(string pPersistentDataPath)
 		{
 			EngineHost.Reset(pPersistentDataPath);
+			EngineHost.RegisterScene(CScriptableSingleton<CConfigGame>.Instance.loadingSceneName, BuildLoading);
 			EngineHost.RegisterPrefab("Singletons/CZombieKiller", BuildZombieKiller);
 			EngineHost.RegisterPrefab("Singletons/CGoogleAnalytics", BuildGoogleAnalytics);
 		}
 
-		/// <summary>Creates the game singleton (its Init runs the whole start-up), then loads the main menu.</summary>
+		/// <summary>Loads scene 0, the loading scene, whose loader creates the game singleton (its Init runs the whole
+		/// start-up) and goes on to the tutorial or the main menu.</summary>
 		public static CZombieKiller Boot(string pPersistentDataPath)
 		{
 			Prepare(pPersistentDataPath);
-			CZombieKiller tmpGame = CSingleton<CZombieKiller>.Instance;
-			SceneManager.LoadScene(CScriptableSingleton<CConfigGame>.Instance.mainMenuSceneName);
+			SceneManager.LoadScene(0);
 			EngineHost.Step();
-			return tmpGame;
+			EngineHost.Step();
+			return CSingleton<CZombieKiller>.Instance;
+		}
+		#endregion
+
+		#region Scenes
+		private static void BuildLoading()
+		{
+			new GameObject("GameLoader").AddComponent<CGameLoader>();
 		}
 		#endregion
 
