@@ -471,7 +471,7 @@ namespace ZombieKiller.Tests
 		[Fact]
 		public void TheControlHintsShowInTheFirstTutorialAndEachHidesOnItsFirstUse()
 		{
-			CZombieKiller tmpGame = this.Boot();
+			CZombieKiller tmpGame = this.Boot(false);
 			tmpGame.gameModeType = EGameModeType.TutorialGameMode;
 			CGameController tmpController = BuildSystemsScene();
 			CInputController tmpInput = tmpController.GetComponent<CInputController>();
@@ -493,7 +493,7 @@ namespace ZombieKiller.Tests
 		[Fact]
 		public void NoControlHintsShowOnceTheTutorialWasPlayed()
 		{
-			CZombieKiller tmpGame = this.Boot();
+			CZombieKiller tmpGame = this.Boot(false);
 			tmpGame.gameModeType = EGameModeType.TutorialGameMode;
 			tmpGame.playedInitialTutorial = true;
 			CGameController tmpController = BuildSystemsScene();
@@ -529,7 +529,7 @@ namespace ZombieKiller.Tests
 		[Fact]
 		public void TheTutorialCutSceneRunsOnTheCameraAndItsEndGivesThePlayerBackTheCamera()
 		{
-			CZombieKiller tmpGame = this.Boot();
+			CZombieKiller tmpGame = this.Boot(false);
 			tmpGame.gameModeType = EGameModeType.TutorialGameMode;
 			CGameController tmpController = BuildSystemsScene();
 			CTutorialRoundController tmpRound = BuildTutorialRound(tmpController);
@@ -706,7 +706,7 @@ namespace ZombieKiller.Tests
 		[Fact]
 		public void TheDebugTutorialButtonHidesTheControlHints()
 		{
-			CZombieKiller tmpGame = this.Boot();
+			CZombieKiller tmpGame = this.Boot(false);
 			tmpGame.gameModeType = EGameModeType.TutorialGameMode;
 			CGameController tmpController = BuildSystemsScene();
 			CDebugButtons tmpPanel = BuildDebugPanel();

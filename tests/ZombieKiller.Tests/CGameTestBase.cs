@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using SolvoTix;
 using UnityEngine;
 using Xunit;
 using ZombieKiller.Player;
@@ -15,9 +16,25 @@ namespace ZombieKiller.Tests
 	{
 		protected readonly string dataPath = Path.Combine(Path.GetTempPath(), "zk-tests", Guid.NewGuid().ToString("N"));
 
-		protected CZombieKiller Boot()
+		/// <summary>Boots as a player who has played the tutorial (the prefs of the data folder say so before the boot),
+		/// unless pPlayedTutorial is false or the prefs already hold the key.</summary>
+		protected CZombieKiller Boot(bool pPlayedTutorial = true)
 		{
+			CHost.Prepare(this.dataPath);
+			if (pPlayedTutorial && !PlayerPrefs.HasKey(CPlayerPrefsInfo.C_PLAYED_INITIAL_TUTORIAL))
+			{
+				CPlayerPrefsX.SetBool(CPlayerPrefsInfo.C_PLAYED_INITIAL_TUTORIAL, true);
+				PlayerPrefs.Save();
+			}
 			return CHost.Boot(this.dataPath);
+		}
+
+		/// <summary>The names of the scenes loaded from now on, in order.</summary>
+		protected static List<string> ScenesLoaded()
+		{
+			List<string> tmpScenes = new List<string>();
+			UnityEngine.SceneManagement.SceneManager.sceneLoaded += (pScene, pMode) => tmpScenes.Add(pScene.name);
+			return tmpScenes;
 		}
 
 		public void Dispose()

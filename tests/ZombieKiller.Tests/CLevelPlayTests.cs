@@ -222,7 +222,7 @@ namespace ZombieKiller.Tests
 		[Fact]
 		public void TutorialEndMarksTheTutorialPlayed()
 		{
-			CZombieKiller tmpGame = this.Boot();
+			CZombieKiller tmpGame = this.Boot(false);
 			tmpGame.gameModeType = EGameModeType.TutorialGameMode;
 			CGameController tmpController = EnterLevel(tmpGame, 0);
 			StartLevel(tmpController);

@@ -514,11 +514,12 @@ namespace ZombieKiller.Tests
 		{
 			CZombieKiller tmpGame = this.BootWithCachedSettings("{\"minimalVersion\":\"1.0.1\"}");
 			CGameController tmpController = EnterLevel(tmpGame, 0, true);
+			List<string> tmpScenes = ScenesLoaded();
 
 			tmpController.QuitGame();
 			EngineHost.Run(10);
 
-			Assert.Equal(CConfigGame.Instance.loadingSceneName, UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
+			Assert.Equal(new[] { CConfigGame.Instance.loadingSceneName, CConfigGame.Instance.mainMenuSceneName }, tmpScenes);
 		}
 
 		[Fact]

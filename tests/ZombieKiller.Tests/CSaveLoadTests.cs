@@ -208,7 +208,7 @@ namespace ZombieKiller.Tests
 
 		#region Reset
 		[Fact]
-		public void ResetButtonDeletesTheProgressAndReloadsANewGame()
+		public void ResetButtonDeletesTheProgressAndReloadsANewGameInTheTutorial()
 		{
 			CZombieKiller tmpGame = this.Boot();
 			tmpGame.GetPlayerData().coins = 4321;
@@ -236,12 +236,14 @@ namespace ZombieKiller.Tests
 
 			tmpOptions.button_Reset();
 			EngineHost.Run(3);
+			List<string> tmpScenes = ScenesLoaded();
 			tmpOk.GetComponent<Button>().onClick.Invoke();
 			EngineHost.Run(3);
 			CZombieKiller tmpReloaded = CSingleton<CZombieKiller>.Instance;
 
 			Assert.NotSame(tmpGame, tmpReloaded);
-			Assert.Equal(CConfigGame.Instance.loadingSceneName, UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
+			Assert.Equal(new[] { CConfigGame.Instance.loadingSceneName, CConfigGame.Instance.mainGameSceneName }, tmpScenes);
+			Assert.Equal(EGameModeType.TutorialGameMode, tmpReloaded.gameModeType);
 			Assert.Equal(CConfigGame.Instance.GetStartCoins(), (int)tmpReloaded.GetPlayerData().coins);
 			Assert.Equal(0, (int)tmpReloaded.GetPlayerData().level);
 			Assert.Equal(0, tmpReloaded.GetPlayerData().GetMapLevel());
