@@ -23,11 +23,17 @@ namespace ZombieKiller.Player
 			EngineHost.RegisterPrefab("Singletons/CGoogleAnalytics", BuildGoogleAnalytics);
 		}
 
-		/// <summary>Loads scene 0, the loading scene, whose loader creates the game singleton (its Init runs the whole
-		/// start-up) and goes on to the tutorial or the main menu.</summary>
+		/// <summary>A fresh engine on pPersistentDataPath, then its first scene.</summary>
 		public static CZombieKiller Boot(string pPersistentDataPath)
 		{
 			Prepare(pPersistentDataPath);
+			return LoadFirstScene();
+		}
+
+		/// <summary>Loads scene 0, the loading scene, whose loader creates the game singleton (its Init runs the whole
+		/// start-up) and goes on to the tutorial or the main menu.</summary>
+		public static CZombieKiller LoadFirstScene()
+		{
 			SceneManager.LoadScene(0);
 			EngineHost.Step();
 			EngineHost.Step();

@@ -548,6 +548,48 @@ namespace ZombieKiller.Tests
 			Assert.False(tmpController.specialRoundVideoVisible);
 			this.AssertNoException();
 		}
+
+		/// <summary>The game scene as the tutorial uses it: the systems scene with the tutorial round and the map loader, the
+		/// game's prefabs registered.</summary>
+		private static void BuildTutorialScene()
+		{
+			RegisterGamePrefabs(CSingleton<CZombieKiller>.Instance);
+			CGameController tmpController = BuildSystemsScene();
+			BuildTutorialRound(tmpController);
+			tmpController.gameObject.AddComponent<CGameLoaderMap>();
+		}
+
+		[Fact]
+		public void ANewPlayerStartsInTheTutorialAndOnceItIsWonTheNextStartOpensTheMainMenu()
+		{
+			CHost.Prepare(this.dataPath);
+			EngineHost.RegisterScene(CConfigGame.Instance.mainGameSceneName, BuildTutorialScene);
+			RegisterMap(CConfigGame.Instance.tutorialSceneName);
+			List<string> tmpScenes = ScenesLoaded();
+			CZombieKiller tmpGame = CHost.LoadFirstScene();
+			EngineHost.Run(5);
+			CGameController tmpController = CSingleton<CGameController>.Instance;
+
+			Assert.Equal(EGameModeType.TutorialGameMode, tmpGame.gameModeType);
+			Assert.Equal(new[] { CConfigGame.Instance.loadingSceneName, CConfigGame.Instance.mainGameSceneName, CConfigGame.Instance.tutorialSceneName }, tmpScenes);
+			Assert.True(tmpController.specialRoundsManager.tutorialRound.IsTutorialCutsceneRunning());
+			Assert.True(HintShown(tmpController, "tutorialShot"));
+			Assert.Equal(EWeaponId.TutorialGun, tmpController.playerController.weaponController.GetLastNonSpecialWeaponId());
+			CConfigEnemyWave tmpConfig = tmpController.enemyWaveController.GetEnemyConfigForActualLevel();
+			Assert.IsType<CConfigEnemyWaveTutorial>(tmpConfig);
+			tmpController.fpsCamera.GetComponent<CTutorialRoundCameraController>().animation_SwitchBackToPlayerCamera();
+
+			Assert.Equal(tmpConfig.GetUnitsCount(), KillEveryEnemy(tmpGame, tmpController));
+			Assert.True(tmpGame.playedInitialTutorial);
+			tmpController.hud.evaluationController.GetComponent<CUIEvalution>().button_Continue();
+			EngineHost.Run(5);
+			Assert.Equal(CConfigGame.Instance.mainMenuSceneName, UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
+			this.AssertNoException();
+			EngineHost.Quit();
+
+			this.Boot(false);
+			Assert.Equal(CConfigGame.Instance.mainMenuSceneName, UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
+		}
 		#endregion
 
 		#region Automated UI test

@@ -26,7 +26,7 @@ namespace ZombieKiller.Tests
 				CPlayerPrefsX.SetBool(CPlayerPrefsInfo.C_PLAYED_INITIAL_TUTORIAL, true);
 				PlayerPrefs.Save();
 			}
-			return CHost.Boot(this.dataPath);
+			return CHost.LoadFirstScene();
 		}
 
 		/// <summary>The names of the scenes loaded from now on, in order.</summary>

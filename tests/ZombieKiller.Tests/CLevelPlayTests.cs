@@ -102,22 +102,6 @@ namespace ZombieKiller.Tests
 		#endregion
 
 		#region End and rewards
-		/// <summary>Frames until the day ends, each enemy killed through the damage path as the waves bring it; returns the kills.</summary>
-		private static int KillEveryEnemy(CZombieKiller pGame, CGameController pController)
-		{
-			int tmpKills = 0;
-			for (int i = 0; i < 60 * 60 && !pController.GameEnded; i++)
-			{
-				EngineHost.Step();
-				foreach (CEnemyBase tmpEnemy in pController.enemyManager.enemies.ToArray())
-				{
-					Kill(pGame, tmpEnemy);
-					tmpKills++;
-				}
-			}
-			return tmpKills;
-		}
-
 		[Fact]
 		public void ADayWonPaysItsRewardAndADayLostInTheSameRunPaysOnlyTheKills()
 		{
@@ -214,23 +198,6 @@ namespace ZombieKiller.Tests
 			Assert.Equal(2 * (tmpGame.GetRewardForLevel(10) / 6), Bank() - tmpBank);
 			Assert.Equal(11, tmpGame.GetPlayerData().GetLevel());
 			Assert.Equal(11, tmpGame.GetPlayerData().GetMapLevel());
-			this.AssertNoException();
-		}
-
-		[Fact]
-		public void TutorialEndMarksTheTutorialPlayed()
-		{
-			CZombieKiller tmpGame = this.Boot(false);
-			tmpGame.gameModeType = EGameModeType.TutorialGameMode;
-			CGameController tmpController = EnterLevelDirect(tmpGame, 0);
-			StartLevel(tmpController);
-
-			tmpController.enemyManager.OnEnemyKilled(SpawnedEnemy(tmpController, 0));
-			EngineHost.Run(60 * 5);
-
-			Assert.True(tmpGame.LastGameResult);
-			Assert.True(tmpGame.playedInitialTutorial);
-			Assert.True(tmpController.menuManager.IsMenuActive((int)EMenuType.EvaluationWin));
 			this.AssertNoException();
 		}
 

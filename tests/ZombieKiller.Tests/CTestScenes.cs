@@ -566,6 +566,22 @@ namespace ZombieKiller.Tests
 			}
 		}
 
+		/// <summary>Frames until the day ends, each enemy killed through the damage path as the waves bring it; returns the kills.</summary>
+		public static int KillEveryEnemy(CZombieKiller pGame, CGameController pController)
+		{
+			int tmpKills = 0;
+			for (int i = 0; i < 60 * 60 && !pController.GameEnded; i++)
+			{
+				EngineHost.Step();
+				foreach (CEnemyBase tmpEnemy in pController.enemyManager.enemies.ToArray())
+				{
+					Kill(pGame, tmpEnemy);
+					tmpKills++;
+				}
+			}
+			return tmpKills;
+		}
+
 		#endregion
 
 		#region Main menu
