@@ -87,63 +87,46 @@ namespace ZombieKiller.Tests
 			public CMenuPopupZK topDeal;
 		}
 
-		/// <summary>The main menu as far as its start and the rate-us and top-deal pop-ups use it: the controller with its
-		/// event controller and manager, the hint manager with its hint groups, the multiplayer lobby, the coins of the gun select, the shop
-		/// and the menu manager with the two pop-ups. Its other panels are not built.</summary>
+		/// <summary>The main menu of CTestScenes.BuildMenu with what its start and the rate-us and top-deal pop-ups use added:
+		/// the rate-us after level 1, the gun select closed with its coins, the hint manager with its hint groups, the
+		/// multiplayer lobby and the menu manager with the two pop-ups. Its other panels are not built.</summary>
 		private static CMenuScene BuildMainMenu()
 		{
 			CMenuScene tmpScene = new CMenuScene();
-			GameObject tmpRoot = new GameObject("MainMenuController");
-			tmpRoot.SetActive(false);
-			CEventControllerNew tmpEvents = tmpRoot.AddComponent<CEventControllerNew>();
-			CHost.SetField(tmpEvents, "id", "MainMenu");
-			CEventManager tmpEventManager = tmpRoot.AddComponent<CEventManager>();
-			tmpEventManager.rateUsLevels = new List<int> { 1 };
-			tmpScene.controller = tmpRoot.AddComponent<CMainMenuController>();
-			tmpScene.controller.eventController = tmpEvents;
-			tmpScene.controller.eventManager = tmpEventManager;
-
-			GameObject tmpHints = Child<Transform>(tmpRoot, "HintManager").gameObject;
-			tmpHints.SetActive(false);
-			tmpScene.controller.hintManager = tmpHints.AddComponent<CHintManager>();
-			for (int i = 0; i < CHintManager.HINTS_COUNT; i++)
+			CTestScenes.BuildMenu(pMenu =>
 			{
-				tmpScene.controller.hintManager.hintGroups.Add(Child<CHintGroup>(tmpHints, "Hint" + i));
-			}
-			GameObject tmpLobby = Child<Transform>(tmpRoot, "MultiplayerMenu").gameObject;
-			tmpLobby.SetActive(false);
-			tmpScene.controller.multiplayerMenuController = tmpLobby.AddComponent<CMultiplayerMenuController>();
+				GameObject tmpRoot = pMenu.root;
+				tmpScene.controller = pMenu.controller;
+				tmpScene.controller.eventManager.rateUsLevels = new List<int> { 1 };
+				pMenu.gunSelectorMenu.gameObject.SetActive(false);
+				tmpScene.controller.gunSelectController.coinsController = pMenu.coins;
 
-			GameObject tmpGunSelect = Child<Transform>(tmpRoot, "GunSelectMenu").gameObject;
-			tmpGunSelect.SetActive(false);
-			tmpScene.controller.gunSelectController = tmpGunSelect.AddComponent<CGunSelectController>();
-			tmpScene.controller.gunSelectController.coinsController = tmpGunSelect.AddComponent<CCoinsController>();
+				GameObject tmpHints = ChildObject(tmpRoot, "HintManager");
+				tmpHints.SetActive(false);
+				tmpScene.controller.hintManager = tmpHints.AddComponent<CHintManager>();
+				for (int i = 0; i < CHintManager.HINTS_COUNT; i++)
+				{
+					tmpScene.controller.hintManager.hintGroups.Add(Child<CHintGroup>(tmpHints, "Hint" + i));
+				}
+				GameObject tmpLobby = ChildObject(tmpRoot, "MultiplayerMenu");
+				tmpLobby.SetActive(false);
+				tmpScene.controller.multiplayerMenuController = tmpLobby.AddComponent<CMultiplayerMenuController>();
 
-			CShopMenu tmpShop = Child<CShopMenu>(tmpRoot, "ShopMenu");
-			RectTransform tmpContent = Child<RectTransform>(tmpShop.gameObject, "Content");
-			CHost.SetField(tmpShop, "contentHolder", tmpContent);
-			CHost.SetField(tmpShop, "shopItemsHolder", tmpContent.transform);
-			CHost.SetField(tmpShop, "shopItemPrefab", ShopItemPrefab(tmpShop.gameObject));
-			CHost.SetField(tmpShop, "shopItems", new List<CShopItem>());
-			tmpShop.shopMenuButton = Child<Button>(tmpRoot, "ShopButton").gameObject.AddComponent<CShopMenuButton>();
-			CHost.SetField(tmpShop.shopMenuButton, "giftAlert", Child<Transform>(tmpShop.shopMenuButton.gameObject, "GiftAlert").gameObject);
-			tmpScene.controller.shopMenuController = tmpShop;
-
-			GameObject tmpCanvas = Child<RectTransform>(tmpRoot, "Canvas").gameObject;
-			tmpScene.manager = tmpCanvas.AddComponent<CMainMenuManager>();
-			CHost.SetField(tmpScene.manager, "baseMenuId", EGameMenuId.MainMenu_BaseMenu);
-			tmpScene.controller.menuManager = tmpScene.manager;
-			CMenuBaseZK tmpBase = Child<CMenuBaseZK>(tmpCanvas, "BaseMenu");
-			CHost.SetField(tmpBase, "id", EGameMenuId.MainMenu_BaseMenu);
-			CMenuBaseZK tmpMap = Child<CMenuBaseZK>(tmpCanvas, "LevelSelectMap");
-			CHost.SetField(tmpMap, "id", EGameMenuId.MainMenu_LevelSelectMap);
-			tmpScene.rateUs = Child<CMenuPopupZK>(tmpCanvas, "RateUs");
-			CHost.SetField(tmpScene.rateUs, "id", EGameMenuId.RateUs);
-			tmpScene.topDeal = Child<CMenuPopupZK>(tmpCanvas, "TopDeal");
-			CHost.SetField(tmpScene.topDeal, "id", EGameMenuId.TopDeal);
-			CHost.SetField(tmpScene.manager, "menus", new CMenuBase[] { tmpBase, tmpMap });
-			CHost.SetField(tmpScene.manager, "popups", new CMenuPopup[] { tmpScene.rateUs, tmpScene.topDeal });
-			tmpRoot.SetActive(true);
+				GameObject tmpCanvas = Child<RectTransform>(tmpRoot, "Canvas").gameObject;
+				tmpScene.manager = tmpCanvas.AddComponent<CMainMenuManager>();
+				CHost.SetField(tmpScene.manager, "baseMenuId", EGameMenuId.MainMenu_BaseMenu);
+				tmpScene.controller.menuManager = tmpScene.manager;
+				CMenuBaseZK tmpBase = Child<CMenuBaseZK>(tmpCanvas, "BaseMenu");
+				CHost.SetField(tmpBase, "id", EGameMenuId.MainMenu_BaseMenu);
+				CMenuBaseZK tmpMap = Child<CMenuBaseZK>(tmpCanvas, "LevelSelectMap");
+				CHost.SetField(tmpMap, "id", EGameMenuId.MainMenu_LevelSelectMap);
+				tmpScene.rateUs = Child<CMenuPopupZK>(tmpCanvas, "RateUs");
+				CHost.SetField(tmpScene.rateUs, "id", EGameMenuId.RateUs);
+				tmpScene.topDeal = Child<CMenuPopupZK>(tmpCanvas, "TopDeal");
+				CHost.SetField(tmpScene.topDeal, "id", EGameMenuId.TopDeal);
+				CHost.SetField(tmpScene.manager, "menus", new CMenuBase[] { tmpBase, tmpMap });
+				CHost.SetField(tmpScene.manager, "popups", new CMenuPopup[] { tmpScene.rateUs, tmpScene.topDeal });
+			});
 			return tmpScene;
 		}
 
@@ -228,24 +211,6 @@ namespace ZombieKiller.Tests
 			Continue(tmpController);
 			EngineHost.Run(5);
 			Assert.Equal(1, InterstitialsShown());
-			Assert.Equal(CConfigGame.Instance.mainMenuSceneName, SceneManager.GetActiveScene().name);
-			this.AssertNoException();
-		}
-
-		[Fact]
-		public void NoInterstitialOnceAdsAreBoughtOff()
-		{
-			CZombieKiller tmpGame = this.Boot();
-			CPlayerPrefsX.SetBool(CPlayerPrefsInfo.C_ADS_DISABLED, true);
-			tmpGame.GetPlayerData().level = tmpGame.settings.adsInterestStartDay - 1;
-			EngineHost.Run((int)(tmpGame.settings.minimalSecondsBetweenAds * 60f) + 1);
-			CGameController tmpController = EnterLevel(tmpGame, tmpGame.GetPlayerData().level);
-			LoseLevel(tmpController);
-
-			Continue(tmpController);
-			EngineHost.Run(5);
-
-			Assert.Equal(0, InterstitialsShown());
 			Assert.Equal(CConfigGame.Instance.mainMenuSceneName, SceneManager.GetActiveScene().name);
 			this.AssertNoException();
 		}

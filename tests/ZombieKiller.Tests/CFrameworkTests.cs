@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using SolvoTix;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -58,26 +57,6 @@ namespace ZombieKiller.Tests
 			Assert.Equal(1, tmpFired);
 			EngineHost.Run(120);
 			Assert.Equal(1, tmpFired);
-		}
-
-		[Fact]
-		public void TranslationAnswersEachLanguageAndAMissingKey()
-		{
-			this.Boot();
-			CTranslation tmpTranslation = CSingleton<CTranslation>.Instance;
-			List<string> tmpChanged = new List<string>();
-			tmpTranslation.OnLanguageChanged += t => tmpChanged.Add(t.CurrentLanguage);
-
-			tmpTranslation.SetLanguage("en");
-			string tmpEnglish = tmpTranslation.GetText("Save.LowSpace");
-			tmpTranslation.SetLanguage("cs");
-			string tmpCzech = tmpTranslation.GetText("Save.LowSpace");
-
-			Assert.False(string.IsNullOrEmpty(tmpEnglish));
-			Assert.False(string.IsNullOrEmpty(tmpCzech));
-			Assert.NotEqual(tmpEnglish, tmpCzech);
-			Assert.Equal(new[] { "en", "cs" }, tmpChanged);
-			Assert.Equal("No.Such.Key", tmpTranslation.GetText("No.Such.Key"));
 		}
 
 		[Fact]

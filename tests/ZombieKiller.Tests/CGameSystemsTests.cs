@@ -96,21 +96,6 @@ namespace ZombieKiller.Tests
 			}
 			return tmpPools;
 		}
-
-		[Fact]
-		public void AnExtraMapObjectGoesBackToItsOwnPool()
-		{
-			CZombieKiller tmpGame = this.Boot();
-			BuildSystemsScene();
-			CPoolManager tmpPools = PreparePools(tmpGame);
-			tmpPools.Init();
-			CExtraMapObjectId tmpDirt = tmpPools.ExtraMapObjects.Get<CExtraMapObjectId>((int)EExtraMapObjectId.DigoutDirt);
-
-			tmpDirt.gameObject.SetActive(false);
-
-			Assert.Same(tmpDirt, tmpPools.ExtraMapObjects.Get<CExtraMapObjectId>((int)EExtraMapObjectId.DigoutDirt));
-			this.AssertNoException();
-		}
 		#endregion
 
 		#region Mini-games

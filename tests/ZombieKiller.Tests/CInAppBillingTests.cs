@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using SolvoTix;
 using UnityEngine;
 using UnityEngine.Purchasing;
@@ -27,74 +26,42 @@ namespace ZombieKiller.Tests
 			public Text priceTopDeal;
 		}
 
-		/// <summary>Builds the main menu inactive, sets its references, then activates it as a scene load does.</summary>
+		/// <summary>The main menu of CTestScenes.BuildMenu with a menu manager, the buy menu and the top-deal pop-up added.</summary>
 		private static CMenuScene BuildMenu()
 		{
 			CMenuScene tmpScene = new CMenuScene();
-			GameObject tmpRoot = new GameObject("MainMenuController");
-			tmpRoot.SetActive(false);
-			CEventControllerNew tmpEventController = tmpRoot.AddComponent<CEventControllerNew>();
-			CHost.SetField(tmpEventController, "id", "MainMenu");
-			tmpRoot.AddComponent<CLevelSelectMapConfig>();
-			CUIEffectsManager tmpEffects = tmpRoot.AddComponent<CUIEffectsManager>();
-			foreach (string tmpName in new[] { "smallPack", "normalPack", "monsterPack", "topDealPack" })
+			CTestScenes.BuildMenu(pMenu =>
 			{
-				CHost.SetField(tmpEffects, tmpName, Effect(tmpRoot, tmpName));
-			}
-			CMainMenuManager tmpMenuManager = tmpRoot.AddComponent<CMainMenuManager>();
-			CHost.SetField(tmpMenuManager, "menus", new CMenuBase[0]);
-			CHost.SetField(tmpMenuManager, "menusPrefabs", new CMenuBase[0]);
-			CHost.SetField(tmpMenuManager, "popups", new CMenuPopup[0]);
-			CHost.SetField(tmpMenuManager, "popupPrefabs", new CMenuPopup[0]);
-			CMainMenuController tmpController = tmpRoot.AddComponent<CMainMenuController>();
-			tmpController.eventManager = tmpRoot.AddComponent<CEventManager>();
-			tmpController.menuManager = tmpMenuManager;
-			tmpController.eventController = tmpEventController;
+				pMenu.controller.menuManager = pMenu.root.AddComponent<CMainMenuManager>();
 
-			// gun select (closed): its coins controller
-			GameObject tmpGunSelect = Child<Transform>(tmpRoot, "GunSelectMenu").gameObject;
-			tmpGunSelect.SetActive(false);
-			CCoinsController tmpCoins = tmpGunSelect.AddComponent<CCoinsController>();
-			CHost.SetField(tmpCoins, "textCoinsGunSelect", Child<Text>(tmpGunSelect, "CoinsGunSelect"));
-			CHost.SetField(tmpCoins, "textCoinsShop", Child<Text>(tmpGunSelect, "CoinsShop"));
-			tmpController.gunSelectController = tmpGunSelect.AddComponent<CGunSelectController>();
-			tmpController.gunSelectController.coinsController = tmpCoins;
+				// buy menu
+				GameObject tmpBuy = ChildObject(pMenu.root, "BuyMenu");
+				tmpScene.buyMenu = tmpBuy.AddComponent<CUIBuyMenu>();
+				tmpScene.priceSmall = Child<Text>(tmpBuy, "PriceSmall");
+				tmpScene.priceNormal = Child<Text>(tmpBuy, "PriceNormal");
+				tmpScene.priceMonster = Child<Text>(tmpBuy, "PriceMonster");
+				tmpScene.priceFakeNormal = Child<Text>(tmpBuy, "PriceFakeNormal");
+				CHost.SetField(tmpScene.buyMenu, "priceSmall", tmpScene.priceSmall);
+				CHost.SetField(tmpScene.buyMenu, "priceNormal", tmpScene.priceNormal);
+				CHost.SetField(tmpScene.buyMenu, "priceMonster", tmpScene.priceMonster);
+				CHost.SetField(tmpScene.buyMenu, "priceFakeNormal", tmpScene.priceFakeNormal);
+				CHost.SetField(tmpScene.buyMenu, "purchaseRewardSmallPack", Child<Text>(tmpBuy, "RewardSmall"));
+				CHost.SetField(tmpScene.buyMenu, "purchaseRewardNormalPack", Child<Text>(tmpBuy, "RewardNormal"));
+				CHost.SetField(tmpScene.buyMenu, "purchaseRewardMonsterPack", Child<Text>(tmpBuy, "RewardMonster"));
 
-			// shop (closed)
-			GameObject tmpShop = Child<Transform>(tmpRoot, "ShopMenu").gameObject;
-			tmpShop.SetActive(false);
-			tmpController.shopMenuController = tmpShop.AddComponent<CShopMenu>();
-			CHost.SetField(tmpController.shopMenuController, "shopItems", new List<CShopItem>());
-
-			// buy menu
-			GameObject tmpBuy = Child<Transform>(tmpRoot, "BuyMenu").gameObject;
-			tmpScene.buyMenu = tmpBuy.AddComponent<CUIBuyMenu>();
-			tmpScene.priceSmall = Child<Text>(tmpBuy, "PriceSmall");
-			tmpScene.priceNormal = Child<Text>(tmpBuy, "PriceNormal");
-			tmpScene.priceMonster = Child<Text>(tmpBuy, "PriceMonster");
-			tmpScene.priceFakeNormal = Child<Text>(tmpBuy, "PriceFakeNormal");
-			CHost.SetField(tmpScene.buyMenu, "priceSmall", tmpScene.priceSmall);
-			CHost.SetField(tmpScene.buyMenu, "priceNormal", tmpScene.priceNormal);
-			CHost.SetField(tmpScene.buyMenu, "priceMonster", tmpScene.priceMonster);
-			CHost.SetField(tmpScene.buyMenu, "priceFakeNormal", tmpScene.priceFakeNormal);
-			CHost.SetField(tmpScene.buyMenu, "purchaseRewardSmallPack", Child<Text>(tmpBuy, "RewardSmall"));
-			CHost.SetField(tmpScene.buyMenu, "purchaseRewardNormalPack", Child<Text>(tmpBuy, "RewardNormal"));
-			CHost.SetField(tmpScene.buyMenu, "purchaseRewardMonsterPack", Child<Text>(tmpBuy, "RewardMonster"));
-
-			// top-deal pop-up
-			GameObject tmpTopDeal = Child<Transform>(tmpRoot, "TopDealPopUp").gameObject;
-			tmpScene.topDeal = tmpTopDeal.AddComponent<CUITopDealMenu>();
-			tmpScene.priceTopDeal = Child<Text>(tmpTopDeal, "PackagePrice");
-			CHost.SetField(tmpScene.topDeal, "packagePrice", tmpScene.priceTopDeal);
-			CHost.SetField(tmpScene.topDeal, "packageRewardCoins", Child<Text>(tmpTopDeal, "RewardCoins"));
-			CHost.SetField(tmpScene.topDeal, "numberOfGrenades", Child<Text>(tmpTopDeal, "Grenades"));
-			CHost.SetField(tmpScene.topDeal, "numberOfFirstAidKits", Child<Text>(tmpTopDeal, "FirstAidKits"));
-			CHost.SetField(tmpScene.topDeal, "numberOfSniperAmmo", Child<Text>(tmpTopDeal, "SniperAmmo"));
-			tmpScene.topDealButton = Child<Button>(tmpTopDeal, "BuyTopDeal");
-			CHost.SetField(tmpScene.topDeal, "buyTopDealButton", tmpScene.topDealButton);
-			CHost.SetField(tmpScene.topDeal, "buyTopDealAnim", tmpScene.topDealButton.gameObject.AddComponent<CScaleAnimationComponent>());
-
-			tmpRoot.SetActive(true);
+				// top-deal pop-up
+				GameObject tmpTopDeal = ChildObject(pMenu.root, "TopDealPopUp");
+				tmpScene.topDeal = tmpTopDeal.AddComponent<CUITopDealMenu>();
+				tmpScene.priceTopDeal = Child<Text>(tmpTopDeal, "PackagePrice");
+				CHost.SetField(tmpScene.topDeal, "packagePrice", tmpScene.priceTopDeal);
+				CHost.SetField(tmpScene.topDeal, "packageRewardCoins", Child<Text>(tmpTopDeal, "RewardCoins"));
+				CHost.SetField(tmpScene.topDeal, "numberOfGrenades", Child<Text>(tmpTopDeal, "Grenades"));
+				CHost.SetField(tmpScene.topDeal, "numberOfFirstAidKits", Child<Text>(tmpTopDeal, "FirstAidKits"));
+				CHost.SetField(tmpScene.topDeal, "numberOfSniperAmmo", Child<Text>(tmpTopDeal, "SniperAmmo"));
+				tmpScene.topDealButton = Child<Button>(tmpTopDeal, "BuyTopDeal");
+				CHost.SetField(tmpScene.topDeal, "buyTopDealButton", tmpScene.topDealButton);
+				CHost.SetField(tmpScene.topDeal, "buyTopDealAnim", tmpScene.topDealButton.gameObject.AddComponent<CScaleAnimationComponent>());
+			});
 			return tmpScene;
 		}
 

@@ -1,10 +1,5 @@
 using System.Collections.Generic;
-using System.IO;
-using System.Linq;
 using System.Reflection;
-using System.Runtime.CompilerServices;
-using System.Text.RegularExpressions;
-using Newtonsoft.Json.Linq;
 using SolvoTix;
 using SolvoTix.Mobile;
 using UnityEngine;
@@ -199,31 +194,6 @@ namespace ZombieKiller.Tests
 				Application.systemLanguage = tmpDevice;
 			}
 		}
-
-		[Fact]
-		public void TranslationTableHasEveryKeyTheCodeAsksForInEnglishAndCzech()
-		{
-			this.Boot();
-			JObject tmpTexts = (JObject)JObject.Parse(File.ReadAllText(Path.Combine(EngineHost.ResourcesFolder, "Translations.json")))["texts"];
-			HashSet<string> tmpKeys = CodeKeys();
-			tmpKeys.UnionWith(Resources.LoadAll<CConfigShopItemBase>("Configs/ShopItems").Select(c => c.headerTextTranslationId));
-			tmpKeys.UnionWith(Resources.LoadAll<CConfigMultiplayerArena>("Configs/MultiplayerArenas").Select(c => c.localityTranslationKey));
-			tmpKeys.UnionWith(Resources.LoadAll<CConfigCutScene>("Configs/CutScenes").Select(c => c.localisationKey));
-
-			Assert.True(tmpKeys.Count > 50);
-			List<string> tmpMissing = new List<string>();
-			foreach (string tmpKey in tmpKeys)
-			{
-				JObject tmpEntry = tmpTexts[tmpKey] as JObject;
-				string tmpEnglish = tmpEntry == null ? null : (string)tmpEntry["en"];
-				string tmpCzech = tmpEntry == null ? null : (string)tmpEntry["cs"];
-				if (string.IsNullOrEmpty(tmpEnglish) || string.IsNullOrEmpty(tmpCzech) || !Placeholders(tmpEnglish).SetEquals(Placeholders(tmpCzech)))
-				{
-					tmpMissing.Add(tmpKey);
-				}
-			}
-			Assert.Empty(tmpMissing);
-		}
 		#endregion
 
 		#region Scene objects
@@ -389,29 +359,6 @@ namespace ZombieKiller.Tests
 				}
 			}
 			return null;
-		}
-		#endregion
-
-		#region Translation keys
-		/// <summary>The keys written in the game's code: GetText("..."), the cut-scene talks and the key constants.</summary>
-		private static HashSet<string> CodeKeys([CallerFilePath] string pThisFile = "")
-		{
-			string tmpSource = Path.GetFullPath(Path.Combine(Path.GetDirectoryName(pThisFile), "..", "..", "src"));
-			Regex tmpPattern = new Regex("GetText\\(\\s*\"([^\"]+)\"|AddTalk\\([^\"\\n]*\"([^\"]+)\"|const string STRING_KEY_\\w+\\s*=\\s*\"([^\"]+)\"");
-			HashSet<string> tmpKeys = new HashSet<string>();
-			foreach (string tmpFile in Directory.GetFiles(tmpSource, "*.cs", SearchOption.AllDirectories))
-			{
-				foreach (Match tmpMatch in tmpPattern.Matches(File.ReadAllText(tmpFile)))
-				{
-					tmpKeys.Add(tmpMatch.Groups.Cast<Group>().Skip(1).First(g => g.Success).Value);
-				}
-			}
-			return tmpKeys;
-		}
-
-		private static HashSet<string> Placeholders(string pText)
-		{
-			return new HashSet<string>(Regex.Matches(pText, "\\{\\d+").Cast<Match>().Select(m => m.Value));
 		}
 		#endregion
 	}

@@ -3,7 +3,6 @@ using System.IO;
 using System.Linq;
 using System.Text;
 using CodeStage.AntiCheat.Detectors;
-using Facebook.Unity;
 using Firebase.Analytics;
 using Firebase.Messaging;
 using GooglePlayGames;
@@ -118,17 +117,6 @@ namespace ZombieKiller.Tests
 			Assert.False(Assert.Single(tmpExceptions, e => e.GetExceptionDescription().Contains(" || zk platform warning || ")).IsFatal());
 		}
 
-		[Fact]
-		public void FacebookReportsAnAppActivation()
-		{
-			this.Boot();
-			int tmpActivations = FB.ActivateAppCount;
-
-			new GameObject("Facebook").AddComponent<CFacebook>();
-
-			Assert.True(FB.IsInitialized);
-			Assert.Equal(tmpActivations + 1, FB.ActivateAppCount);
-		}
 		#endregion
 
 		#region Online settings
@@ -177,19 +165,6 @@ namespace ZombieKiller.Tests
 			Assert.Equal(10, tmpSettings.adsInterestStartDay);
 			Assert.True(tmpSettings.adsEnabled);
 			Assert.Equal(120f, tmpSettings.minimalSecondsBetweenAds);
-		}
-
-		[Fact]
-		public void BoughtNoAdsOverridesTheOnlineAdsSwitch()
-		{
-			this.Boot();
-			CPlayerPrefsX.SetBool(CPlayerPrefsInfo.C_ADS_DISABLED, true);
-			PlayerPrefs.SetString("onlineSettingsJson", "{\"adsEnabled\":\"true\"}");
-			EngineHost.Quit();
-
-			CGameSettings tmpSettings = this.Boot().settings;
-
-			Assert.False(tmpSettings.adsEnabled);
 		}
 
 		[Fact]

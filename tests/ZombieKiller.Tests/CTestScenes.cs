@@ -477,13 +477,14 @@ namespace ZombieKiller.Tests
 			CHost.SetField(tmpScene.eventController, "id", "MainMenu");
 			tmpScene.root.AddComponent<CLevelSelectMapConfig>();
 			CUIEffectsManager tmpEffects = tmpScene.root.AddComponent<CUIEffectsManager>();
-			foreach (string tmpName in new[] { "generalCurrencyEffect", "damageCurrencyEffect", "ammoCurrencyEffect", "spreadCurrencyEffect", "reloadingCurrencyEffect", "buyWeaponEffect" })
+			foreach (string tmpName in new[] { "gloryWinEffect", "hourBonusEffect", "installRewardEffect", "bonusForVideoEffect", "generalCurrencyEffect", "damageCurrencyEffect", "ammoCurrencyEffect", "spreadCurrencyEffect", "reloadingCurrencyEffect", "buyWeaponEffect", "day3BonusEffect", "smallPack", "normalPack", "monsterPack", "topDealPack" })
 			{
 				CHost.SetField(tmpEffects, tmpName, Effect(tmpScene.root, tmpName));
 			}
 			CEventManager tmpEventManager = tmpScene.root.AddComponent<CEventManager>();
 			tmpScene.controller = tmpScene.root.AddComponent<CMainMenuController>();
 			tmpScene.controller.eventManager = tmpEventManager;
+			tmpScene.controller.eventController = tmpScene.eventController;
 
 			// gun select
 			GameObject tmpGunSelect = ChildObject(tmpScene.root, "GunSelectMenu");

@@ -18,9 +18,6 @@ namespace ZombieKiller.Tests
 		/// <summary>The parts of the main-menu scene that the timed rewards use, as the scene holds them.</summary>
 		private sealed class CMenuScene
 		{
-			public GameObject root;
-			public CMainMenuController controller;
-			public CEventControllerNew eventController;
 			public CUIGunSelectorMenu gunSelectorMenu;
 			public CUIBaseMenu baseMenu;
 			public Button hourButton;
@@ -29,77 +26,37 @@ namespace ZombieKiller.Tests
 			public CFreeMoneyRewardedAdButton freeMoney;
 		}
 
-		/// <summary>Builds the main menu inactive, sets its references, then activates it as a scene load does.</summary>
+		/// <summary>The main menu of CTestScenes.BuildMenu with the base menu and the gun select's hour-bonus and free-money buttons added.</summary>
 		private static CMenuScene BuildMenu()
 		{
 			CMenuScene tmpScene = new CMenuScene();
-			tmpScene.root = new GameObject("MainMenuController");
-			tmpScene.root.SetActive(false);
-			tmpScene.eventController = tmpScene.root.AddComponent<CEventControllerNew>();
-			CHost.SetField(tmpScene.eventController, "id", "MainMenu");
-			tmpScene.root.AddComponent<CLevelSelectMapConfig>();
-			CUIEffectsManager tmpEffects = tmpScene.root.AddComponent<CUIEffectsManager>();
-			foreach (string tmpName in new[] { "hourBonusEffect", "bonusForVideoEffect", "day3BonusEffect" })
+			CTestScenes.BuildMenu(pMenu =>
 			{
-				CHost.SetField(tmpEffects, tmpName, Effect(tmpScene.root, tmpName));
-			}
-			CEventManager tmpEventManager = tmpScene.root.AddComponent<CEventManager>();
-			tmpEventManager.rateUsLevels = new List<int>();
-			tmpScene.controller = tmpScene.root.AddComponent<CMainMenuController>();
-			tmpScene.controller.eventManager = tmpEventManager;
-			tmpScene.controller.eventController = tmpScene.eventController;
+				tmpScene.baseMenu = Child<CUIBaseMenu>(pMenu.root, "BaseMenu");
+				tmpScene.gunSelectorMenu = pMenu.gunSelectorMenu;
+				GameObject tmpGunSelect = pMenu.gunSelectorMenu.gameObject;
 
-			// base menu
-			tmpScene.baseMenu = Child<CUIBaseMenu>(tmpScene.root, "BaseMenu");
+				// hour bonus button
+				tmpScene.hourButton = Child<Button>(tmpGunSelect, "HourBonusButton");
+				tmpScene.hourBonus = tmpScene.hourButton.gameObject.AddComponent<CHourBonusButtonMoney>();
+				CHost.SetField(tmpScene.hourBonus, "menuBase", tmpScene.gunSelectorMenu);
+				CHost.SetField(tmpScene.hourBonus, "textReward", Child<Text>(tmpScene.hourButton.gameObject, "Reward"));
+				CHost.SetField(tmpScene.hourBonus, "eventid", EEventId.HourBonus);
+				CHost.SetField(tmpScene.hourBonus, "timeText", Child<Text>(tmpScene.hourButton.gameObject, "Time"));
+				CHost.SetField(tmpScene.hourBonus, "finalTextId", "Notifications.HourBonusHeader");
+				CUIHourBonusButton tmpHourBonusHandler = tmpScene.hourButton.gameObject.AddComponent<CUIHourBonusButton>();
+				tmpScene.hourButton.onClick.AddListener(tmpHourBonusHandler.button_GetBonus);
 
-			// gun select
-			GameObject tmpGunSelect = ChildObject(tmpScene.root, "GunSelectMenu");
-			tmpScene.gunSelectorMenu = tmpGunSelect.AddComponent<CUIGunSelectorMenu>();
-			CCoinsController tmpCoins = tmpGunSelect.AddComponent<CCoinsController>();
-			CHost.SetField(tmpCoins, "textCoinsGunSelect", Child<Text>(tmpGunSelect, "CoinsGunSelect"));
-			CHost.SetField(tmpCoins, "textCoinsShop", Child<Text>(tmpGunSelect, "CoinsShop"));
-			CHost.SetField(tmpCoins, "menuBase", tmpScene.gunSelectorMenu);
-			CHost.SetField(tmpCoins, "GunSelectCoinsButton", Child<Button>(tmpGunSelect, "GunSelectCoinsButton"));
-			CHost.SetField(tmpCoins, "ShopCoinsButton", Child<Button>(tmpGunSelect, "ShopCoinsButton"));
-			CGunSelectController tmpGunSelectController = tmpGunSelect.AddComponent<CGunSelectController>();
-			CHost.SetField(tmpGunSelectController, "dayText", Child<Text>(tmpGunSelect, "Day"));
-			tmpGunSelectController.panelBelowRectTransform = Child<RectTransform>(tmpGunSelect, "PanelBelowRect");
-			tmpGunSelectController.lockedBlockRectTransform = Child<RectTransform>(tmpGunSelect, "LockedBlockRect");
-			tmpGunSelectController.gunsBlockRectTransform = Child<RectTransform>(tmpGunSelect, "GunsBlockRect");
-			tmpGunSelectController.gunsLeftRectTransform = Child<RectTransform>(tmpGunSelect, "GunsLeftRect");
-			tmpGunSelectController.gunsRightRectTransform = Child<RectTransform>(tmpGunSelect, "GunsRightRect");
-			tmpScene.controller.gunSelectController = tmpGunSelectController;
-
-			// hour bonus button
-			tmpScene.hourButton = Child<Button>(tmpGunSelect, "HourBonusButton");
-			tmpScene.hourBonus = tmpScene.hourButton.gameObject.AddComponent<CHourBonusButtonMoney>();
-			CHost.SetField(tmpScene.hourBonus, "menuBase", tmpScene.gunSelectorMenu);
-			CHost.SetField(tmpScene.hourBonus, "textReward", Child<Text>(tmpScene.hourButton.gameObject, "Reward"));
-			CHost.SetField(tmpScene.hourBonus, "eventid", EEventId.HourBonus);
-			CHost.SetField(tmpScene.hourBonus, "timeText", Child<Text>(tmpScene.hourButton.gameObject, "Time"));
-			CHost.SetField(tmpScene.hourBonus, "finalTextId", "Notifications.HourBonusHeader");
-			CUIHourBonusButton tmpHourBonusHandler = tmpScene.hourButton.gameObject.AddComponent<CUIHourBonusButton>();
-			tmpScene.hourButton.onClick.AddListener(tmpHourBonusHandler.button_GetBonus);
-
-			// free money for a video
-			tmpScene.freeMoneyButton = Child<Button>(tmpGunSelect, "FreeMoneyButton");
-			tmpScene.freeMoney = tmpScene.freeMoneyButton.gameObject.AddComponent<CFreeMoneyRewardedAdButton>();
-			CHost.SetField(tmpScene.freeMoney, "textReward", Child<Text>(tmpScene.freeMoneyButton.gameObject, "Reward"));
-			CHost.SetField(tmpScene.freeMoney, "freeMoneyButton", tmpScene.freeMoneyButton);
-			CHost.SetField(tmpScene.freeMoney, "highlight", tmpScene.freeMoneyButton.gameObject.AddComponent<CScaleAnimationComponent>());
-			CHost.SetField(tmpScene.freeMoney, "menuBase", tmpScene.gunSelectorMenu);
-			CHost.SetField(tmpScene.gunSelectorMenu, "freeMoneyRewardedAdButton", tmpScene.freeMoney);
-			tmpScene.freeMoneyButton.onClick.AddListener(tmpScene.freeMoney.OnClickFreeMoneyButton);
-
-			// shop
-			CShopMenu tmpShop = ChildObject(tmpScene.root, "ShopMenu").AddComponent<CShopMenu>();
-			CShopMenuButton tmpShopButton = Child<Button>(tmpScene.root, "ShopButton").gameObject.AddComponent<CShopMenuButton>();
-			CHost.SetField(tmpShopButton, "giftAlert", ChildObject(tmpShopButton.gameObject, "GiftAlert"));
-			tmpShop.shopMenuButton = tmpShopButton;
-			tmpScene.gunSelectorMenu.shopButton = tmpShopButton;
-			tmpScene.controller.shopMenuController = tmpShop;
-
-			tmpScene.root.SetActive(true);
+				// free money for a video
+				tmpScene.freeMoneyButton = Child<Button>(tmpGunSelect, "FreeMoneyButton");
+				tmpScene.freeMoney = tmpScene.freeMoneyButton.gameObject.AddComponent<CFreeMoneyRewardedAdButton>();
+				CHost.SetField(tmpScene.freeMoney, "textReward", Child<Text>(tmpScene.freeMoneyButton.gameObject, "Reward"));
+				CHost.SetField(tmpScene.freeMoney, "freeMoneyButton", tmpScene.freeMoneyButton);
+				CHost.SetField(tmpScene.freeMoney, "highlight", tmpScene.freeMoneyButton.gameObject.AddComponent<CScaleAnimationComponent>());
+				CHost.SetField(tmpScene.freeMoney, "menuBase", tmpScene.gunSelectorMenu);
+				CHost.SetField(tmpScene.gunSelectorMenu, "freeMoneyRewardedAdButton", tmpScene.freeMoney);
+				tmpScene.freeMoneyButton.onClick.AddListener(tmpScene.freeMoney.OnClickFreeMoneyButton);
+			});
 			return tmpScene;
 		}
 
