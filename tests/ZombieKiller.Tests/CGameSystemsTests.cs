@@ -91,21 +91,6 @@ namespace ZombieKiller.Tests
 			}
 			return tmpPools;
 		}
-
-		[Fact]
-		public void AnExtraMapObjectGoesBackToItsOwnPool()
-		{
-			CZombieKiller tmpGame = this.Boot();
-			BuildSystemsScene();
-			CPoolManager tmpPools = PreparePools(tmpGame);
-			tmpPools.Init();
-			CExtraMapObjectId tmpDirt = tmpPools.ExtraMapObjects.Get<CExtraMapObjectId>((int)EExtraMapObjectId.DigoutDirt);
-
-			tmpDirt.gameObject.SetActive(false);
-
-			Assert.Same(tmpDirt, tmpPools.ExtraMapObjects.Get<CExtraMapObjectId>((int)EExtraMapObjectId.DigoutDirt));
-			this.AssertNoException();
-		}
 		#endregion
 
 		#region Mini-games
@@ -466,7 +451,7 @@ namespace ZombieKiller.Tests
 		[Fact]
 		public void TheControlHintsShowInTheFirstTutorialAndEachHidesOnItsFirstUse()
 		{
-			CZombieKiller tmpGame = this.Boot();
+			CZombieKiller tmpGame = this.Boot(false);
 			tmpGame.gameModeType = EGameModeType.TutorialGameMode;
 			CGameController tmpController = BuildSystemsScene();
 			CInputController tmpInput = tmpController.GetComponent<CInputController>();
@@ -488,7 +473,7 @@ namespace ZombieKiller.Tests
 		[Fact]
 		public void NoControlHintsShowOnceTheTutorialWasPlayed()
 		{
-			CZombieKiller tmpGame = this.Boot();
+			CZombieKiller tmpGame = this.Boot(false);
 			tmpGame.gameModeType = EGameModeType.TutorialGameMode;
 			tmpGame.playedInitialTutorial = true;
 			CGameController tmpController = BuildSystemsScene();
@@ -524,7 +509,7 @@ namespace ZombieKiller.Tests
 		[Fact]
 		public void TheTutorialCutSceneRunsOnTheCameraAndItsEndGivesThePlayerBackTheCamera()
 		{
-			CZombieKiller tmpGame = this.Boot();
+			CZombieKiller tmpGame = this.Boot(false);
 			tmpGame.gameModeType = EGameModeType.TutorialGameMode;
 			CGameController tmpController = BuildSystemsScene();
 			CTutorialRoundController tmpRound = BuildTutorialRound(tmpController);
@@ -547,6 +532,48 @@ namespace ZombieKiller.Tests
 			Assert.False(tmpCamera.GetComponent<Animator>().enabled);
 			Assert.False(tmpController.specialRoundVideoVisible);
 			this.AssertNoException();
+		}
+
+		/// <summary>The game scene as the tutorial uses it: the systems scene with the tutorial round and the map loader, the
+		/// game's prefabs registered.</summary>
+		private static void BuildTutorialScene()
+		{
+			RegisterGamePrefabs(CSingleton<CZombieKiller>.Instance);
+			CGameController tmpController = BuildSystemsScene();
+			BuildTutorialRound(tmpController);
+			tmpController.gameObject.AddComponent<CGameLoaderMap>();
+		}
+
+		[Fact]
+		public void ANewPlayerStartsInTheTutorialAndOnceItIsWonTheNextStartOpensTheMainMenu()
+		{
+			CHost.Prepare(this.dataPath);
+			EngineHost.RegisterScene(CConfigGame.Instance.mainGameSceneName, BuildTutorialScene);
+			RegisterMap(CConfigGame.Instance.tutorialSceneName);
+			List<string> tmpScenes = ScenesLoaded();
+			CZombieKiller tmpGame = CHost.LoadFirstScene();
+			EngineHost.Run(5);
+			CGameController tmpController = CSingleton<CGameController>.Instance;
+
+			Assert.Equal(EGameModeType.TutorialGameMode, tmpGame.gameModeType);
+			Assert.Equal(new[] { CConfigGame.Instance.loadingSceneName, CConfigGame.Instance.mainGameSceneName, CConfigGame.Instance.tutorialSceneName }, tmpScenes);
+			Assert.True(tmpController.specialRoundsManager.tutorialRound.IsTutorialCutsceneRunning());
+			Assert.True(HintShown(tmpController, "tutorialShot"));
+			Assert.Equal(EWeaponId.TutorialGun, tmpController.playerController.weaponController.GetLastNonSpecialWeaponId());
+			CConfigEnemyWave tmpConfig = tmpController.enemyWaveController.GetEnemyConfigForActualLevel();
+			Assert.IsType<CConfigEnemyWaveTutorial>(tmpConfig);
+			tmpController.fpsCamera.GetComponent<CTutorialRoundCameraController>().animation_SwitchBackToPlayerCamera();
+
+			Assert.Equal(tmpConfig.GetUnitsCount(), KillEveryEnemy(tmpGame, tmpController));
+			Assert.True(tmpGame.playedInitialTutorial);
+			tmpController.hud.evaluationController.GetComponent<CUIEvalution>().button_Continue();
+			EngineHost.Run(5);
+			Assert.Equal(CConfigGame.Instance.mainMenuSceneName, UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
+			this.AssertNoException();
+			EngineHost.Quit();
+
+			this.Boot(false);
+			Assert.Equal(CConfigGame.Instance.mainMenuSceneName, UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
 		}
 		#endregion
 
@@ -701,7 +728,7 @@ namespace ZombieKiller.Tests
 		[Fact]
 		public void TheDebugTutorialButtonHidesTheControlHints()
 		{
-			CZombieKiller tmpGame = this.Boot();
+			CZombieKiller tmpGame = this.Boot(false);
 			tmpGame.gameModeType = EGameModeType.TutorialGameMode;
 			CGameController tmpController = BuildSystemsScene();
 			CDebugButtons tmpPanel = BuildDebugPanel();

@@ -202,23 +202,6 @@ namespace ZombieKiller.Tests
 		}
 
 		[Fact]
-		public void TutorialEndMarksTheTutorialPlayed()
-		{
-			CZombieKiller tmpGame = this.Boot();
-			tmpGame.gameModeType = EGameModeType.TutorialGameMode;
-			CGameController tmpController = EnterLevelDirect(tmpGame, 0);
-			StartLevel(tmpController);
-
-			tmpController.enemyManager.OnEnemyKilled(SpawnedEnemy(tmpController, 0));
-			EngineHost.Run(60 * 5);
-
-			Assert.True(tmpGame.LastGameResult);
-			Assert.True(tmpGame.playedInitialTutorial);
-			Assert.True(tmpController.menuManager.IsMenuActive((int)EMenuType.EvaluationWin));
-			this.AssertNoException();
-		}
-
-		[Fact]
 		public void BonusRoundCountsAsWonWhenThePlayerDies()
 		{
 			CZombieKiller tmpGame = this.Boot();

@@ -152,7 +152,7 @@ namespace ZombieKiller.Tests
 			string tmpOnline = Path.Combine(this.dataPath, "online.txt");
 			Directory.CreateDirectory(this.dataPath);
 			File.WriteAllText(tmpOnline, "ok");
-			this.Boot(new Dictionary<string, string> { { "http://google.com", new System.Uri(tmpOnline).AbsoluteUri } });
+			this.Boot(pUrls: new Dictionary<string, string> { { "http://google.com", new System.Uri(tmpOnline).AbsoluteUri } });
 			CMultiplayerTests.CMenuScene tmpLobby = Lobby(20);
 			Button tmpPlay = Field<Button>(tmpLobby.view, "playOnlineButton");
 			Assert.True(Game.photonController.IsOnline);

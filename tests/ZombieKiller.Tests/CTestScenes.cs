@@ -458,8 +458,8 @@ namespace ZombieKiller.Tests
 		}
 
 		/// <summary>The prefabs that a game loads, as the engine's assets hold them: each enemy under its config's path, where
-		/// the enemy pool loads it; each weapon on its config and its ghost weapon under its config's path, the grenade's body on the grenade's; the tracer, the blood
-		/// effects and the grenade in the game's pools.</summary>
+		/// the enemy pool loads it; each weapon on its config and its ghost weapon under its config's path, the grenade's body
+		/// on the grenade's; the tracer, the blood effects and the grenade in the game's pools.</summary>
 		public static void RegisterGamePrefabs(CZombieKiller pGame)
 		{
 			foreach (CConfigEnemy tmpConfig in Field<CConfigEnemy[]>(pGame, "configEnemies"))
@@ -572,7 +572,16 @@ namespace ZombieKiller.Tests
 			pPart.RecievePartialDamage((int)pGame.weaponDataManager.GetWeaponDamageForActualLevel(pGun), Vector3.back, pGame.weaponDataManager.configPlayerWeaponDic[pGun].hitForce, true, true);
 		}
 
-		/// <summary>Frames until the game ends, each enemy killed through the damage path as the waves bring it; returns the kills.</summary>
+		/// <summary>Revolver shots into pEnemy's body until it dies.</summary>
+		public static void Kill(CZombieKiller pGame, CEnemyBase pEnemy)
+		{
+			while (pEnemy.isAlive)
+			{
+				Hit(pGame, pEnemy.damageHandler.pdh_Body, EWeaponId.Revolver);
+			}
+		}
+
+		/// <summary>Frames until the day ends, each enemy killed through the damage path as the waves bring it; returns the kills.</summary>
 		public static int KillEveryEnemy(CZombieKiller pGame, CGameController pController)
 		{
 			int tmpKills = 0;
@@ -586,15 +595,6 @@ namespace ZombieKiller.Tests
 				}
 			}
 			return tmpKills;
-		}
-
-		/// <summary>Revolver shots into pEnemy's body until it dies.</summary>
-		public static void Kill(CZombieKiller pGame, CEnemyBase pEnemy)
-		{
-			while (pEnemy.isAlive)
-			{
-				Hit(pGame, pEnemy.damageHandler.pdh_Body, EWeaponId.Revolver);
-			}
 		}
 
 		#endregion
@@ -700,13 +700,14 @@ namespace ZombieKiller.Tests
 			CHost.SetField(tmpScene.eventController, "id", "MainMenu");
 			tmpScene.root.AddComponent<CLevelSelectMapConfig>();
 			CUIEffectsManager tmpEffects = tmpScene.root.AddComponent<CUIEffectsManager>();
-			foreach (string tmpName in new[] { "generalCurrencyEffect", "damageCurrencyEffect", "ammoCurrencyEffect", "spreadCurrencyEffect", "reloadingCurrencyEffect", "buyWeaponEffect" })
+			foreach (string tmpName in new[] { "gloryWinEffect", "hourBonusEffect", "installRewardEffect", "bonusForVideoEffect", "generalCurrencyEffect", "damageCurrencyEffect", "ammoCurrencyEffect", "spreadCurrencyEffect", "reloadingCurrencyEffect", "buyWeaponEffect", "day3BonusEffect", "smallPack", "normalPack", "monsterPack", "topDealPack" })
 			{
 				CHost.SetField(tmpEffects, tmpName, Effect(tmpScene.root, tmpName));
 			}
 			CEventManager tmpEventManager = tmpScene.root.AddComponent<CEventManager>();
 			tmpScene.controller = tmpScene.root.AddComponent<CMainMenuController>();
 			tmpScene.controller.eventManager = tmpEventManager;
+			tmpScene.controller.eventController = tmpScene.eventController;
 
 			// gun select
 			GameObject tmpGunSelect = ChildObject(tmpScene.root, "GunSelectMenu");
