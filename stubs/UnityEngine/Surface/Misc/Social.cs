@@ -1,6 +1,5 @@
 // Stand-in for UnityEngine.Social and UnityEngine.SocialPlatforms: the social platform interfaces and a local default platform (no network).
 using System;
-using System.Collections.Generic;
 using UnityEngine.SocialPlatforms;
 
 namespace UnityEngine.SocialPlatforms
@@ -9,7 +8,6 @@ namespace UnityEngine.SocialPlatforms
 	public interface IUserProfile
 	{
 		string userName { get; }
-		string id { get; }
 	}
 
 	/// <summary>The player of this device.</summary>
@@ -23,21 +21,19 @@ namespace UnityEngine.SocialPlatforms
 	public interface ISocialPlatform
 	{
 		ILocalUser localUser { get; }
-		void Authenticate(ILocalUser pUser, Action<bool> pCallback);
 		void ReportProgress(string pAchievementID, double pProgress, Action<bool> pCallback);
 		void ReportScore(long pScore, string pBoard, Action<bool> pCallback);
 		void ShowAchievementsUI();
 		void ShowLeaderboardUI();
 	}
 
-	/// <summary>The platform used when no other is active: it keeps everything on this machine.</summary>
+	/// <summary>The platform used when no other is active: reports succeed once the local player has signed in.</summary>
 	public class Local : ISocialPlatform
 	{
 		/// <summary>The player of the local platform; signing in always succeeds.</summary>
 		private class CLocalUser : ILocalUser
 		{
 			public string userName { get { return "Local Player"; } }
-			public string id { get { return "0"; } }
 			public bool authenticated { get; private set; }
 
 			public void Authenticate(Action<bool> pCallback)
@@ -49,27 +45,12 @@ namespace UnityEngine.SocialPlatforms
 		}
 
 		private readonly CLocalUser m_User = new CLocalUser();
-		private readonly Dictionary<string, double> m_Progress = new Dictionary<string, double>();
-		private readonly List<KeyValuePair<string, long>> m_Scores = new List<KeyValuePair<string, long>>();
 
 		public ILocalUser localUser { get { return this.m_User; } }
-
-		/// <summary>Reported progress by achievement id (percent).</summary>
-		public IDictionary<string, double> ReportedProgress { get { return new Dictionary<string, double>(this.m_Progress); } }
-
-		/// <summary>Reported scores as (board, score), oldest first.</summary>
-		public IList<KeyValuePair<string, long>> ReportedScores { get { return this.m_Scores.ToArray(); } }
-
-		public void Authenticate(ILocalUser pUser, Action<bool> pCallback) { pUser.Authenticate(pCallback); }
 
 		public void ReportProgress(string pAchievementID, double pProgress, Action<bool> pCallback)
 		{
 			bool tmpOk = this.m_User.authenticated && !string.IsNullOrEmpty(pAchievementID);
-			if (tmpOk)
-			{
-				double tmpOld;
-				this.m_Progress[pAchievementID] = this.m_Progress.TryGetValue(pAchievementID, out tmpOld) ? Math.Max(tmpOld, pProgress) : pProgress;
-			}
 			if (pCallback != null)
 				pCallback(tmpOk);
 		}
@@ -77,8 +58,6 @@ namespace UnityEngine.SocialPlatforms
 		public void ReportScore(long pScore, string pBoard, Action<bool> pCallback)
 		{
 			bool tmpOk = this.m_User.authenticated && !string.IsNullOrEmpty(pBoard);
-			if (tmpOk)
-				this.m_Scores.Add(new KeyValuePair<string, long>(pBoard, pScore));
 			if (pCallback != null)
 				pCallback(tmpOk);
 		}
