@@ -466,8 +466,9 @@ namespace ZombieKiller.Tests
 			return tmpPrefab;
 		}
 
-		/// <summary>Builds the main menu inactive, sets its references, then activates it as a scene load does.</summary>
-		public static CMainMenuScene BuildMenu()
+		/// <summary>Builds the main menu inactive, sets its references, lets pAdd add the parts a test class needs, then
+		/// activates it as a scene load does.</summary>
+		public static CMainMenuScene BuildMenu(System.Action<CMainMenuScene> pAdd = null)
 		{
 			CMainMenuScene tmpScene = new CMainMenuScene();
 			tmpScene.root = new GameObject("MainMenuController");
@@ -476,13 +477,14 @@ namespace ZombieKiller.Tests
 			CHost.SetField(tmpScene.eventController, "id", "MainMenu");
 			tmpScene.root.AddComponent<CLevelSelectMapConfig>();
 			CUIEffectsManager tmpEffects = tmpScene.root.AddComponent<CUIEffectsManager>();
-			foreach (string tmpName in new[] { "generalCurrencyEffect", "damageCurrencyEffect", "ammoCurrencyEffect", "spreadCurrencyEffect", "reloadingCurrencyEffect", "buyWeaponEffect" })
+			foreach (string tmpName in new[] { "gloryWinEffect", "hourBonusEffect", "installRewardEffect", "bonusForVideoEffect", "generalCurrencyEffect", "damageCurrencyEffect", "ammoCurrencyEffect", "spreadCurrencyEffect", "reloadingCurrencyEffect", "buyWeaponEffect", "day3BonusEffect", "smallPack", "normalPack", "monsterPack", "topDealPack" })
 			{
 				CHost.SetField(tmpEffects, tmpName, Effect(tmpScene.root, tmpName));
 			}
 			CEventManager tmpEventManager = tmpScene.root.AddComponent<CEventManager>();
 			tmpScene.controller = tmpScene.root.AddComponent<CMainMenuController>();
 			tmpScene.controller.eventManager = tmpEventManager;
+			tmpScene.controller.eventController = tmpScene.eventController;
 
 			// gun select
 			GameObject tmpGunSelect = ChildObject(tmpScene.root, "GunSelectMenu");
@@ -562,6 +564,10 @@ namespace ZombieKiller.Tests
 			tmpScene.gunSelectorMenu.shopButton = tmpScene.shopButton;
 			tmpScene.controller.shopMenuController = tmpScene.shop;
 
+			if (pAdd != null)
+			{
+				pAdd(tmpScene);
+			}
 			tmpScene.root.SetActive(true);
 			return tmpScene;
 		}
