@@ -74,35 +74,6 @@ namespace UnityEngine
 		public int length { get { return this.m_Curve == null ? 0 : this.m_Curve.Length; } }
 
 		public Keyframe this[int pIndex] { get { return this.m_Curve[pIndex]; } }
-
-		public WrapMode preWrapMode { get { return this.m_PreInfinity; } set { this.m_PreInfinity = value; } }
-		public WrapMode postWrapMode { get { return this.m_PostInfinity; } set { this.m_PostInfinity = value; } }
-
-		public int AddKey(float pTime, float pValue) { return this.AddKey(new Keyframe(pTime, pValue)); }
-
-		public int AddKey(Keyframe pKey)
-		{
-			List<Keyframe> tmpKeys = new List<Keyframe>(this.keys);
-			for (int tmpI = 0; tmpI < tmpKeys.Count; tmpI++)
-				if (tmpKeys[tmpI].time == pKey.time)
-					return -1;
-			tmpKeys.Add(pKey);
-			this.keys = tmpKeys.ToArray();
-			return Array.FindIndex(this.m_Curve, pK => pK.time == pKey.time);
-		}
-
-		public int MoveKey(int pIndex, Keyframe pKey)
-		{
-			this.RemoveKey(pIndex);
-			return this.AddKey(pKey);
-		}
-
-		public void RemoveKey(int pIndex)
-		{
-			List<Keyframe> tmpKeys = new List<Keyframe>(this.keys);
-			tmpKeys.RemoveAt(pIndex);
-			this.m_Curve = tmpKeys.ToArray();
-		}
 		#endregion
 
 		#region Evaluation

@@ -18,34 +18,6 @@ namespace UnityEngine
 		#region Construction
 		public Quaternion(float pX, float pY, float pZ, float pW) { this.x = pX; this.y = pY; this.z = pZ; this.w = pW; }
 
-		public float this[int pIndex]
-		{
-			get
-			{
-				switch (pIndex)
-				{
-					case 0: return this.x;
-					case 1: return this.y;
-					case 2: return this.z;
-					case 3: return this.w;
-					default: throw new IndexOutOfRangeException("Invalid Quaternion index!");
-				}
-			}
-			set
-			{
-				switch (pIndex)
-				{
-					case 0: this.x = value; break;
-					case 1: this.y = value; break;
-					case 2: this.z = value; break;
-					case 3: this.w = value; break;
-					default: throw new IndexOutOfRangeException("Invalid Quaternion index!");
-				}
-			}
-		}
-
-		public void Set(float pX, float pY, float pZ, float pW) { this.x = pX; this.y = pY; this.z = pZ; this.w = pW; }
-
 		public static Quaternion identity { get { return new Quaternion(0f, 0f, 0f, 1f); } }
 
 		public static Quaternion AngleAxis(float pAngle, Vector3 pAxis)
@@ -72,9 +44,6 @@ namespace UnityEngine
 			set { this = Euler(value); }
 		}
 
-		public Quaternion normalized { get { return Normalize(this); } }
-		public void Normalize() { this = Normalize(this); }
-
 		public static Quaternion Normalize(Quaternion pQ)
 		{
 			float tmpMag = (float)Math.Sqrt(Dot(pQ, pQ));
@@ -82,19 +51,6 @@ namespace UnityEngine
 				return identity;
 			return new Quaternion(pQ.x / tmpMag, pQ.y / tmpMag, pQ.z / tmpMag, pQ.w / tmpMag);
 		}
-
-		public void ToAngleAxis(out float pAngle, out Vector3 pAxis)
-		{
-			Quaternion tmpQ = this.w < 0f ? new Quaternion(-this.x, -this.y, -this.z, -this.w) : this;
-			tmpQ = Normalize(tmpQ);
-			pAngle = 2f * (float)Math.Acos(Mathf.Clamp(tmpQ.w, -1f, 1f)) * Mathf.Rad2Deg;
-			float tmpSin = (float)Math.Sqrt(Math.Max(0.0, 1.0 - tmpQ.w * tmpQ.w));
-			pAxis = tmpSin < 0.0001f ? Vector3.right : new Vector3(tmpQ.x / tmpSin, tmpQ.y / tmpSin, tmpQ.z / tmpSin);
-		}
-
-		public void SetLookRotation(Vector3 pView) { this = LookRotation(pView); }
-		public void SetLookRotation(Vector3 pView, Vector3 pUp) { this = LookRotation(pView, pUp); }
-		public void SetFromToRotation(Vector3 pFrom, Vector3 pTo) { this = FromToRotation(pFrom, pTo); }
 		#endregion
 
 		#region Look and from-to rotations
@@ -220,16 +176,12 @@ namespace UnityEngine
 			return new Quaternion(-pQ.x / tmpNorm, -pQ.y / tmpNorm, -pQ.z / tmpNorm, pQ.w / tmpNorm);
 		}
 
-		public static Quaternion Lerp(Quaternion pA, Quaternion pB, float pT) { return LerpUnclamped(pA, pB, Mathf.Clamp01(pT)); }
-
 		public static Quaternion LerpUnclamped(Quaternion pA, Quaternion pB, float pT)
 		{
 			if (Dot(pA, pB) < 0f)
 				pB = new Quaternion(-pB.x, -pB.y, -pB.z, -pB.w);
 			return Normalize(new Quaternion(pA.x + (pB.x - pA.x) * pT, pA.y + (pB.y - pA.y) * pT, pA.z + (pB.z - pA.z) * pT, pA.w + (pB.w - pA.w) * pT));
 		}
-
-		public static Quaternion Slerp(Quaternion pA, Quaternion pB, float pT) { return SlerpUnclamped(pA, pB, Mathf.Clamp01(pT)); }
 
 		public static Quaternion SlerpUnclamped(Quaternion pA, Quaternion pB, float pT)
 		{
@@ -278,9 +230,6 @@ namespace UnityEngine
 				(tmpXY + tmpWZ) * pPoint.x + (1f - (tmpXX + tmpZZ)) * pPoint.y + (tmpYZ - tmpWX) * pPoint.z,
 				(tmpXZ - tmpWY) * pPoint.x + (tmpYZ + tmpWX) * pPoint.y + (1f - (tmpXX + tmpYY)) * pPoint.z);
 		}
-
-		public static bool operator ==(Quaternion pA, Quaternion pB) { return Dot(pA, pB) > 1f - kEpsilon; }
-		public static bool operator !=(Quaternion pA, Quaternion pB) { return !(pA == pB); }
 
 		public bool Equals(Quaternion pOther) { return this.x.Equals(pOther.x) && this.y.Equals(pOther.y) && this.z.Equals(pOther.z) && this.w.Equals(pOther.w); }
 		public override bool Equals(object pOther) { return pOther is Quaternion && this.Equals((Quaternion)pOther); }

@@ -17,7 +17,6 @@ namespace UnityEngine
 		}
 
 		private static State s_State = Seeded(Environment.TickCount);
-		private static int s_Seed;
 
 		#region State
 		private static State Seeded(int pSeed)
@@ -33,21 +32,7 @@ namespace UnityEngine
 		/// <summary>Starts the sequence again from pSeed.</summary>
 		public static void InitState(int pSeed)
 		{
-			s_Seed = pSeed;
 			s_State = Seeded(pSeed);
-		}
-
-		[Obsolete("Use Random.InitState")]
-		public static int seed
-		{
-			get { return s_Seed; }
-			set { InitState(value); }
-		}
-
-		public static State state
-		{
-			get { return s_State; }
-			set { s_State = value; }
 		}
 
 		private static uint NextUInt()
@@ -82,29 +67,6 @@ namespace UnityEngine
 			return pMin;
 		}
 
-		public static Vector2 insideUnitCircle
-		{
-			get
-			{
-				float tmpAngle = Range(0f, Mathf.PI * 2f);
-				float tmpRadius = Mathf.Sqrt(value);
-				return new Vector2(Mathf.Cos(tmpAngle) * tmpRadius, Mathf.Sin(tmpAngle) * tmpRadius);
-			}
-		}
-
-		public static Vector3 onUnitSphere
-		{
-			get
-			{
-				float tmpZ = Range(-1f, 1f);
-				float tmpAngle = Range(0f, Mathf.PI * 2f);
-				float tmpR = Mathf.Sqrt(Math.Max(0f, 1f - tmpZ * tmpZ));
-				return new Vector3(Mathf.Cos(tmpAngle) * tmpR, Mathf.Sin(tmpAngle) * tmpR, tmpZ);
-			}
-		}
-
-		public static Vector3 insideUnitSphere { get { return onUnitSphere * (float)Math.Pow(value, 1.0 / 3.0); } }
-
 		/// <summary>A uniformly distributed rotation.</summary>
 		public static Quaternion rotationUniform
 		{
@@ -117,18 +79,6 @@ namespace UnityEngine
 		}
 
 		public static Quaternion rotation { get { return rotationUniform; } }
-
-		public static Color ColorHSV() { return ColorHSV(0f, 1f, 0f, 1f, 0f, 1f, 1f, 1f); }
-		public static Color ColorHSV(float pHueMin, float pHueMax) { return ColorHSV(pHueMin, pHueMax, 0f, 1f, 0f, 1f, 1f, 1f); }
-		public static Color ColorHSV(float pHueMin, float pHueMax, float pSaturationMin, float pSaturationMax) { return ColorHSV(pHueMin, pHueMax, pSaturationMin, pSaturationMax, 0f, 1f, 1f, 1f); }
-		public static Color ColorHSV(float pHueMin, float pHueMax, float pSaturationMin, float pSaturationMax, float pValueMin, float pValueMax) { return ColorHSV(pHueMin, pHueMax, pSaturationMin, pSaturationMax, pValueMin, pValueMax, 1f, 1f); }
-
-		public static Color ColorHSV(float pHueMin, float pHueMax, float pSaturationMin, float pSaturationMax, float pValueMin, float pValueMax, float pAlphaMin, float pAlphaMax)
-		{
-			Color tmpColor = Color.HSVToRGB(Mathf.Lerp(pHueMin, pHueMax, value), Mathf.Lerp(pSaturationMin, pSaturationMax, value), Mathf.Lerp(pValueMin, pValueMax, value), true);
-			tmpColor.a = Mathf.Lerp(pAlphaMin, pAlphaMax, value);
-			return tmpColor;
-		}
 		#endregion
 	}
 }

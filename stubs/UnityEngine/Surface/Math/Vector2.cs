@@ -39,16 +39,10 @@ namespace UnityEngine
 			}
 		}
 
-		public void Set(float pX, float pY) { this.x = pX; this.y = pY; }
-
 		public static Vector2 zero { get { return new Vector2(0f, 0f); } }
 		public static Vector2 one { get { return new Vector2(1f, 1f); } }
 		public static Vector2 up { get { return new Vector2(0f, 1f); } }
-		public static Vector2 down { get { return new Vector2(0f, -1f); } }
-		public static Vector2 left { get { return new Vector2(-1f, 0f); } }
 		public static Vector2 right { get { return new Vector2(1f, 0f); } }
-		public static Vector2 positiveInfinity { get { return new Vector2(float.PositiveInfinity, float.PositiveInfinity); } }
-		public static Vector2 negativeInfinity { get { return new Vector2(float.NegativeInfinity, float.NegativeInfinity); } }
 		#endregion
 
 		#region Length and products
@@ -72,14 +66,8 @@ namespace UnityEngine
 		}
 
 		public static float Distance(Vector2 pA, Vector2 pB) { return (pA - pB).magnitude; }
-		public static float SqrMagnitude(Vector2 pA) { return pA.sqrMagnitude; }
 		public static float Dot(Vector2 pA, Vector2 pB) { return pA.x * pB.x + pA.y * pB.y; }
 		public static Vector2 Scale(Vector2 pA, Vector2 pB) { return new Vector2(pA.x * pB.x, pA.y * pB.y); }
-		public void Scale(Vector2 pScale) { this.x *= pScale.x; this.y *= pScale.y; }
-		public static Vector2 Perpendicular(Vector2 pDirection) { return new Vector2(-pDirection.y, pDirection.x); }
-		public static Vector2 Reflect(Vector2 pDirection, Vector2 pNormal) { return -2f * Dot(pNormal, pDirection) * pNormal + pDirection; }
-		public static Vector2 Min(Vector2 pA, Vector2 pB) { return new Vector2(Math.Min(pA.x, pB.x), Math.Min(pA.y, pB.y)); }
-		public static Vector2 Max(Vector2 pA, Vector2 pB) { return new Vector2(Math.Max(pA.x, pB.x), Math.Max(pA.y, pB.y)); }
 
 		public static Vector2 ClampMagnitude(Vector2 pVector, float pMaxLength)
 		{
@@ -95,52 +83,12 @@ namespace UnityEngine
 			float tmpDot = Mathf.Clamp(Dot(pFrom, pTo) / tmpDenominator, -1f, 1f);
 			return (float)Math.Acos(tmpDot) * Mathf.Rad2Deg;
 		}
-
-		public static float SignedAngle(Vector2 pFrom, Vector2 pTo)
-		{
-			float tmpAngle = Angle(pFrom, pTo);
-			return pFrom.x * pTo.y - pFrom.y * pTo.x < 0f ? -tmpAngle : tmpAngle;
-		}
-		#endregion
-
-		#region Interpolation
-		public static Vector2 Lerp(Vector2 pA, Vector2 pB, float pT) { return LerpUnclamped(pA, pB, Mathf.Clamp01(pT)); }
-		public static Vector2 LerpUnclamped(Vector2 pA, Vector2 pB, float pT) { return new Vector2(pA.x + (pB.x - pA.x) * pT, pA.y + (pB.y - pA.y) * pT); }
-
-		public static Vector2 MoveTowards(Vector2 pCurrent, Vector2 pTarget, float pMaxDistanceDelta)
-		{
-			Vector2 tmpDelta = pTarget - pCurrent;
-			float tmpDistance = tmpDelta.magnitude;
-			if (tmpDistance <= pMaxDistanceDelta || tmpDistance == 0f)
-				return pTarget;
-			return pCurrent + tmpDelta / tmpDistance * pMaxDistanceDelta;
-		}
-
-		public static Vector2 SmoothDamp(Vector2 pCurrent, Vector2 pTarget, ref Vector2 pCurrentVelocity, float pSmoothTime)
-		{
-			return SmoothDamp(pCurrent, pTarget, ref pCurrentVelocity, pSmoothTime, float.PositiveInfinity, Time.deltaTime);
-		}
-
-		public static Vector2 SmoothDamp(Vector2 pCurrent, Vector2 pTarget, ref Vector2 pCurrentVelocity, float pSmoothTime, float pMaxSpeed, float pDeltaTime)
-		{
-			float tmpVx = pCurrentVelocity.x;
-			float tmpVy = pCurrentVelocity.y;
-			Vector2 tmpResult = new Vector2(
-				Mathf.SmoothDamp(pCurrent.x, pTarget.x, ref tmpVx, pSmoothTime, pMaxSpeed, pDeltaTime),
-				Mathf.SmoothDamp(pCurrent.y, pTarget.y, ref tmpVy, pSmoothTime, pMaxSpeed, pDeltaTime));
-			pCurrentVelocity = new Vector2(tmpVx, tmpVy);
-			return tmpResult;
-		}
 		#endregion
 
 		#region Operators
 		public static Vector2 operator +(Vector2 pA, Vector2 pB) { return new Vector2(pA.x + pB.x, pA.y + pB.y); }
 		public static Vector2 operator -(Vector2 pA, Vector2 pB) { return new Vector2(pA.x - pB.x, pA.y - pB.y); }
-		public static Vector2 operator *(Vector2 pA, Vector2 pB) { return new Vector2(pA.x * pB.x, pA.y * pB.y); }
-		public static Vector2 operator /(Vector2 pA, Vector2 pB) { return new Vector2(pA.x / pB.x, pA.y / pB.y); }
-		public static Vector2 operator -(Vector2 pA) { return new Vector2(-pA.x, -pA.y); }
 		public static Vector2 operator *(Vector2 pA, float pD) { return new Vector2(pA.x * pD, pA.y * pD); }
-		public static Vector2 operator *(float pD, Vector2 pA) { return new Vector2(pA.x * pD, pA.y * pD); }
 		public static Vector2 operator /(Vector2 pA, float pD) { return new Vector2(pA.x / pD, pA.y / pD); }
 
 		/// <summary>Equal when closer than 1e-5 (the engine's rule).</summary>

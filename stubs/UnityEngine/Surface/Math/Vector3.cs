@@ -43,8 +43,6 @@ namespace UnityEngine
 			}
 		}
 
-		public void Set(float pX, float pY, float pZ) { this.x = pX; this.y = pY; this.z = pZ; }
-
 		public static Vector3 zero { get { return new Vector3(0f, 0f, 0f); } }
 		public static Vector3 one { get { return new Vector3(1f, 1f, 1f); } }
 		public static Vector3 up { get { return new Vector3(0f, 1f, 0f); } }
@@ -53,8 +51,6 @@ namespace UnityEngine
 		public static Vector3 right { get { return new Vector3(1f, 0f, 0f); } }
 		public static Vector3 forward { get { return new Vector3(0f, 0f, 1f); } }
 		public static Vector3 back { get { return new Vector3(0f, 0f, -1f); } }
-		public static Vector3 positiveInfinity { get { return new Vector3(float.PositiveInfinity, float.PositiveInfinity, float.PositiveInfinity); } }
-		public static Vector3 negativeInfinity { get { return new Vector3(float.NegativeInfinity, float.NegativeInfinity, float.NegativeInfinity); } }
 		#endregion
 
 		#region Length
@@ -70,14 +66,7 @@ namespace UnityEngine
 			return tmpMag > kEpsilon ? pValue / tmpMag : zero;
 		}
 
-		public static float Magnitude(Vector3 pVector) { return pVector.magnitude; }
-		public static float SqrMagnitude(Vector3 pVector) { return pVector.sqrMagnitude; }
 		public static float Distance(Vector3 pA, Vector3 pB) { return (pA - pB).magnitude; }
-
-		public static Vector3 ClampMagnitude(Vector3 pVector, float pMaxLength)
-		{
-			return pVector.sqrMagnitude > pMaxLength * pMaxLength ? pVector.normalized * pMaxLength : pVector;
-		}
 		#endregion
 
 		#region Products and projections
@@ -89,7 +78,6 @@ namespace UnityEngine
 		}
 
 		public static Vector3 Scale(Vector3 pA, Vector3 pB) { return new Vector3(pA.x * pB.x, pA.y * pB.y, pA.z * pB.z); }
-		public void Scale(Vector3 pScale) { this.x *= pScale.x; this.y *= pScale.y; this.z *= pScale.z; }
 
 		public static Vector3 Project(Vector3 pVector, Vector3 pOnNormal)
 		{
@@ -98,8 +86,6 @@ namespace UnityEngine
 		}
 
 		public static Vector3 ProjectOnPlane(Vector3 pVector, Vector3 pPlaneNormal) { return pVector - Project(pVector, pPlaneNormal); }
-
-		public static Vector3 Reflect(Vector3 pDirection, Vector3 pNormal) { return -2f * Dot(pNormal, pDirection) * pNormal + pDirection; }
 
 		/// <summary>The unsigned angle in degrees between two vectors (0..180).</summary>
 		public static float Angle(Vector3 pFrom, Vector3 pTo)
@@ -110,44 +96,9 @@ namespace UnityEngine
 			float tmpDot = Mathf.Clamp(Dot(pFrom, pTo) / tmpDenominator, -1f, 1f);
 			return (float)Math.Acos(tmpDot) * Mathf.Rad2Deg;
 		}
-
-		public static float SignedAngle(Vector3 pFrom, Vector3 pTo, Vector3 pAxis)
-		{
-			float tmpAngle = Angle(pFrom, pTo);
-			return Dot(pAxis, Cross(pFrom, pTo)) < 0f ? -tmpAngle : tmpAngle;
-		}
-
-		public static Vector3 Min(Vector3 pA, Vector3 pB) { return new Vector3(Math.Min(pA.x, pB.x), Math.Min(pA.y, pB.y), Math.Min(pA.z, pB.z)); }
-		public static Vector3 Max(Vector3 pA, Vector3 pB) { return new Vector3(Math.Max(pA.x, pB.x), Math.Max(pA.y, pB.y), Math.Max(pA.z, pB.z)); }
 		#endregion
 
 		#region Interpolation
-		public static Vector3 Lerp(Vector3 pA, Vector3 pB, float pT) { return LerpUnclamped(pA, pB, Mathf.Clamp01(pT)); }
-
-		public static Vector3 LerpUnclamped(Vector3 pA, Vector3 pB, float pT)
-		{
-			return new Vector3(pA.x + (pB.x - pA.x) * pT, pA.y + (pB.y - pA.y) * pT, pA.z + (pB.z - pA.z) * pT);
-		}
-
-		public static Vector3 Slerp(Vector3 pA, Vector3 pB, float pT) { return SlerpUnclamped(pA, pB, Mathf.Clamp01(pT)); }
-
-		/// <summary>Rotates from pA towards pB by the fraction pT of the angle, interpolating the length linearly.</summary>
-		public static Vector3 SlerpUnclamped(Vector3 pA, Vector3 pB, float pT)
-		{
-			float tmpMagA = pA.magnitude;
-			float tmpMagB = pB.magnitude;
-			if (tmpMagA < kEpsilon || tmpMagB < kEpsilon)
-				return LerpUnclamped(pA, pB, pT);
-			Vector3 tmpDirA = pA / tmpMagA;
-			Vector3 tmpDirB = pB / tmpMagB;
-			float tmpAngle = Angle(tmpDirA, tmpDirB);
-			Vector3 tmpAxis = Cross(tmpDirA, tmpDirB);
-			if (tmpAxis.sqrMagnitude < kEpsilonNormalSqrt)
-				tmpAxis = Math.Abs(tmpDirA.x) < 0.9f ? Cross(tmpDirA, right) : Cross(tmpDirA, up);
-			Vector3 tmpDir = Quaternion.AngleAxis(tmpAngle * pT, tmpAxis) * tmpDirA;
-			return tmpDir * (tmpMagA + (tmpMagB - tmpMagA) * pT);
-		}
-
 		public static Vector3 MoveTowards(Vector3 pCurrent, Vector3 pTarget, float pMaxDistanceDelta)
 		{
 			Vector3 tmpDelta = pTarget - pCurrent;
@@ -155,38 +106,6 @@ namespace UnityEngine
 			if (tmpDistance <= pMaxDistanceDelta || tmpDistance == 0f)
 				return pTarget;
 			return pCurrent + tmpDelta / tmpDistance * pMaxDistanceDelta;
-		}
-
-		public static Vector3 RotateTowards(Vector3 pCurrent, Vector3 pTarget, float pMaxRadiansDelta, float pMaxMagnitudeDelta)
-		{
-			float tmpAngle = Angle(pCurrent, pTarget) * Mathf.Deg2Rad;
-			float tmpT = tmpAngle < kEpsilon ? 1f : Math.Min(1f, pMaxRadiansDelta / tmpAngle);
-			float tmpMagCurrent = pCurrent.magnitude;
-			float tmpMag = Mathf.MoveTowards(tmpMagCurrent, pTarget.magnitude, pMaxMagnitudeDelta);
-			Vector3 tmpDir = SlerpUnclamped(pCurrent.normalized, pTarget.normalized, tmpT);
-			return tmpDir.normalized * tmpMag;
-		}
-
-		public static Vector3 SmoothDamp(Vector3 pCurrent, Vector3 pTarget, ref Vector3 pCurrentVelocity, float pSmoothTime)
-		{
-			return SmoothDamp(pCurrent, pTarget, ref pCurrentVelocity, pSmoothTime, float.PositiveInfinity, Time.deltaTime);
-		}
-
-		public static Vector3 SmoothDamp(Vector3 pCurrent, Vector3 pTarget, ref Vector3 pCurrentVelocity, float pSmoothTime, float pMaxSpeed)
-		{
-			return SmoothDamp(pCurrent, pTarget, ref pCurrentVelocity, pSmoothTime, pMaxSpeed, Time.deltaTime);
-		}
-
-		public static Vector3 SmoothDamp(Vector3 pCurrent, Vector3 pTarget, ref Vector3 pCurrentVelocity, float pSmoothTime, float pMaxSpeed, float pDeltaTime)
-		{
-			Vector3 tmpResult = zero;
-			for (int tmpI = 0; tmpI < 3; tmpI++)
-			{
-				float tmpVelocity = pCurrentVelocity[tmpI];
-				tmpResult[tmpI] = Mathf.SmoothDamp(pCurrent[tmpI], pTarget[tmpI], ref tmpVelocity, pSmoothTime, pMaxSpeed, pDeltaTime);
-				pCurrentVelocity[tmpI] = tmpVelocity;
-			}
-			return tmpResult;
 		}
 		#endregion
 
