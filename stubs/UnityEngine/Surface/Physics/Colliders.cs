@@ -7,15 +7,6 @@ namespace UnityEngine
 	public class Collider : Component
 	{
 		public bool enabled { get; set; } = true;
-		public bool isTrigger { get; set; }
-		public float contactOffset { get; set; } = 0.01f;
-		public PhysicMaterial sharedMaterial { get; set; }
-
-		public PhysicMaterial material
-		{
-			get { return this.sharedMaterial ?? (this.sharedMaterial = new PhysicMaterial()); }
-			set { this.sharedMaterial = value; }
-		}
 
 		/// <summary>The rigidbody on this object or on a parent.</summary>
 		public Rigidbody attachedRigidbody { get { return this.gameObject != null ? this.GetComponentInParent<Rigidbody>() : null; } }
@@ -24,15 +15,6 @@ namespace UnityEngine
 		public virtual Bounds bounds
 		{
 			get { return new Bounds(this.transform != null ? this.transform.position : Vector3.zero, Vector3.zero); }
-		}
-
-		public Vector3 ClosestPoint(Vector3 pPosition) { return this.bounds.ClosestPoint(pPosition); }
-		public Vector3 ClosestPointOnBounds(Vector3 pPosition) { return this.bounds.ClosestPoint(pPosition); }
-
-		public bool Raycast(Ray pRay, out RaycastHit pHitInfo, float pMaxDistance)
-		{
-			pHitInfo = new RaycastHit();
-			return false;
 		}
 
 		/// <summary>A box of local pCenter and pSize carried into world space.</summary>
@@ -91,7 +73,6 @@ namespace UnityEngine
 	public class MeshCollider : Collider
 	{
 		public Mesh sharedMesh { get; set; }
-		public bool convex { get; set; }
 
 		public override Bounds bounds
 		{
@@ -111,15 +92,9 @@ namespace UnityEngine
 		public Vector3 center { get; set; } = Vector3.zero;
 		public float radius { get; set; } = 0.5f;
 		public float height { get; set; } = 2f;
-		public float slopeLimit { get; set; } = 45f;
-		public float stepOffset { get; set; } = 0.3f;
-		public float skinWidth { get; set; } = 0.08f;
 		public float minMoveDistance { get; set; } = 0.001f;
-		public bool detectCollisions { get; set; } = true;
-		public bool enableOverlapRecovery { get; set; } = true;
 		public bool isGrounded { get; private set; }
 		public Vector3 velocity { get; private set; }
-		public CollisionFlags collisionFlags { get; private set; }
 
 		public override Bounds bounds
 		{
@@ -151,16 +126,7 @@ namespace UnityEngine
 			float tmpDelta = Time.deltaTime;
 			this.velocity = tmpDelta > 0f ? (tmpTransform.position - tmpStart) / tmpDelta : Vector3.zero;
 			this.isGrounded = (tmpFlags & CollisionFlags.Below) != 0;
-			this.collisionFlags = tmpFlags;
 			return tmpFlags;
-		}
-
-		/// <summary>Moves at pSpeed (units per second) with gravity applied.</summary>
-		public bool SimpleMove(Vector3 pSpeed)
-		{
-			pSpeed.y = Physics.gravity.y;
-			this.Move(pSpeed * Time.deltaTime);
-			return this.isGrounded;
 		}
 	}
 
@@ -168,60 +134,15 @@ namespace UnityEngine
 	public class Rigidbody : Component
 	{
 		public Vector3 velocity { get; set; }
-		public Vector3 angularVelocity { get; set; }
 		public float mass { get; set; } = 1f;
-		public float drag { get; set; }
-		public float angularDrag { get; set; } = 0.05f;
 		public bool useGravity { get; set; } = true;
 		public bool isKinematic { get; set; }
-		public bool freezeRotation { get; set; }
-		public bool detectCollisions { get; set; } = true;
-		public float maxAngularVelocity { get; set; } = 7f;
-		public float maxDepenetrationVelocity { get; set; } = 1e32f;
-		public float sleepThreshold { get; set; } = 0.005f;
-		public int solverIterations { get; set; } = 6;
-		public RigidbodyConstraints constraints { get; set; }
-		public RigidbodyInterpolation interpolation { get; set; }
-		public CollisionDetectionMode collisionDetectionMode { get; set; }
-		public Vector3 centerOfMass { get; set; }
-		public Vector3 inertiaTensor { get; set; } = Vector3.one;
-		public Vector3 worldCenterOfMass { get { return this.transform.TransformPoint(this.centerOfMass); } }
-
-		public Vector3 position { get { return this.transform.position; } set { this.transform.position = value; } }
-		public Quaternion rotation { get { return this.transform.rotation; } set { this.transform.rotation = value; } }
-
-		private bool m_Sleeping;
-
-		public void MovePosition(Vector3 pPosition) { this.transform.position = pPosition; }
-		public void MoveRotation(Quaternion pRotation) { this.transform.rotation = pRotation; }
-		public void Sleep() { this.m_Sleeping = true; }
-		public void WakeUp() { this.m_Sleeping = false; }
-		public bool IsSleeping() { return this.m_Sleeping; }
-		public void ResetCenterOfMass() { this.centerOfMass = Vector3.zero; }
-		public void ResetInertiaTensor() { this.inertiaTensor = Vector3.one; }
-		public Vector3 GetPointVelocity(Vector3 pWorldPoint) { return this.velocity; }
-		public Vector3 GetRelativePointVelocity(Vector3 pRelativePoint) { return this.velocity; }
 
 		public void AddForce(Vector3 pForce) { }
 		public void AddForce(Vector3 pForce, ForceMode pMode) { }
-		public void AddForce(float pX, float pY, float pZ) { }
-		public void AddForce(float pX, float pY, float pZ, ForceMode pMode) { }
-		public void AddRelativeForce(Vector3 pForce) { }
-		public void AddRelativeForce(Vector3 pForce, ForceMode pMode) { }
 		public void AddTorque(Vector3 pTorque) { }
 		public void AddTorque(Vector3 pTorque, ForceMode pMode) { }
-		public void AddRelativeTorque(Vector3 pTorque) { }
-		public void AddRelativeTorque(Vector3 pTorque, ForceMode pMode) { }
-		public void AddForceAtPosition(Vector3 pForce, Vector3 pPosition) { }
 		public void AddForceAtPosition(Vector3 pForce, Vector3 pPosition, ForceMode pMode) { }
 		public void AddExplosionForce(float pExplosionForce, Vector3 pExplosionPosition, float pExplosionRadius) { }
-		public void AddExplosionForce(float pExplosionForce, Vector3 pExplosionPosition, float pExplosionRadius, float pUpwardsModifier) { }
-		public void AddExplosionForce(float pExplosionForce, Vector3 pExplosionPosition, float pExplosionRadius, float pUpwardsModifier, ForceMode pMode) { }
-
-		public bool SweepTest(Vector3 pDirection, out RaycastHit pHitInfo, float pMaxDistance = float.PositiveInfinity, QueryTriggerInteraction pQuery = QueryTriggerInteraction.UseGlobal)
-		{
-			pHitInfo = new RaycastHit();
-			return false;
-		}
 	}
 }
