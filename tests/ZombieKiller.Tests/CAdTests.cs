@@ -15,48 +15,22 @@ namespace ZombieKiller.Tests
 	/// back to the menu, the rate-us and top-deal pop-ups of the main menu.</summary>
 	public class CAdTests : CSceneTestBase
 	{
-		protected override void OnLog(string pCondition, string pStackTrace, LogType pType)
-		{
-			// the main menu's panels that these tests don't build fail in its start-up
-			if (pType == LogType.Exception && !pStackTrace.Contains("CMainMenuController.Init()") && !pStackTrace.Contains("CMainMenuController.CheckBaseMenuButtons()"))
-			{
-				this.exceptions.Add(pCondition + "\n" + pStackTrace);
-			}
-		}
-
 		#region Game scene
-		/// <summary>The player starts map level pLevel: the game scene loads, its menus start and the level's waves are
-		/// taken, the evaluation getting the day's reward as the wave start gives it.</summary>
+		/// <summary>The player plays map level pLevel from the level-select map; the main menu that follows the game is this class's.</summary>
 		private static CGameController EnterLevel(CZombieKiller pGame, int pLevel)
 		{
 			EngineHost.RegisterScene(CConfigGame.Instance.mainMenuSceneName, () => BuildMainMenu());
-			CGameController tmpController = CTestScenes.EnterLevelDirect(pGame, pLevel);
-			StartLevel(tmpController);
-			return tmpController;
+			return CTestScenes.EnterLevel(pGame, pLevel);
 		}
 
-		/// <summary>The level's last enemy dies and the evaluation opens; returns what it will pay.</summary>
+		/// <summary>Every enemy of the level dies and the evaluation opens; returns what it will pay.</summary>
 		private static int WinLevel(CZombieKiller pGame, CGameController pController)
 		{
-			pController.enemyManager.OnEnemyKilled(SpawnedEnemy(pController, 0));
-			EngineHost.Run(60 * 5);
+			int tmpKills = WinDay(pGame, pController);
 			Assert.True(pController.menuManager.IsMenuActive((int)EMenuType.EvaluationWin));
 			int tmpDay = pGame.GetRewardForLevel(pGame.GetPlayerData().GetLevel()) / 2;
 			int tmpHealth = (100 / 10) * (tmpDay / 10) / 2;
-			return pController.enemyWaveController.GetEnemyConfigForActualLevel().GetEnemyWaves()[0].rewardOneZombie + tmpHealth + tmpDay;
-		}
-
-		/// <summary>The player dies and the evaluation opens.</summary>
-		private static void LoseLevel(CGameController pController)
-		{
-			pController.playerController.healthController.health = 0;
-			pController.EndGame(false, 2f, false);
-			EngineHost.Run(60 * 3);
-		}
-
-		private static void Continue(CGameController pController)
-		{
-			pController.hud.evaluationController.GetComponent<CUIEvalution>().button_Continue();
+			return tmpKills * pController.enemyWaveController.GetEnemyConfigForActualLevel().GetEnemyWaves()[0].rewardOneZombie + tmpHealth + tmpDay;
 		}
 
 		private static Button DoubleCoinsButton(CGameController pController)
@@ -88,8 +62,8 @@ namespace ZombieKiller.Tests
 		}
 
 		/// <summary>The main menu as far as its start and the rate-us and top-deal pop-ups use it: the controller with its
-		/// event controller and manager, the hint manager with its hint groups, the multiplayer lobby, the coins of the gun select, the shop
-		/// and the menu manager with the two pop-ups. Its other panels are not built.</summary>
+		/// event controller and manager, the hint manager with its hint groups, the multiplayer lobby, the coins of the gun select, the
+		/// level-select map's Play, the shop and the menu manager with the two pop-ups. Its other panels are not built.</summary>
 		private static CMenuScene BuildMainMenu()
 		{
 			CMenuScene tmpScene = new CMenuScene();
@@ -118,6 +92,7 @@ namespace ZombieKiller.Tests
 			tmpGunSelect.SetActive(false);
 			tmpScene.controller.gunSelectController = tmpGunSelect.AddComponent<CGunSelectController>();
 			tmpScene.controller.gunSelectController.coinsController = tmpGunSelect.AddComponent<CCoinsController>();
+			Child<CUILevelSelectMapMenu>(tmpRoot, "LevelSelectMapMenu");
 
 			CShopMenu tmpShop = Child<CShopMenu>(tmpRoot, "ShopMenu");
 			RectTransform tmpContent = Child<RectTransform>(tmpShop.gameObject, "Content");
@@ -186,7 +161,6 @@ namespace ZombieKiller.Tests
 
 			Assert.False(tmpButton.gameObject.activeInHierarchy);
 			Continue(tmpController);
-			EngineHost.Run(5);
 			Assert.Equal(tmpReward * 2, Bank() - tmpBank);
 			this.AssertNoException();
 		}
@@ -213,10 +187,9 @@ namespace ZombieKiller.Tests
 			tmpGame.GetPlayerData().level = tmpGame.settings.adsInterestStartDay - 1;
 			EngineHost.Run((int)(tmpGame.settings.minimalSecondsBetweenAds * 60f) + 1);
 			CGameController tmpController = EnterLevel(tmpGame, tmpGame.GetPlayerData().level);
-			LoseLevel(tmpController);
+			LoseDay(tmpController);
 
 			Continue(tmpController);
-			EngineHost.Run(5);
 
 			Assert.Equal(1, InterstitialsShown());
 			Assert.False(tmpGame.waitForInterestialToShow);
@@ -224,9 +197,8 @@ namespace ZombieKiller.Tests
 			Assert.NotNull(Menu);
 
 			tmpController = EnterLevel(tmpGame, tmpGame.GetPlayerData().level);
-			LoseLevel(tmpController);
+			LoseDay(tmpController);
 			Continue(tmpController);
-			EngineHost.Run(5);
 			Assert.Equal(1, InterstitialsShown());
 			Assert.Equal(CConfigGame.Instance.mainMenuSceneName, SceneManager.GetActiveScene().name);
 			this.AssertNoException();
@@ -240,10 +212,9 @@ namespace ZombieKiller.Tests
 			tmpGame.GetPlayerData().level = tmpGame.settings.adsInterestStartDay - 1;
 			EngineHost.Run((int)(tmpGame.settings.minimalSecondsBetweenAds * 60f) + 1);
 			CGameController tmpController = EnterLevel(tmpGame, tmpGame.GetPlayerData().level);
-			LoseLevel(tmpController);
+			LoseDay(tmpController);
 
 			Continue(tmpController);
-			EngineHost.Run(5);
 
 			Assert.Equal(0, InterstitialsShown());
 			Assert.Equal(CConfigGame.Instance.mainMenuSceneName, SceneManager.GetActiveScene().name);
@@ -261,7 +232,6 @@ namespace ZombieKiller.Tests
 			WinLevel(tmpGame, tmpController);
 
 			Continue(tmpController);
-			EngineHost.Run(5);
 			Assert.Null(ActualPopup());
 			EngineHost.Run(60);
 
@@ -306,9 +276,8 @@ namespace ZombieKiller.Tests
 		private static void LoseAndGoToMenu(CZombieKiller pGame, int pLevel)
 		{
 			CGameController tmpController = EnterLevel(pGame, pLevel);
-			LoseLevel(tmpController);
+			LoseDay(tmpController);
 			Continue(tmpController);
-			EngineHost.Run(5);
 		}
 
 		[Fact]

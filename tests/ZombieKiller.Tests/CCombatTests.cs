@@ -393,26 +393,6 @@ namespace ZombieKiller.Tests
 			Assert.False(tmpController.GameEnded);
 			this.AssertNoException();
 		}
-
-		[Fact]
-		public void ThePlayersHealthAtZeroEndsTheGameLost()
-		{
-			CZombieKiller tmpGame = this.Boot();
-			CGameController tmpController = EnterGame(tmpGame, EWeaponId.Revolver);
-			CEnemyBase tmpEnemy = Enemies(tmpController, 1)[0];
-
-			while (tmpController.playerController.healthController.IsAlive())
-			{
-				tmpEnemy.HitAttackTarget(true);
-			}
-			EngineHost.Run(3 * 60);
-
-			Assert.True(tmpController.GameEnded);
-			Assert.False(tmpGame.LastGameResult);
-			Assert.False(tmpController.playerController.weaponController.EnabledController);
-			Assert.True(tmpController.menuManager.IsMenuActive((int)EMenuType.EvaluationWin));
-			this.AssertNoException();
-		}
 		#endregion
 	}
 }

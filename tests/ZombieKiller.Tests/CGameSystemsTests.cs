@@ -44,22 +44,12 @@ namespace ZombieKiller.Tests
 			return tmpChild.gameObject.AddComponent<T>();
 		}
 
-		/// <summary>The game scene of BuildGameRoot with what these systems use besides: the weapon camera, the player's screen fade, the in-game message text and the control tutorial's hints, hidden.</summary>
+		/// <summary>The game scene of BuildGameRoot, started.</summary>
 		private static CGameController BuildSystemsScene()
 		{
 			GameObject tmpRoot = BuildGameRoot();
-			CGameController tmpController = tmpRoot.GetComponent<CGameController>();
-			tmpController.weaponCamera = Child<Camera>(tmpRoot, "WeaponCamera");
-			tmpController.playerController.screenFade = Child<MeshRenderer>(tmpController.playerController.gameObject, "ScreenFade").gameObject;
-			tmpController.hud.inGameMessageText = Field<Text>(tmpController.hud.inGameMessage, "text");
-			foreach (string tmpName in new[] { "tutorialShot", "tutorialReload", "tutorialAim" })
-			{
-				RectTransform tmpHint = Child<RectTransform>(tmpController.gameControlTutorial.gameObject, tmpName);
-				tmpHint.gameObject.SetActive(false);
-				CHost.SetField(tmpController.gameControlTutorial, tmpName, tmpHint);
-			}
 			tmpRoot.SetActive(true);
-			return tmpController;
+			return tmpRoot.GetComponent<CGameController>();
 		}
 		#endregion
 

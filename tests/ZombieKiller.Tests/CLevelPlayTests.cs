@@ -13,44 +13,20 @@ namespace ZombieKiller.Tests
 	/// <summary>Playing a level: choosing it, its waves, its end, its rewards and a cut-scene day.</summary>
 	public class CLevelPlayTests : CSceneTestBase
 	{
-		/// <summary>Times at which the enemy manager was asked for a unit: the spawn stops at the map's spawn points, which only a map scene holds.</summary>
-		private readonly List<float> unitsAsked = new List<float>();
+		/// <summary>The map level of day 21's bonus round (day 11's follows a cut scene).</summary>
+		private const int BonusLevel = 20;
 
+		/// <summary>Keeps the exceptions, and the pool's error for an object destroyed while it was listed.</summary>
 		protected override void OnLog(string pCondition, string pStackTrace, LogType pType)
 		{
-			if (pType == LogType.Exception && pStackTrace.Contains("CEnemyManager.SpawnEnemy"))
-			{
-				this.unitsAsked.Add(Time.time);
-			}
-			else if (pCondition.StartsWith("V poolu je null"))
+			base.OnLog(pCondition, pStackTrace, pType);
+			if (pCondition.StartsWith("V poolu je null"))
 			{
 				this.exceptions.Add(pCondition);
-			}
-			else
-			{
-				base.OnLog(pCondition, pStackTrace, pType);
 			}
 		}
 
 		#region Choosing a level
-		[Fact]
-		public void PlayLoadsTheGameSceneOnTheChosenLevel()
-		{
-			CZombieKiller tmpGame = this.Boot();
-			tmpGame.GetPlayerData().level = 3;
-			CUILevelSelectMapMenu tmpMenu = BuildLevelSelect();
-
-			tmpGame.GetPlayerData().SetMapLevel(1);
-			tmpMenu.button_PlayGame();
-			EngineHost.Step();
-
-			Assert.Equal(CConfigGame.Instance.mainGameSceneName, SceneManager.GetActiveScene().name);
-			Assert.Equal(1, PlayerPrefs.GetInt("PlayerMapLevel"));
-			Assert.True(tmpGame.hasPlayed);
-			Assert.Same(tmpGame.levelController.GetLevelInfo(1), tmpGame.levelController.GetCurrentLevelInfo());
-			this.AssertNoException();
-		}
-
 		[Fact]
 		public void LevelsUpToTheReachedOneAreUnlockedOnTheMap()
 		{
@@ -71,27 +47,24 @@ namespace ZombieKiller.Tests
 		{
 			CZombieKiller tmpGame = this.Boot();
 			tmpGame.GetPlayerData().level = 10;
-			CUILevelSelectMapMenu tmpMenu = BuildLevelSelect();
-			EngineHost.RegisterScene(CConfigGame.Instance.mainGameSceneName, () => BuildGameRoot().SetActive(true));
-			tmpGame.GetPlayerData().SetMapLevel(10);
+			string tmpCutSceneMap = tmpGame.mapNames.GetSceneName(EMap.CutsceneTheLover);
+			RegisterMap(tmpCutSceneMap);
 
-			tmpMenu.button_PlayGame();
-			EngineHost.Step();
-			CGameController tmpController = CSingleton<CGameController>.Instance;
+			CGameController tmpController = EnterLevel(tmpGame, 10);
 			Assert.True(tmpGame.cutScenesManager.CanPlayCutScene());
-			Assert.Equal(tmpGame.mapNames.GetSceneName(EMap.CutsceneTheLover), tmpGame.cutScenes.GetCurrentDayCutSceneMapName());
-			tmpGame.cutScenesManager.PlayIntroAndCutScene();
+			Assert.Equal(tmpCutSceneMap, tmpGame.cutScenes.GetCurrentDayCutSceneMapName());
+			Assert.True(SceneManager.GetSceneByName(tmpCutSceneMap).isLoaded);
 			Assert.False(tmpController.hud.blackScreenSkipCutSceneButton.interactable);
 
+			// the cut scene's timeline, an engine asset, ends it
 			tmpGame.cutScenesManager.EndCutscene();
 			EngineHost.Run(60 * 5);
 			Assert.False(tmpGame.cutScenesManager.CanPlayCutScene());
 			Assert.Equal(CConfigGame.Instance.mainGameSceneName, SceneManager.GetActiveScene().name);
+			Assert.True(SceneManager.GetSceneByName(tmpGame.mapNames.GetSceneName(EMap.DirtyRound)).isLoaded);
 			Assert.True(CPlayerPrefsX.GetBool("TheLover11"));
 
-			tmpGame.cutScenesManager.Refresh();
-			tmpController = CSingleton<CGameController>.Instance;
-			tmpGame.cutScenesManager.PlayIntroAndCutScene();
+			tmpController = EnterLevel(tmpGame, 10);
 			Assert.True(tmpController.hud.blackScreenSkipCutSceneButton.interactable);
 			tmpController.hud.blackScreenSkipCutSceneButton.OnPointerClick(null);
 			EngineHost.Step();
@@ -102,22 +75,6 @@ namespace ZombieKiller.Tests
 		#endregion
 
 		#region End and rewards
-		/// <summary>Frames until the day ends, each enemy killed through the damage path as the waves bring it; returns the kills.</summary>
-		private static int KillEveryEnemy(CZombieKiller pGame, CGameController pController)
-		{
-			int tmpKills = 0;
-			for (int i = 0; i < 60 * 60 && !pController.GameEnded; i++)
-			{
-				EngineHost.Step();
-				foreach (CEnemyBase tmpEnemy in pController.enemyManager.enemies.ToArray())
-				{
-					Kill(pGame, tmpEnemy);
-					tmpKills++;
-				}
-			}
-			return tmpKills;
-		}
-
 		[Fact]
 		public void ADayWonPaysItsRewardAndADayLostInTheSameRunPaysOnlyTheKills()
 		{
@@ -127,9 +84,9 @@ namespace ZombieKiller.Tests
 			CGameController tmpController = EnterLevel(tmpGame, 0);
 			CConfigEnemyWave tmpConfig = tmpController.enemyWaveController.GetEnemyConfigForActualLevel();
 			Assert.Same(tmpGame.levelController.GetLevelInfo(0).configLevel, tmpConfig);
+			Assert.True(SceneManager.GetSceneByName(tmpGame.mapNames.GetSceneName(EMap.Church)).isLoaded);
 
-			Assert.Equal(tmpConfig.GetUnitsCount(), KillEveryEnemy(tmpGame, tmpController));
-			this.AssertNoException();
+			Assert.Equal(tmpConfig.GetUnitsCount(), WinDay(tmpGame, tmpController));
 
 			Assert.True(tmpGame.LastGameResult);
 			Assert.Equal(tmpConfig.GetUnitsCount(), tmpController.enemyManager.totalEnemyCount);
@@ -138,29 +95,28 @@ namespace ZombieKiller.Tests
 			int tmpHealth = (100 / 10) * (tmpDay / 10) / 2;
 			int tmpExpected = tmpConfig.GetUnitsCount() * tmpConfig.GetEnemyWaves()[0].rewardOneZombie + tmpHealth + tmpDay;
 
-			tmpController.hud.evaluationController.GetComponent<CUIEvalution>().button_Continue();
-			EngineHost.Run(5);
+			Continue(tmpController);
 
 			Assert.Equal(tmpExpected, Bank() - tmpBank);
 			Assert.Equal(1, tmpGame.GetPlayerData().GetLevel());
 			Assert.Equal(1, tmpGame.GetPlayerData().GetMapLevel());
 			Assert.Equal(CConfigGame.Instance.mainMenuSceneName, SceneManager.GetActiveScene().name);
+			this.AssertNoException();
 
 			tmpBank = Bank();
 			tmpController = EnterLevel(tmpGame, 1);
+			Assert.Equal(1, PlayerPrefs.GetInt("PlayerMapLevel"));
+			Assert.True(tmpGame.hasPlayed);
+			Assert.Same(tmpGame.levelController.GetLevelInfo(1), tmpGame.levelController.GetCurrentLevelInfo());
 			tmpConfig = tmpController.enemyWaveController.GetEnemyConfigForActualLevel();
-			List<CEnemyBase> tmpEnemies = Enemies(tmpController, 2);
-			Kill(tmpGame, tmpEnemies[0]);
-			while (tmpController.playerController.healthController.IsAlive())
-			{
-				tmpEnemies[1].HitAttackTarget(true);
-			}
-			EngineHost.Run(60 * 3);
+			Kill(tmpGame, Enemies(tmpController, 1)[0]);
+			LoseDay(tmpController);
 
+			Assert.True(tmpController.GameEnded);
 			Assert.False(tmpGame.LastGameResult);
+			Assert.False(tmpController.playerController.weaponController.EnabledController);
 			Assert.True(tmpController.menuManager.IsMenuActive((int)EMenuType.EvaluationWin));
-			tmpController.hud.evaluationController.GetComponent<CUIEvalution>().button_Continue();
-			EngineHost.Run(5);
+			Continue(tmpController);
 
 			Assert.Equal(tmpConfig.GetEnemyWaves()[0].rewardOneZombie, Bank() - tmpBank);
 			Assert.Equal(1, tmpGame.GetPlayerData().GetLevel());
@@ -174,17 +130,14 @@ namespace ZombieKiller.Tests
 			CZombieKiller tmpGame = this.Boot();
 			tmpGame.GetPlayerData().level = 3;
 			int tmpBank = Bank();
-			CGameController tmpController = EnterLevelDirect(tmpGame, 1);
-			CConfigEnemyWave tmpConfig = StartLevel(tmpController);
+			CGameController tmpController = EnterLevel(tmpGame, 1);
+			CConfigEnemyWave tmpConfig = tmpController.enemyWaveController.GetEnemyConfigForActualLevel();
 
-			tmpController.enemyManager.OnEnemyKilled(SpawnedEnemy(tmpController, 0));
-			EngineHost.Run(60 * 5);
-			tmpController.hud.evaluationController.GetComponent<CUIEvalution>().button_Continue();
-			EngineHost.Run(5);
+			int tmpZombie = WinDay(tmpGame, tmpController) * tmpConfig.GetEnemyWaves()[0].rewardOneZombie;
+			Continue(tmpController);
 
 			int tmpDay = tmpGame.GetRewardForLevel(3) / 2;
 			int tmpHealth = (100 / 10) * (tmpDay / 10) / 2;
-			int tmpZombie = tmpConfig.GetEnemyWaves()[0].rewardOneZombie;
 			Assert.Equal((int)(tmpZombie * 0.2f) + (int)(tmpHealth * 0.2f) + (int)(tmpDay * 0.2f), Bank() - tmpBank);
 			Assert.Equal(3, tmpGame.GetPlayerData().GetLevel());
 			Assert.Equal(1, tmpGame.GetPlayerData().GetMapLevel());
@@ -195,25 +148,20 @@ namespace ZombieKiller.Tests
 		public void BonusRoundPaysEachKillAndMovesToTheNextLevel()
 		{
 			CZombieKiller tmpGame = this.Boot();
-			tmpGame.GetPlayerData().level = 10;
+			tmpGame.GetPlayerData().level = BonusLevel;
 			int tmpBank = Bank();
-			CGameController tmpController = EnterLevelDirect(tmpGame, 10);
-			StartLevel(tmpController);
-			CEnemyBase tmpFirst = SpawnedEnemy(tmpController, 0);
-			CEnemyBase tmpSecond = SpawnedEnemy(tmpController, 1);
+			CGameController tmpController = EnterLevel(tmpGame, BonusLevel);
 
-			tmpController.enemyManager.OnEnemyKilled(tmpFirst);
-			tmpController.enemyManager.OnEnemyKilled(tmpSecond);
-			EngineHost.Run(60 * 5);
+			int tmpKills = WinDay(tmpGame, tmpController);
 
 			Assert.True(tmpGame.LastGameResult);
 			Assert.True(tmpController.menuManager.IsMenuActive((int)EMenuType.EvaluationBonus));
 			tmpController.hud.evaluationBonusController.button_Continue();
 			EngineHost.Run(5);
 
-			Assert.Equal(2 * (tmpGame.GetRewardForLevel(10) / 6), Bank() - tmpBank);
-			Assert.Equal(11, tmpGame.GetPlayerData().GetLevel());
-			Assert.Equal(11, tmpGame.GetPlayerData().GetMapLevel());
+			Assert.Equal(tmpKills * (tmpGame.GetRewardForLevel(BonusLevel) / 6), Bank() - tmpBank);
+			Assert.Equal(BonusLevel + 1, tmpGame.GetPlayerData().GetLevel());
+			Assert.Equal(BonusLevel + 1, tmpGame.GetPlayerData().GetMapLevel());
 			this.AssertNoException();
 		}
 
@@ -222,11 +170,12 @@ namespace ZombieKiller.Tests
 		{
 			CZombieKiller tmpGame = this.Boot();
 			tmpGame.gameModeType = EGameModeType.TutorialGameMode;
-			CGameController tmpController = EnterLevelDirect(tmpGame, 0);
-			StartLevel(tmpController);
+			RegisterMap(CConfigGame.Instance.tutorialSceneName);
+			CGameController tmpController = EnterLevel(tmpGame, 0);
+			// the end of the welcome's camera animation, an engine asset, hands the camera back to the player
+			tmpController.fpsCamera.GetComponent<CBonusRoundCameraController>().animation_SwitchBackToPlayerCamera();
 
-			tmpController.enemyManager.OnEnemyKilled(SpawnedEnemy(tmpController, 0));
-			EngineHost.Run(60 * 5);
+			WinDay(tmpGame, tmpController);
 
 			Assert.True(tmpGame.LastGameResult);
 			Assert.True(tmpGame.playedInitialTutorial);
@@ -238,12 +187,10 @@ namespace ZombieKiller.Tests
 		public void BonusRoundCountsAsWonWhenThePlayerDies()
 		{
 			CZombieKiller tmpGame = this.Boot();
-			tmpGame.GetPlayerData().level = 10;
-			CGameController tmpController = EnterLevelDirect(tmpGame, 10);
-			StartLevel(tmpController);
+			tmpGame.GetPlayerData().level = BonusLevel;
+			CGameController tmpController = EnterLevel(tmpGame, BonusLevel);
 
-			tmpController.EndGame(false, 2f, false);
-			EngineHost.Run(60 * 3);
+			LoseDay(tmpController);
 
 			Assert.True(tmpGame.LastGameResult);
 			Assert.True(tmpController.menuManager.IsMenuActive((int)EMenuType.EvaluationBonus));
@@ -252,30 +199,39 @@ namespace ZombieKiller.Tests
 		#endregion
 
 		#region Waves
-		/// <summary>Each unit's time from the level's config: its wave's start plus its own time, after the config's start delay.</summary>
-		private static List<float> UnitTimes(CConfigEnemyWave pConfig, float pDelay)
+		/// <summary>Each enemy's time from the level's config: its wave's start plus its unit's time, after the config's start delay.</summary>
+		private static List<float> EnemyTimes(CConfigEnemyWave pConfig, float pDelay)
 		{
 			List<float> tmpTimes = new List<float>();
 			foreach (CWaveData tmpWave in pConfig.GetEnemyWaves())
 			{
 				foreach (CUnitData tmpUnit in tmpWave.units)
 				{
-					tmpTimes.Add(pDelay + tmpWave.startTime + tmpUnit.timeToSpawn);
+					for (int i = 0; i < tmpUnit.count; i++)
+					{
+						tmpTimes.Add(pDelay + tmpWave.startTime + tmpUnit.timeToSpawn);
+					}
 				}
 			}
 			tmpTimes.Sort();
 			return tmpTimes;
 		}
 
-		/// <summary>Runs the frame loop for pSeconds, noting when the wave controller moves to each wave.</summary>
-		private static List<float> RunWaves(CEnemyWaveController pWaves, float pSeconds)
+		/// <summary>Runs the frame loop for pSeconds from the waves' start, killing each enemy as it comes: notes when each came and
+		/// when the wave controller moved to each wave.</summary>
+		private static List<float> RunWaves(CZombieKiller pGame, CGameController pController, float pSeconds, List<float> pEnemyTimes)
 		{
 			List<float> tmpWaveStarts = new List<float>();
 			float tmpStart = Time.time;
 			while (Time.time - tmpStart < pSeconds)
 			{
 				EngineHost.Step();
-				while (tmpWaveStarts.Count <= pWaves.currentWaveIndex)
+				foreach (CEnemyBase tmpEnemy in pController.enemyManager.enemies.ToArray())
+				{
+					pEnemyTimes.Add(Time.time - tmpStart);
+					Kill(pGame, tmpEnemy);
+				}
+				while (tmpWaveStarts.Count <= pController.enemyWaveController.currentWaveIndex)
 				{
 					tmpWaveStarts.Add(Time.time - tmpStart);
 				}
@@ -293,40 +249,34 @@ namespace ZombieKiller.Tests
 		}
 
 		[Fact]
-		public void NormalLevelAsksForEachUnitOfItsWavesAtItsTime()
+		public void NormalLevelBringsEachEnemyOfItsWavesAtItsTime()
 		{
 			CZombieKiller tmpGame = this.Boot();
-			CGameController tmpController = EnterLevelDirect(tmpGame, 3);
-			CEnemyWaveController tmpWaves = tmpController.enemyWaveController;
-			tmpWaves.Init();
+			CGameController tmpController = EnterLevel(tmpGame, 3);
 			CConfigEnemyWave tmpConfig = tmpGame.levelController.GetLevelInfo(3).configLevel;
-			Assert.Same(tmpConfig, tmpWaves.GetEnemyConfigForActualLevel());
+			Assert.Same(tmpConfig, tmpController.enemyWaveController.GetEnemyConfigForActualLevel());
 
-			float tmpStart = Time.time;
-			tmpWaves.OnStartGame();
-			List<float> tmpWaveStarts = RunWaves(tmpWaves, 40f);
+			List<float> tmpEnemyTimes = new List<float>();
+			List<float> tmpWaveStarts = RunWaves(tmpGame, tmpController, 40f, tmpEnemyTimes);
 
-			Assert.Equal(3, tmpWaves.waveCount);
+			Assert.Equal(3, tmpController.enemyWaveController.waveCount);
 			Assert.Equal(tmpConfig.GetUnitsCount(), tmpController.enemyManager.totalEnemyCount);
-			this.AssertTimes(UnitTimes(tmpConfig, 0f), this.unitsAsked.ConvertAll(t => t - tmpStart));
+			this.AssertTimes(EnemyTimes(tmpConfig, 0f), tmpEnemyTimes);
 			this.AssertTimes(new List<float> { 0f, 6f, 12f }, tmpWaveStarts);
 			this.AssertNoException();
 		}
 
 		[Fact]
-		public void BonusRoundAsksForGrowingWavesAfterItsStartDelay()
+		public void BonusRoundBringsGrowingWavesAfterItsStartDelay()
 		{
 			CZombieKiller tmpGame = this.Boot();
-			tmpGame.GetPlayerData().level = 10;
-			CGameController tmpController = EnterLevelDirect(tmpGame, 10);
+			tmpGame.GetPlayerData().level = BonusLevel;
+			CGameController tmpController = EnterLevel(tmpGame, BonusLevel);
 			CEnemyWaveController tmpWaves = tmpController.enemyWaveController;
-			tmpWaves.Init();
 			CConfigEnemyWave tmpConfig = tmpWaves.GetEnemyConfigForActualLevel();
 
-			float tmpStart = Time.time;
-			tmpWaves.startGameDelayed = true;
-			tmpWaves.OnStartGame();
-			List<float> tmpWaveStarts = RunWaves(tmpWaves, 70f);
+			List<float> tmpEnemyTimes = new List<float>();
+			List<float> tmpWaveStarts = RunWaves(tmpGame, tmpController, 70f, tmpEnemyTimes);
 
 			int[] tmpCounts = { 1, 2, 3, 4, 4, 5, 5, 7, 8, 9, 11 };
 			Assert.Equal(tmpCounts.Length, tmpWaves.waveCount);
@@ -335,8 +285,8 @@ namespace ZombieKiller.Tests
 				Assert.Equal(tmpCounts[i], tmpWaves.waves[i].units.Count);
 			}
 			float tmpDelay = (float)tmpConfig.startGenerateDelay;
-			Assert.Equal(tmpGame.GetEnemyConfig(EEnemyType.PrisonerBaby).bonusRoundStartDelay, tmpDelay);
-			this.AssertTimes(UnitTimes(tmpConfig, tmpDelay), this.unitsAsked.ConvertAll(t => t - tmpStart));
+			Assert.Equal(tmpGame.GetEnemyConfig(EEnemyType.Doctor).bonusRoundStartDelay, tmpDelay);
+			this.AssertTimes(EnemyTimes(tmpConfig, tmpDelay), tmpEnemyTimes);
 			List<float> tmpExpectedStarts = new List<float>();
 			for (int i = 0; i < tmpCounts.Length; i++)
 			{

@@ -352,27 +352,6 @@ namespace ZombieKiller.Tests
 		}
 		#endregion
 
-		#region Game scene
-		/// <summary>The level ends; the player continues from the evaluation, as its button does.</summary>
-		private static void EndAndContinue(CGameController pController, bool pWin)
-		{
-			pController.EndGame(pWin, 0f, false);
-			EngineHost.Run(60 * 3);
-			pController.hud.evaluationController.GetComponent<CUIEvalution>().button_Continue();
-			EngineHost.Run(5);
-		}
-
-		private static int FirstLevelOfType(CZombieKiller pGame, ELevelType pType)
-		{
-			int tmpLevel = 0;
-			while (pGame.levelController.GetLevelInfo(tmpLevel).levelType != pType)
-			{
-				tmpLevel++;
-			}
-			return tmpLevel;
-		}
-		#endregion
-
 		#region Main menu
 		/// <summary>The main menu after its first frame.</summary>
 		private static CMainMenuScene OpenMenu()
@@ -394,12 +373,12 @@ namespace ZombieKiller.Tests
 				tmpLevel++;
 			}
 			tmpGame.GetPlayerData().level = tmpLevel;
-			CGameController tmpController = EnterLevel(tmpGame, tmpLevel, true);
-			StartLevel(tmpController);
+			CGameController tmpController = EnterLevel(tmpGame, tmpLevel);
 			GoogleAnalyticsV4 tmpTracker = Tracker();
 			int tmpHits = tmpTracker.Hits.Count;
 
-			EndAndContinue(tmpController, true);
+			WinDay(tmpGame, tmpController);
+			Continue(tmpController);
 
 			List<EventHitBuilder> tmpEvents = Events(tmpTracker, tmpHits);
 			EventHitBuilder tmpDay = Assert.Single(tmpEvents, e => e.GetEventCategory() == "GB_DayEvalution");
@@ -441,13 +420,13 @@ namespace ZombieKiller.Tests
 		public void FirstPassStepIsSentOnlyOnce()
 		{
 			CZombieKiller tmpGame = this.Boot();
-			CGameController tmpController = EnterLevel(tmpGame, 0, true);
-			StartLevel(tmpController);
-			EndAndContinue(tmpController, true);
+			CGameController tmpController = EnterLevel(tmpGame, 0);
+			WinDay(tmpGame, tmpController);
+			Continue(tmpController);
 
-			tmpController = EnterLevel(tmpGame, 0, true);
-			StartLevel(tmpController);
-			EndAndContinue(tmpController, true);
+			tmpController = EnterLevel(tmpGame, 0);
+			WinDay(tmpGame, tmpController);
+			Continue(tmpController);
 
 			List<EventHitBuilder> tmpEvents = Events(Tracker(), 0);
 			Assert.Single(tmpEvents, e => e.GetEventCategory() == "FirstPass" && e.GetEventAction() == "Win Day 1");
@@ -459,8 +438,7 @@ namespace ZombieKiller.Tests
 		public void LosingADaySendsTheGameplaySummary()
 		{
 			CZombieKiller tmpGame = this.Boot();
-			CGameController tmpController = EnterLevel(tmpGame, 0, true);
-			StartLevel(tmpController);
+			CGameController tmpController = EnterLevel(tmpGame, 0);
 			CGAAnalyzeGameplay tmpAnalyzer = tmpController.playerController.gameplayAnalyzer;
 			tmpAnalyzer.StartTracking();
 			tmpAnalyzer.Shots = 12;
@@ -469,9 +447,7 @@ namespace ZombieKiller.Tests
 			GoogleAnalyticsV4 tmpTracker = Tracker();
 			int tmpHits = tmpTracker.Hits.Count;
 
-			tmpController.playerController.healthController.health = 0;
-			tmpController.EndGame(false, 0f, false);
-			EngineHost.Run(5);
+			LoseDay(tmpController);
 
 			EventHitBuilder tmpLose = Assert.Single(Events(tmpTracker, tmpHits), e => e.GetEventCategory() == "PlayerLose");
 			Assert.Equal("1", tmpLose.GetEventAction());
@@ -484,10 +460,9 @@ namespace ZombieKiller.Tests
 		{
 			CZombieKiller tmpGame = this.Boot();
 			int tmpBonusKills = Steps("<ACHIEVEMENT_BONUS_KILLS_ID>");
-			CGameController tmpController = EnterLevel(tmpGame, 0, true);
-			StartLevel(tmpController);
+			CGameController tmpController = EnterLevel(tmpGame, 0);
 
-			SpawnedEnemy(tmpController, 0).Achievenments();
+			Kill(tmpGame, Enemies(tmpController, 1)[0]);
 
 			Assert.True(PlayGamesPlatform.Instance.GetAchievement("<ACHIEVEMENT_FIRST_KILL_ID>").IsUnlocked);
 			Assert.Equal(1, tmpController.playerController.gameplayAnalyzer.EnemiesKilled);
@@ -499,12 +474,14 @@ namespace ZombieKiller.Tests
 		{
 			CZombieKiller tmpGame = this.Boot();
 			int tmpBonusKills = Steps("<ACHIEVEMENT_BONUS_KILLS_ID>");
-			int tmpLevel = FirstLevelOfType(tmpGame, ELevelType.Bonus);
+			int tmpLevel = 20; // day 21's bonus round (day 11's follows a cut scene)
 			tmpGame.GetPlayerData().level = tmpLevel;
-			CGameController tmpController = EnterLevel(tmpGame, tmpLevel, true);
+			CGameController tmpController = EnterLevel(tmpGame, tmpLevel);
 
-			SpawnedEnemy(tmpController, 0).Achievenments();
-			SpawnedEnemy(tmpController, 0).Achievenments();
+			foreach (CEnemyBase tmpEnemy in Enemies(tmpController, 2))
+			{
+				Kill(tmpGame, tmpEnemy);
+			}
 
 			Assert.Equal(tmpBonusKills + 2, Steps("<ACHIEVEMENT_BONUS_KILLS_ID>"));
 		}
@@ -513,7 +490,7 @@ namespace ZombieKiller.Tests
 		public void GameOlderThanTheMinimalVersionLeavesTheLevelToTheLoadingScene()
 		{
 			CZombieKiller tmpGame = this.BootWithCachedSettings("{\"minimalVersion\":\"1.0.1\"}");
-			CGameController tmpController = EnterLevel(tmpGame, 0, true);
+			CGameController tmpController = EnterLevel(tmpGame, 0);
 
 			tmpController.QuitGame();
 			EngineHost.Run(10);
@@ -525,7 +502,7 @@ namespace ZombieKiller.Tests
 		public void ActualGameLeavesTheLevelToTheMainMenu()
 		{
 			CZombieKiller tmpGame = this.BootWithCachedSettings("{\"minimalVersion\":\"1.0\"}");
-			CGameController tmpController = EnterLevel(tmpGame, 0, true);
+			CGameController tmpController = EnterLevel(tmpGame, 0);
 
 			tmpController.QuitGame();
 			EngineHost.Run(10);

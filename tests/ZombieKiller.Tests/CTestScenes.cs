@@ -98,6 +98,7 @@ namespace ZombieKiller.Tests
 			tmpRoot.AddComponent<CEnemyWaveController>();
 			tmpRoot.AddComponent<CInputController>();
 			tmpController.fpsCamera = tmpCamera;
+			tmpController.weaponCamera = Child<Camera>(tmpRoot, "WeaponCamera");
 			tmpController.enemyManager = Child<CEnemyManager>(tmpRoot, "EnemyManager");
 			tmpController.enemyManager.gameObject.AddComponent<PhotonView>();
 			CHost.SetField(tmpRoot.GetComponent<CEnemyWaveController>(), "enemyManager", tmpController.enemyManager);
@@ -105,6 +106,18 @@ namespace ZombieKiller.Tests
 			CHost.SetField(tmpRoot.GetComponent<CEnemyWaveController>(), "textEnemyCount", Child<Text>(tmpRoot, "EnemyCountText"));
 			tmpController.ghostController = Child<CGhostController>(tmpRoot, "Ghosts");
 			tmpController.gameControlTutorial = Child<CGameControlTutorial>(tmpRoot, "GameControlTutorial");
+			foreach (string tmpName in new[] { "tutorialShot", "tutorialReload", "tutorialAim" })
+			{
+				RectTransform tmpHint = Child<RectTransform>(tmpController.gameControlTutorial.gameObject, tmpName);
+				tmpHint.gameObject.SetActive(false);
+				CHost.SetField(tmpController.gameControlTutorial, tmpName, tmpHint);
+			}
+			tmpController.specialRoundsManager = Child<CSpecialRoundsManager>(tmpRoot, "SpecialRounds");
+			tmpController.specialRoundsManager.bonusRound = SpecialRound<CBonusRoundController>(tmpController.specialRoundsManager.gameObject, "BonusRound");
+			tmpController.specialRoundsManager.tutorialRound = SpecialRound<CTutorialRoundController>(tmpController.specialRoundsManager.gameObject, "TutorialRound");
+			tmpController.specialRoundsManager.sniperRound = SpecialRound<CSniperRoundController>(tmpController.specialRoundsManager.gameObject, "SniperRound");
+			tmpController.specialRoundsManager.priestRound = Child<CPriestRoundController>(tmpController.specialRoundsManager.gameObject, "PriestRound");
+			tmpController.specialRoundsManager.spiderRound = Child<CSpiderRoundController>(tmpController.specialRoundsManager.gameObject, "SpiderRound");
 			tmpController.bodyparts = Child<Transform>(tmpRoot, "Bodyparts");
 			tmpController.gameAnnouncer = BuildAnnouncer(tmpRoot);
 
@@ -131,6 +144,7 @@ namespace ZombieKiller.Tests
 			tmpPlayer.firstPersonCharacter = tmpCameraObject.transform;
 			tmpPlayer.lineRenderer = Child<LineRenderer>(tmpPlayer.gameObject, "ThrowLine");
 			tmpPlayer.throwableAimSphere = Child<MeshRenderer>(tmpPlayer.gameObject, "ThrowSphere").gameObject;
+			tmpPlayer.screenFade = Child<MeshRenderer>(tmpPlayer.gameObject, "ScreenFade").gameObject;
 			CHost.SetField(tmpPlayer, "touchController", tmpTouch);
 			CHost.SetField(tmpPlayer, "blackScreen", Child<RectTransform>(tmpPlayer.gameObject, "BlackScreen"));
 			tmpPlayer.weaponController = Child<CFPSWeaponController>(tmpPlayer.gameObject, "Weapons");
@@ -144,6 +158,17 @@ namespace ZombieKiller.Tests
 			tmpController.hud = BuildHud(tmpRoot, tmpCamera);
 			tmpController.menuManager = BuildMenus(tmpRoot, tmpController.hud);
 			return tmpRoot;
+		}
+
+		/// <summary>A special round's controller: the black screen whose click skips the intro, the camera's animator controller.</summary>
+		public static T SpecialRound<T>(GameObject pParent, string pName) where T : CBonusRoundController
+		{
+			T tmpRound = Child<T>(pParent, pName);
+			Button tmpBlackScreen = Child<Button>(tmpRound.gameObject, "BlackScreen");
+			tmpBlackScreen.gameObject.AddComponent<Image>();
+			CHost.SetField(tmpRound, "blackScreen", tmpBlackScreen);
+			CHost.SetField(tmpRound, "animatorController", new RuntimeAnimatorController());
+			return tmpRound;
 		}
 
 		public static CGameAnnouncer BuildAnnouncer(GameObject pRoot)
@@ -184,7 +209,8 @@ namespace ZombieKiller.Tests
 			tmpHud.levelWelcome = tmpWelcome;
 			tmpHud.inGameMessageBackground = Child<Image>(tmpObject, "InGameMessageBackground");
 			tmpHud.inGameMessage = Child<CInGameMessage>(tmpObject, "InGameMessage");
-			CHost.SetField(tmpHud.inGameMessage, "text", Child<Text>(tmpHud.inGameMessage.gameObject, "Text"));
+			tmpHud.inGameMessageText = Child<Text>(tmpHud.inGameMessage.gameObject, "Text");
+			CHost.SetField(tmpHud.inGameMessage, "text", tmpHud.inGameMessageText);
 			tmpHud.blackScreenSkipCutSceneButton = Child<Button>(tmpObject, "SkipCutScene");
 			tmpHud.blackScreenSkipCutSceneButton.gameObject.AddComponent<Image>();
 			tmpHud.blackScreenSkipCutSceneButton.interactable = false;
@@ -485,62 +511,28 @@ namespace ZombieKiller.Tests
 			return tmpLevelSelect;
 		}
 
-		/// <summary>The player picks map level pLevel and plays it from the level-select map: the game scene loads, its map loader
-		/// starts the game (InitGame) and loads the level's map, whose waves then start. The map and the prefabs are registered first.</summary>
-		public static CGameController EnterLevel(CZombieKiller pGame, int pLevel, bool pSettle = false)
+		/// <summary>The player picks map level pLevel and plays it from the level-select map (of the main-menu scene, or built into
+		/// the scene when it holds none): the game scene loads, its map loader starts the game (InitGame) and loads the level's map,
+		/// and in the frame that the map is loaded the waves start. The game scene, the level's map and the prefabs are registered first.</summary>
+		public static CGameController EnterLevel(CZombieKiller pGame, int pLevel)
 		{
 			EngineHost.RegisterScene(CConfigGame.Instance.mainGameSceneName, BuildGameScene);
 			RegisterMap(pGame.mapNames.GetSceneName(pGame.levelController.GetLevelInfo(pLevel).mapName));
 			RegisterGamePrefabs(pGame);
 			pGame.GetPlayerData().SetMapLevel(pLevel);
-			CUILevelSelectMapMenu tmpLevelSelect = Object.FindObjectOfType<CUILevelSelectMapMenu>();
-			if (tmpLevelSelect == null)
-			{
-				tmpLevelSelect = BuildLevelSelect();
-			}
+			CMainMenuController tmpMenu = Object.FindObjectOfType<CMainMenuController>();
+			CUILevelSelectMapMenu tmpLevelSelect = tmpMenu != null ? tmpMenu.GetComponentInChildren<CUILevelSelectMapMenu>(true) : BuildLevelSelect();
 			tmpLevelSelect.button_PlayGame();
-			EngineHost.Run(5);
-			return CSingleton<CGameController>.Instance;
-		}
-
-		/// <summary>The game scene loaded past its map loader, for the tests not yet moved onto EnterLevel.</summary>
-		public static CGameController EnterLevelDirect(CZombieKiller pGame, int pLevel, bool pSettle = false)
-		{
-			EngineHost.RegisterScene(CConfigGame.Instance.mainGameSceneName, () => BuildGameRoot().SetActive(true));
-			pGame.GetPlayerData().SetMapLevel(pLevel);
-			SceneManager.LoadScene(CConfigGame.Instance.mainGameSceneName);
-			EngineHost.Step();
-			CGameController tmpController = CSingleton<CGameController>.Instance;
-			tmpController.menuManager.Init();
-			if (pSettle)
+			CGameController tmpController = null;
+			for (int i = 0; i < 60 && (tmpController == null || tmpController.mapController == null); i++)
 			{
 				EngineHost.Step();
+				tmpController = Object.FindObjectOfType<CGameController>();
 			}
 			return tmpController;
 		}
 
-		/// <summary>An enemy of the given wave as SpawnEnemy leaves it in the manager's list (enemy prefabs are engine assets, not written).</summary>
-		public static CEnemyBase SpawnedEnemy(CGameController pController, int pWaveIndex)
-		{
-			GameObject tmpObject = new GameObject("Enemy");
-			tmpObject.SetActive(false);
-			CEnemyBase tmpEnemy = tmpObject.AddComponent<CEnemy>();
-			tmpEnemy.waveIndex = pWaveIndex;
-			tmpEnemy.recieveReward = true;
-			pController.enemyManager.enemies.Add(tmpEnemy);
-			return tmpEnemy;
-		}
-
-		/// <summary>The level's waves are taken and the evaluation gets the day's reward, as the wave start does.</summary>
-		public static CConfigEnemyWave StartLevel(CGameController pController)
-		{
-			pController.enemyWaveController.Init();
-			CConfigEnemyWave tmpConfig = pController.enemyWaveController.GetEnemyConfigForActualLevel();
-			pController.hud.evaluationController.InitRewardDay(tmpConfig.GetRewardDay() / 2);
-			return tmpConfig;
-		}
-
-		/// <summary>Frames until the waves have spawned pCount enemies alive; returns them.</summary>
+		/// <summary>Frames until the waves have brought pCount enemies alive; returns them.</summary>
 		public static List<CEnemyBase> Enemies(CGameController pController, int pCount)
 		{
 			for (int i = 0; i < 60 * 60 && pController.enemyManager.enemies.Count < pCount; i++)
@@ -548,6 +540,40 @@ namespace ZombieKiller.Tests
 				EngineHost.Step();
 			}
 			return new List<CEnemyBase>(pController.enemyManager.enemies);
+		}
+
+		/// <summary>Frames until the day ends, each enemy killed as the waves bring it; returns the kills.</summary>
+		public static int WinDay(CZombieKiller pGame, CGameController pController)
+		{
+			int tmpKills = 0;
+			for (int i = 0; i < 60 * 120 && !pController.GameEnded; i++)
+			{
+				EngineHost.Step();
+				foreach (CEnemyBase tmpEnemy in pController.enemyManager.enemies.ToArray())
+				{
+					Kill(pGame, tmpEnemy);
+					tmpKills++;
+				}
+			}
+			return tmpKills;
+		}
+
+		/// <summary>The first enemy that the waves bring hits the player until he dies, then time for the evaluation to open.</summary>
+		public static void LoseDay(CGameController pController)
+		{
+			CEnemyBase tmpEnemy = Enemies(pController, 1)[0];
+			while (pController.playerController.healthController.IsAlive())
+			{
+				tmpEnemy.HitAttackTarget(true);
+			}
+			EngineHost.Run(60 * 3);
+		}
+
+		/// <summary>The evaluation's Continue, then the frames to the main menu.</summary>
+		public static void Continue(CGameController pController)
+		{
+			pController.hud.evaluationController.GetComponent<CUIEvalution>().button_Continue();
+			EngineHost.Run(5);
 		}
 
 		/// <summary>A bullet of pGun hits pPart, as the shooter does with what its raycast hit.</summary>
