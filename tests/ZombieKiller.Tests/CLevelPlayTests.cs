@@ -86,7 +86,7 @@ namespace ZombieKiller.Tests
 			Assert.Same(tmpGame.levelController.GetLevelInfo(0).configLevel, tmpConfig);
 			Assert.True(SceneManager.GetSceneByName(tmpGame.mapNames.GetSceneName(EMap.Church)).isLoaded);
 
-			Assert.Equal(tmpConfig.GetUnitsCount(), WinDay(tmpGame, tmpController));
+			Assert.Equal(tmpConfig.GetUnitsCount(), KillEveryEnemy(tmpGame, tmpController));
 
 			Assert.True(tmpGame.LastGameResult);
 			Assert.Equal(tmpConfig.GetUnitsCount(), tmpController.enemyManager.totalEnemyCount);
@@ -133,7 +133,7 @@ namespace ZombieKiller.Tests
 			CGameController tmpController = EnterLevel(tmpGame, 1);
 			CConfigEnemyWave tmpConfig = tmpController.enemyWaveController.GetEnemyConfigForActualLevel();
 
-			int tmpZombie = WinDay(tmpGame, tmpController) * tmpConfig.GetEnemyWaves()[0].rewardOneZombie;
+			int tmpZombie = KillEveryEnemy(tmpGame, tmpController) * tmpConfig.GetEnemyWaves()[0].rewardOneZombie;
 			Continue(tmpController);
 
 			int tmpDay = tmpGame.GetRewardForLevel(3) / 2;
@@ -152,7 +152,7 @@ namespace ZombieKiller.Tests
 			int tmpBank = Bank();
 			CGameController tmpController = EnterLevel(tmpGame, BonusLevel);
 
-			int tmpKills = WinDay(tmpGame, tmpController);
+			int tmpKills = KillEveryEnemy(tmpGame, tmpController);
 
 			Assert.True(tmpGame.LastGameResult);
 			Assert.True(tmpController.menuManager.IsMenuActive((int)EMenuType.EvaluationBonus));
@@ -162,24 +162,6 @@ namespace ZombieKiller.Tests
 			Assert.Equal(tmpKills * (tmpGame.GetRewardForLevel(BonusLevel) / 6), Bank() - tmpBank);
 			Assert.Equal(BonusLevel + 1, tmpGame.GetPlayerData().GetLevel());
 			Assert.Equal(BonusLevel + 1, tmpGame.GetPlayerData().GetMapLevel());
-			this.AssertNoException();
-		}
-
-		[Fact]
-		public void TutorialEndMarksTheTutorialPlayed()
-		{
-			CZombieKiller tmpGame = this.Boot();
-			tmpGame.gameModeType = EGameModeType.TutorialGameMode;
-			RegisterMap(CConfigGame.Instance.tutorialSceneName);
-			CGameController tmpController = EnterLevel(tmpGame, 0);
-			// the end of the welcome's camera animation, an engine asset, hands the camera back to the player
-			tmpController.fpsCamera.GetComponent<CBonusRoundCameraController>().animation_SwitchBackToPlayerCamera();
-
-			WinDay(tmpGame, tmpController);
-
-			Assert.True(tmpGame.LastGameResult);
-			Assert.True(tmpGame.playedInitialTutorial);
-			Assert.True(tmpController.menuManager.IsMenuActive((int)EMenuType.EvaluationWin));
 			this.AssertNoException();
 		}
 

@@ -497,7 +497,7 @@ namespace ZombieKiller.Tests
 
 		/// <summary>The main menu as far as the level-select map's Play button uses it: the main-menu controller with its map config and gun
 		/// select, the level-select map menu.</summary>
-		public static CUILevelSelectMapMenu BuildLevelSelect()
+		public static CMainMenuController BuildLevelSelect()
 		{
 			GameObject tmpRoot = new GameObject("MainMenuController");
 			tmpRoot.SetActive(false);
@@ -506,13 +506,13 @@ namespace ZombieKiller.Tests
 			GameObject tmpGunSelect = ChildObject(tmpRoot, "GunSelect");
 			tmpGunSelect.SetActive(false);
 			tmpMenu.gunSelectController = tmpGunSelect.AddComponent<CGunSelectController>();
-			CUILevelSelectMapMenu tmpLevelSelect = Child<CUILevelSelectMapMenu>(tmpRoot, "LevelSelectMapMenu");
+			Child<CUILevelSelectMapMenu>(tmpRoot, "LevelSelectMapMenu");
 			tmpRoot.SetActive(true);
-			return tmpLevelSelect;
+			return tmpMenu;
 		}
 
-		/// <summary>The player picks map level pLevel and plays it from the level-select map (of the main-menu scene, or built into
-		/// the scene when it holds none): the game scene loads, its map loader starts the game (InitGame) and loads the level's map,
+		/// <summary>The player picks map level pLevel and plays it from the level-select map (of the main menu in the scene, or of
+		/// BuildLevelSelect's when the scene holds none): the game scene loads, its map loader starts the game (InitGame) and loads the level's map,
 		/// and in the frame that the map is loaded the waves start. The game scene, the level's map and the prefabs are registered first.</summary>
 		public static CGameController EnterLevel(CZombieKiller pGame, int pLevel)
 		{
@@ -521,8 +521,11 @@ namespace ZombieKiller.Tests
 			RegisterGamePrefabs(pGame);
 			pGame.GetPlayerData().SetMapLevel(pLevel);
 			CMainMenuController tmpMenu = Object.FindObjectOfType<CMainMenuController>();
-			CUILevelSelectMapMenu tmpLevelSelect = tmpMenu != null ? tmpMenu.GetComponentInChildren<CUILevelSelectMapMenu>(true) : BuildLevelSelect();
-			tmpLevelSelect.button_PlayGame();
+			if (tmpMenu == null)
+			{
+				tmpMenu = BuildLevelSelect();
+			}
+			tmpMenu.GetComponentInChildren<CUILevelSelectMapMenu>(true).button_PlayGame();
 			CGameController tmpController = null;
 			for (int i = 0; i < 60 && (tmpController == null || tmpController.mapController == null); i++)
 			{
@@ -540,22 +543,6 @@ namespace ZombieKiller.Tests
 				EngineHost.Step();
 			}
 			return new List<CEnemyBase>(pController.enemyManager.enemies);
-		}
-
-		/// <summary>Frames until the day ends, each enemy killed as the waves bring it; returns the kills.</summary>
-		public static int WinDay(CZombieKiller pGame, CGameController pController)
-		{
-			int tmpKills = 0;
-			for (int i = 0; i < 60 * 120 && !pController.GameEnded; i++)
-			{
-				EngineHost.Step();
-				foreach (CEnemyBase tmpEnemy in pController.enemyManager.enemies.ToArray())
-				{
-					Kill(pGame, tmpEnemy);
-					tmpKills++;
-				}
-			}
-			return tmpKills;
 		}
 
 		/// <summary>The first enemy that the waves bring hits the player until he dies, then time for the evaluation to open.</summary>
@@ -592,10 +579,26 @@ namespace ZombieKiller.Tests
 			}
 		}
 
+		/// <summary>Frames until the day ends, each enemy killed through the damage path as the waves bring it; returns the kills.</summary>
+		public static int KillEveryEnemy(CZombieKiller pGame, CGameController pController)
+		{
+			int tmpKills = 0;
+			for (int i = 0; i < 60 * 120 && !pController.GameEnded; i++)
+			{
+				EngineHost.Step();
+				foreach (CEnemyBase tmpEnemy in pController.enemyManager.enemies.ToArray())
+				{
+					Kill(pGame, tmpEnemy);
+					tmpKills++;
+				}
+			}
+			return tmpKills;
+		}
+
 		#endregion
 
 		#region Main menu
-		/// <summary>The parts of the main-menu scene that the gun select and the shop use, as the scene holds them.</summary>
+		/// <summary>The parts of the main-menu scene that the gun select, the shop and the level-select map's Play use, as the scene holds them.</summary>
 		public sealed class CMainMenuScene
 		{
 			public GameObject root;
@@ -684,8 +687,9 @@ namespace ZombieKiller.Tests
 			return tmpPrefab;
 		}
 
-		/// <summary>Builds the main menu inactive, sets its references, then activates it as a scene load does.</summary>
-		public static CMainMenuScene BuildMenu()
+		/// <summary>Builds the main menu inactive, sets its references, lets pAdd add the parts a test class needs, then
+		/// activates it as a scene load does.</summary>
+		public static CMainMenuScene BuildMenu(System.Action<CMainMenuScene> pAdd = null)
 		{
 			CMainMenuScene tmpScene = new CMainMenuScene();
 			tmpScene.root = new GameObject("MainMenuController");
@@ -694,13 +698,14 @@ namespace ZombieKiller.Tests
 			CHost.SetField(tmpScene.eventController, "id", "MainMenu");
 			tmpScene.root.AddComponent<CLevelSelectMapConfig>();
 			CUIEffectsManager tmpEffects = tmpScene.root.AddComponent<CUIEffectsManager>();
-			foreach (string tmpName in new[] { "generalCurrencyEffect", "damageCurrencyEffect", "ammoCurrencyEffect", "spreadCurrencyEffect", "reloadingCurrencyEffect", "buyWeaponEffect" })
+			foreach (string tmpName in new[] { "gloryWinEffect", "hourBonusEffect", "installRewardEffect", "bonusForVideoEffect", "generalCurrencyEffect", "damageCurrencyEffect", "ammoCurrencyEffect", "spreadCurrencyEffect", "reloadingCurrencyEffect", "buyWeaponEffect", "day3BonusEffect", "smallPack", "normalPack", "monsterPack", "topDealPack" })
 			{
 				CHost.SetField(tmpEffects, tmpName, Effect(tmpScene.root, tmpName));
 			}
 			CEventManager tmpEventManager = tmpScene.root.AddComponent<CEventManager>();
 			tmpScene.controller = tmpScene.root.AddComponent<CMainMenuController>();
 			tmpScene.controller.eventManager = tmpEventManager;
+			tmpScene.controller.eventController = tmpScene.eventController;
 
 			// gun select
 			GameObject tmpGunSelect = ChildObject(tmpScene.root, "GunSelectMenu");
@@ -779,7 +784,12 @@ namespace ZombieKiller.Tests
 			tmpScene.shop.shopMenuButton = tmpScene.shopButton;
 			tmpScene.gunSelectorMenu.shopButton = tmpScene.shopButton;
 			tmpScene.controller.shopMenuController = tmpScene.shop;
+			Child<CUILevelSelectMapMenu>(tmpScene.root, "LevelSelectMapMenu");
 
+			if (pAdd != null)
+			{
+				pAdd(tmpScene);
+			}
 			tmpScene.root.SetActive(true);
 			return tmpScene;
 		}
