@@ -29,14 +29,6 @@ namespace CodeStage.AntiCheat.ObscuredTypes
 
 		#region Public methods
 
-		/// <summary>
-		/// The real plug-in re-encrypts the value with a new key; the value itself never changes.
-		/// The stand-in holds the plain value, so there is nothing to re-encrypt.
-		/// </summary>
-		public void RandomizeCryptoKey()
-		{
-		}
-
 		public override string ToString()
 		{
 			return this.plainValue.ToString();
@@ -79,16 +71,6 @@ namespace CodeStage.AntiCheat.ObscuredTypes
 		public static implicit operator bool(ObscuredBool pValue)
 		{
 			return pValue.plainValue;
-		}
-
-		public static bool operator ==(ObscuredBool pLeft, ObscuredBool pRight)
-		{
-			return pLeft.plainValue == pRight.plainValue;
-		}
-
-		public static bool operator !=(ObscuredBool pLeft, ObscuredBool pRight)
-		{
-			return pLeft.plainValue != pRight.plainValue;
 		}
 
 		#endregion

@@ -82,26 +82,6 @@ namespace CodeStage.AntiCheat.ObscuredTypes
 			return pValue.plainValue;
 		}
 
-		public static ObscuredFloat operator ++(ObscuredFloat pValue)
-		{
-			return new ObscuredFloat(pValue.plainValue + 1f);
-		}
-
-		public static ObscuredFloat operator --(ObscuredFloat pValue)
-		{
-			return new ObscuredFloat(pValue.plainValue - 1f);
-		}
-
-		public static bool operator ==(ObscuredFloat pLeft, ObscuredFloat pRight)
-		{
-			return pLeft.plainValue == pRight.plainValue;
-		}
-
-		public static bool operator !=(ObscuredFloat pLeft, ObscuredFloat pRight)
-		{
-			return pLeft.plainValue != pRight.plainValue;
-		}
-
 		#endregion
 	}
 }

@@ -20,11 +20,6 @@ namespace CodeStage.AntiCheat.ObscuredTypes
 
 		#region Constructors
 
-		public ObscuredString()
-		{
-			this.plainValue = string.Empty;
-		}
-
 		private ObscuredString(string pValue)
 		{
 			this.plainValue = pValue;
@@ -33,14 +28,6 @@ namespace CodeStage.AntiCheat.ObscuredTypes
 		#endregion
 
 		#region Public methods
-
-		/// <summary>
-		/// The real plug-in re-encrypts the text with a new key; the text itself never changes.
-		/// The stand-in holds the plain text, so there is nothing to re-encrypt.
-		/// </summary>
-		public void RandomizeCryptoKey()
-		{
-		}
 
 		public override string ToString()
 		{

@@ -16,18 +16,6 @@ namespace CodeStage.AntiCheat.Detectors
 
 		#endregion
 
-		#region Properties
-
-		/// <summary>
-		/// True between StartDetection and a detection.
-		/// </summary>
-		internal static bool IsRunning
-		{
-			get { return detectionCallback != null; }
-		}
-
-		#endregion
-
 		#region Public methods
 
 		public static void StartDetection(Action pCallback)

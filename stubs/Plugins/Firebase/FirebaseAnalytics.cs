@@ -8,27 +8,6 @@ namespace Firebase.Analytics
 	/// </summary>
 	public class Parameter
 	{
-		public string Name { get; private set; }
-
-		public object Value { get; private set; }
-
-		public Parameter(string pName, string pValue)
-		{
-			this.Name = pName;
-			this.Value = pValue;
-		}
-
-		public Parameter(string pName, long pValue)
-		{
-			this.Name = pName;
-			this.Value = pValue;
-		}
-
-		public Parameter(string pName, double pValue)
-		{
-			this.Name = pName;
-			this.Value = pValue;
-		}
 	}
 
 	/// <summary>
@@ -93,17 +72,6 @@ namespace Firebase.Analytics
 			}
 		}
 
-		public static bool AnalyticsCollectionEnabled
-		{
-			get
-			{
-				lock (sync)
-				{
-					return analyticsCollectionEnabled;
-				}
-			}
-		}
-
 		/// <summary>
 		/// The value of a user property, or null when it was never set.
 		/// </summary>
@@ -157,26 +125,6 @@ namespace Firebase.Analytics
 		public static void LogEvent(string pName)
 		{
 			LogEvent(pName, new Parameter[0]);
-		}
-
-		public static void LogEvent(string pName, string pParameterName, string pParameterValue)
-		{
-			LogEvent(pName, new Parameter(pParameterName, pParameterValue));
-		}
-
-		public static void LogEvent(string pName, string pParameterName, long pParameterValue)
-		{
-			LogEvent(pName, new Parameter(pParameterName, pParameterValue));
-		}
-
-		public static void LogEvent(string pName, string pParameterName, int pParameterValue)
-		{
-			LogEvent(pName, new Parameter(pParameterName, pParameterValue));
-		}
-
-		public static void LogEvent(string pName, string pParameterName, double pParameterValue)
-		{
-			LogEvent(pName, new Parameter(pParameterName, pParameterValue));
 		}
 
 		public static void LogEvent(string pName, params Parameter[] pParameters)

@@ -9,12 +9,6 @@ namespace Firebase
 	public enum DependencyStatus
 	{
 		Available = 0,
-		UnavailableDisabled = 1,
-		UnavailableInvalid = 2,
-		UnavailableMissing = 3,
-		UnavailablePermission = 4,
-		UnavailableUpdaterequired = 5,
-		UnavailableUpdating = 6,
 		UnavailableOther = 7,
 	}
 
@@ -33,11 +27,6 @@ namespace Firebase
 		public static Task FixDependenciesAsync()
 		{
 			return Task.CompletedTask;
-		}
-
-		public static Task<DependencyStatus> CheckAndFixDependenciesAsync()
-		{
-			return Task.FromResult(CheckDependencies());
 		}
 
 		#endregion

@@ -1,6 +1,5 @@
 // Stand-in for Firebase Cloud Messaging (Firebase.Messaging): hands a registration token made on this machine to each new token handler; a message arrives only when a test delivers one.
 using System;
-using System.Collections.Generic;
 
 namespace Firebase.Messaging
 {
@@ -12,8 +11,6 @@ namespace Firebase.Messaging
 		public string From { get; set; }
 
 		public string MessageId { get; set; }
-
-		public IDictionary<string, string> Data { get; set; }
 	}
 
 	public sealed class TokenReceivedEventArgs : EventArgs

@@ -7,17 +7,14 @@ public class EventHitBuilder
 	private string eventCategory = "";
 	private string eventAction = "";
 	private string eventLabel = "";
-	private long eventValue;
 
 	public string GetEventCategory() { return this.eventCategory; }
 	public string GetEventAction() { return this.eventAction; }
 	public string GetEventLabel() { return this.eventLabel; }
-	public long GetEventValue() { return this.eventValue; }
 
 	public EventHitBuilder SetEventCategory(string pEventCategory) { this.eventCategory = pEventCategory ?? ""; return this; }
 	public EventHitBuilder SetEventAction(string pEventAction) { this.eventAction = pEventAction ?? ""; return this; }
 	public EventHitBuilder SetEventLabel(string pEventLabel) { this.eventLabel = pEventLabel ?? ""; return this; }
-	public EventHitBuilder SetEventValue(long pEventValue) { this.eventValue = pEventValue; return this; }
 }
 
 /// <summary>
@@ -57,11 +54,6 @@ public class TimingHitBuilder
 	private string timingName = "";
 	private string timingLabel = "";
 
-	public string GetTimingCategory() { return this.timingCategory; }
-	public long GetTimingInterval() { return this.timingInterval; }
-	public string GetTimingName() { return this.timingName; }
-	public string GetTimingLabel() { return this.timingLabel; }
-
 	public TimingHitBuilder SetTimingCategory(string pTimingCategory) { this.timingCategory = pTimingCategory ?? ""; return this; }
 	public TimingHitBuilder SetTimingInterval(long pTimingInterval) { this.timingInterval = pTimingInterval; return this; }
 	public TimingHitBuilder SetTimingName(string pTimingName) { this.timingName = pTimingName ?? ""; return this; }
@@ -80,13 +72,6 @@ public class TransactionHitBuilder
 	private double shipping;
 	private string currencyCode = "";
 
-	public string GetTransactionID() { return this.transactionID; }
-	public string GetAffiliation() { return this.affiliation; }
-	public double GetRevenue() { return this.revenue; }
-	public double GetTax() { return this.tax; }
-	public double GetShipping() { return this.shipping; }
-	public string GetCurrencyCode() { return this.currencyCode; }
-
 	public TransactionHitBuilder SetTransactionID(string pTransactionID) { this.transactionID = pTransactionID ?? ""; return this; }
 	public TransactionHitBuilder SetAffiliation(string pAffiliation) { this.affiliation = pAffiliation ?? ""; return this; }
 	public TransactionHitBuilder SetRevenue(double pRevenue) { this.revenue = pRevenue; return this; }
@@ -104,23 +89,13 @@ public class ItemHitBuilder
 	private string name = "";
 	private string SKU = "";
 	private double price;
-	private string category = "";
 	private long quantity;
 	private string currencyCode = "";
-
-	public string GetTransactionID() { return this.transactionID; }
-	public string GetName() { return this.name; }
-	public string GetSKU() { return this.SKU; }
-	public double GetPrice() { return this.price; }
-	public string GetCategory() { return this.category; }
-	public long GetQuantity() { return this.quantity; }
-	public string GetCurrencyCode() { return this.currencyCode; }
 
 	public ItemHitBuilder SetTransactionID(string pTransactionID) { this.transactionID = pTransactionID ?? ""; return this; }
 	public ItemHitBuilder SetName(string pName) { this.name = pName ?? ""; return this; }
 	public ItemHitBuilder SetSKU(string pSKU) { this.SKU = pSKU ?? ""; return this; }
 	public ItemHitBuilder SetPrice(double pPrice) { this.price = pPrice; return this; }
-	public ItemHitBuilder SetCategory(string pCategory) { this.category = pCategory ?? ""; return this; }
 	public ItemHitBuilder SetQuantity(long pQuantity) { this.quantity = pQuantity; return this; }
 	public ItemHitBuilder SetCurrencyCode(string pCurrencyCode) { this.currencyCode = pCurrencyCode ?? ""; return this; }
 }

@@ -63,19 +63,8 @@ namespace GoogleMobileAds.Api
 			}
 		}
 
-		public void Show()
-		{
-			this.IsVisible = true;
-		}
-
 		public void Hide()
 		{
-			this.IsVisible = false;
-		}
-
-		public void Destroy()
-		{
-			this.IsLoaded = false;
 			this.IsVisible = false;
 		}
 	}

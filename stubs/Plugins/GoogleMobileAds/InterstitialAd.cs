@@ -4,16 +4,14 @@ using System;
 namespace GoogleMobileAds.Api
 {
 	/// <summary>
-	/// A full-screen interstitial ad. LoadAd succeeds at once (OnAdLoaded); Show of a loaded ad raises
-	/// OnAdOpening then OnAdClosed, after which the ad is used up and must be loaded again.
+	/// A full-screen interstitial ad. LoadAd succeeds at once; Show of a loaded ad raises
+	/// OnAdClosed, after which the ad is used up and must be loaded again.
 	/// </summary>
 	public class InterstitialAd
 	{
 		#region Events
 
-		public event EventHandler<EventArgs> OnAdLoaded;
 		public event EventHandler<AdFailedToLoadEventArgs> OnAdFailedToLoad;
-		public event EventHandler<EventArgs> OnAdOpening;
 		public event EventHandler<EventArgs> OnAdClosed;
 
 		#endregion
@@ -40,10 +38,6 @@ namespace GoogleMobileAds.Api
 			}
 
 			this.loaded = true;
-			if (this.OnAdLoaded != null)
-			{
-				this.OnAdLoaded(this, EventArgs.Empty);
-			}
 		}
 
 		public bool IsLoaded()
@@ -63,10 +57,6 @@ namespace GoogleMobileAds.Api
 			}
 
 			this.loaded = false;
-			if (this.OnAdOpening != null)
-			{
-				this.OnAdOpening(this, EventArgs.Empty);
-			}
 			if (this.OnAdClosed != null)
 			{
 				this.OnAdClosed(this, EventArgs.Empty);

@@ -4,8 +4,8 @@ using System;
 namespace GoogleMobileAds.Api
 {
 	/// <summary>
-	/// The rewarded video ad, one per process. LoadAd succeeds at once (OnAdLoaded); Show of a loaded
-	/// video raises, in the SDK's order, OnAdOpening, OnAdStarted, OnAdRewarded and OnAdClosed.
+	/// The rewarded video ad, one per process. LoadAd succeeds at once; Show of a loaded
+	/// video raises, in the SDK's order, OnAdStarted, OnAdRewarded and OnAdClosed.
 	/// </summary>
 	public class RewardBasedVideoAd
 	{
@@ -25,9 +25,7 @@ namespace GoogleMobileAds.Api
 
 		#region Events
 
-		public event EventHandler<EventArgs> OnAdLoaded;
 		public event EventHandler<AdFailedToLoadEventArgs> OnAdFailedToLoad;
-		public event EventHandler<EventArgs> OnAdOpening;
 		public event EventHandler<EventArgs> OnAdStarted;
 		public event EventHandler<Reward> OnAdRewarded;
 		public event EventHandler<EventArgs> OnAdClosed;
@@ -62,10 +60,6 @@ namespace GoogleMobileAds.Api
 				this.AdUnitId = pAdUnitId;
 				this.loaded = true;
 			}
-			if (this.OnAdLoaded != null)
-			{
-				this.OnAdLoaded(this, EventArgs.Empty);
-			}
 		}
 
 		public bool IsLoaded()
@@ -91,10 +85,6 @@ namespace GoogleMobileAds.Api
 				this.loaded = false;
 			}
 
-			if (this.OnAdOpening != null)
-			{
-				this.OnAdOpening(this, EventArgs.Empty);
-			}
 			if (this.OnAdStarted != null)
 			{
 				this.OnAdStarted(this, EventArgs.Empty);

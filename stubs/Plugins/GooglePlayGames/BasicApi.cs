@@ -63,11 +63,8 @@ namespace GooglePlayGames.BasicApi
 	/// </summary>
 	public enum CommonStatusCodes
 	{
-		SuccessCached = -1,
 		Success = 0,
 		SignInRequired = 4,
-		NetworkError = 7,
-		InternalError = 8,
 	}
 
 	/// <summary>

@@ -81,20 +81,6 @@ namespace GooglePlayGames
 
 		public Gravity GravityForPopups { get; private set; }
 
-		/// <summary>
-		/// The scores reported, as (leaderboard ID, score), oldest first (a copy).
-		/// </summary>
-		public IList<KeyValuePair<string, long>> ReportedScores
-		{
-			get
-			{
-				lock (this.achievements)
-				{
-					return this.scores.ToArray();
-				}
-			}
-		}
-
 		#endregion
 
 		internal PlayGamesPlatform(PlayGamesClientConfiguration pConfiguration)
@@ -119,11 +105,6 @@ namespace GooglePlayGames
 		public string GetUserId()
 		{
 			return this.user.authenticated ? this.user.id : "0";
-		}
-
-		public string GetUserDisplayName()
-		{
-			return this.user.authenticated ? this.user.userName : string.Empty;
 		}
 
 		#endregion

@@ -15,9 +15,6 @@ public class LTDescr
 	/// </summary>
 	public Action onComplete;
 
-	private static int lastUniqueId;
-
-	private readonly int uniqueIdValue;
 	private readonly GameObject target;
 	private readonly bool hasTarget;
 	private readonly float duration;
@@ -46,7 +43,6 @@ public class LTDescr
 	/// </summary>
 	internal LTDescr(GameObject pTarget, float pTime, Action pOnStart, Action<float> pOnRatio)
 	{
-		this.uniqueIdValue = ++lastUniqueId;
 		this.target = pTarget;
 		this.hasTarget = !ReferenceEquals(pTarget, null);
 		this.duration = pTime;
@@ -57,19 +53,6 @@ public class LTDescr
 	#endregion
 
 	#region Properties
-
-	/// <summary>
-	/// The id that <see cref="LeanTween.cancel(int)"/> takes.
-	/// </summary>
-	public int id
-	{
-		get { return this.uniqueIdValue; }
-	}
-
-	public int uniqueId
-	{
-		get { return this.uniqueIdValue; }
-	}
 
 	internal GameObject Target
 	{

@@ -303,38 +303,6 @@ public class LeanTween : MonoBehaviour
 		}
 	}
 
-	/// <summary>
-	/// Stops the tween with this id, without its onComplete.
-	/// </summary>
-	public static void cancel(int pUniqueId)
-	{
-		CheckWorld();
-		foreach (LTDescr tmpTween in tweens.ToArray())
-		{
-			if (tmpTween.IsActive && tmpTween.uniqueId == pUniqueId)
-			{
-				Remove(tmpTween);
-			}
-		}
-	}
-
-	/// <summary>
-	/// True while a tween on the object is running.
-	/// </summary>
-	public static bool isTweening(GameObject pGameObject)
-	{
-		CheckWorld();
-		foreach (LTDescr tmpTween in tweens)
-		{
-			if (tmpTween.IsActive && ReferenceEquals(tmpTween.Target, pGameObject))
-			{
-				return true;
-			}
-		}
-
-		return false;
-	}
-
 	#endregion
 
 	#region Private methods

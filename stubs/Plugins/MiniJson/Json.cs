@@ -1,15 +1,9 @@
-// Stand-in for MiniJSON's Json: JSON text to and from Dictionary<string, object> / List<object> / string / long / double / bool / null.
-using System;
-using System.Collections;
+// Stand-in for MiniJSON's Json: JSON text to Dictionary<string, object> / List<object> / string / long / double / bool / null.
 using System.Collections.Generic;
-using System.Globalization;
-using System.IO;
-using System.Text;
-using System.Text.Encodings.Web;
 using System.Text.Json;
 
 /// <summary>
-/// Reads and writes JSON with plain .NET values: an object becomes a <c>Dictionary&lt;string, object&gt;</c>,
+/// Reads JSON into plain .NET values: an object becomes a <c>Dictionary&lt;string, object&gt;</c>,
 /// an array a <c>List&lt;object&gt;</c>, a whole number a <c>long</c>, any other number a <c>double</c>.
 /// </summary>
 public static class Json
@@ -71,97 +65,6 @@ public static class Json
 				return false;
 			default:
 				return null;
-		}
-	}
-
-	#endregion
-
-	#region Serialize
-
-	/// <summary>
-	/// Writes <paramref name="pObject"/> as JSON: dictionaries as objects, other collections as arrays,
-	/// numbers and booleans as such, anything else as its string.
-	/// </summary>
-	public static string Serialize(object pObject)
-	{
-		using (MemoryStream tmpStream = new MemoryStream())
-		{
-			using (Utf8JsonWriter tmpWriter = new Utf8JsonWriter(tmpStream, new JsonWriterOptions() { Encoder = JavaScriptEncoder.UnsafeRelaxedJsonEscaping }))
-			{
-				Write(tmpWriter, pObject);
-			}
-			return Encoding.UTF8.GetString(tmpStream.ToArray());
-		}
-	}
-
-	private static void Write(Utf8JsonWriter pWriter, object pValue)
-	{
-		if (pValue == null)
-		{
-			pWriter.WriteNullValue();
-		}
-		else if (pValue is string || pValue is char || pValue is Enum)
-		{
-			pWriter.WriteStringValue(pValue.ToString());
-		}
-		else if (pValue is bool)
-		{
-			pWriter.WriteBooleanValue((bool)pValue);
-		}
-		else if (pValue is IDictionary)
-		{
-			pWriter.WriteStartObject();
-			foreach (DictionaryEntry tmpEntry in (IDictionary)pValue)
-			{
-				pWriter.WritePropertyName(tmpEntry.Key.ToString());
-				Write(pWriter, tmpEntry.Value);
-			}
-			pWriter.WriteEndObject();
-		}
-		else if (pValue is IEnumerable)
-		{
-			pWriter.WriteStartArray();
-			foreach (object tmpItem in (IEnumerable)pValue)
-			{
-				Write(pWriter, tmpItem);
-			}
-			pWriter.WriteEndArray();
-		}
-		else if (pValue is float)
-		{
-			float tmpFloat = (float)pValue;
-			if (float.IsFinite(tmpFloat))
-			{
-				pWriter.WriteRawValue(tmpFloat.ToString("R", CultureInfo.InvariantCulture));
-			}
-			else
-			{
-				pWriter.WriteNullValue();
-			}
-		}
-		else if (pValue is double || pValue is decimal)
-		{
-			double tmpDouble = Convert.ToDouble(pValue, CultureInfo.InvariantCulture);
-			if (double.IsFinite(tmpDouble))
-			{
-				pWriter.WriteNumberValue(tmpDouble);
-			}
-			else
-			{
-				pWriter.WriteNullValue();
-			}
-		}
-		else if (pValue is sbyte || pValue is byte || pValue is short || pValue is ushort || pValue is int || pValue is uint || pValue is long)
-		{
-			pWriter.WriteNumberValue(Convert.ToInt64(pValue, CultureInfo.InvariantCulture));
-		}
-		else if (pValue is ulong)
-		{
-			pWriter.WriteNumberValue((ulong)pValue);
-		}
-		else
-		{
-			pWriter.WriteStringValue(pValue.ToString());
 		}
 	}
 

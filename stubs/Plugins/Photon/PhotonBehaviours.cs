@@ -2,27 +2,10 @@
 namespace Photon
 {
 	/// <summary>
-	/// A MonoBehaviour that knows the PhotonView on its GameObject.
+	/// The MonoBehaviour that PUN's networked scripts derive from.
 	/// </summary>
 	public class MonoBehaviour : UnityEngine.MonoBehaviour
 	{
-		private PhotonView pvCache;
-
-		/// <summary>
-		/// The PhotonView on this GameObject (null when there is none).
-		/// </summary>
-		public PhotonView photonView
-		{
-			get
-			{
-				if (this.pvCache == null)
-				{
-					this.pvCache = this.GetComponent<PhotonView>();
-				}
-
-				return this.pvCache;
-			}
-		}
 	}
 
 	/// <summary>

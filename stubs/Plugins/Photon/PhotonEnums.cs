@@ -9,9 +9,8 @@ public enum PhotonTargets
 	Others,
 	MasterClient,
 	AllBuffered,
-	OthersBuffered,
-	AllViaServer,
-	AllBufferedViaServer,
+	AllViaServer = 5,
+	AllBufferedViaServer = 6,
 }
 
 /// <summary>
@@ -48,12 +47,7 @@ public enum CloudRegionCode
 /// </summary>
 public enum DisconnectCause
 {
-	DisconnectByServerUserLimit = 1042,
-	ExceptionOnConnect = 1023,
 	DisconnectByServerTimeout = 1041,
-	DisconnectByClientTimeout = 1040,
-	Exception = 1026,
-	MaxCcuReached = 32757,
 }
 
 /// <summary>

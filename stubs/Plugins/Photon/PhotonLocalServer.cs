@@ -93,14 +93,6 @@ internal static class PhotonLocalServer
 		return rooms.Where(pRoom => pRoom.GameVersion == pGameVersion && pRoom.IsVisible).Select(pRoom => new RoomInfo(pRoom)).ToArray();
 	}
 
-	/// <summary>
-	/// Players in all rooms, plus pOutsideRooms connected players in none.
-	/// </summary>
-	internal static int CountOfPlayers(int pOutsideRooms)
-	{
-		return pOutsideRooms + rooms.Sum(pRoom => pRoom.Players.Count);
-	}
-
 	internal static void Reset()
 	{
 		foreach (PhotonRoomState tmpRoom in rooms)

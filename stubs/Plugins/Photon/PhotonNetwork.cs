@@ -170,14 +170,6 @@ public static class PhotonNetwork
 	}
 
 	/// <summary>
-	/// Players on the server: this client when connected, and everyone in the server's rooms.
-	/// </summary>
-	public static int countOfPlayers
-	{
-		get { return PhotonLocalServer.CountOfPlayers(connected && room == null ? 1 : 0); }
-	}
-
-	/// <summary>
 	/// The region the client is connected to; none when not connected.
 	/// </summary>
 	public static CloudRegionCode CloudRegion

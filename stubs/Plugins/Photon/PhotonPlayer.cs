@@ -35,11 +35,6 @@ public class PhotonPlayer
 
 	public bool IsLocal { get; private set; }
 
-	public bool IsMasterClient
-	{
-		get { return PhotonNetwork.room != null && PhotonNetwork.room.state.Players.Contains(this) && PhotonNetwork.room.state.MasterClientId == this.ID; }
-	}
-
 	/// <summary>
 	/// The player's custom properties (a missing key reads as null).
 	/// </summary>

@@ -45,30 +45,6 @@ public class PhotonView : Photon.MonoBehaviour
 		}
 	}
 
-	public PhotonPlayer owner
-	{
-		get
-		{
-			foreach (PhotonPlayer tmpPlayer in PhotonNetwork.playerList)
-			{
-				if (tmpPlayer.ID == this.ownerId)
-				{
-					return tmpPlayer;
-				}
-			}
-
-			return null;
-		}
-	}
-
-	/// <summary>
-	/// True when the local player owns the view (a scene object: when it is the master client).
-	/// </summary>
-	public bool isMine
-	{
-		get { return this.ownerId == PhotonNetwork.player.ID || (this.ownerId == 0 && PhotonNetwork.isMasterClient); }
-	}
-
 	#endregion
 
 	#region Unity methods

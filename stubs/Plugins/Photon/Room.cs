@@ -1,5 +1,4 @@
 // Stand-in for Photon PUN (classic): Room, the room the local client is in.
-using System.Collections.Generic;
 using ExitGames.Client.Photon;
 
 /// <summary>
@@ -39,33 +38,6 @@ public class Room : RoomInfo
 	{
 		get { return this.state.IsVisible; }
 		set { this.state.IsVisible = value; }
-	}
-
-	#endregion
-
-	#region Public methods
-
-	/// <summary>
-	/// Merges the properties into the room's; a key set to null is removed.
-	/// </summary>
-	public void SetCustomProperties(Hashtable pProperties)
-	{
-		if (pProperties == null)
-		{
-			return;
-		}
-
-		foreach (KeyValuePair<object, object> tmpEntry in pProperties)
-		{
-			if (tmpEntry.Value == null)
-			{
-				this.state.Properties.Remove(tmpEntry.Key);
-			}
-			else
-			{
-				this.state.Properties[tmpEntry.Key] = tmpEntry.Value;
-			}
-		}
 	}
 
 	#endregion

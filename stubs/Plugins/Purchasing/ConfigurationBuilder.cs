@@ -55,11 +55,6 @@ namespace UnityEngine.Purchasing
 			return new ConfigurationBuilder(pModule);
 		}
 
-		public ConfigurationBuilder AddProduct(string pId, ProductType pType)
-		{
-			return this.AddProduct(pId, pType, null);
-		}
-
 		/// <summary>
 		/// Adds a product; its store-specific ID is the one given for the module's store, else its ID.
 		/// Adding an ID again replaces the earlier definition.

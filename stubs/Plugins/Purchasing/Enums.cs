@@ -16,20 +16,14 @@ namespace UnityEngine.Purchasing
 
 	public enum PurchaseFailureReason
 	{
-		PurchasingUnavailable = 0,
 		ExistingPurchasePending = 1,
 		ProductUnavailable = 2,
-		SignatureInvalid = 3,
-		UserCancelled = 4,
 		PaymentDeclined = 5,
 		DuplicateTransaction = 6,
-		Unknown = 7,
 	}
 
 	public enum InitializationFailureReason
 	{
-		PurchasingUnavailable = 0,
 		NoProductsAvailable = 1,
-		AppNotKnown = 2,
 	}
 }

@@ -23,10 +23,6 @@ namespace UnityEngine.Purchasing
 		ProductCollection products { get; }
 
 		void InitiatePurchase(string pProductId);
-
-		void InitiatePurchase(Product pProduct);
-
-		void ConfirmPendingPurchase(Product pProduct);
 	}
 
 	/// <summary>

@@ -79,29 +79,17 @@ namespace UnityEngine.Purchasing
 	}
 
 	/// <summary>
-	/// The store's products, found by the game's product ID or by the store's ID.
+	/// The store's products, found by the game's product ID.
 	/// </summary>
 	public class ProductCollection
 	{
-		private readonly Product[] products;
 		private readonly Dictionary<string, Product> byId = new Dictionary<string, Product>();
-		private readonly Dictionary<string, Product> byStoreSpecificId = new Dictionary<string, Product>();
 
 		internal ProductCollection(Product[] pProducts)
 		{
-			this.products = pProducts;
 			foreach (Product tmpProduct in pProducts)
 			{
 				this.byId[tmpProduct.definition.id] = tmpProduct;
-				this.byStoreSpecificId[tmpProduct.definition.storeSpecificId] = tmpProduct;
-			}
-		}
-
-		public Product[] all
-		{
-			get
-			{
-				return (Product[])this.products.Clone();
 			}
 		}
 
@@ -112,15 +100,6 @@ namespace UnityEngine.Purchasing
 		{
 			Product tmpProduct;
 			return pId != null && this.byId.TryGetValue(pId, out tmpProduct) ? tmpProduct : null;
-		}
-
-		/// <summary>
-		/// The product with that store-specific ID, or null.
-		/// </summary>
-		public Product WithStoreSpecificID(string pId)
-		{
-			Product tmpProduct;
-			return pId != null && this.byStoreSpecificId.TryGetValue(pId, out tmpProduct) ? tmpProduct : null;
 		}
 	}
 

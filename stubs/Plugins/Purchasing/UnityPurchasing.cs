@@ -129,14 +129,6 @@ namespace UnityEngine.Purchasing
 					this.pending.Add(pProduct);
 				}
 			}
-
-			public void ConfirmPendingPurchase(Product pProduct)
-			{
-				if (pProduct != null)
-				{
-					this.pending.Remove(pProduct);
-				}
-			}
 		}
 
 		#endregion

@@ -11,11 +11,6 @@ namespace Steamworks
 	{
 		public ulong m_SteamID;
 
-		public CSteamID(ulong pSteamID)
-		{
-			this.m_SteamID = pSteamID;
-		}
-
 		public bool Equals(CSteamID pOther)
 		{
 			return this.m_SteamID == pOther.m_SteamID;
@@ -45,11 +40,6 @@ namespace Steamworks
 	{
 		public ulong m_GameID;
 
-		public CGameID(ulong pGameID)
-		{
-			this.m_GameID = pGameID;
-		}
-
 		public bool Equals(CGameID pOther)
 		{
 			return this.m_GameID == pOther.m_GameID;
@@ -78,11 +68,6 @@ namespace Steamworks
 	public struct PublishedFileId_t : IEquatable<PublishedFileId_t>
 	{
 		public ulong m_PublishedFileId;
-
-		public PublishedFileId_t(ulong pValue)
-		{
-			this.m_PublishedFileId = pValue;
-		}
 
 		public bool Equals(PublishedFileId_t pOther)
 		{

@@ -117,11 +117,6 @@ namespace UTNotifications
 			this.notifications.RemoveAll(tmpNotification => tmpNotification.id == pId);
 		}
 
-		public void CancelAllNotifications()
-		{
-			this.notifications.Clear();
-		}
-
 		#endregion
 	}
 }
