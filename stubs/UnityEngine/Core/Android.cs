@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.AndroidJavaObject/AndroidJavaClass/AndroidJavaProxy: the few Java calls answered from this machine.
+// Stand-in for UnityEngine.AndroidJavaObject/AndroidJavaClass: the few Java calls answered from this machine.
 using System;
 using System.IO;
 
@@ -24,16 +24,10 @@ namespace UnityEngine
 		}
 
 		#region Calls
-		public void Call(string pMethodName, params object[] pArgs) { this.Answer(pMethodName, pArgs, typeof(void)); }
 		public ReturnType Call<ReturnType>(string pMethodName, params object[] pArgs) { return Convert<ReturnType>(this.Answer(pMethodName, pArgs, typeof(ReturnType))); }
-		public void CallStatic(string pMethodName, params object[] pArgs) { StaticAnswer(this.m_ClassName, pMethodName, pArgs, typeof(void)); }
 		public ReturnType CallStatic<ReturnType>(string pMethodName, params object[] pArgs) { return Convert<ReturnType>(StaticAnswer(this.m_ClassName, pMethodName, pArgs, typeof(ReturnType))); }
 		public FieldType Get<FieldType>(string pFieldName) { return this.m_ClassName + "." + pFieldName == "android.content.pm.PackageInfo.packageName" ? Convert<FieldType>(this.PathArgument) : default(FieldType); }
-		public void Set<FieldType>(string pFieldName, FieldType pValue) { }
 		public FieldType GetStatic<FieldType>(string pFieldName) { return Convert<FieldType>(StaticAnswer(this.m_ClassName, pFieldName, null, typeof(FieldType))); }
-		public void SetStatic<FieldType>(string pFieldName, FieldType pValue) { }
-		public IntPtr GetRawObject() { return IntPtr.Zero; }
-		public IntPtr GetRawClass() { return IntPtr.Zero; }
 		public void Dispose() { }
 		#endregion
 
@@ -123,14 +117,5 @@ namespace UnityEngine
 	public class AndroidJavaClass : AndroidJavaObject
 	{
 		public AndroidJavaClass(string pClassName) : base(pClassName) { }
-	}
-
-	/// <summary>A C# implementation of a Java interface; with no Java side it is never called.</summary>
-	public class AndroidJavaProxy
-	{
-		public readonly AndroidJavaClass javaInterface;
-		public AndroidJavaProxy(string pJavaInterface) { this.javaInterface = new AndroidJavaClass(pJavaInterface); }
-		public AndroidJavaProxy(AndroidJavaClass pJavaInterface) { this.javaInterface = pJavaInterface; }
-		public virtual AndroidJavaObject Invoke(string pMethodName, object[] pArgs) { return null; }
 	}
 }

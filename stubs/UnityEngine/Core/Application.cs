@@ -4,17 +4,14 @@ using System.IO;
 
 namespace UnityEngine
 {
-	public enum LogType { Error = 0, Assert = 1, Warning = 2, Log = 3, Exception = 4 }
+	public enum LogType { Error = 0, Warning = 2, Log = 3, Exception = 4 }
 
 	public enum RuntimePlatform
 	{
-		OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, OSXWebPlayer = 3, OSXDashboardPlayer = 4, WindowsWebPlayer = 5, WindowsEditor = 7,
-		IPhonePlayer = 8, XBOX360 = 10, PS3 = 9, Android = 11, NaCl = 12, LinuxPlayer = 13, FlashPlayer = 15, LinuxEditor = 16, WebGLPlayer = 17,
-		MetroPlayerX86 = 18, WSAPlayerX86 = 18, MetroPlayerX64 = 19, WSAPlayerX64 = 19, MetroPlayerARM = 20, WSAPlayerARM = 20,
-		WP8Player = 21, BlackBerryPlayer = 22, TizenPlayer = 23, PSP2 = 24, PS4 = 25, PSM = 26, XboxOne = 27, SamsungTVPlayer = 28, WiiU = 30, tvOS = 31, Switch = 32
+		WindowsPlayer = 2, WindowsEditor = 7, Android = 11
 	}
 
-	public enum NetworkReachability { NotReachable = 0, ReachableViaCarrierDataNetwork = 1, ReachableViaLocalAreaNetwork = 2 }
+	public enum NetworkReachability { NotReachable = 0 }
 
 	public enum SystemLanguage
 	{
@@ -24,8 +21,6 @@ namespace UnityEngine
 		Romanian = 29, Russian = 30, SerboCroatian = 31, Slovak = 32, Slovenian = 33, Spanish = 34, Swedish = 35, Thai = 36, Turkish = 37,
 		Ukrainian = 38, Vietnamese = 39, ChineseSimplified = 40, ChineseTraditional = 41, Unknown = 42
 	}
-
-	public enum ApplicationInstallMode { Unknown = 0, Store = 1, DeveloperBuild = 2, Adhoc = 3, Enterprise = 4, Editor = 5 }
 
 	/// <summary>The running application: platform answers, folders, log callback and quit.</summary>
 	public static class Application
@@ -37,8 +32,6 @@ namespace UnityEngine
 		#region Log
 		public delegate void LogCallback(string pCondition, string pStackTrace, LogType pType);
 		public static event LogCallback logMessageReceived;
-		public static event LogCallback logMessageReceivedThreaded;
-		[Obsolete] public static void RegisterLogCallback(LogCallback pHandler) { logMessageReceived += pHandler; }
 
 		internal static void WriteLog(LogType pType, object pMessage, Exception pException)
 		{
@@ -47,7 +40,6 @@ namespace UnityEngine
 			TextWriter tmpWriter = pType == LogType.Log || pType == LogType.Warning ? Console.Out : Console.Error;
 			tmpWriter.WriteLine(pType == LogType.Log ? tmpText : pType + ": " + tmpText);
 			if (pException != null && pException.StackTrace != null) tmpWriter.WriteLine(pException.StackTrace);
-			Raise(logMessageReceivedThreaded, tmpText, tmpStack, pType);
 			Raise(logMessageReceived, tmpText, tmpStack, pType);
 		}
 
@@ -65,25 +57,13 @@ namespace UnityEngine
 
 		#region Platform
 		public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
-		public static bool isEditor { get { return false; } }
-		public static bool isMobilePlatform { get { return true; } }
-		public static bool isConsolePlatform { get { return false; } }
-		public static bool isPlaying { get { return true; } }
 		public static bool isFocused { get; internal set; } = true;
-		public static bool genuine { get { return true; } }
-		public static bool genuineCheckAvailable { get { return false; } }
-		public static ApplicationInstallMode installMode { get { return ApplicationInstallMode.Store; } }
 		public static string version { get; set; } = "1.0";
-		public static string unityVersion { get { return "2018.2.0f2"; } }
 		/// <summary>The package name; a made-up one (no store listing is reached from here).</summary>
 		public static string identifier { get; set; } = "com.example.zombiekiller";
 		public static NetworkReachability internetReachability { get { return NetworkReachability.NotReachable; } }
 		public static SystemLanguage systemLanguage { get; set; } = SystemLanguage.English;
 		public static int targetFrameRate { get; set; } = -1;
-		public static bool runInBackground { get; set; }
-		public static int backgroundLoadingPriority { get; set; }
-		[Obsolete] public static string loadedLevelName { get { return SceneManagement.SceneManager.GetActiveScene().name; } }
-		[Obsolete] public static int loadedLevel { get { return SceneManagement.SceneManager.GetActiveScene().buildIndex; } }
 		#endregion
 
 		#region Folders
@@ -102,9 +82,6 @@ namespace UnityEngine
 		}
 		/// <summary>The game's data folder: a writable folder beside persistentDataPath ("&lt;persistentDataPath&gt;_Data").</summary>
 		public static string dataPath { get { return CreateFolder(persistentDataPath + "_Data"); } }
-		public static string temporaryCachePath { get { return CreateFolder(Path.Combine(Path.GetTempPath(), "ZombieKiller-cache-" + Math.Abs(persistentDataPath.GetHashCode()))); } }
-		public static string streamingAssetsPath { get { return Path.Combine(dataPath, "StreamingAssets"); } }
-		public static string absoluteURL { get { return ""; } }
 
 		private static string CreateFolder(string pPath)
 		{
@@ -115,12 +92,7 @@ namespace UnityEngine
 
 		#region Actions
 		public static void Quit() { EngineHost.s_QuitPending = true; }
-		public static void Quit(int pExitCode) { Quit(); }
 		public static void OpenURL(string pUrl) { Debug.Log("Application.OpenURL: " + pUrl); }
-		public static bool CanStreamedLevelBeLoaded(string pLevelName) { return true; }
-		public static bool CanStreamedLevelBeLoaded(int pLevelIndex) { return true; }
-		[Obsolete] public static void LoadLevel(string pName) { SceneManagement.SceneManager.LoadScene(pName); }
-		[Obsolete] public static void LoadLevel(int pIndex) { SceneManagement.SceneManager.LoadScene(pIndex); }
 		#endregion
 	}
 }

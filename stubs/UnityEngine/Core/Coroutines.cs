@@ -12,7 +12,6 @@ namespace UnityEngine
 	{
 		internal readonly MonoBehaviour m_Owner;
 		internal readonly IEnumerator m_Root;
-		internal readonly string m_MethodName;
 		internal readonly Stack<IEnumerator> m_Stack = new Stack<IEnumerator>();
 		internal object m_Wait;
 		internal int m_YieldFrame;
@@ -20,11 +19,10 @@ namespace UnityEngine
 		internal double m_ResumeTime;
 		internal bool m_Done;
 
-		internal Coroutine(MonoBehaviour pOwner, IEnumerator pRoutine, string pMethodName)
+		internal Coroutine(MonoBehaviour pOwner, IEnumerator pRoutine)
 		{
 			this.m_Owner = pOwner;
 			this.m_Root = pRoutine;
-			this.m_MethodName = pMethodName;
 			this.m_Stack.Push(pRoutine);
 		}
 	}
@@ -48,58 +46,15 @@ namespace UnityEngine
 		public virtual void Reset() { }
 	}
 
-	/// <summary>Waits the given number of seconds of unscaled time.</summary>
-	public class WaitForSecondsRealtime : CustomYieldInstruction
-	{
-		private float m_WaitUntil = -1f;
-		public float waitTime { get; set; }
-		public WaitForSecondsRealtime(float pTime) { this.waitTime = pTime; }
-		public override bool keepWaiting
-		{
-			get
-			{
-				if (this.m_WaitUntil < 0f) this.m_WaitUntil = Time.realtimeSinceStartup + this.waitTime;
-				if (Time.realtimeSinceStartup < this.m_WaitUntil) return true;
-				this.m_WaitUntil = -1f;
-				return false;
-			}
-		}
-		public override void Reset() { this.m_WaitUntil = -1f; }
-	}
-
-	public sealed class WaitUntil : CustomYieldInstruction
-	{
-		private readonly Func<bool> m_Predicate;
-		public WaitUntil(Func<bool> pPredicate) { this.m_Predicate = pPredicate; }
-		public override bool keepWaiting { get { return !this.m_Predicate(); } }
-	}
-
-	public sealed class WaitWhile : CustomYieldInstruction
-	{
-		private readonly Func<bool> m_Predicate;
-		public WaitWhile(Func<bool> pPredicate) { this.m_Predicate = pPredicate; }
-		public override bool keepWaiting { get { return this.m_Predicate(); } }
-	}
-
 	/// <summary>An operation completed by the frame loop after a number of frames.</summary>
 	public class AsyncOperation : YieldInstruction
 	{
 		internal int m_FramesLeft;
 		internal Action m_OnComplete;
-		private bool m_AllowSceneActivation = true;
-		private Action<AsyncOperation> m_Completed;
 
 		public bool isDone { get; private set; }
 		public float progress { get; internal set; }
-		public int priority { get; set; }
-		public bool allowSceneActivation { get { return this.m_AllowSceneActivation; } set { this.m_AllowSceneActivation = value; } }
-		public event Action<AsyncOperation> completed
-		{
-			add { if (this.isDone) value(this); else this.m_Completed += value; }
-			remove { this.m_Completed -= value; }
-		}
 
-		internal AsyncOperation() { }
 		internal AsyncOperation(int pFrames, Action pOnComplete)
 		{
 			this.m_FramesLeft = pFrames;
@@ -107,7 +62,7 @@ namespace UnityEngine
 			CWorld.s_AsyncOperations.Add(this);
 		}
 
-		/// <summary>Advances one frame; completes when the frames are used up and activation is allowed.</summary>
+		/// <summary>Advances one frame; completes when the frames are used up.</summary>
 		internal void Tick()
 		{
 			if (this.isDone) return;
@@ -118,7 +73,6 @@ namespace UnityEngine
 				if (this.m_FramesLeft > 0) return;
 			}
 			this.progress = Math.Max(this.progress, 0.9f);
-			if (!this.m_AllowSceneActivation) return;
 			this.Complete();
 		}
 
@@ -130,16 +84,6 @@ namespace UnityEngine
 			if (tmpOnComplete != null) tmpOnComplete();
 			this.progress = 1f;
 			this.isDone = true;
-			Action<AsyncOperation> tmpCompleted = this.m_Completed;
-			this.m_Completed = null;
-			if (tmpCompleted != null) tmpCompleted(this);
 		}
-	}
-
-	public class ResourceRequest : AsyncOperation
-	{
-		internal Object m_Asset;
-		public Object asset { get { return this.m_Asset; } }
-		internal ResourceRequest(Object pAsset) : base(0, null) { this.m_Asset = pAsset; }
 	}
 }

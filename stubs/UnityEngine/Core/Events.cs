@@ -6,9 +6,6 @@ namespace UnityEngine.Events
 {
 	public delegate void UnityAction();
 	public delegate void UnityAction<T0>(T0 pArg0);
-	public delegate void UnityAction<T0, T1>(T0 pArg0, T1 pArg1);
-	public delegate void UnityAction<T0, T1, T2>(T0 pArg0, T1 pArg1, T2 pArg2);
-	public delegate void UnityAction<T0, T1, T2, T3>(T0 pArg0, T1 pArg1, T2 pArg2, T3 pArg3);
 
 	/// <summary>Keeps the runtime listeners of an event.</summary>
 	[Serializable]
@@ -16,13 +13,7 @@ namespace UnityEngine.Events
 	{
 		[NonSerialized] internal readonly List<Delegate> m_Listeners = new List<Delegate>();
 		protected void AddDelegate(Delegate pListener) { if (pListener != null) this.m_Listeners.Add(pListener); }
-		protected void RemoveDelegate(Delegate pListener)
-		{
-			int tmpIndex = this.m_Listeners.LastIndexOf(pListener);
-			if (tmpIndex >= 0) this.m_Listeners.RemoveAt(tmpIndex);
-		}
 		public void RemoveAllListeners() { this.m_Listeners.Clear(); }
-		public int GetPersistentEventCount() { return 0; }
 		protected Delegate[] Snapshot() { return this.m_Listeners.ToArray(); }
 	}
 
@@ -31,7 +22,6 @@ namespace UnityEngine.Events
 	{
 		public UnityEvent() { }
 		public void AddListener(UnityAction pCall) { this.AddDelegate(pCall); }
-		public void RemoveListener(UnityAction pCall) { this.RemoveDelegate(pCall); }
 		public void Invoke() { foreach (Delegate tmpCall in this.Snapshot()) ((UnityAction)tmpCall)(); }
 	}
 
@@ -39,23 +29,6 @@ namespace UnityEngine.Events
 	public abstract class UnityEvent<T0> : UnityEventBase
 	{
 		public void AddListener(UnityAction<T0> pCall) { this.AddDelegate(pCall); }
-		public void RemoveListener(UnityAction<T0> pCall) { this.RemoveDelegate(pCall); }
 		public void Invoke(T0 pArg0) { foreach (Delegate tmpCall in this.Snapshot()) ((UnityAction<T0>)tmpCall)(pArg0); }
-	}
-
-	[Serializable]
-	public abstract class UnityEvent<T0, T1> : UnityEventBase
-	{
-		public void AddListener(UnityAction<T0, T1> pCall) { this.AddDelegate(pCall); }
-		public void RemoveListener(UnityAction<T0, T1> pCall) { this.RemoveDelegate(pCall); }
-		public void Invoke(T0 pArg0, T1 pArg1) { foreach (Delegate tmpCall in this.Snapshot()) ((UnityAction<T0, T1>)tmpCall)(pArg0, pArg1); }
-	}
-
-	[Serializable]
-	public abstract class UnityEvent<T0, T1, T2> : UnityEventBase
-	{
-		public void AddListener(UnityAction<T0, T1, T2> pCall) { this.AddDelegate(pCall); }
-		public void RemoveListener(UnityAction<T0, T1, T2> pCall) { this.RemoveDelegate(pCall); }
-		public void Invoke(T0 pArg0, T1 pArg1, T2 pArg2) { foreach (Delegate tmpCall in this.Snapshot()) ((UnityAction<T0, T1, T2>)tmpCall)(pArg0, pArg1, pArg2); }
 	}
 }

@@ -6,7 +6,7 @@ using UnityEngine.SceneManagement;
 
 namespace UnityEngine
 {
-	public enum PrimitiveType { Sphere = 0, Capsule = 1, Cylinder = 2, Cube = 3, Plane = 4, Quad = 5 }
+	public enum PrimitiveType { Sphere = 0, Capsule = 1, Cylinder = 2, Cube = 3 }
 
 	/// <summary>An object in a scene (or a prefab asset): a Transform and a list of components.</summary>
 	public sealed class GameObject : Object
@@ -62,12 +62,10 @@ namespace UnityEngine
 				return true;
 			}
 		}
-		[Obsolete] public bool active { get { return this.activeInHierarchy; } set { this.SetActive(value); } }
 		public int layer { get; set; }
 		public bool isStatic { get; set; }
 		public string tag { get { return this.m_Tag; } set { this.m_Tag = string.IsNullOrEmpty(value) ? "Untagged" : value; } }
 		public bool CompareTag(string pTag) { return this.m_Tag == pTag; }
-		public Scene scene { get { SceneData tmpScene = this.m_Transform.root.m_GameObject.m_Scene; return new Scene(tmpScene); } }
 		#endregion
 
 		#region Activation
@@ -152,32 +150,13 @@ namespace UnityEngine
 				if (!tmpComponent.m_Destroyed && tmpComponent is T) return (T)(object)tmpComponent;
 			return default(T);
 		}
-		public Component GetComponent(string pType)
-		{
-			foreach (Component tmpComponent in this.m_Components)
-				if (!tmpComponent.m_Destroyed && (tmpComponent.GetType().Name == pType || tmpComponent.GetType().FullName == pType)) return tmpComponent;
-			return null;
-		}
-		public bool TryGetComponent<T>(out T pComponent) { pComponent = this.GetComponent<T>(); return pComponent != null; }
-		public Component[] GetComponents(Type pType) { return this.Collect<Component>(pType, false, false); }
 		public T[] GetComponents<T>() { return this.Collect<T>(typeof(T), false, false); }
-		public void GetComponents<T>(List<T> pResults) { pResults.Clear(); pResults.AddRange(this.GetComponents<T>()); }
 
-		public Component GetComponentInChildren(Type pType) { return this.GetComponentInChildren(pType, false); }
-		public Component GetComponentInChildren(Type pType, bool pIncludeInactive) { Component[] tmpAll = this.Collect<Component>(pType, true, pIncludeInactive); return tmpAll.Length > 0 ? tmpAll[0] : null; }
 		public T GetComponentInChildren<T>() { return this.GetComponentInChildren<T>(false); }
 		public T GetComponentInChildren<T>(bool pIncludeInactive) { T[] tmpAll = this.Collect<T>(typeof(T), true, pIncludeInactive); return tmpAll.Length > 0 ? tmpAll[0] : default(T); }
-		public Component[] GetComponentsInChildren(Type pType) { return this.Collect<Component>(pType, true, false); }
-		public Component[] GetComponentsInChildren(Type pType, bool pIncludeInactive) { return this.Collect<Component>(pType, true, pIncludeInactive); }
-		public T[] GetComponentsInChildren<T>() { return this.Collect<T>(typeof(T), true, false); }
 		public T[] GetComponentsInChildren<T>(bool pIncludeInactive) { return this.Collect<T>(typeof(T), true, pIncludeInactive); }
-		public void GetComponentsInChildren<T>(List<T> pResults) { this.GetComponentsInChildren(false, pResults); }
-		public void GetComponentsInChildren<T>(bool pIncludeInactive, List<T> pResults) { pResults.Clear(); pResults.AddRange(this.Collect<T>(typeof(T), true, pIncludeInactive)); }
 
-		public Component GetComponentInParent(Type pType) { Component[] tmpAll = this.GetComponentsInParent(pType, false); return tmpAll.Length > 0 ? tmpAll[0] : null; }
 		public T GetComponentInParent<T>() { T[] tmpAll = this.GetComponentsInParent<T>(false); return tmpAll.Length > 0 ? tmpAll[0] : default(T); }
-		public Component[] GetComponentsInParent(Type pType, bool pIncludeInactive = false) { return this.CollectParents<Component>(pType, pIncludeInactive); }
-		public T[] GetComponentsInParent<T>() { return this.CollectParents<T>(typeof(T), false); }
 		public T[] GetComponentsInParent<T>(bool pIncludeInactive) { return this.CollectParents<T>(typeof(T), pIncludeInactive); }
 
 		private T[] Collect<T>(Type pType, bool pChildren, bool pIncludeInactive)
@@ -209,23 +188,6 @@ namespace UnityEngine
 		#endregion
 
 		#region Find
-		public static GameObject Find(string pName)
-		{
-			if (string.IsNullOrEmpty(pName)) return null;
-			string tmpPath = pName.TrimStart('/');
-			int tmpSlash = tmpPath.IndexOf('/');
-			string tmpRootName = tmpSlash < 0 ? tmpPath : tmpPath.Substring(0, tmpSlash);
-			foreach (GameObject tmpObject in CWorld.s_GameObjects.ToArray())
-			{
-				if (tmpObject.m_Destroyed || !tmpObject.activeInHierarchy) continue;
-				if (tmpSlash < 0) { if (tmpObject.name == pName) return tmpObject; continue; }
-				if (tmpObject.m_Transform.m_Parent != null && pName.StartsWith("/")) continue;
-				if (tmpObject.name != tmpRootName) continue;
-				Transform tmpChild = tmpObject.m_Transform.Find(tmpPath.Substring(tmpSlash + 1));
-				if (tmpChild != null && tmpChild.m_GameObject.activeInHierarchy) return tmpChild.m_GameObject;
-			}
-			return null;
-		}
 		public static GameObject FindWithTag(string pTag) { return FindGameObjectWithTag(pTag); }
 		public static GameObject FindGameObjectWithTag(string pTag) { GameObject[] tmpAll = FindGameObjectsWithTag(pTag); return tmpAll.Length > 0 ? tmpAll[0] : null; }
 		public static GameObject[] FindGameObjectsWithTag(string pTag)
@@ -236,49 +198,14 @@ namespace UnityEngine
 			return tmpResult.ToArray();
 		}
 		#endregion
-
-		#region Messages
-		public void SendMessage(string pMethodName) { this.SendMessage(pMethodName, null, SendMessageOptions.RequireReceiver); }
-		public void SendMessage(string pMethodName, object pValue) { this.SendMessage(pMethodName, pValue, SendMessageOptions.RequireReceiver); }
-		public void SendMessage(string pMethodName, SendMessageOptions pOptions) { this.SendMessage(pMethodName, null, pOptions); }
-		public void SendMessage(string pMethodName, object pValue, SendMessageOptions pOptions)
-		{
-			if (!CWorld.SendUserMessage(this, pMethodName, pValue) && pOptions == SendMessageOptions.RequireReceiver)
-				Debug.LogError("SendMessage " + pMethodName + " has no receiver!");
-		}
-		public void SendMessageUpwards(string pMethodName, object pValue = null, SendMessageOptions pOptions = SendMessageOptions.RequireReceiver)
-		{
-			bool tmpFound = false;
-			for (Transform tmpTransform = this.m_Transform; tmpTransform != null; tmpTransform = tmpTransform.m_Parent)
-				tmpFound |= CWorld.SendUserMessage(tmpTransform.m_GameObject, pMethodName, pValue);
-			if (!tmpFound && pOptions == SendMessageOptions.RequireReceiver) Debug.LogError("SendMessage " + pMethodName + " has no receiver!");
-		}
-		public void BroadcastMessage(string pMethodName) { this.BroadcastMessage(pMethodName, null, SendMessageOptions.RequireReceiver); }
-		public void BroadcastMessage(string pMethodName, object pValue) { this.BroadcastMessage(pMethodName, pValue, SendMessageOptions.RequireReceiver); }
-		public void BroadcastMessage(string pMethodName, SendMessageOptions pOptions) { this.BroadcastMessage(pMethodName, null, pOptions); }
-		public void BroadcastMessage(string pMethodName, object pValue, SendMessageOptions pOptions)
-		{
-			bool tmpFound = false;
-			foreach (GameObject tmpObject in CWorld.Hierarchy(this, false))
-				tmpFound |= CWorld.SendUserMessage(tmpObject, pMethodName, pValue);
-			if (!tmpFound && pOptions == SendMessageOptions.RequireReceiver) Debug.LogError("BroadcastMessage " + pMethodName + " has no receiver!");
-		}
-		#endregion
 	}
 
 	public class UnityException : Exception
 	{
-		public UnityException() { }
 		public UnityException(string pMessage) : base(pMessage) { }
 	}
 	public class MissingReferenceException : Exception
 	{
-		public MissingReferenceException() { }
 		public MissingReferenceException(string pMessage) : base(pMessage) { }
-	}
-	public class MissingComponentException : Exception
-	{
-		public MissingComponentException() { }
-		public MissingComponentException(string pMessage) : base(pMessage) { }
 	}
 }

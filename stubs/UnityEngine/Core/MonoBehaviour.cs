@@ -1,7 +1,6 @@
-// Stand-in for UnityEngine.MonoBehaviour: messages, coroutines and Invoke.
+// Stand-in for UnityEngine.MonoBehaviour: messages and coroutines.
 using System;
 using System.Collections;
-using System.Reflection;
 
 namespace UnityEngine
 {
@@ -14,27 +13,10 @@ namespace UnityEngine
 		internal bool m_EnableState;
 		#endregion
 
-		public bool useGUILayout { get; set; } = true;
-
-		public static void print(object pMessage) { Debug.Log(pMessage); }
-
 		#region Coroutines
-		public Coroutine StartCoroutine(IEnumerator pRoutine) { return this.StartCoroutineInternal(pRoutine, null); }
-		public Coroutine StartCoroutine(string pMethodName) { return this.StartCoroutine(pMethodName, null); }
-		public Coroutine StartCoroutine(string pMethodName, object pValue)
-		{
-			MethodInfo tmpMethod = CWorld.FindMethod(this.GetType(), pMethodName, pValue);
-			if (tmpMethod == null || !typeof(IEnumerator).IsAssignableFrom(tmpMethod.ReturnType))
-			{
-				Debug.LogError("Coroutine '" + pMethodName + "' couldn't be started!");
-				return null;
-			}
-			object[] tmpArgs = tmpMethod.GetParameters().Length == 0 ? null : new object[] { pValue };
-			return this.StartCoroutineInternal((IEnumerator)tmpMethod.Invoke(this, tmpArgs), pMethodName);
-		}
-		[Obsolete] public Coroutine StartCoroutine_Auto(IEnumerator pRoutine) { return this.StartCoroutine(pRoutine); }
+		public Coroutine StartCoroutine(IEnumerator pRoutine) { return this.StartCoroutineInternal(pRoutine); }
 
-		private Coroutine StartCoroutineInternal(IEnumerator pRoutine, string pMethodName)
+		private Coroutine StartCoroutineInternal(IEnumerator pRoutine)
 		{
 			if (pRoutine == null) throw new NullReferenceException("routine is null");
 			if (this.m_GameObject == null || this.m_Destroyed || this.m_GameObject.m_IsAsset || !this.m_GameObject.activeInHierarchy)
@@ -42,7 +24,7 @@ namespace UnityEngine
 				Debug.LogError("Coroutine couldn't be started because the the game object '" + (this.m_GameObject != null ? this.m_GameObject.name : "") + "' is inactive!");
 				return null;
 			}
-			Coroutine tmpCoroutine = new Coroutine(this, pRoutine, pMethodName);
+			Coroutine tmpCoroutine = new Coroutine(this, pRoutine);
 			CWorld.s_Coroutines.Add(tmpCoroutine);
 			CWorld.StepCoroutine(tmpCoroutine);
 			return tmpCoroutine;
@@ -58,21 +40,7 @@ namespace UnityEngine
 		{
 			if (pRoutine != null && pRoutine.m_Owner == this) CWorld.FinishCoroutine(pRoutine);
 		}
-		public void StopCoroutine(string pMethodName)
-		{
-			foreach (Coroutine tmpCoroutine in CWorld.s_Coroutines)
-				if (tmpCoroutine.m_Owner == this && tmpCoroutine.m_MethodName == pMethodName) CWorld.FinishCoroutine(tmpCoroutine);
-		}
 		public void StopAllCoroutines() { CWorld.StopCoroutines(this); }
-		#endregion
-
-		#region Invoke
-		public void Invoke(string pMethodName, float pTime) { CWorld.AddInvoke(this, pMethodName, pTime, -1f); }
-		public void InvokeRepeating(string pMethodName, float pTime, float pRepeatRate) { CWorld.AddInvoke(this, pMethodName, pTime, pRepeatRate); }
-		public void CancelInvoke() { CWorld.CancelInvoke(this, null); }
-		public void CancelInvoke(string pMethodName) { CWorld.CancelInvoke(this, pMethodName); }
-		public bool IsInvoking() { return CWorld.IsInvoking(this, null); }
-		public bool IsInvoking(string pMethodName) { return CWorld.IsInvoking(this, pMethodName); }
 		#endregion
 	}
 }

@@ -51,11 +51,6 @@ namespace UnityEngine
 		#endregion
 
 		#region Instantiate
-		public static Object Instantiate(Object pOriginal) { return CCloner.Clone(pOriginal, null, false, null, null); }
-		public static Object Instantiate(Object pOriginal, Transform pParent) { return CCloner.Clone(pOriginal, pParent, false, null, null); }
-		public static Object Instantiate(Object pOriginal, Transform pParent, bool pInstantiateInWorldSpace) { return CCloner.Clone(pOriginal, pParent, pInstantiateInWorldSpace, null, null); }
-		public static Object Instantiate(Object pOriginal, Vector3 pPosition, Quaternion pRotation) { return CCloner.Clone(pOriginal, null, true, pPosition, pRotation); }
-		public static Object Instantiate(Object pOriginal, Vector3 pPosition, Quaternion pRotation, Transform pParent) { return CCloner.Clone(pOriginal, pParent, true, pPosition, pRotation); }
 		public static T Instantiate<T>(T pOriginal) where T : Object { return (T)CCloner.Clone(pOriginal, null, false, null, null); }
 		public static T Instantiate<T>(T pOriginal, Transform pParent) where T : Object { return (T)CCloner.Clone(pOriginal, pParent, false, null, null); }
 		public static T Instantiate<T>(T pOriginal, Transform pParent, bool pWorldPositionStays) where T : Object { return (T)CCloner.Clone(pOriginal, pParent, pWorldPositionStays, null, null); }
@@ -70,10 +65,6 @@ namespace UnityEngine
 			if (!IsAlive(pObject)) return;
 			CWorld.ScheduleDestroy(pObject, pDelay);
 		}
-		public static void DestroyImmediate(Object pObject) { CWorld.DestroyNow(pObject, false); }
-		public static void DestroyImmediate(Object pObject, bool pAllowDestroyingAssets) { CWorld.DestroyNow(pObject, pAllowDestroyingAssets); }
-		public static void DestroyObject(Object pObject) { Destroy(pObject, 0f); }
-		public static void DestroyObject(Object pObject, float pDelay) { Destroy(pObject, pDelay); }
 
 		public static void DontDestroyOnLoad(Object pTarget)
 		{

@@ -8,11 +8,6 @@ using System.Text.Json;
 
 namespace UnityEngine
 {
-	public class PlayerPrefsException : Exception
-	{
-		public PlayerPrefsException(string pError) : base(pError) { }
-	}
-
 	/// <summary>Int, float and string values by key; read from "PlayerPrefs.json" in persistentDataPath, written by Save() and on quit.</summary>
 	public sealed class PlayerPrefs
 	{
@@ -114,7 +109,6 @@ namespace UnityEngine
 		public static int GetInt(string pKey) { return Get(pKey, 0); }
 		public static void SetFloat(string pKey, float pValue) { Set(pKey, pValue); }
 		public static float GetFloat(string pKey, float pDefaultValue) { return Get(pKey, pDefaultValue); }
-		public static float GetFloat(string pKey) { return Get(pKey, 0f); }
 		public static void SetString(string pKey, string pValue) { Set(pKey, pValue ?? ""); }
 		public static string GetString(string pKey, string pDefaultValue) { return Get(pKey, pDefaultValue); }
 		public static string GetString(string pKey) { return Get(pKey, ""); }

@@ -11,11 +11,8 @@ namespace UnityEngine
 	public class TextAsset : Object
 	{
 		private readonly byte[] m_Bytes;
-		public TextAsset() : this("") { }
-		public TextAsset(string pText) { this.m_Bytes = Encoding.UTF8.GetBytes(pText ?? ""); }
 		internal TextAsset(byte[] pBytes) { this.m_Bytes = pBytes ?? new byte[0]; }
 		public string text { get { return Encoding.UTF8.GetString(this.m_Bytes).TrimStart('\uFEFF'); } }
-		public byte[] bytes { get { return (byte[])this.m_Bytes.Clone(); } }
 		public override string ToString() { return this.text; }
 	}
 
@@ -23,25 +20,8 @@ namespace UnityEngine
 	public static class Resources
 	{
 		public static Object Load(string pPath) { return CResources.Load(pPath, typeof(Object)); }
-		public static Object Load(string pPath, Type pType) { return CResources.Load(pPath, pType); }
 		public static T Load<T>(string pPath) where T : Object { return CResources.Load(pPath, typeof(T)) as T; }
-		public static Object[] LoadAll(string pPath) { return CResources.LoadAll(pPath, typeof(Object)).ToArray(); }
-		public static Object[] LoadAll(string pPath, Type pType)
-		{
-			List<Object> tmpFound = CResources.LoadAll(pPath, pType);
-			Array tmpArray = Array.CreateInstance(pType, tmpFound.Count);
-			for (int i = 0; i < tmpFound.Count; i++) tmpArray.SetValue(tmpFound[i], i);
-			return (Object[])tmpArray;
-		}
 		public static T[] LoadAll<T>(string pPath) where T : Object { return CResources.LoadAll(pPath, typeof(T)).ConvertAll(pItem => (T)pItem).ToArray(); }
-		public static ResourceRequest LoadAsync(string pPath) { return new ResourceRequest(Load(pPath)); }
-		public static ResourceRequest LoadAsync(string pPath, Type pType) { return new ResourceRequest(Load(pPath, pType)); }
-		public static ResourceRequest LoadAsync<T>(string pPath) where T : Object { return new ResourceRequest(Load<T>(pPath)); }
-		public static AsyncOperation UnloadUnusedAssets() { return new AsyncOperation(0, null); }
-		public static void UnloadAsset(Object pAsset) { }
-		public static T GetBuiltinResource<T>(string pPath) where T : Object { return null; }
-		public static Object[] FindObjectsOfTypeAll(Type pType) { return Object.FindObjectsOfType(pType); }
-		public static T[] FindObjectsOfTypeAll<T>() where T : Object { return Object.FindObjectsOfType<T>(); }
 	}
 
 	/// <summary>The Resources store behind Resources and EngineHost.</summary>

@@ -1,13 +1,10 @@
 // Stand-in for UnityEngine.SceneManagement: scenes that hold what the host's builders put in them.
 using System;
 using System.Collections.Generic;
-using UnityEngine.Events;
 
 namespace UnityEngine.SceneManagement
 {
 	public enum LoadSceneMode { Single = 0, Additive = 1 }
-
-	public enum UnloadSceneOptions { None = 0, UnloadAllEmbeddedSceneObjects = 1 }
 
 	/// <summary>The engine-side record of a scene.</summary>
 	internal sealed class SceneData
@@ -24,16 +21,9 @@ namespace UnityEngine.SceneManagement
 	{
 		private readonly SceneData m_Data;
 		internal Scene(SceneData pData) { this.m_Data = pData; }
-		internal SceneData Data { get { return this.m_Data; } }
 
 		public int handle { get { return this.m_Data != null ? this.m_Data.m_Handle : 0; } }
 		public string name { get { return this.m_Data != null ? this.m_Data.m_Name : null; } }
-		public string path { get { return this.m_Data != null ? "Assets/Scenes/" + this.m_Data.m_Name + ".unity" : null; } }
-		public int buildIndex { get { return this.m_Data != null ? this.m_Data.m_BuildIndex : -1; } }
-		public bool isLoaded { get { return this.m_Data != null && this.m_Data.m_IsLoaded; } }
-		public bool isDirty { get { return false; } }
-		public int rootCount { get { return this.GetRootGameObjects().Length; } }
-		public bool IsValid() { return this.m_Data != null; }
 
 		public GameObject[] GetRootGameObjects()
 		{
@@ -68,18 +58,9 @@ namespace UnityEngine.SceneManagement
 		internal static SceneData s_DontDestroyScene;
 		#endregion
 
-		#region Events
-		public static event UnityAction<Scene, LoadSceneMode> sceneLoaded;
-		public static event UnityAction<Scene> sceneUnloaded;
-		public static event UnityAction<Scene, Scene> activeSceneChanged;
-		#endregion
-
 		#region Host side
 		internal static void Reset()
 		{
-			sceneLoaded = null;
-			sceneUnloaded = null;
-			activeSceneChanged = null;
 			s_Loaded.Clear();
 			s_Builders.Clear();
 			s_BuildOrder.Clear();
@@ -100,95 +81,19 @@ namespace UnityEngine.SceneManagement
 
 		/// <summary>The scene a new GameObject goes to.</summary>
 		internal static SceneData CreationScene { get { Initialise(); return s_Building ?? s_Active; } }
-
-		/// <summary>Calls each handler of a scene event; an exception is logged and the others still run.</summary>
-		private static void Raise(Delegate pHandlers, object pFirst, object pSecond)
-		{
-			foreach (Delegate tmpHandler in pHandlers.GetInvocationList())
-			{
-				try
-				{
-					if (tmpHandler is UnityAction<Scene>) ((UnityAction<Scene>)tmpHandler)((Scene)pFirst);
-					else if (tmpHandler is UnityAction<Scene, LoadSceneMode>) ((UnityAction<Scene, LoadSceneMode>)tmpHandler)((Scene)pFirst, (LoadSceneMode)pSecond);
-					else ((UnityAction<Scene, Scene>)tmpHandler)((Scene)pFirst, (Scene)pSecond);
-				}
-				catch (Exception tmpException) { Debug.LogException(tmpException); }
-			}
-		}
 		#endregion
 
 		#region Queries
-		public static int sceneCount { get { Initialise(); return s_Loaded.Count; } }
-		public static int sceneCountInBuildSettings { get { Initialise(); return s_BuildOrder.Count; } }
 		public static Scene GetActiveScene() { Initialise(); return new Scene(s_Active); }
-		public static bool SetActiveScene(Scene pScene)
-		{
-			Initialise();
-			if (pScene.Data == null || !s_Loaded.Contains(pScene.Data)) return false;
-			Scene tmpPrevious = new Scene(s_Active);
-			s_Active = pScene.Data;
-			UnityAction<Scene, Scene> tmpHandler = activeSceneChanged;
-			if (tmpHandler != null) tmpHandler(tmpPrevious, pScene);
-			return true;
-		}
-		public static Scene GetSceneAt(int pIndex) { Initialise(); return new Scene(s_Loaded[pIndex]); }
-		public static Scene GetSceneByName(string pName)
-		{
-			Initialise();
-			foreach (SceneData tmpScene in s_Loaded) if (tmpScene.m_Name == pName) return new Scene(tmpScene);
-			return new Scene(null);
-		}
-		public static Scene GetSceneByBuildIndex(int pIndex)
-		{
-			Initialise();
-			foreach (SceneData tmpScene in s_Loaded) if (tmpScene.m_BuildIndex == pIndex) return new Scene(tmpScene);
-			return new Scene(null);
-		}
-		public static void MoveGameObjectToScene(GameObject pObject, Scene pScene)
-		{
-			if (pObject == null || pScene.Data == null || pObject.transform.parent != null) return;
-			pObject.SetSceneRecursive(pScene.Data);
-		}
 		#endregion
 
 		#region Load
-		private static string NameOf(int pIndex)
-		{
-			Initialise();
-			if (pIndex < 0 || pIndex >= s_BuildOrder.Count)
-			{
-				Debug.LogError("Scene with build index " + pIndex + " couldn't be loaded because it has not been added to the build settings.");
-				return null;
-			}
-			return s_BuildOrder[pIndex];
-		}
-
 		public static void LoadScene(string pSceneName) { LoadScene(pSceneName, LoadSceneMode.Single); }
-		public static void LoadScene(int pSceneBuildIndex) { LoadScene(pSceneBuildIndex, LoadSceneMode.Single); }
-		public static void LoadScene(int pSceneBuildIndex, LoadSceneMode pMode) { string tmpName = NameOf(pSceneBuildIndex); if (tmpName != null) LoadScene(tmpName, pMode); }
 		/// <summary>Loads the scene at the end of the current frame.</summary>
 		public static void LoadScene(string pSceneName, LoadSceneMode pMode) { Initialise(); new AsyncOperation(0, () => LoadNow(pSceneName, pMode)); }
 
-		public static AsyncOperation LoadSceneAsync(string pSceneName) { return LoadSceneAsync(pSceneName, LoadSceneMode.Single); }
-		public static AsyncOperation LoadSceneAsync(int pSceneBuildIndex) { return LoadSceneAsync(pSceneBuildIndex, LoadSceneMode.Single); }
-		public static AsyncOperation LoadSceneAsync(int pSceneBuildIndex, LoadSceneMode pMode) { string tmpName = NameOf(pSceneBuildIndex); return tmpName != null ? LoadSceneAsync(tmpName, pMode) : null; }
-		/// <summary>Loads the scene over the next frames; done once it is built (and allowSceneActivation is true).</summary>
+		/// <summary>Loads the scene over the next frames; done once it is built.</summary>
 		public static AsyncOperation LoadSceneAsync(string pSceneName, LoadSceneMode pMode) { Initialise(); return new AsyncOperation(2, () => LoadNow(pSceneName, pMode)); }
-
-		public static AsyncOperation UnloadSceneAsync(string pSceneName) { return UnloadSceneAsync(GetSceneByName(pSceneName)); }
-		public static AsyncOperation UnloadSceneAsync(int pSceneBuildIndex) { return UnloadSceneAsync(GetSceneByBuildIndex(pSceneBuildIndex)); }
-		public static AsyncOperation UnloadSceneAsync(Scene pScene)
-		{
-			if (pScene.Data == null || !s_Loaded.Contains(pScene.Data) || s_Loaded.Count <= 1) return null;
-			return new AsyncOperation(1, () => Unload(pScene.Data));
-		}
-
-		private static void Unload(SceneData pScene)
-		{
-			ClearScene(pScene);
-			s_Loaded.Remove(pScene);
-			if (s_Active == pScene) s_Active = s_Loaded[0];
-		}
 
 		/// <summary>Destroys the scene's objects and marks it unloaded.</summary>
 		private static void ClearScene(SceneData pScene)
@@ -196,20 +101,16 @@ namespace UnityEngine.SceneManagement
 			foreach (GameObject tmpRoot in new Scene(pScene).GetRootGameObjects()) CWorld.DestroyNow(tmpRoot, false);
 			pScene.m_IsLoaded = false;
 			CWorld.Compact();
-			UnityAction<Scene> tmpHandler = sceneUnloaded;
-			if (tmpHandler != null) Raise(tmpHandler, new Scene(pScene), null);
 		}
 
 		private static void LoadNow(string pSceneName, LoadSceneMode pMode)
 		{
 			SceneData tmpScene = new SceneData { m_Name = pSceneName, m_BuildIndex = s_BuildOrder.IndexOf(pSceneName), m_IsLoaded = true };
-			Scene tmpPrevious = new Scene(s_Active);
 			if (pMode == LoadSceneMode.Single)
 			{
 				foreach (SceneData tmpOld in s_Loaded.ToArray()) ClearScene(tmpOld);
 				s_Loaded.Clear();
 				s_Active = tmpScene;
-				Time.s_LevelLoadTime = Time.s_Time;
 			}
 			s_Loaded.Add(tmpScene);
 			Action tmpBuilder;
@@ -221,14 +122,7 @@ namespace UnityEngine.SceneManagement
 				catch (Exception tmpException) { Debug.LogException(tmpException); }
 				finally { s_Building = tmpPreviousBuilding; }
 			}
-			UnityAction<Scene, LoadSceneMode> tmpLoaded = sceneLoaded;
-			if (tmpLoaded != null) Raise(tmpLoaded, new Scene(tmpScene), pMode);
-			if (pMode == LoadSceneMode.Single)
-			{
-				UnityAction<Scene, Scene> tmpChanged = activeSceneChanged;
-				if (tmpChanged != null) Raise(tmpChanged, tmpPrevious, new Scene(tmpScene));
-				CWorld.Broadcast("OnLevelWasLoaded", tmpScene.m_BuildIndex);
-			}
+			if (pMode == LoadSceneMode.Single) CWorld.Broadcast("OnLevelWasLoaded", tmpScene.m_BuildIndex);
 		}
 
 		#endregion

@@ -9,17 +9,6 @@ namespace UnityEngine
 	{
 		public ScriptableObject() { }
 
-		public static ScriptableObject CreateInstance(string pClassName)
-		{
-			Type tmpType = CResources.FindType(pClassName);
-			if (tmpType == null || !typeof(ScriptableObject).IsAssignableFrom(tmpType))
-			{
-				Debug.LogError("Instance of " + pClassName + " couldn't be created because there is no script with that name.");
-				return null;
-			}
-			return CreateInstance(tmpType);
-		}
-		public static ScriptableObject CreateInstance(Type pType) { return CreateInstance(pType, true); }
 		public static T CreateInstance<T>() where T : ScriptableObject { return (T)CreateInstance(typeof(T), true); }
 
 		internal static ScriptableObject CreateInstance(Type pType, bool pSendMessages)
@@ -43,7 +32,5 @@ namespace UnityEngine
 			CWorld.Send(pInstance, "Awake");
 			CWorld.Send(pInstance, "OnEnable");
 		}
-
-		public void SetDirty() { }
 	}
 }

@@ -7,9 +7,7 @@ namespace UnityEngine
 		internal static double s_Time;
 		internal static double s_UnscaledTime;
 		internal static double s_FixedTime;
-		internal static double s_FixedUnscaledTime;
 		internal static double s_Realtime;
-		internal static double s_LevelLoadTime;
 		internal static float s_DeltaTime;
 		internal static float s_UnscaledDeltaTime;
 		internal static bool s_InFixedStep;
@@ -24,20 +22,12 @@ namespace UnityEngine
 		public static float timeScale { get { return s_TimeScale; } set { s_TimeScale = value < 0f ? 0f : value; } }
 		public static float fixedDeltaTime { get { return s_FixedDeltaTime; } set { s_FixedDeltaTime = value < 0.0001f ? 0.0001f : value; } }
 		public static float fixedTime { get { return (float)s_FixedTime; } }
-		public static float fixedUnscaledTime { get { return (float)s_FixedUnscaledTime; } }
-		public static float fixedUnscaledDeltaTime { get { return s_FixedDeltaTime; } }
 		public static float realtimeSinceStartup { get { return (float)s_Realtime; } }
 		public static int frameCount { get; internal set; }
-		public static int renderedFrameCount { get { return frameCount; } }
-		public static float timeSinceLevelLoad { get { return (float)(s_Time - s_LevelLoadTime); } }
-		public static float smoothDeltaTime { get { return s_DeltaTime; } }
-		public static float maximumDeltaTime { get; set; } = 0.3333333f;
-		public static float captureFramerate { get; set; }
-		public static bool inFixedTimeStep { get { return s_InFixedStep; } }
 
 		internal static void Reset()
 		{
-			s_Time = s_UnscaledTime = s_FixedTime = s_FixedUnscaledTime = s_Realtime = s_LevelLoadTime = 0d;
+			s_Time = s_UnscaledTime = s_FixedTime = s_Realtime = 0d;
 			s_DeltaTime = s_UnscaledDeltaTime = 0f;
 			s_InFixedStep = false;
 			s_TimeScale = 1f;

@@ -1,14 +1,13 @@
 // Stand-in for UnityEngine.Transform: hierarchy and local/world position, rotation and scale.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public enum Space { World = 0, Self = 1 }
+	public enum Space { Self = 1 }
 
 	/// <summary>The position, rotation and scale of a GameObject, and its place in the hierarchy.</summary>
-	public class Transform : Component, IEnumerable
+	public class Transform : Component
 	{
 		#region Fields
 		internal Transform m_Parent;
@@ -67,7 +66,6 @@ namespace UnityEngine
 		public Vector3 forward { get { return this.rotation * new Vector3(0f, 0f, 1f); } set { this.rotation = Quaternion.LookRotation(value); } }
 		public Vector3 right { get { return this.rotation * new Vector3(1f, 0f, 0f); } set { this.rotation = Quaternion.FromToRotation(new Vector3(1f, 0f, 0f), value); } }
 		public Vector3 up { get { return this.rotation * new Vector3(0f, 1f, 0f); } set { this.rotation = Quaternion.FromToRotation(new Vector3(0f, 1f, 0f), value); } }
-		public void SetPositionAndRotation(Vector3 pPosition, Quaternion pRotation) { this.position = pPosition; this.rotation = pRotation; }
 		#endregion
 
 		#region Conversions
@@ -76,42 +74,14 @@ namespace UnityEngine
 			Vector3 tmpLocal = this.m_LocalRotation * Mul(this.m_LocalScale, pPoint) + this.m_LocalPosition;
 			return this.m_Parent == null ? tmpLocal : this.m_Parent.TransformPoint(tmpLocal);
 		}
-		public Vector3 TransformPoint(float pX, float pY, float pZ) { return this.TransformPoint(new Vector3(pX, pY, pZ)); }
 		public Vector3 InverseTransformPoint(Vector3 pPoint)
 		{
 			Vector3 tmpParentLocal = this.m_Parent == null ? pPoint : this.m_Parent.InverseTransformPoint(pPoint);
 			return Div(Inverse(this.m_LocalRotation) * (tmpParentLocal - this.m_LocalPosition), this.m_LocalScale);
 		}
-		public Vector3 InverseTransformPoint(float pX, float pY, float pZ) { return this.InverseTransformPoint(new Vector3(pX, pY, pZ)); }
-		public Vector3 TransformDirection(Vector3 pDirection) { return this.rotation * pDirection; }
-		public Vector3 TransformDirection(float pX, float pY, float pZ) { return this.TransformDirection(new Vector3(pX, pY, pZ)); }
-		public Vector3 InverseTransformDirection(Vector3 pDirection) { return Inverse(this.rotation) * pDirection; }
-		public Vector3 InverseTransformDirection(float pX, float pY, float pZ) { return this.InverseTransformDirection(new Vector3(pX, pY, pZ)); }
-		public Vector3 TransformVector(Vector3 pVector)
-		{
-			Vector3 tmpLocal = this.m_LocalRotation * Mul(this.m_LocalScale, pVector);
-			return this.m_Parent == null ? tmpLocal : this.m_Parent.TransformVector(tmpLocal);
-		}
-		public Vector3 InverseTransformVector(Vector3 pVector)
-		{
-			Vector3 tmpParentLocal = this.m_Parent == null ? pVector : this.m_Parent.InverseTransformVector(pVector);
-			return Div(Inverse(this.m_LocalRotation) * tmpParentLocal, this.m_LocalScale);
-		}
 		#endregion
 
 		#region Moves
-		public void Translate(Vector3 pTranslation) { this.Translate(pTranslation, Space.Self); }
-		public void Translate(Vector3 pTranslation, Space pRelativeTo)
-		{
-			this.position = this.position + (pRelativeTo == Space.World ? pTranslation : this.TransformDirection(pTranslation));
-		}
-		public void Translate(float pX, float pY, float pZ) { this.Translate(new Vector3(pX, pY, pZ), Space.Self); }
-		public void Translate(float pX, float pY, float pZ, Space pRelativeTo) { this.Translate(new Vector3(pX, pY, pZ), pRelativeTo); }
-		public void Translate(Vector3 pTranslation, Transform pRelativeTo)
-		{
-			this.position = this.position + (pRelativeTo != null ? pRelativeTo.TransformDirection(pTranslation) : pTranslation);
-		}
-
 		public void Rotate(Vector3 pEulers) { this.Rotate(pEulers, Space.Self); }
 		public void Rotate(Vector3 pEulers, Space pRelativeTo)
 		{
@@ -120,22 +90,7 @@ namespace UnityEngine
 			else this.rotation = tmpRotation * this.rotation;
 		}
 		public void Rotate(float pX, float pY, float pZ) { this.Rotate(new Vector3(pX, pY, pZ), Space.Self); }
-		public void Rotate(float pX, float pY, float pZ, Space pRelativeTo) { this.Rotate(new Vector3(pX, pY, pZ), pRelativeTo); }
-		public void Rotate(Vector3 pAxis, float pAngle) { this.Rotate(pAxis, pAngle, Space.Self); }
-		public void Rotate(Vector3 pAxis, float pAngle, Space pRelativeTo)
-		{
-			if (pRelativeTo == Space.Self) this.m_LocalRotation = this.m_LocalRotation * Quaternion.AngleAxis(pAngle, pAxis);
-			else this.rotation = Quaternion.AngleAxis(pAngle, pAxis) * this.rotation;
-		}
-		public void RotateAround(Vector3 pPoint, Vector3 pAxis, float pAngle)
-		{
-			Quaternion tmpRotation = Quaternion.AngleAxis(pAngle, pAxis);
-			this.position = pPoint + tmpRotation * (this.position - pPoint);
-			this.rotation = tmpRotation * this.rotation;
-		}
 
-		public void LookAt(Transform pTarget) { this.LookAt(pTarget.position, new Vector3(0f, 1f, 0f)); }
-		public void LookAt(Transform pTarget, Vector3 pWorldUp) { this.LookAt(pTarget.position, pWorldUp); }
 		public void LookAt(Vector3 pWorldPosition) { this.LookAt(pWorldPosition, new Vector3(0f, 1f, 0f)); }
 		public void LookAt(Vector3 pWorldPosition, Vector3 pWorldUp)
 		{
@@ -149,7 +104,6 @@ namespace UnityEngine
 		public Transform parent { get { return this.m_Parent; } set { this.SetParent(value, true); } }
 		public Transform root { get { Transform tmpRoot = this; while (tmpRoot.m_Parent != null) tmpRoot = tmpRoot.m_Parent; return tmpRoot; } }
 		public int childCount { get { return this.m_Children.Count; } }
-		public bool hasChanged { get; set; }
 
 		public void SetParent(Transform pParent) { this.SetParent(pParent, true); }
 		public void SetParent(Transform pParent, bool pWorldPositionStays)
@@ -187,13 +141,6 @@ namespace UnityEngine
 			if (pIndex < 0 || pIndex >= this.m_Children.Count) throw new UnityException("Transform child out of bounds");
 			return this.m_Children[pIndex];
 		}
-		[Obsolete] public int GetChildCount() { return this.m_Children.Count; }
-		public void DetachChildren() { foreach (Transform tmpChild in this.m_Children.ToArray()) tmpChild.SetParent(null, true); }
-		public bool IsChildOf(Transform pParent)
-		{
-			for (Transform tmpCheck = this; tmpCheck != null; tmpCheck = tmpCheck.m_Parent) if (tmpCheck == pParent) return true;
-			return false;
-		}
 
 		/// <summary>Finds a child by name, or by a path such as "Arm/Hand".</summary>
 		public Transform Find(string pName)
@@ -211,20 +158,8 @@ namespace UnityEngine
 			}
 			return tmpCurrent;
 		}
-		[Obsolete] public Transform FindChild(string pName) { return this.Find(pName); }
 
 		private List<Transform> Siblings { get { return this.m_Parent != null ? this.m_Parent.m_Children : null; } }
-		public int GetSiblingIndex()
-		{
-			if (this.m_Parent != null) return this.m_Parent.m_Children.IndexOf(this);
-			int tmpIndex = 0;
-			foreach (GameObject tmpObject in CWorld.s_GameObjects)
-			{
-				if (tmpObject == this.m_GameObject) return tmpIndex;
-				if (!tmpObject.m_Destroyed && tmpObject.m_Transform.m_Parent == null && tmpObject.m_Scene == this.m_GameObject.m_Scene) tmpIndex++;
-			}
-			return 0;
-		}
 		public void SetSiblingIndex(int pIndex)
 		{
 			List<Transform> tmpSiblings = this.Siblings;
@@ -234,8 +169,6 @@ namespace UnityEngine
 		}
 		public void SetAsFirstSibling() { this.SetSiblingIndex(0); }
 		public void SetAsLastSibling() { this.SetSiblingIndex(int.MaxValue); }
-
-		public IEnumerator GetEnumerator() { return this.m_Children.ToArray().GetEnumerator(); }
 		#endregion
 	}
 }

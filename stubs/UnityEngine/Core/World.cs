@@ -14,7 +14,6 @@ namespace UnityEngine
 		internal static readonly List<MonoBehaviour> s_Behaviours = new List<MonoBehaviour>();
 		internal static readonly List<Coroutine> s_Coroutines = new List<Coroutine>();
 		internal static readonly List<AsyncOperation> s_AsyncOperations = new List<AsyncOperation>();
-		private static readonly List<CInvoke> s_Invokes = new List<CInvoke>();
 		private static readonly List<Object> s_PendingDestroy = new List<Object>();
 		private static readonly List<KeyValuePair<double, Object>> s_TimedDestroy = new List<KeyValuePair<double, Object>>();
 		internal static int s_AssetDepth;
@@ -22,15 +21,6 @@ namespace UnityEngine
 		private static readonly Dictionary<(Type, string, Type), MethodInfo> s_MessageCache = new Dictionary<(Type, string, Type), MethodInfo>();
 		private static readonly Dictionary<Type, Type[]> s_RequiredCache = new Dictionary<Type, Type[]>();
 		private static readonly object[] s_NoArgs = new object[0];
-
-		private sealed class CInvoke
-		{
-			public MonoBehaviour m_Owner;
-			public string m_Name;
-			public double m_Time;
-			public float m_Rate;
-			public bool m_Cancelled;
-		}
 		#endregion
 
 		#region Reset
@@ -45,7 +35,6 @@ namespace UnityEngine
 			s_Behaviours.Clear();
 			s_Coroutines.Clear();
 			s_AsyncOperations.Clear();
-			s_Invokes.Clear();
 			s_PendingDestroy.Clear();
 			s_TimedDestroy.Clear();
 			s_AssetDepth = 0;
@@ -81,25 +70,6 @@ namespace UnityEngine
 			return tmpMethod;
 		}
 
-		/// <summary>Finds a method for SendMessage, Invoke or StartCoroutine(string): no parameter, or one that takes the value.</summary>
-		internal static MethodInfo FindMethod(Type pType, string pName, object pValue)
-		{
-			for (Type tmpType = pType; tmpType != null && tmpType != typeof(MonoBehaviour); tmpType = tmpType.BaseType)
-			{
-				MethodInfo tmpFallback = null;
-				foreach (MethodInfo tmpCandidate in tmpType.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-				{
-					if (tmpCandidate.Name != pName || tmpCandidate.IsGenericMethodDefinition) continue;
-					ParameterInfo[] tmpParameters = tmpCandidate.GetParameters();
-					if (tmpParameters.Length == 1 && pValue != null && tmpParameters[0].ParameterType.IsInstanceOfType(pValue)) return tmpCandidate;
-					if (tmpParameters.Length == 1 && pValue == null && !tmpParameters[0].ParameterType.IsValueType) tmpFallback = tmpFallback ?? tmpCandidate;
-					if (tmpParameters.Length == 0) tmpFallback = tmpCandidate;
-				}
-				if (tmpFallback != null) return tmpFallback;
-			}
-			return null;
-		}
-
 		/// <summary>Calls a message if the script has it; an exception is logged as the engine does.</summary>
 		internal static void Send(Object pTarget, string pName, object pArgument = null)
 		{
@@ -122,21 +92,6 @@ namespace UnityEngine
 				Debug.LogException(tmpException.InnerException ?? tmpException);
 				return null;
 			}
-		}
-
-		internal static bool SendUserMessage(GameObject pObject, string pName, object pValue)
-		{
-			bool tmpFound = false;
-			foreach (Component tmpComponent in pObject.m_Components.ToArray())
-			{
-				MonoBehaviour tmpBehaviour = tmpComponent as MonoBehaviour;
-				if (tmpBehaviour == null || tmpBehaviour.m_Destroyed) continue;
-				MethodInfo tmpMethod = FindMethod(tmpBehaviour.GetType(), pName, pValue);
-				if (tmpMethod == null) continue;
-				tmpFound = true;
-				Call(tmpBehaviour, tmpMethod, tmpMethod.GetParameters().Length == 0 ? s_NoArgs : new object[] { pValue });
-			}
-			return tmpFound;
 		}
 		#endregion
 
@@ -258,7 +213,7 @@ namespace UnityEngine
 					{
 						tmpPart.m_Destroyed = true;
 						MonoBehaviour tmpBehaviour = tmpPart as MonoBehaviour;
-						if (tmpBehaviour != null) { StopCoroutines(tmpBehaviour); CancelInvoke(tmpBehaviour, null); }
+						if (tmpBehaviour != null) StopCoroutines(tmpBehaviour);
 					}
 				}
 				return;
@@ -276,7 +231,6 @@ namespace UnityEngine
 					if (tmpBehaviour.m_EnableState) { tmpBehaviour.m_EnableState = false; Send(tmpBehaviour, "OnDisable"); }
 					if (tmpBehaviour.m_Awoken) Send(tmpBehaviour, "OnDestroy");
 					StopCoroutines(tmpBehaviour);
-					CancelInvoke(tmpBehaviour, null);
 				}
 				tmpComponent.m_Destroyed = true;
 				if (tmpComponent.m_GameObject != null) tmpComponent.m_GameObject.m_Components.Remove(tmpComponent);
@@ -386,42 +340,6 @@ namespace UnityEngine
 		}
 		#endregion
 
-		#region Invoke
-		internal static void AddInvoke(MonoBehaviour pOwner, string pName, float pTime, float pRate)
-		{
-			if (FindMethod(pOwner.GetType(), pName, null) == null)
-			{
-				Debug.LogError("Trying to Invoke method: " + pOwner.GetType().Name + "." + pName + " couldn't be called.");
-				return;
-			}
-			s_Invokes.Add(new CInvoke { m_Owner = pOwner, m_Name = pName, m_Time = Time.s_Time + Math.Max(0f, pTime), m_Rate = pRate });
-		}
-		internal static void CancelInvoke(MonoBehaviour pOwner, string pName)
-		{
-			foreach (CInvoke tmpInvoke in s_Invokes)
-				if (tmpInvoke.m_Owner == (object)pOwner && (pName == null || tmpInvoke.m_Name == pName)) tmpInvoke.m_Cancelled = true;
-		}
-		internal static bool IsInvoking(MonoBehaviour pOwner, string pName)
-		{
-			foreach (CInvoke tmpInvoke in s_Invokes)
-				if (!tmpInvoke.m_Cancelled && tmpInvoke.m_Owner == (object)pOwner && (pName == null || tmpInvoke.m_Name == pName)) return true;
-			return false;
-		}
-		private static void RunInvokes()
-		{
-			foreach (CInvoke tmpInvoke in s_Invokes.ToArray())
-			{
-				if (tmpInvoke.m_Cancelled || Time.s_Time < tmpInvoke.m_Time) continue;
-				if (tmpInvoke.m_Owner.m_Destroyed) { tmpInvoke.m_Cancelled = true; continue; }
-				if (tmpInvoke.m_Rate > 0f) tmpInvoke.m_Time += tmpInvoke.m_Rate;
-				else tmpInvoke.m_Cancelled = true;
-				MethodInfo tmpMethod = FindMethod(tmpInvoke.m_Owner.GetType(), tmpInvoke.m_Name, null);
-				if (tmpMethod != null) Call(tmpInvoke.m_Owner, tmpMethod, tmpMethod.GetParameters().Length == 0 ? s_NoArgs : new object[] { null });
-			}
-			s_Invokes.RemoveAll(pItem => pItem.m_Cancelled);
-		}
-		#endregion
-
 		#region Frame
 		private static void RunStarts()
 		{
@@ -442,7 +360,7 @@ namespace UnityEngine
 			}
 		}
 
-		/// <summary>One frame: fixed steps, Update, Invoke, coroutines, LateUpdate, end of frame.</summary>
+		/// <summary>One frame: fixed steps, Update, coroutines, LateUpdate, end of frame.</summary>
 		internal static void Step(float pDeltaTime)
 		{
 			if (pDeltaTime < 0f) pDeltaTime = 0f;
@@ -459,7 +377,6 @@ namespace UnityEngine
 			while (Time.s_FixedTime + tmpFixedStep <= Time.s_Time + 1e-6)
 			{
 				Time.s_FixedTime += tmpFixedStep;
-				Time.s_FixedUnscaledTime += tmpScale > 0f ? tmpFixedStep / tmpScale : 0d;
 				Time.s_InFixedStep = true;
 				try
 				{
@@ -473,7 +390,6 @@ namespace UnityEngine
 
 			RunStarts();
 			RunMessage("Update");
-			RunInvokes();
 			RunCoroutines(EPhase.Update);
 			RunMessage("LateUpdate");
 			EndOfFrame();
