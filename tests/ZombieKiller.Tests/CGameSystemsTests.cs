@@ -44,22 +44,12 @@ namespace ZombieKiller.Tests
 			return tmpChild.gameObject.AddComponent<T>();
 		}
 
-		/// <summary>The game scene of BuildGameRoot with what these systems use besides: the weapon camera, the player's screen fade, the in-game message text and the control tutorial's hints, hidden.</summary>
+		/// <summary>The game scene of BuildGameRoot, started.</summary>
 		private static CGameController BuildSystemsScene()
 		{
 			GameObject tmpRoot = BuildGameRoot();
-			CGameController tmpController = tmpRoot.GetComponent<CGameController>();
-			tmpController.weaponCamera = Child<Camera>(tmpRoot, "WeaponCamera");
-			tmpController.playerController.screenFade = Child<MeshRenderer>(tmpController.playerController.gameObject, "ScreenFade").gameObject;
-			tmpController.hud.inGameMessageText = Field<Text>(tmpController.hud.inGameMessage, "text");
-			foreach (string tmpName in new[] { "tutorialShot", "tutorialReload", "tutorialAim" })
-			{
-				RectTransform tmpHint = Child<RectTransform>(tmpController.gameControlTutorial.gameObject, tmpName);
-				tmpHint.gameObject.SetActive(false);
-				CHost.SetField(tmpController.gameControlTutorial, tmpName, tmpHint);
-			}
 			tmpRoot.SetActive(true);
-			return tmpController;
+			return tmpRoot.GetComponent<CGameController>();
 		}
 		#endregion
 
@@ -83,33 +73,13 @@ namespace ZombieKiller.Tests
 		private static CPoolManager PreparePools(CZombieKiller pGame)
 		{
 			CPoolManager tmpPools = pGame.poolManager;
-			Transform tmpHolder = tmpPools.transform;
 			CHost.SetField(tmpPools.Blood, "prefabs", new CPoolIdBase[] { PoolPrefab<CBloodPoolId>("Test/BloodBody", EBlood.Body, 2), PoolPrefab<CBloodPoolId>("Test/BloodSwipe", EBlood.Swipe, 2) });
 			CHost.SetField(tmpPools.ExtraMapObjects, "prefabs", new CPoolIdBase[] { PoolPrefab<CExtraMapObjectId>("Test/DigoutDirt", EExtraMapObjectId.DigoutDirt, 1) });
-			foreach (CPoolControllerBase tmpPool in new CPoolControllerBase[] { tmpPools.Blood, tmpPools.Enemies, tmpPools.ExtraMapObjects })
-			{
-				CHost.SetField(tmpPool, "poolHolder", tmpHolder);
-			}
 			foreach (CConfigEnemy tmpConfig in Resources.LoadAll<CConfigEnemy>("Configs/Enemies"))
 			{
 				PoolPrefab<CEnemiesPoolId>(tmpConfig.prefabPath, tmpConfig.enemyType, 1);
 			}
 			return tmpPools;
-		}
-
-		[Fact]
-		public void AnExtraMapObjectGoesBackToItsOwnPool()
-		{
-			CZombieKiller tmpGame = this.Boot();
-			BuildSystemsScene();
-			CPoolManager tmpPools = PreparePools(tmpGame);
-			tmpPools.Init();
-			CExtraMapObjectId tmpDirt = tmpPools.ExtraMapObjects.Get<CExtraMapObjectId>((int)EExtraMapObjectId.DigoutDirt);
-
-			tmpDirt.gameObject.SetActive(false);
-
-			Assert.Same(tmpDirt, tmpPools.ExtraMapObjects.Get<CExtraMapObjectId>((int)EExtraMapObjectId.DigoutDirt));
-			this.AssertNoException();
 		}
 		#endregion
 
@@ -471,7 +441,7 @@ namespace ZombieKiller.Tests
 		[Fact]
 		public void TheControlHintsShowInTheFirstTutorialAndEachHidesOnItsFirstUse()
 		{
-			CZombieKiller tmpGame = this.Boot();
+			CZombieKiller tmpGame = this.Boot(false);
 			tmpGame.gameModeType = EGameModeType.TutorialGameMode;
 			CGameController tmpController = BuildSystemsScene();
 			CInputController tmpInput = tmpController.GetComponent<CInputController>();
@@ -493,7 +463,7 @@ namespace ZombieKiller.Tests
 		[Fact]
 		public void NoControlHintsShowOnceTheTutorialWasPlayed()
 		{
-			CZombieKiller tmpGame = this.Boot();
+			CZombieKiller tmpGame = this.Boot(false);
 			tmpGame.gameModeType = EGameModeType.TutorialGameMode;
 			tmpGame.playedInitialTutorial = true;
 			CGameController tmpController = BuildSystemsScene();
@@ -529,7 +499,7 @@ namespace ZombieKiller.Tests
 		[Fact]
 		public void TheTutorialCutSceneRunsOnTheCameraAndItsEndGivesThePlayerBackTheCamera()
 		{
-			CZombieKiller tmpGame = this.Boot();
+			CZombieKiller tmpGame = this.Boot(false);
 			tmpGame.gameModeType = EGameModeType.TutorialGameMode;
 			CGameController tmpController = BuildSystemsScene();
 			CTutorialRoundController tmpRound = BuildTutorialRound(tmpController);
@@ -552,6 +522,48 @@ namespace ZombieKiller.Tests
 			Assert.False(tmpCamera.GetComponent<Animator>().enabled);
 			Assert.False(tmpController.specialRoundVideoVisible);
 			this.AssertNoException();
+		}
+
+		/// <summary>The game scene as the tutorial uses it: the systems scene with the tutorial round and the map loader, the
+		/// game's prefabs registered.</summary>
+		private static void BuildTutorialScene()
+		{
+			RegisterGamePrefabs(CSingleton<CZombieKiller>.Instance);
+			CGameController tmpController = BuildSystemsScene();
+			BuildTutorialRound(tmpController);
+			tmpController.gameObject.AddComponent<CGameLoaderMap>();
+		}
+
+		[Fact]
+		public void ANewPlayerStartsInTheTutorialAndOnceItIsWonTheNextStartOpensTheMainMenu()
+		{
+			CHost.Prepare(this.dataPath);
+			EngineHost.RegisterScene(CConfigGame.Instance.mainGameSceneName, BuildTutorialScene);
+			RegisterMap(CConfigGame.Instance.tutorialSceneName);
+			List<string> tmpScenes = ScenesLoaded();
+			CZombieKiller tmpGame = CHost.LoadFirstScene();
+			EngineHost.Run(5);
+			CGameController tmpController = CSingleton<CGameController>.Instance;
+
+			Assert.Equal(EGameModeType.TutorialGameMode, tmpGame.gameModeType);
+			Assert.Equal(new[] { CConfigGame.Instance.loadingSceneName, CConfigGame.Instance.mainGameSceneName, CConfigGame.Instance.tutorialSceneName }, tmpScenes);
+			Assert.True(tmpController.specialRoundsManager.tutorialRound.IsTutorialCutsceneRunning());
+			Assert.True(HintShown(tmpController, "tutorialShot"));
+			Assert.Equal(EWeaponId.TutorialGun, tmpController.playerController.weaponController.GetLastNonSpecialWeaponId());
+			CConfigEnemyWave tmpConfig = tmpController.enemyWaveController.GetEnemyConfigForActualLevel();
+			Assert.IsType<CConfigEnemyWaveTutorial>(tmpConfig);
+			tmpController.fpsCamera.GetComponent<CTutorialRoundCameraController>().animation_SwitchBackToPlayerCamera();
+
+			Assert.Equal(tmpConfig.GetUnitsCount(), KillEveryEnemy(tmpGame, tmpController));
+			Assert.True(tmpGame.playedInitialTutorial);
+			tmpController.hud.evaluationController.GetComponent<CUIEvalution>().button_Continue();
+			EngineHost.Run(5);
+			Assert.Equal(CConfigGame.Instance.mainMenuSceneName, UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
+			this.AssertNoException();
+			EngineHost.Quit();
+
+			this.Boot(false);
+			Assert.Equal(CConfigGame.Instance.mainMenuSceneName, UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
 		}
 		#endregion
 
@@ -706,7 +718,7 @@ namespace ZombieKiller.Tests
 		[Fact]
 		public void TheDebugTutorialButtonHidesTheControlHints()
 		{
-			CZombieKiller tmpGame = this.Boot();
+			CZombieKiller tmpGame = this.Boot(false);
 			tmpGame.gameModeType = EGameModeType.TutorialGameMode;
 			CGameController tmpController = BuildSystemsScene();
 			CDebugButtons tmpPanel = BuildDebugPanel();

@@ -78,7 +78,9 @@ namespace ZombieKiller.Tests
 		/// crosshair, quick bar, cut-scene black screen and evaluation, the in-game menus with the evaluation menus.</summary>
 		public static void BuildGameScene()
 		{
-			BuildGameRoot().SetActive(true);
+			GameObject tmpRoot = BuildGameRoot();
+			tmpRoot.AddComponent<CGameLoaderMap>();
+			tmpRoot.SetActive(true);
 		}
 
 		/// <summary>The game scene of BuildGameScene, its root left inactive so that a test can add to it before it starts.</summary>
@@ -96,6 +98,7 @@ namespace ZombieKiller.Tests
 			tmpRoot.AddComponent<CEnemyWaveController>();
 			tmpRoot.AddComponent<CInputController>();
 			tmpController.fpsCamera = tmpCamera;
+			tmpController.weaponCamera = Child<Camera>(tmpRoot, "WeaponCamera");
 			tmpController.enemyManager = Child<CEnemyManager>(tmpRoot, "EnemyManager");
 			tmpController.enemyManager.gameObject.AddComponent<PhotonView>();
 			CHost.SetField(tmpRoot.GetComponent<CEnemyWaveController>(), "enemyManager", tmpController.enemyManager);
@@ -103,6 +106,18 @@ namespace ZombieKiller.Tests
 			CHost.SetField(tmpRoot.GetComponent<CEnemyWaveController>(), "textEnemyCount", Child<Text>(tmpRoot, "EnemyCountText"));
 			tmpController.ghostController = Child<CGhostController>(tmpRoot, "Ghosts");
 			tmpController.gameControlTutorial = Child<CGameControlTutorial>(tmpRoot, "GameControlTutorial");
+			foreach (string tmpName in new[] { "tutorialShot", "tutorialReload", "tutorialAim" })
+			{
+				RectTransform tmpHint = Child<RectTransform>(tmpController.gameControlTutorial.gameObject, tmpName);
+				tmpHint.gameObject.SetActive(false);
+				CHost.SetField(tmpController.gameControlTutorial, tmpName, tmpHint);
+			}
+			tmpController.specialRoundsManager = Child<CSpecialRoundsManager>(tmpRoot, "SpecialRounds");
+			tmpController.specialRoundsManager.bonusRound = SpecialRound<CBonusRoundController>(tmpController.specialRoundsManager.gameObject, "BonusRound");
+			tmpController.specialRoundsManager.tutorialRound = SpecialRound<CTutorialRoundController>(tmpController.specialRoundsManager.gameObject, "TutorialRound");
+			tmpController.specialRoundsManager.sniperRound = SpecialRound<CSniperRoundController>(tmpController.specialRoundsManager.gameObject, "SniperRound");
+			tmpController.specialRoundsManager.priestRound = Child<CPriestRoundController>(tmpController.specialRoundsManager.gameObject, "PriestRound");
+			tmpController.specialRoundsManager.spiderRound = Child<CSpiderRoundController>(tmpController.specialRoundsManager.gameObject, "SpiderRound");
 			tmpController.bodyparts = Child<Transform>(tmpRoot, "Bodyparts");
 			tmpController.gameAnnouncer = BuildAnnouncer(tmpRoot);
 
@@ -111,6 +126,9 @@ namespace ZombieKiller.Tests
 			tmpTouch.m_MouseLook = new CMouseLook();
 			tmpTouch.touchControllerNew = Child<CTouchControllerNew>(tmpRoot, "TouchController");
 			tmpController.fpsTouchController = tmpTouch;
+			tmpController.playerObject = tmpTouch.gameObject.AddComponent<CPlayerObject>();
+			tmpController.playerObject.PlayerPhotonView = tmpTouch.gameObject.AddComponent<PhotonView>();
+			CHost.SetField(tmpController.playerObject, "playersMultiplayerWheelChair", ChildObject(tmpTouch.gameObject, "WheelChair"));
 
 			CPlayerController tmpPlayer = Child<CPlayerController>(tmpRoot, "Player");
 			tmpPlayer.gameObject.AddComponent<CGAAnalyzeGameplay>();
@@ -126,6 +144,7 @@ namespace ZombieKiller.Tests
 			tmpPlayer.firstPersonCharacter = tmpCameraObject.transform;
 			tmpPlayer.lineRenderer = Child<LineRenderer>(tmpPlayer.gameObject, "ThrowLine");
 			tmpPlayer.throwableAimSphere = Child<MeshRenderer>(tmpPlayer.gameObject, "ThrowSphere").gameObject;
+			tmpPlayer.screenFade = Child<MeshRenderer>(tmpPlayer.gameObject, "ScreenFade").gameObject;
 			CHost.SetField(tmpPlayer, "touchController", tmpTouch);
 			CHost.SetField(tmpPlayer, "blackScreen", Child<RectTransform>(tmpPlayer.gameObject, "BlackScreen"));
 			tmpPlayer.weaponController = Child<CFPSWeaponController>(tmpPlayer.gameObject, "Weapons");
@@ -139,6 +158,17 @@ namespace ZombieKiller.Tests
 			tmpController.hud = BuildHud(tmpRoot, tmpCamera);
 			tmpController.menuManager = BuildMenus(tmpRoot, tmpController.hud);
 			return tmpRoot;
+		}
+
+		/// <summary>A special round's controller: the black screen whose click skips the intro, the camera's animator controller.</summary>
+		public static T SpecialRound<T>(GameObject pParent, string pName) where T : CBonusRoundController
+		{
+			T tmpRound = Child<T>(pParent, pName);
+			Button tmpBlackScreen = Child<Button>(tmpRound.gameObject, "BlackScreen");
+			tmpBlackScreen.gameObject.AddComponent<Image>();
+			CHost.SetField(tmpRound, "blackScreen", tmpBlackScreen);
+			CHost.SetField(tmpRound, "animatorController", new RuntimeAnimatorController());
+			return tmpRound;
 		}
 
 		public static CGameAnnouncer BuildAnnouncer(GameObject pRoot)
@@ -165,9 +195,22 @@ namespace ZombieKiller.Tests
 			}
 			Field<RectTransform>(tmpHud, "rectReloadButton").gameObject.AddComponent<Button>();
 			CHost.SetField(tmpHud, "ammoText", Child<Text>(tmpObject, "AmmoText"));
+			CHost.SetField(tmpHud, "curtianLoading", ChildObject(tmpObject, "CurtainLoading"));
+			CHost.SetField(tmpHud, "loadingTextPercent", Child<Text>(tmpObject, "LoadingText"));
+			CLevelWelcome tmpWelcome = Child<CLevelWelcome>(tmpObject, "LevelWelcome");
+			tmpWelcome.gameObject.AddComponent<Animator>();
+			CHost.SetField(tmpWelcome, "standartWelcome", ChildObject(tmpWelcome.gameObject, "StandardWelcome"));
+			tmpWelcome.bossWelcome = ChildObject(tmpWelcome.gameObject, "BossWelcome");
+			foreach (string tmpName in new[] { "textDay", "textDayBoss", "textLevelType", "multiplayerTextDay" })
+			{
+				CHost.SetField(tmpWelcome, tmpName, Child<Text>(tmpWelcome.gameObject, tmpName));
+			}
+			CHost.SetField(tmpWelcome, "textBackground", Child<RectTransform>(tmpWelcome.gameObject, "TextBackground"));
+			tmpHud.levelWelcome = tmpWelcome;
 			tmpHud.inGameMessageBackground = Child<Image>(tmpObject, "InGameMessageBackground");
 			tmpHud.inGameMessage = Child<CInGameMessage>(tmpObject, "InGameMessage");
-			CHost.SetField(tmpHud.inGameMessage, "text", Child<Text>(tmpHud.inGameMessage.gameObject, "Text"));
+			tmpHud.inGameMessageText = Child<Text>(tmpHud.inGameMessage.gameObject, "Text");
+			CHost.SetField(tmpHud.inGameMessage, "text", tmpHud.inGameMessageText);
 			tmpHud.blackScreenSkipCutSceneButton = Child<Button>(tmpObject, "SkipCutScene");
 			tmpHud.blackScreenSkipCutSceneButton.gameObject.AddComponent<Image>();
 			tmpHud.blackScreenSkipCutSceneButton.interactable = false;
@@ -321,7 +364,8 @@ namespace ZombieKiller.Tests
 			return tmpPart;
 		}
 
-		/// <summary>The level's map as its scene holds it: the map controller with its navmesh manager and one spawn point far in front of the player.</summary>
+		/// <summary>The level's map as its scene holds it: the map controller with its navmesh manager, the player's spawn
+		/// point and one enemy spawn point far in front of the player.</summary>
 		public static CMapController BuildMap()
 		{
 			GameObject tmpObject = new GameObject("Map");
@@ -330,6 +374,7 @@ namespace ZombieKiller.Tests
 			tmpObject.AddComponent<CItemForQualityManager>();
 			CMapController tmpMap = tmpObject.AddComponent<CMapController>();
 			tmpMap.navmeshManager = Child<CNavmeshManager>(tmpObject, "NavmeshManager");
+			tmpMap.playerSpawnPoint = new[] { Child<Transform>(tmpObject, "PlayerSpawnPoint") };
 			CSpawnPoint tmpSpawnPoint = Child<CSpawnPoint>(tmpObject, "SpawnPoint");
 			tmpSpawnPoint.transform.position = new Vector3(0f, 0f, 200f);
 			CHost.SetField(tmpMap, "spawnPoints", new List<CSpawnPoint> { tmpSpawnPoint });
@@ -337,47 +382,223 @@ namespace ZombieKiller.Tests
 			return tmpMap;
 		}
 
-		/// <summary>The player picks a map level and loads the game scene, as the level-select menu does; pSettle runs one frame more after the menus' init.</summary>
-		public static CGameController EnterLevel(CZombieKiller pGame, int pLevel, bool pSettle = false)
+		/// <summary>The map scene pSceneName (a level's map, the tutorial's, an arena's) holds the map of BuildMap.</summary>
+		public static void RegisterMap(string pSceneName)
+		{
+			EngineHost.RegisterScene(pSceneName, () => BuildMap());
+		}
+
+		/// <summary>A prefab asset that pBuilder makes once, as the engine loads it from pPath.</summary>
+		public static GameObject Asset(string pPath, System.Func<GameObject> pBuilder)
+		{
+			EngineHost.RegisterPrefab(pPath, pBuilder);
+			return Resources.Load<GameObject>(pPath);
+		}
+
+		private static AnimationClip Clip(float pLength)
+		{
+			return new AnimationClip { length = pLength };
+		}
+
+		/// <summary>A weapon prefab as its config names it: the weapon component of the config's kind (CConfigPlayerWeaponX
+		/// takes CFPSWeaponX) on an object with its animator, the clips and parts its path uses.</summary>
+		public static GameObject WeaponPrefab(CConfigPlayerWeaponBase pConfig)
+		{
+			GameObject tmpPrefab = new GameObject(pConfig.WeaponID.ToString());
+			tmpPrefab.SetActive(false);
+			tmpPrefab.AddComponent<Animator>();
+			System.Type tmpType = typeof(CFPSWeaponBase).Assembly.GetType("ZombieKiller.CFPSWeapon" + pConfig.GetType().Name.Substring("CConfigPlayerWeapon".Length));
+			Component tmpWeapon = tmpPrefab.AddComponent(tmpType);
+			if (tmpWeapon is CFPSWeaponShooter)
+			{
+				CHost.SetField(tmpWeapon, "bulletSpawnpoint", Child<Transform>(tmpPrefab, "BulletSpawnpoint"));
+				CHost.SetField(tmpWeapon, "weaponMeshRenderer", Child<SkinnedMeshRenderer>(tmpPrefab, "Mesh"));
+				CHost.SetField(tmpWeapon, "reloadAnimationClip", Clip(1f));
+				CHost.SetField(tmpWeapon, "fireAnimationClip", Clip(0.3f));
+				CHost.SetField(tmpWeapon, "aimFireAnimationClip", Clip(0.3f));
+			}
+			else if (tmpWeapon is CFPSWeaponMelee || tmpWeapon is CFPSWeaponTools)
+			{
+				CHost.SetField(tmpWeapon, "attackAnimationClip1", Clip(0.5f));
+				CHost.SetField(tmpWeapon, "attackAnimationClip2", Clip(0.5f));
+				CHost.SetField(tmpWeapon, "attackAnimationClip3", Clip(0.5f));
+			}
+			else if (tmpWeapon is CFPSWeaponThrowable)
+			{
+				CHost.SetField(tmpWeapon, "thrownSpawnpoint", Child<Transform>(tmpPrefab, "ThrownSpawnpoint"));
+				CHost.SetField(tmpWeapon, "meshRendererHands", Child<SkinnedMeshRenderer>(tmpPrefab, "Hands"));
+				CHost.SetField(tmpWeapon, "meshRendererWeapon", Child<SkinnedMeshRenderer>(tmpPrefab, "Grenade"));
+				CHost.SetField(tmpWeapon, "holdAnimationClip", Clip(0.3f));
+				CHost.SetField(tmpWeapon, "throwAnimationClip", Clip(0.3f));
+				CHost.SetField(tmpWeapon, "reloadAnimationClip", Clip(0.3f));
+			}
+			else
+			{
+				CHost.SetField(tmpWeapon, "meshRendererHands", Child<SkinnedMeshRenderer>(tmpPrefab, "Hands"));
+				CHost.SetField(tmpWeapon, "usableWeaponReference", Child<Transform>(tmpPrefab, "Kit").gameObject);
+				CHost.SetField(tmpWeapon, "useAnimationClip", Clip(0.5f));
+				CHost.SetField(tmpWeapon, "drawAnimationClip", Clip(0.5f));
+			}
+			return tmpPrefab;
+		}
+
+		/// <summary>A pool's prefab: the pool id component of pool pId (one object a pool) and the components pComponents.</summary>
+		public static GameObject PoolPrefab<T>(string pName, System.Enum pId, params System.Type[] pComponents) where T : CPoolIdBase
+		{
+			GameObject tmpPrefab = new GameObject(pName);
+			tmpPrefab.SetActive(false);
+			T tmpId = tmpPrefab.AddComponent<T>();
+			CHost.SetField(tmpId, "poolId", pId);
+			CHost.SetField(tmpId, "poolSize", 1);
+			foreach (System.Type tmpType in pComponents)
+			{
+				tmpPrefab.AddComponent(tmpType);
+			}
+			return tmpPrefab;
+		}
+
+		/// <summary>The grenade that the throwables pool holds: its body, collider, light and explosion particles.</summary>
+		private static GameObject GrenadePrefab()
+		{
+			GameObject tmpPrefab = PoolPrefab<CThrowablePoolId>("Grenade", EThrowable.Grenade, typeof(MeshRenderer), typeof(MeshCollider), typeof(Rigidbody), typeof(CGrenade));
+			CHost.SetField(tmpPrefab.GetComponent<CGrenade>(), "lightFlash", Child<Light>(tmpPrefab, "Light"));
+			foreach (string tmpName in new[] { "explosionSmokeParticles", "explosionSparksParticles", "explosionParticles", "explosionShockwaveParticles" })
+			{
+				CHost.SetField(tmpPrefab.GetComponent<CGrenade>(), tmpName, Child<ParticleSystem>(tmpPrefab, tmpName));
+			}
+			return tmpPrefab;
+		}
+
+		/// <summary>The prefabs that a game loads, as the engine's assets hold them: each enemy under its config's path, where
+		/// the enemy pool loads it; each weapon on its config, the grenade's body on the grenade's; the tracer, the blood
+		/// effects and the grenade in the game's pools.</summary>
+		public static void RegisterGamePrefabs(CZombieKiller pGame)
+		{
+			foreach (CConfigEnemy tmpConfig in Field<CConfigEnemy[]>(pGame, "configEnemies"))
+			{
+				EEnemyType tmpType = tmpConfig.enemyType;
+				EngineHost.RegisterPrefab(tmpConfig.prefabPath, () => EnemyPrefab(tmpType));
+			}
+			foreach (CConfigPlayerWeaponBase tmpConfig in pGame.configPlayerWeapon)
+			{
+				tmpConfig.prefabToWeapon = Asset("Weapons/" + tmpConfig.WeaponID, () => WeaponPrefab(tmpConfig));
+			}
+			((CConfigPlayerWeaponThrowable)pGame.weaponDataManager.configPlayerWeaponDic[EWeaponId.Grenade]).throwableItemRigidbody = Asset("Weapons/GrenadeBody", () => new GameObject("GrenadeBody", typeof(Rigidbody))).GetComponent<Rigidbody>();
+			GameObject tmpTracer = Asset("Pools/Tracer", () => PoolPrefab<CProjectilePoolId>("Tracer", EProjectile.Base, typeof(TrailRenderer), typeof(Rigidbody), typeof(CReturnToPoolOnDisable)));
+			CHost.SetField(pGame.poolManager.Projectile, "prefabs", new CPoolIdBase[] { tmpTracer.GetComponent<CPoolIdBase>() });
+			List<CPoolIdBase> tmpBlood = new List<CPoolIdBase>();
+			foreach (EBlood tmpType in new[] { EBlood.Body, EBlood.Headshot, EBlood.BodyBoss, EBlood.HeadshotBoss, EBlood.BodyPlayer, EBlood.HeadshotPlayer })
+			{
+				tmpBlood.Add(Asset("Pools/Blood" + tmpType, () => PoolPrefab<CBloodPoolId>(tmpType.ToString(), tmpType, typeof(ParticleSystem))).GetComponent<CPoolIdBase>());
+			}
+			CHost.SetField(pGame.poolManager.Blood, "prefabs", tmpBlood.ToArray());
+			CHost.SetField(pGame.poolManager.Throwables, "prefabs", new CPoolIdBase[] { Asset("Pools/Grenade", GrenadePrefab).GetComponent<CPoolIdBase>() });
+		}
+
+		/// <summary>The main menu as far as the level-select map's Play button uses it: the main-menu controller with its map config and gun
+		/// select, the level-select map menu.</summary>
+		public static CMainMenuController BuildLevelSelect()
+		{
+			GameObject tmpRoot = new GameObject("MainMenuController");
+			tmpRoot.SetActive(false);
+			CMainMenuController tmpMenu = tmpRoot.AddComponent<CMainMenuController>();
+			tmpRoot.AddComponent<CLevelSelectMapConfig>();
+			GameObject tmpGunSelect = ChildObject(tmpRoot, "GunSelect");
+			tmpGunSelect.SetActive(false);
+			tmpMenu.gunSelectController = tmpGunSelect.AddComponent<CGunSelectController>();
+			Child<CUILevelSelectMapMenu>(tmpRoot, "LevelSelectMapMenu");
+			tmpRoot.SetActive(true);
+			return tmpMenu;
+		}
+
+		/// <summary>The player picks map level pLevel and plays it from the level-select map (of the main menu in the scene, or of
+		/// BuildLevelSelect's when the scene holds none): the game scene loads, its map loader starts the game (InitGame) and loads the level's map,
+		/// and in the frame that the map is loaded the waves start. The game scene, the level's map and the prefabs are registered first.</summary>
+		public static CGameController EnterLevel(CZombieKiller pGame, int pLevel)
 		{
 			EngineHost.RegisterScene(CConfigGame.Instance.mainGameSceneName, BuildGameScene);
+			RegisterMap(pGame.mapNames.GetSceneName(pGame.levelController.GetLevelInfo(pLevel).mapName));
+			RegisterGamePrefabs(pGame);
 			pGame.GetPlayerData().SetMapLevel(pLevel);
-			SceneManager.LoadScene(CConfigGame.Instance.mainGameSceneName);
-			EngineHost.Step();
-			CGameController tmpController = CSingleton<CGameController>.Instance;
-			tmpController.menuManager.Init();
-			if (pSettle)
+			CMainMenuController tmpMenu = Object.FindObjectOfType<CMainMenuController>();
+			if (tmpMenu == null)
+			{
+				tmpMenu = BuildLevelSelect();
+			}
+			tmpMenu.GetComponentInChildren<CUILevelSelectMapMenu>(true).button_PlayGame();
+			CGameController tmpController = null;
+			for (int i = 0; i < 60 && (tmpController == null || tmpController.mapController == null); i++)
 			{
 				EngineHost.Step();
+				tmpController = Object.FindObjectOfType<CGameController>();
 			}
 			return tmpController;
 		}
 
-		/// <summary>An enemy of the given wave as SpawnEnemy leaves it in the manager's list (enemy prefabs are engine assets, not written).</summary>
-		public static CEnemyBase SpawnedEnemy(CGameController pController, int pWaveIndex)
+		/// <summary>Frames until the waves have brought pCount enemies alive; returns them.</summary>
+		public static List<CEnemyBase> Enemies(CGameController pController, int pCount)
 		{
-			GameObject tmpObject = new GameObject("Enemy");
-			tmpObject.SetActive(false);
-			CEnemyBase tmpEnemy = tmpObject.AddComponent<CEnemy>();
-			tmpEnemy.waveIndex = pWaveIndex;
-			tmpEnemy.recieveReward = true;
-			pController.enemyManager.enemies.Add(tmpEnemy);
-			return tmpEnemy;
+			for (int i = 0; i < 60 * 60 && pController.enemyManager.enemies.Count < pCount; i++)
+			{
+				EngineHost.Step();
+			}
+			return new List<CEnemyBase>(pController.enemyManager.enemies);
 		}
 
-		/// <summary>The level's waves are taken and the evaluation gets the day's reward, as the wave start does.</summary>
-		public static CConfigEnemyWave StartLevel(CGameController pController)
+		/// <summary>The first enemy that the waves bring hits the player until he dies, then time for the evaluation to open.</summary>
+		public static void LoseDay(CGameController pController)
 		{
-			pController.enemyWaveController.Init();
-			CConfigEnemyWave tmpConfig = pController.enemyWaveController.GetEnemyConfigForActualLevel();
-			pController.hud.evaluationController.InitRewardDay(tmpConfig.GetRewardDay() / 2);
-			return tmpConfig;
+			CEnemyBase tmpEnemy = Enemies(pController, 1)[0];
+			while (pController.playerController.healthController.IsAlive())
+			{
+				tmpEnemy.HitAttackTarget(true);
+			}
+			EngineHost.Run(60 * 3);
+		}
+
+		/// <summary>The evaluation's Continue, then the frames to the main menu.</summary>
+		public static void Continue(CGameController pController)
+		{
+			pController.hud.evaluationController.GetComponent<CUIEvalution>().button_Continue();
+			EngineHost.Run(5);
+		}
+
+		/// <summary>A bullet of pGun hits pPart, as the shooter does with what its raycast hit.</summary>
+		public static void Hit(CZombieKiller pGame, CPartialDamageHandler pPart, EWeaponId pGun)
+		{
+			pPart.HitPosition(pPart.transform.position);
+			pPart.RecievePartialDamage((int)pGame.weaponDataManager.GetWeaponDamageForActualLevel(pGun), Vector3.back, pGame.weaponDataManager.configPlayerWeaponDic[pGun].hitForce, true, true);
+		}
+
+		/// <summary>Revolver shots into pEnemy's body until it dies.</summary>
+		public static void Kill(CZombieKiller pGame, CEnemyBase pEnemy)
+		{
+			while (pEnemy.isAlive)
+			{
+				Hit(pGame, pEnemy.damageHandler.pdh_Body, EWeaponId.Revolver);
+			}
+		}
+
+		/// <summary>Frames until the day ends, each enemy killed through the damage path as the waves bring it; returns the kills.</summary>
+		public static int KillEveryEnemy(CZombieKiller pGame, CGameController pController)
+		{
+			int tmpKills = 0;
+			for (int i = 0; i < 60 * 120 && !pController.GameEnded; i++)
+			{
+				EngineHost.Step();
+				foreach (CEnemyBase tmpEnemy in pController.enemyManager.enemies.ToArray())
+				{
+					Kill(pGame, tmpEnemy);
+					tmpKills++;
+				}
+			}
+			return tmpKills;
 		}
 
 		#endregion
 
 		#region Main menu
-		/// <summary>The parts of the main-menu scene that the gun select and the shop use, as the scene holds them.</summary>
+		/// <summary>The parts of the main-menu scene that the gun select, the shop and the level-select map's Play use, as the scene holds them.</summary>
 		public sealed class CMainMenuScene
 		{
 			public GameObject root;
@@ -466,8 +687,9 @@ namespace ZombieKiller.Tests
 			return tmpPrefab;
 		}
 
-		/// <summary>Builds the main menu inactive, sets its references, then activates it as a scene load does.</summary>
-		public static CMainMenuScene BuildMenu()
+		/// <summary>Builds the main menu inactive, sets its references, lets pAdd add the parts a test class needs, then
+		/// activates it as a scene load does.</summary>
+		public static CMainMenuScene BuildMenu(System.Action<CMainMenuScene> pAdd = null)
 		{
 			CMainMenuScene tmpScene = new CMainMenuScene();
 			tmpScene.root = new GameObject("MainMenuController");
@@ -476,13 +698,14 @@ namespace ZombieKiller.Tests
 			CHost.SetField(tmpScene.eventController, "id", "MainMenu");
 			tmpScene.root.AddComponent<CLevelSelectMapConfig>();
 			CUIEffectsManager tmpEffects = tmpScene.root.AddComponent<CUIEffectsManager>();
-			foreach (string tmpName in new[] { "generalCurrencyEffect", "damageCurrencyEffect", "ammoCurrencyEffect", "spreadCurrencyEffect", "reloadingCurrencyEffect", "buyWeaponEffect" })
+			foreach (string tmpName in new[] { "gloryWinEffect", "hourBonusEffect", "installRewardEffect", "bonusForVideoEffect", "generalCurrencyEffect", "damageCurrencyEffect", "ammoCurrencyEffect", "spreadCurrencyEffect", "reloadingCurrencyEffect", "buyWeaponEffect", "day3BonusEffect", "smallPack", "normalPack", "monsterPack", "topDealPack" })
 			{
 				CHost.SetField(tmpEffects, tmpName, Effect(tmpScene.root, tmpName));
 			}
 			CEventManager tmpEventManager = tmpScene.root.AddComponent<CEventManager>();
 			tmpScene.controller = tmpScene.root.AddComponent<CMainMenuController>();
 			tmpScene.controller.eventManager = tmpEventManager;
+			tmpScene.controller.eventController = tmpScene.eventController;
 
 			// gun select
 			GameObject tmpGunSelect = ChildObject(tmpScene.root, "GunSelectMenu");
@@ -561,7 +784,12 @@ namespace ZombieKiller.Tests
 			tmpScene.shop.shopMenuButton = tmpScene.shopButton;
 			tmpScene.gunSelectorMenu.shopButton = tmpScene.shopButton;
 			tmpScene.controller.shopMenuController = tmpScene.shop;
+			Child<CUILevelSelectMapMenu>(tmpScene.root, "LevelSelectMapMenu");
 
+			if (pAdd != null)
+			{
+				pAdd(tmpScene);
+			}
 			tmpScene.root.SetActive(true);
 			return tmpScene;
 		}

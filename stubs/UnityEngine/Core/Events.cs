@@ -6,6 +6,7 @@ namespace UnityEngine.Events
 {
 	public delegate void UnityAction();
 	public delegate void UnityAction<T0>(T0 pArg0);
+	public delegate void UnityAction<T0, T1>(T0 pArg0, T1 pArg1);
 
 	/// <summary>Keeps the runtime listeners of an event.</summary>
 	[Serializable]

@@ -1,6 +1,7 @@
 // Stand-in for UnityEngine.SceneManagement: scenes that hold what the host's builders put in them.
 using System;
 using System.Collections.Generic;
+using UnityEngine.Events;
 
 namespace UnityEngine.SceneManagement
 {
@@ -24,6 +25,7 @@ namespace UnityEngine.SceneManagement
 
 		public int handle { get { return this.m_Data != null ? this.m_Data.m_Handle : 0; } }
 		public string name { get { return this.m_Data != null ? this.m_Data.m_Name : null; } }
+		public bool isLoaded { get { return this.m_Data != null && this.m_Data.m_IsLoaded; } }
 
 		public GameObject[] GetRootGameObjects()
 		{
@@ -58,9 +60,14 @@ namespace UnityEngine.SceneManagement
 		internal static SceneData s_DontDestroyScene;
 		#endregion
 
+		#region Events
+		public static event UnityAction<Scene, LoadSceneMode> sceneLoaded;
+		#endregion
+
 		#region Host side
 		internal static void Reset()
 		{
+			sceneLoaded = null;
 			s_Loaded.Clear();
 			s_Builders.Clear();
 			s_BuildOrder.Clear();
@@ -81,14 +88,42 @@ namespace UnityEngine.SceneManagement
 
 		/// <summary>The scene a new GameObject goes to.</summary>
 		internal static SceneData CreationScene { get { Initialise(); return s_Building ?? s_Active; } }
+
+		/// <summary>Calls each handler of a scene event; an exception is logged and the others still run.</summary>
+		private static void Raise(UnityAction<Scene, LoadSceneMode> pHandlers, Scene pScene, LoadSceneMode pMode)
+		{
+			foreach (Delegate tmpHandler in pHandlers.GetInvocationList())
+			{
+				try { ((UnityAction<Scene, LoadSceneMode>)tmpHandler)(pScene, pMode); }
+				catch (Exception tmpException) { Debug.LogException(tmpException); }
+			}
+		}
 		#endregion
 
 		#region Queries
 		public static Scene GetActiveScene() { Initialise(); return new Scene(s_Active); }
+		public static Scene GetSceneByName(string pName)
+		{
+			Initialise();
+			foreach (SceneData tmpScene in s_Loaded) if (tmpScene.m_Name == pName) return new Scene(tmpScene);
+			return new Scene(null);
+		}
 		#endregion
 
 		#region Load
+		private static string NameOf(int pIndex)
+		{
+			Initialise();
+			if (pIndex < 0 || pIndex >= s_BuildOrder.Count)
+			{
+				Debug.LogError("Scene with build index " + pIndex + " couldn't be loaded because it has not been added to the build settings.");
+				return null;
+			}
+			return s_BuildOrder[pIndex];
+		}
+
 		public static void LoadScene(string pSceneName) { LoadScene(pSceneName, LoadSceneMode.Single); }
+		public static void LoadScene(int pSceneBuildIndex) { string tmpName = NameOf(pSceneBuildIndex); if (tmpName != null) LoadScene(tmpName); }
 		/// <summary>Loads the scene at the end of the current frame.</summary>
 		public static void LoadScene(string pSceneName, LoadSceneMode pMode) { Initialise(); new AsyncOperation(0, () => LoadNow(pSceneName, pMode)); }
 
@@ -122,6 +157,8 @@ namespace UnityEngine.SceneManagement
 				catch (Exception tmpException) { Debug.LogException(tmpException); }
 				finally { s_Building = tmpPreviousBuilding; }
 			}
+			UnityAction<Scene, LoadSceneMode> tmpLoaded = sceneLoaded;
+			if (tmpLoaded != null) Raise(tmpLoaded, new Scene(tmpScene), pMode);
 			if (pMode == LoadSceneMode.Single) CWorld.Broadcast("OnLevelWasLoaded", tmpScene.m_BuildIndex);
 		}
 
