@@ -3,8 +3,6 @@ using System;
 
 namespace UnityEngine
 {
-	public enum SendMessageOptions { RequireReceiver = 0, DontRequireReceiver = 1 }
-
 	/// <summary>A part of a GameObject.</summary>
 	public class Component : Object
 	{

@@ -19,13 +19,6 @@ namespace UnityEngine
 		/// <summary>True once Application.Quit() was called (or the host quit).</summary>
 		public static bool QuitRequested { get { return s_QuitPending || s_QuitDone; } }
 
-		/// <summary>The folder Resources.Load reads (default: "Resources" beside the program).</summary>
-		public static string ResourcesFolder
-		{
-			get { return CResources.Folder; }
-			set { CResources.s_Folder = value; CResources.ClearCache(); }
-		}
-
 		/// <summary>A fresh world: destroys all objects, clears scenes, the prefab builders and the prefab cache, time to 0, the default quality level, PlayerPrefs reloaded from the folder.</summary>
 		public static void Reset(string pPersistentDataPath)
 		{

@@ -33,12 +33,11 @@ namespace UnityEngine
 		private static readonly Dictionary<string, GameObject> s_Prefabs = new Dictionary<string, GameObject>(StringComparer.OrdinalIgnoreCase);
 		private static readonly Dictionary<string, Object> s_Assets = new Dictionary<string, Object>(StringComparer.OrdinalIgnoreCase);
 		private static readonly Dictionary<string, Type> s_TypeCache = new Dictionary<string, Type>();
-		internal static string s_Folder;
 		#endregion
 
 		internal static string Folder
 		{
-			get { return string.IsNullOrEmpty(s_Folder) ? Path.Combine(AppContext.BaseDirectory, "Resources") : s_Folder; }
+			get { return Path.Combine(AppContext.BaseDirectory, "Resources"); }
 		}
 
 		internal static void ClearCache()
