@@ -14,14 +14,13 @@ namespace ZombieKiller.Tests
 	public class CGameplayTests : CSceneTestBase
 	{
 		#region Scene
-		/// <summary>The shared game scene with what pause, quit and the pools use besides: the game's UI controller, the
-		/// player's gameplay analytics, the pause menu among the in-game menus.</summary>
+		/// <summary>The shared game scene with what pause, quit and the pools use besides: the game's UI controller and
+		/// the pause menu among the in-game menus.</summary>
 		private static void BuildGameScene()
 		{
 			GameObject tmpRoot = BuildGameRoot();
 			CGameController tmpController = tmpRoot.GetComponent<CGameController>();
 			tmpRoot.AddComponent<CUIMainGame>();
-			tmpController.playerController.gameObject.AddComponent<CGAAnalyzeGameplay>();
 
 			CMainGameMenuManager tmpMenus = tmpController.menuManager;
 			CMenuBaseZK tmpPause = Child<CMenuBaseZK>(tmpMenus.gameObject, "PauseMenu");
@@ -30,9 +29,7 @@ namespace ZombieKiller.Tests
 			CHost.SetField(tmpPauseButtons, "quitButton", Child<Button>(tmpPause.gameObject, "Quit"));
 			CHost.SetField(tmpPauseButtons, "exitButton", Child<Button>(tmpPause.gameObject, "Exit"));
 			CHost.SetField(tmpPauseButtons, "gameControlButton", Child<Button>(tmpPause.gameObject, "GameControl"));
-			List<CMenuBase> tmpMenuList = new List<CMenuBase>(Field<CMenuBase[]>(tmpMenus, "menus"));
-			tmpMenuList.Add(tmpPause);
-			CHost.SetField(tmpMenus, "menus", tmpMenuList.ToArray());
+			AddMenu(tmpMenus, tmpPause);
 			tmpRoot.SetActive(true);
 		}
 

@@ -19,7 +19,7 @@ namespace ZombieKiller.Tests
 
 		#region Game scene
 		/// <summary>The shared game scene with its map loader and what a match uses besides: the enemy manager's client part, the
-		/// teammate's ghost prefab, the player's gameplay analytics, the health bar's multiplayer icons and the multiplayer evaluation
+		/// teammate's ghost prefab, the health bar's multiplayer icons and the multiplayer evaluation
 		/// among the in-game menus.</summary>
 		private static void BuildGameScene()
 		{
@@ -27,7 +27,6 @@ namespace ZombieKiller.Tests
 			CGameController tmpController = tmpRoot.GetComponent<CGameController>();
 			tmpController.enemyManager.gameObject.AddComponent<CEnemyManagerClient>();
 			CHost.SetField(tmpController.ghostController, "ghostPrefab", Asset("Multiplayer/Ghost", GhostPrefab));
-			tmpController.playerController.gameObject.AddComponent<CGAAnalyzeGameplay>();
 
 			CHud tmpHud = tmpController.hud;
 			CPlayerHealthBar tmpHealthBar = Field<CPlayerHealthBar>(tmpHud, "healthBar");
@@ -53,9 +52,7 @@ namespace ZombieKiller.Tests
 			CHost.SetField(tmpEvaluation, "buttonContinue", Child<Button>(tmpObject, "Continue").gameObject);
 			CHost.SetField(tmpMenu, "evaluationController", tmpEvaluation);
 			tmpHud.evaluationMultiplayerController = tmpEvaluation;
-			List<CMenuBase> tmpMenuList = new List<CMenuBase>(Field<CMenuBase[]>(tmpMenus, "menus"));
-			tmpMenuList.Add(tmpMenu);
-			CHost.SetField(tmpMenus, "menus", tmpMenuList.ToArray());
+			AddMenu(tmpMenus, tmpMenu);
 			tmpRoot.AddComponent<CGameLoaderMap>();
 			tmpRoot.SetActive(true);
 		}

@@ -334,6 +334,14 @@ namespace ZombieKiller.Tests
 			return tmpMenus;
 		}
 
+		/// <summary>pMenu joins the in-game menus that pMenus manages.</summary>
+		public static void AddMenu(CMainGameMenuManager pMenus, CMenuBase pMenu)
+		{
+			List<CMenuBase> tmpMenuList = new List<CMenuBase>(Field<CMenuBase[]>(pMenus, "menus"));
+			tmpMenuList.Add(pMenu);
+			CHost.SetField(pMenus, "menus", tmpMenuList.ToArray());
+		}
+
 		/// <summary>An enemy prefab as its config names it: the enemy on an object with its animator, body and agent, the
 		/// damage handler with a head and a body part, each part with its collider and renderer.</summary>
 		public static GameObject EnemyPrefab(EEnemyType pType)
