@@ -44,6 +44,7 @@ public class CNotificationsUT
 
 	public static void CancelAllNotifications()
 	{
+		UTNotifications.Manager.Instance.CancelAllNotifications ();
 		UTNotifications.Manager.Instance.HideAllNotifications ();
 	}
 

@@ -110,6 +110,14 @@ namespace UTNotifications
 		}
 
 		/// <summary>
+		/// Cancels every notification, shown or still to come.
+		/// </summary>
+		public void CancelAllNotifications()
+		{
+			this.notifications.Clear();
+		}
+
+		/// <summary>
 		/// Cancels the notification with that ID, shown or still to come.
 		/// </summary>
 		public void CancelNotification(int pId)
