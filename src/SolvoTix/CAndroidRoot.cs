@@ -17,31 +17,31 @@ namespace SolvoTix
         {
             // Builds a new Java class wrapper on every call, and the result comes straight from
             // the Java side without further checks.
-            AndroidJavaClass androidRootClass = new AndroidJavaClass("com.aldagames.c.d");
+            using (AndroidJavaClass androidRootClass = new AndroidJavaClass("com.aldagames.c.d"))
             return androidRootClass.CallStatic<bool>("e");
         }
 
         public static bool CheckRootMethod1()
         {
-            AndroidJavaClass androidRootClass = new AndroidJavaClass("com.aldagames.c.d");
+            using (AndroidJavaClass androidRootClass = new AndroidJavaClass("com.aldagames.c.d"))
             return androidRootClass.CallStatic<bool>("a");
         }
 
         public static bool CheckRootMethod2()
         {
-            AndroidJavaClass androidRootClass = new AndroidJavaClass("com.aldagames.c.d");
+            using (AndroidJavaClass androidRootClass = new AndroidJavaClass("com.aldagames.c.d"))
             return androidRootClass.CallStatic<bool>("b");
         }
 
         public static bool CheckRootMethod3()
         {
-            AndroidJavaClass androidRootClass = new AndroidJavaClass("com.aldagames.c.d");
+            using (AndroidJavaClass androidRootClass = new AndroidJavaClass("com.aldagames.c.d"))
             return androidRootClass.CallStatic<bool>("c");
         }
 
         public static bool CheckRootMethod4()
         {
-            AndroidJavaClass androidRootClass = new AndroidJavaClass("com.aldagames.c.d");
+            using (AndroidJavaClass androidRootClass = new AndroidJavaClass("com.aldagames.c.d"))
             return androidRootClass.CallStatic<bool>("d");
         }
     }
