@@ -34,6 +34,11 @@ namespace SolvoTix
             activeCamera.targetTexture = renderTexture;
         }
 
+        private void OnDestroy()
+        {
+            Destroy(renderTexture);
+        }
+
         /// <summary>
         ///     Prenačítací dave renderování
         /// </summary>
@@ -57,6 +62,7 @@ namespace SolvoTix
             activeCamera.transform.position = pos;
 
             activeCamera.transform.LookAt(pObj.transform.position);
+            activeCamera.targetTexture = renderTexture;
             activeCamera.Render();
 
             RenderTexture.active       = renderTexture;
