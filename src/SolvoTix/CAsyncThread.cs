@@ -173,13 +173,13 @@ namespace SolvoTix
           // Queue is empty -> raise onetime event
           if (m_queueEmptyEventOnce != null)
           {
-            var queueEmptyEvent = m_queueEmptyEventOnce;
-            m_queueEmptyEventOnce = null;    
-            queueEmptyEvent();
+            var queueEmptyEvent = Interlocked.Exchange(ref m_queueEmptyEventOnce, null);
+            queueEmptyEvent?.Invoke();
           }
           
           lock (m_sleepLock)
-            Monitor.Wait(m_sleepLock);
+            if (IsRunning && QueueSize == 0 && m_queueEmptyEventOnce == null)
+              Monitor.Wait(m_sleepLock);
         }
       }
     }
