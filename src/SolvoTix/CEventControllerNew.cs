@@ -177,7 +177,7 @@ namespace SolvoTix
                 this.StopTimer(tmpEvent.TimerHandler);
                 this.runningEvents.Remove(pId);
             }
-            else if (!pSilent) Debug.LogWarning("Odpocet k odstraneni nenalezen");
+            else if (!this.pausedEvents.Remove(pId) && !pSilent) Debug.LogWarning("Odpocet k odstraneni nenalezen");
         }
 
         public void UpdateDuration(int pId, long pDuration, bool pSilent = true)
@@ -201,8 +201,16 @@ namespace SolvoTix
             }
             else if (this.pausedEvents.TryGetValue(pId, out tmpEvent))
             {
-                // A paused event just stores the new duration. Its timer is created when it is
-                // unpaused.
+                // A paused event stores the new duration and shifts any saved remaining delay by
+                // the same amount. Its timer is created when it is unpaused.
+                if (tmpEvent.UseCache && !tmpEvent.CountdownInRealTime)
+                {
+                    var savedDelay = CPlayerPrefsX.GetLong(this.GetEventPrefsKey(pId), -1);
+                    if (savedDelay >= 0)
+                    {
+                        CPlayerPrefsX.SetLong(this.GetEventPrefsKey(pId), Math.Max(0L, savedDelay + pDuration - tmpEvent.Duration));
+                    }
+                }
                 tmpEvent.Duration = pDuration;
                 this.pausedEvents[tmpEvent.Id] = tmpEvent;
             }
@@ -369,6 +377,10 @@ namespace SolvoTix
             if (this.runningEvents.TryGetValue(pId, out tmpEvent) ||
                 this.pausedEvents.TryGetValue(pId, out tmpEvent))
             {
+                if (this.pausedEvents.ContainsKey(pId))
+                {
+                    this.LoadEventTime(ref tmpEvent);
+                }
                 // Clamped to zero once the end has passed, so -1 means only that no event with
                 // this id is registered.
                 finished = this.GetDelayFromNow(tmpEvent.EndTimeTimestamp, true);
