@@ -413,7 +413,14 @@ namespace SolvoTix
 #endif
 			if (!Directory.Exists(path))
 			{
-				Directory.CreateDirectory(path);
+				try
+				{
+					Directory.CreateDirectory(path);
+				}
+				catch (Exception e)
+				{
+					Debug.LogException(e);
+				}
 			}
 
 			return Path.Combine(path, settingsFileName);
@@ -463,6 +470,7 @@ namespace SolvoTix
 				}
 				catch (Exception)
 				{
+					invalidConfig = true;
 
 				}
 				if (invalidConfig)
@@ -576,7 +584,14 @@ namespace SolvoTix
 			TSerializer helper = GetCurrentHelper();
 
 			string jsonData = JsonUtility.ToJson(helper);
-			File.WriteAllText(fileName, jsonData);
+			try
+			{
+				File.WriteAllText(fileName, jsonData);
+			}
+			catch (Exception e)
+			{
+				Debug.LogException(e);
+			}
 		}
 
 
