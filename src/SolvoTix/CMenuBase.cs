@@ -456,8 +456,9 @@ namespace SolvoTix
         protected IEnumerator TryPlayMechanimAnim(bool pOpen)
         {
             // Without an override controller nothing plays and the coroutine ends at once. When
-            // the animator is already in Open or Close, the new state starts at one minus that
-            // state's progress: interrupting Open at 0.7 starts Close at 0.3.
+            // the animator is already in the other of Open or Close, the new state starts at one
+            // minus that state's progress (clamped to 0..1): interrupting Open at 0.7 starts Close
+            // at 0.3; replaying the same state keeps its progress.
             if (overrideController)
             {
                 animatorComponent.enabled = true;
@@ -465,7 +466,8 @@ namespace SolvoTix
                 var offset = 0f;
                 if (info.shortNameHash == openStateHash || info.shortNameHash == closeStateHash)
                 {
-                    offset = 1f - info.normalizedTime;
+                    var progress = Mathf.Clamp01(info.normalizedTime);
+                    offset = info.shortNameHash == (pOpen ? openStateHash : closeStateHash) ? progress : 1f - progress;
                 }
 
                 animatorComponent.Play(pOpen ? openStateHash : closeStateHash, 0, offset);
