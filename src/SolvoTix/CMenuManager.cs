@@ -650,6 +650,11 @@ namespace SolvoTix
                     return -1;
                 }
 
+                if (pX.Priority == pY.Priority)
+                {
+                    return 0;
+                }
+
                 return 1;
             }
         }
