@@ -237,10 +237,11 @@ namespace SolvoTix
 
         public void SetImpuls(EControlAxis pAxis, float pSpeed)
         {
-            // Uses the larger of pSpeed and the current X delta (the smaller when negative) for
-            // either axis, then takes the sign from the last drag. Example: pSpeed 3, delta.x 5
+            // Uses the larger size of pSpeed and the current delta of that axis, keeping the sign
+            // of pSpeed, then takes the sign from the last drag. Example: pSpeed 3, delta 5
             // and a leftward last drag give -5.
-            float speed = pSpeed >= 0 ? Mathf.Max(deltaDragVector.x, pSpeed) : Mathf.Min(deltaDragVector.x, pSpeed);
+            float currentSize = Mathf.Abs(GetAxisValueDelta(pAxis));
+            float speed = pSpeed >= 0 ? Mathf.Max(currentSize, pSpeed) : Mathf.Min(-currentSize, pSpeed);
             switch (pAxis)
             {
                 case EControlAxis.X:
