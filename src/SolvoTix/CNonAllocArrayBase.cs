@@ -54,13 +54,13 @@ namespace SolvoTix
     /// <returns>Bool - if successfully added or not</returns>
     public bool Add(T pItem, bool pResize = true)
     {
-      if (MaxLenght <= Count)
+      if (MaxLenght <= Count + indexOffset)
       {
         if (pResize)
         {
           Debug.LogWarning($"Přeteklo pole - musí se resizovat");
 
-          MaxLenght *= 2;
+          MaxLenght = Math.Max(1, MaxLenght * 2);
           System.Array.Resize(ref array, MaxLenght);
         }
         else
@@ -121,7 +121,7 @@ namespace SolvoTix
     /// </summary>
     public void Sort(IComparer<T> pComparer)
     {
-      System.Array.Sort(array, 0, Count, pComparer);
+      System.Array.Sort(array, indexOffset, Count, pComparer);
     }
 
     /// <summary>
