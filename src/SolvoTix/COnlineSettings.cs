@@ -35,7 +35,7 @@ namespace SolvoTix
             if (String.IsNullOrEmpty(settingsJson))
             {
                 this.settingsJson = string.Empty;
-                this.settings.Clear();
+                this.settings?.Clear();
                 PlayerPrefs.SetString(prefsSettingsJson, this.settingsJson);
                 return;
             }
