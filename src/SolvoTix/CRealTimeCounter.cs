@@ -18,11 +18,12 @@ namespace SolvoTix {
         private int timeToCountdown;
 
         DateTime timerEndTimestamp;
+        Coroutine tickCoroutine;
 
         protected virtual void Awake() {
             timerEndTimestamp = ReadTimestamp(key, UnbiasedTime.Instance.Now().AddSeconds(timeToCountdown));
 
-            StartCoroutine(OneSecondTick());
+            tickCoroutine = StartCoroutine(OneSecondTick());
         }
 
         /// <summary>
@@ -41,7 +42,9 @@ namespace SolvoTix {
 
             timerEndTimestamp = ReadTimestamp(key, UnbiasedTime.Instance.Now().AddSeconds(timeToCountdown));
 
-            StartCoroutine(OneSecondTick());
+            if (tickCoroutine != null)
+                StopCoroutine(tickCoroutine);
+            tickCoroutine = StartCoroutine(OneSecondTick());
         }
 
         /// <summary>
