@@ -173,6 +173,19 @@ namespace SolvoTix
             {
                 CPoolIdBase poolableObject = GetFreeFreeObject();
 
+                while (poolableObject == null)
+                {
+                    if (freeObjects.Count == 0)
+                    {
+                        CreateResources(Mathf.Max(1, InitialCacheSize));
+                    }
+                    if (freeObjects.Count == 0)
+                    {
+                        return null;
+                    }
+                    poolableObject = GetFreeFreeObject();
+                }
+
                 if (pSetActive)
                 {
                     CUtils.SetActive(poolableObject.gameObject, true);
