@@ -34,6 +34,8 @@ namespace SolvoTix
         private string sceneName;
         private int    chapterProcess;
 
+        private Coroutine loopCoroutine;
+
         private void OnGUI()
         {
             // At exactly 1 nothing is drawn. Otherwise GUI.color is lerped toward clear by alpha,
@@ -194,6 +196,16 @@ namespace SolvoTix
             active              = true;
         }
 
+        private void StartLoop(IEnumerator pLoop)
+        {
+            if (loopCoroutine != null)
+            {
+                StopCoroutine(loopCoroutine);
+            }
+
+            loopCoroutine = StartCoroutine(pLoop);
+        }
+
         public void StartScenePlay(System.Action pFadeCompletedAction = null)
         {
             StartScenePlay(fadeSpeed, pFadeCompletedAction);
@@ -210,7 +222,7 @@ namespace SolvoTix
 
             fadeType = EFadeType.startScene;
             Prepare();
-            StartCoroutine(Loop(pFadeSpeed, pFadeCompletedAction));
+            StartLoop(Loop(pFadeSpeed, pFadeCompletedAction));
         }
 
         public void StartScenePlay(float pFadeSpeed, bool pUseTimeScale, System.Action pFadeCompletedAction = null)
@@ -222,7 +234,7 @@ namespace SolvoTix
 
             fadeType = EFadeType.startScene;
             Prepare();
-            StartCoroutine(Loop(pFadeSpeed, pFadeCompletedAction, null, pUseTimeScale));
+            StartLoop(Loop(pFadeSpeed, pFadeCompletedAction, null, pUseTimeScale));
         }
 
         public void StartSceneEnd(System.Action pFadeCompletedAction = null)
@@ -232,17 +244,16 @@ namespace SolvoTix
 
         public void StartSceneEnd(float pFadeSpeed, System.Action pFadeCompletedAction = null)
         {
-            // Unlike the other starts, alpha is reset to 0 only while a fade is active. Otherwise
-            // the current alpha is kept, so after Reset (alpha 1) the first frame already passes
-            // 0.95 and the fade completes immediately.
-            if (active)
+            // A fade started while none is active begins at 0; otherwise it continues from the
+            // current alpha.
+            if (!active)
             {
                 alpha = 0;
             }
 
             fadeType = EFadeType.endScene;
             Prepare();
-            StartCoroutine(Loop(pFadeSpeed, pFadeCompletedAction));
+            StartLoop(Loop(pFadeSpeed, pFadeCompletedAction));
         }
 
         public void StartSceneNewChapter(System.Action pFadeCompletedAction = null,
@@ -263,7 +274,7 @@ namespace SolvoTix
             // Always starts at the first phase, even if an earlier chapter fade stopped halfway.
             chapterProcess = 0;
             Prepare();
-            StartCoroutine(Loop(pFadeSpeed, pFadeCompletedAction, pActionChapterOne));
+            StartLoop(Loop(pFadeSpeed, pFadeCompletedAction, pActionChapterOne));
         }
 
         public bool IsCompleted()
