@@ -51,7 +51,14 @@ namespace SolvoTix
       var path = Path.Combine(Application.dataPath, "Config");
       if (!Directory.Exists(path))
       {
-        Directory.CreateDirectory(path);
+        try
+        {
+          Directory.CreateDirectory(path);
+        }
+        catch (Exception e)
+        {
+          CDebug.LogError(e);
+        }
       }
 
       path = Path.Combine(path, configFileName);
@@ -105,7 +112,14 @@ namespace SolvoTix
       var path = GetPathToConfigFile();
 
       var json = JsonUtility.ToJson(settingsData);
-      File.WriteAllText(path, json);
+      try
+      {
+        File.WriteAllText(path, json);
+      }
+      catch (Exception e)
+      {
+        CDebug.LogError(e);
+      }
     }
   }
 
