@@ -114,6 +114,15 @@ namespace ZombieKiller
 			OnRewardVideoRewarded = null;
 			OnRewardVideoClosed = null;
 			
+			if (rewardBasedVideoAd != null && rewardBasedEventHandlersSet)
+			{
+				rewardBasedVideoAd.OnAdFailedToLoad -= HandleRewardBasedVideoFailedToLoad;
+				rewardBasedVideoAd.OnAdClosed -= HandleRewardBasedVideoClosed;
+				rewardBasedVideoAd.OnAdStarted -= HandleRewardBasedVideoStarted;
+				rewardBasedVideoAd.OnAdRewarded -= HandleRewardBasedVideoRewarded;
+				rewardBasedEventHandlersSet = false;
+			}
+			
 			rewardBasedVideoAd = null;
 		}
 		
