@@ -189,7 +189,7 @@ namespace ZombieKiller
         [SkipRename]
         public void animation_HeadMoveVertical(float value2)
         {
-            LeanTween.value(this.gameObject, HeadVertical, borisAnimator.GetFloat("Head_Horizontal_f"), 0, 0.3f).setOnComplete(() => {
+            LeanTween.value(this.gameObject, HeadVertical, borisAnimator.GetFloat("Head_Vertical_f"), 0, 0.3f).setOnComplete(() => {
                 LeanTween.value(this.gameObject, HeadVertical, 0, value2, 1f);
             });
         }
@@ -215,7 +215,7 @@ namespace ZombieKiller
         [SkipRename]
         void animation_HeadMoveVerticalTween(float value, float time)
         {
-            LeanTween.value(this.gameObject, HeadVertical, borisAnimator.GetFloat("Head_Horizontal_f"), value, time);
+            LeanTween.value(this.gameObject, HeadVertical, borisAnimator.GetFloat("Head_Vertical_f"), value, time);
         }
 
         [SkipRename]
@@ -265,7 +265,7 @@ namespace ZombieKiller
         [SkipRename]
         public void animation_BodyMoveVertical(float value2)
         {
-            LeanTween.value(this.gameObject, BodyVertical, borisAnimator.GetFloat("Body_Horizontal_f"), 0, 0.3f).setOnComplete(() => {
+            LeanTween.value(this.gameObject, BodyVertical, borisAnimator.GetFloat("Body_Vertical_f"), 0, 0.3f).setOnComplete(() => {
                 LeanTween.value(this.gameObject, BodyVertical, 0, value2, 0.3f);
             });
         }
@@ -291,7 +291,7 @@ namespace ZombieKiller
         [SkipRename]
         void animation_BodyMoveVerticalTween(float value, float time)
         {
-            LeanTween.value(this.gameObject, BodyVertical, borisAnimator.GetFloat("Body_Horizontal_f"), value, time);
+            LeanTween.value(this.gameObject, BodyVertical, borisAnimator.GetFloat("Body_Vertical_f"), value, time);
         }
 
         [SkipRename]
