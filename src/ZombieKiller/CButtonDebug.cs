@@ -51,6 +51,11 @@ namespace ZombieKiller
 
         public void button_RemoveEnemy()
         {
+            if (this.enemies.Count == 0)
+            {
+                return;
+            }
+
             Destroy(this.enemies[0]);
             this.enemies.RemoveAt(0);
         }
