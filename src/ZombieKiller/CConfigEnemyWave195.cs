@@ -51,7 +51,7 @@ namespace ZombieKiller
             // lane 3 slot at 5 becomes lane 0, so three units end on lane 0.
             Wave.AddUnit(new CUnitData(EEnemyType.PrisonerPro, 0f, 1));
             Wave.AddUnit(new CUnitData(EEnemyType.Hazard, 1f, 2));
-            Wave.AddUnit(new CUnitData(EEnemyType.PrisonerPro, 0f, 3));
+            Wave.AddUnit(new CUnitData(EEnemyType.Hazard, 0f, 3));
             Wave.AddUnit(new CUnitData(EEnemyType.PrisonerPro, 1f, 4));
             Wave.AddUnit(new CUnitData(EEnemyType.PrisonerPro, 2f, 5));
             Wave.AddUnit(new CUnitData(EEnemyType.PrisonerPro, 3f, 1));
