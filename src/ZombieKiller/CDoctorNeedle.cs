@@ -19,9 +19,9 @@ namespace ZombieKiller
             timeSpawned = Time.time;
 
             Vector3 targetVector = owner.attackTargetHit.position - transform.position;
-            // Vector3.Angle is unsigned, from 0 to 180, so targets the same angle to the left or
-            // right of forward give the same yaw.
-            float targetAngle = Vector3.Angle(Vector3.forward, targetVector);
+            // Vector3.SignedAngle around the up axis tells targets to the left of forward apart
+            // from targets to the right; measured from the target, so 180 - angle turns toward it.
+            float targetAngle = Vector3.SignedAngle(targetVector, Vector3.forward, Vector3.up);
             float rotationToTarget = 180f - targetAngle;
 
             LeanTween.rotate(gameObject, new Vector3(90f, rotationToTarget, 0), 0.52f);

@@ -96,6 +96,13 @@ namespace UnityEngine
 			float tmpDot = Mathf.Clamp(Dot(pFrom, pTo) / tmpDenominator, -1f, 1f);
 			return (float)Math.Acos(tmpDot) * Mathf.Rad2Deg;
 		}
+
+		/// <summary>The angle in degrees from pFrom to pTo, negative when it turns the other way around pAxis (-180..180).</summary>
+		public static float SignedAngle(Vector3 pFrom, Vector3 pTo, Vector3 pAxis)
+		{
+			float tmpAngle = Angle(pFrom, pTo);
+			return Dot(pAxis, Cross(pFrom, pTo)) < 0f ? -tmpAngle : tmpAngle;
+		}
 		#endregion
 
 		#region Interpolation
