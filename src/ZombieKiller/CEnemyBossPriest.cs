@@ -131,7 +131,7 @@ namespace ZombieKiller
 		void PlayBloodEffect()
 		{
 			GameObject blood = CSingleton<CZombieKiller>.Instance.poolManager.Blood.Get<CBloodPoolId>(7).gameObject;
-			float randomAngle = UnityEngine.Random.Range(0, 1f); 
+			float randomAngle = UnityEngine.Random.Range(0, 360f); 
 			blood.transform.rotation = Quaternion.Euler(Vector3.up + new Vector3(randomAngle, randomAngle, randomAngle));
 			blood.transform.position =  man.transform.position;
 			
