@@ -212,6 +212,7 @@ namespace ZombieKiller
                 {
                     correctSpawnpointIndex = UnityEngine.Random.Range(0, randomableSpawnPoints.Count);
                     spawnPoint = randomableSpawnPoints[correctSpawnpointIndex];
+                    correctSpawnpointIndex = spawnPoints.IndexOf(spawnPoint);
                 }
             }
             else
