@@ -230,9 +230,9 @@ namespace ZombieKiller
             if (navMeshAgent != null)
             {
                 navMeshAgent.enabled = true;
-                navMeshAgent.destination = currentNMDestination;
                 if (navMeshAgent.isOnNavMesh)
                 {
+                    navMeshAgent.destination = currentNMDestination;
                     navMeshAgent.isStopped = wasNMagentStopped;
                 }
             }
@@ -507,7 +507,8 @@ namespace ZombieKiller
             }
             else if (isMoving && ac.GetAnimatorLayerWeight(2) < 0.3f)
             {
-                SetMove(1, 0.5f);
+                es.OnMove(1);
+                ac.SetAnimatorLayer(2, 1, 0.5f);
             }
 
             lastPosition = isMoving ? transform.position : Vector3.one * 1000;
