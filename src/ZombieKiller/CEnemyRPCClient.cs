@@ -34,6 +34,10 @@ namespace ZombieKiller
 		{
 			if (this.lastSetMoveId >= pRPCId)
 			{
+				if (pNeedsConfirmation)
+				{
+					this.SendRPCConfirmation(EEnemyRPCMethod.ClientSetMove, pRPCId);
+				}
 				return;
 			}
 			this.lastSetMoveId = pRPCId;
@@ -52,6 +56,10 @@ namespace ZombieKiller
 		{
 			if (this.lastPrepareForAttackId >= pRPCId)
 			{
+				if (pNeedsConfirmation)
+				{
+					this.SendRPCConfirmation(EEnemyRPCMethod.ClientPrepareForAttack, pRPCId);
+				}
 				return;
 			}
 			this.lastPrepareForAttackId = pRPCId;
@@ -70,6 +78,10 @@ namespace ZombieKiller
 		{
 			if (this.lastAttackId >= pRPCId)
 			{
+				if (pNeedsConfirmation)
+				{
+					this.SendRPCConfirmation(EEnemyRPCMethod.ClientAttack, pRPCId);
+				}
 				return;
 			}
 			this.lastAttackId = pRPCId;
@@ -89,6 +101,10 @@ namespace ZombieKiller
 		{
 			if (this.lastChangeTargetId >= pRPCId)
 			{
+				if (pNeedsConfirmation)
+				{
+					this.SendRPCConfirmation(EEnemyRPCMethod.ClientChangeTarget, pRPCId);
+				}
 				return;
 			}
 			this.lastChangeTargetId = pRPCId;
@@ -107,6 +123,10 @@ namespace ZombieKiller
 		{
 			if (this.lastChangeStateId >= pRPCId)
 			{
+				if (pNeedsConfirmation)
+				{
+					this.SendRPCConfirmation(EEnemyRPCMethod.ClientChangeState, pRPCId);
+				}
 				return;
 			}
 			this.lastChangeStateId = pRPCId;
@@ -125,6 +145,10 @@ namespace ZombieKiller
 		{
 			if (this.lastUpdateHealhBarId >= pRPCId)
 			{
+				if (pNeedsConfirmation)
+				{
+					this.SendRPCConfirmation(EEnemyRPCMethod.ClientUpdateHealthBar, pRPCId);
+				}
 				return;
 			}
 			this.lastUpdateHealhBarId = pRPCId;
