@@ -61,7 +61,7 @@ namespace ZombieKiller {
                     isFirstAttackCycle = false;
                     yield return new WaitForSeconds(attackRate / 2);
                 }
-                else if (distToWP > movementController.reachMovePointOffset) {
+                else if (distToWP > movementController.reachMovePointOffset && assignedWalkPoint != null) {
                     if(logActions)
                         UberDebug.LogChannel(CLogChannel.Enemy, "Not on WP " + distToWP + " / " + movementController.reachMovePointOffset);
                     attackRange = walkpointOffset;
