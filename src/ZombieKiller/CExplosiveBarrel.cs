@@ -232,6 +232,10 @@ namespace ZombieKiller
                     Vector3 heading = hittableObjectComponent.transform.position - explosionPos;
                     float tmpDamage = ((explosionRadius - Mathf.Abs(heading.magnitude)) / explosionRadius) * damageOfBarrel;
 
+                    if (tmpDamage <= 0) {
+                        tmpDamage = 0;
+                    }
+
                     hittableObjectComponent.RecieveHit((int)tmpDamage,new Vector3(), 0);
                 }               
             }

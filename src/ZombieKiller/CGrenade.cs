@@ -149,6 +149,12 @@ namespace ZombieKiller
                 {
                     Vector3 grenadeToHit = hitObject.transform.position - explosionPos;
                     float thatDamage = ( this.explosionRadius - Mathf.Abs( grenadeToHit.magnitude ) ) / this.explosionRadius * this.damageOfGrenade;
+
+                    if( thatDamage <= 0 )
+                    {
+                        thatDamage = 0;
+                    }
+
                     hitObject.RecieveHit( ( int )thatDamage, default( Vector3 ), 0f );
                 }
             }
