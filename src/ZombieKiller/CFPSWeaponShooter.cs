@@ -223,6 +223,7 @@ namespace ZombieKiller
 
         private bool adjustNumberOfParticles;
         private float particlesPercentage;
+        private Coroutine animatorToDefaultSpeedCoroutine;
 
         private float WeaponDamage
         {
@@ -287,6 +288,11 @@ namespace ZombieKiller
                     reloadingTime <= reloadingTimeAtStart * whenReleaseCoeff)
                 {
                     EjectShell();
+                    if (secondWeapon)
+                    {
+                        EjectShell(true);
+                    }
+
                     casingShellsEjectedOnReload = true;
                 }
 
@@ -316,7 +322,10 @@ namespace ZombieKiller
             if (WeaponController.State == EWeaponState.Attacking && Time.time > nextAttack)
             {
                 SetAnimatorToDefault();
-                StopCoroutine(AnimatorToDefaultSpeed());
+                if (animatorToDefaultSpeedCoroutine != null)
+                {
+                    StopCoroutine(animatorToDefaultSpeedCoroutine);
+                }
 
                 nextAttack = Time.time + configWeapon.attackRate;
 
@@ -695,7 +704,7 @@ namespace ZombieKiller
 
         public override void OnIdleActions()
         {
-            StartCoroutine(AnimatorToDefaultSpeed());
+            animatorToDefaultSpeedCoroutine = StartCoroutine(AnimatorToDefaultSpeed());
 
             if (configWeapon.WeaponType == EWeaponType.Shooter)
             {
@@ -757,15 +766,15 @@ namespace ZombieKiller
             }
             else
             {
-                if (ammoMaximal >= ammoCartridge)
+                if (ammoMaximal >= ammoCartridge - ammoActual)
                 {
-                    ammoMaximal -= ammoCartridge;
+                    ammoMaximal -= ammoCartridge - ammoActual;
                     ammoActual = ammoCartridge;
                     AmmoToHud();
                 }
                 else
                 {
-                    ammoActual = ammoMaximal;
+                    ammoActual += ammoMaximal;
                     ammoMaximal = 0;
                     AmmoToHud();
                 }

@@ -176,6 +176,11 @@ namespace ZombieKiller
                 if (ejectShellsOnReload && !casingShellsEjectedOnReload && reloadingTime <= reloadingTimeAtStart * whenReleaseCoeff)
                 {
                     EjectShell();
+                    if (secondWeapon)
+                    {
+                        EjectShell(true);
+                    }
+
                     casingShellsEjectedOnReload = true;
                 }
 

@@ -100,6 +100,24 @@ namespace ZombieKiller.Tests
 		}
 
 		[Fact]
+		public void AReloadWithTheReserveTakesOnlyTheRoundsTheClipMisses()
+		{
+			CZombieKiller tmpGame = this.Boot();
+			CGameController tmpController = EnterGame(tmpGame, EWeaponId.Revolver);
+			CHost.SetField(tmpController.playerController.weaponController.ActualWeapon, "useMaximal", true);
+			int tmpClip = tmpGame.weaponDataManager.GetWeaponAmmoForActualLevel(EWeaponId.Revolver);
+			int tmpReserve = ((CConfigPlayerWeaponShooter)tmpGame.weaponDataManager.configPlayerWeaponDic[EWeaponId.Revolver]).ammoMaximal;
+			Shoot(tmpController);
+			Shoot(tmpController);
+
+			InputOf(tmpController).button_Reload();
+			EngineHost.Run(3 * 60);
+
+			Assert.Equal(tmpClip + " / " + (tmpReserve - 2), Ammo(tmpController));
+			this.AssertNoException();
+		}
+
+		[Fact]
 		public void AFullClipIsNotReloaded()
 		{
 			CZombieKiller tmpGame = this.Boot();
