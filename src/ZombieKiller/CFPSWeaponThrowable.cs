@@ -375,7 +375,10 @@ namespace ZombieKiller
 		private void EffectsOfAttack()
 		{
 			animator.SetTrigger("Throw");
-			animator.speed = 1 * ((holdAnimationClip.length + throwAnimationClip.length + reloadAnimationClip.length) / configWeapon.attackRate);
+			float holdLength = holdAnimationClip != null ? holdAnimationClip.length : 0f;
+			float throwLength = throwAnimationClip != null ? throwAnimationClip.length : 0f;
+			float reloadLength = reloadAnimationClip != null ? reloadAnimationClip.length : 0f;
+			animator.speed = 1 * ((holdLength + throwLength + reloadLength) / configWeapon.attackRate);
 		}
 
 		void OnDestroy()

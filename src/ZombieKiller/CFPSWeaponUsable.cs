@@ -285,7 +285,7 @@ namespace ZombieKiller
 		{
 
 			animator.SetTrigger("Attack");
-			animator.speed = 1.05f * ((drawAnimationClip.length + useAnimationClip.length) / configWeapon.attackRate);
+			animator.speed = 1.05f * (((drawAnimationClip ? drawAnimationClip.length : 0f) + (useAnimationClip ? useAnimationClip.length : 0f)) / configWeapon.attackRate);
 		}
 
 		void OnDestroy()
