@@ -13,20 +13,22 @@ namespace ZombieKiller
 		[Tooltip("Jak casto se zmeni pozice svetla.")]
 		private int fireRate = 5;
 		private Transform originalTransform;
+		private Vector3 originalPosition;
 		private int fireRateCounter;
 
 		private void Awake()
 		{
 			originalTransform = transform;
+			originalPosition = originalTransform.localPosition;
 		}
 
 		private void FixedUpdate()
 		{
 			if(fireRateCounter % fireRate == 0)
 			{
-				transform.position = new Vector3(originalTransform.position.x + Random.Range(-fireRange, fireRange), 
-				                                 originalTransform.position.y + Random.Range(-fireRange, fireRange),
-				                                 originalTransform.position.z + Random.Range(-fireRange, fireRange));
+				transform.localPosition = new Vector3(originalPosition.x + Random.Range(-fireRange, fireRange), 
+				                                      originalPosition.y + Random.Range(-fireRange, fireRange),
+				                                      originalPosition.z + Random.Range(-fireRange, fireRange));
 			}
 			fireRateCounter++;
 		}
