@@ -41,7 +41,7 @@ namespace ZombieKiller
 
     private void Start()
     {
-      this.tutorialRotationThreshold = (4 / Screen.dpi) * 300;
+      this.tutorialRotationThreshold = Screen.dpi > 0 ? (4 / Screen.dpi) * 300 : 0;
       this.tutorialTresholdSet = true;
     }
 
