@@ -189,7 +189,7 @@ namespace ZombieKiller {
 		}
 
 		public void SetStandaloneInputKeyText(int pValue) {
-			if(this.quickBarButtonsList[pValue].cachedButtonAction != null) {
+			if(this.quickBarButtonsList[this.quickBarButtonsList.Count - 1 - pValue].cachedButtonAction != null) {
 				this.quickBarButtonsList[this.quickBarButtonsList.Count - 1 - pValue].SetStandaloneItemKey((pValue + 1).ToString());
 			}
 		}
@@ -212,7 +212,7 @@ namespace ZombieKiller {
 			}
 
 			// Invertpozicia je kvoli invertnutemu skupieniu pri multiplayeri
-			if(this.quickBarButtonsList[pValue].cachedButtonAction != null) {
+			if(this.quickBarButtonsList[(this.quickBarButtonsList.Count - 1) - pValue].cachedButtonAction != null) {
 				return this.quickBarButtonsList[(this.quickBarButtonsList.Count - 1) - pValue].cachedButtonAction;
 			}
 
