@@ -145,7 +145,12 @@ namespace ZombieKiller
 
     private void SendLogs()
     {
-      if (this.IsAnalyticsAllowed())
+      if (this.IsAnalyticsAllowed() == false)
+      {
+        this.errorsToSend.Clear();
+        this.warningsToSend.Clear();
+      }
+      else
       {
         if(this.errorsToSend.Count > 0)
         {
