@@ -233,7 +233,7 @@ namespace ZombieKiller
             {
                 googleAnalytics.LogEvent(new EventHitBuilder()
                      .SetEventCategory("RateUsDialog")
-                     .SetEventAction("Close")
+                     .SetEventAction("Open")
                      .SetEventLabel(pMenu));
             }
         }
