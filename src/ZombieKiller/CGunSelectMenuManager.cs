@@ -77,6 +77,7 @@ namespace ZombieKiller
         {
             if(actualGun + 1 >= guns.Length)
             {
+                nextGunAvailableInfo.SetActive(false);
                 return;
             }
 
