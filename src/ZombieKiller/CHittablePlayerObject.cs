@@ -54,7 +54,7 @@ namespace ZombieKiller
             {
                 ParticleSystem ps = blood.GetComponent<ParticleSystem>();
                 ParticleSystem.Burst burst = ps.emission.GetBurst(0);
-                ps.emission.SetBursts(new[] { new ParticleSystem.Burst(burst.time, (short)(burst.minCount * pParticlesPercentage), (short)(burst.maxCount * pParticlesPercentage)) });
+                ps.emission.SetBursts(new[] { new ParticleSystem.Burst(burst.time, (short)(burst.minCount * pParticlesPercentage / 100f), (short)(burst.maxCount * pParticlesPercentage / 100f)) });
             }
 
             blood.transform.position = pPosition;
