@@ -136,6 +136,10 @@ namespace ZombieKiller
 
                 } else {                    
 
+                    if(pValue) {
+                        hc.SetActive(true);
+                    }
+
                     LeanTween.alpha(hc.GetComponent<RectTransform>(), pValue ? 1 : 0, pFadeTime).setOnComplete(()=>{
                         hc.SetActive(pValue);
                     });
