@@ -234,7 +234,7 @@ namespace ZombieKiller
 
         private void CheckMapStateImagesBackground(int pIndex)
         {
-            UnityEngine.Random.InitState(Environment.TickCount + Time.frameCount);
+            UnityEngine.Random.InitState(Environment.TickCount + Time.frameCount + pIndex * 7919);
             if (UnityEngine.Random.Range(0, 100) < chanceToShowEffect)
             {
                 ShowOnMapEffect(pIndex);
@@ -250,6 +250,10 @@ namespace ZombieKiller
         
         private void ShowOnMapEffect(int pIndex)
         {
+            burnImages[pIndex].enabled = false;
+            tearImages[pIndex].enabled = false;
+            bloodImages[pIndex].enabled = false;
+            coffeeImages[pIndex].enabled = false;
             if (UnityEngine.Random.Range(0, 100) < chanceToShowBottomBurnEffect)
             {
                 ShowBottomBurnMapEffect(pIndex);
