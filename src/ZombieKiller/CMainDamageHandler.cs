@@ -381,7 +381,7 @@ namespace ZombieKiller
             {
                 if (pPlayerIsLocal)
                 {
-                    if (currentHealth - pDamage <= 0)
+                    if ((CZombieKiller.Instance.photonController.IsMaster ? currentHealth : currentHealth - pDamage) <= 0)
                     {
                         DamageAllBodyParts(pDamageInFloat, false, pHitForce, pNormalizedDirectionalVectorHit, pCanDamage);
 
@@ -478,6 +478,7 @@ namespace ZombieKiller
             bool pPlayerIsLocal = true)
         {
             DealPartialDamage(pdh_Head, pDamage, pUseStatistics, pHitForce, pNormalizedDirectionalVectorHit, pCanDamage, pPlayerIsLocal);
+            DealPartialDamage(pdh_Head2, pDamage, pUseStatistics, pHitForce, pNormalizedDirectionalVectorHit, pCanDamage, pPlayerIsLocal);
             DealPartialDamage(pdh_Body, pDamage, pUseStatistics, pHitForce, pNormalizedDirectionalVectorHit, pCanDamage, pPlayerIsLocal);
             DealPartialDamage(pdh_Body2, pDamage, pUseStatistics, pHitForce, pNormalizedDirectionalVectorHit, pCanDamage, pPlayerIsLocal);
             DealPartialDamage(pdh_L_Arm, pDamage, pUseStatistics, pHitForce, pNormalizedDirectionalVectorHit, pCanDamage, pPlayerIsLocal);
@@ -556,7 +557,7 @@ namespace ZombieKiller
                 if (singlePlayerLives <= 0)
                 {
                     Debug.LogError(enemyScript.enemyType + " has 0 singleplayer lives from config! Using the value multiplayer lives.");
-                    singlePlayerLives = pConfigEnemy.lives;
+                    singlePlayerLives = pConfigEnemy.multiplayerLives;
                 }
                 maxHealth = Mathf.Max(1, singlePlayerLives);
             }
