@@ -155,11 +155,11 @@ namespace ZombieKiller {
                 gameObject.SetActive(false);
             }
             else if (gameObject.activeSelf) {
-                CTimerExtensionsForMonoBehaviour.Timer(this, ReturnToNormalGame, 1.0f);
+                CTimerExtensionsForMonoBehaviour.Timer(this, ReturnToNormalGame, 1.0f, false);
             }
             else {
                 Debug.LogError("Minigame object is not active!");
-                ReturnToNormalGame();
+                CTimerExtensionsForMonoBehaviour.Timer(CSingleton<CGameController>.Instance, ReturnToNormalGame, 1.0f, false);
             }
 
         }

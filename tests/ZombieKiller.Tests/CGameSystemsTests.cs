@@ -300,6 +300,31 @@ namespace ZombieKiller.Tests
 			Assert.Equal(1f, Time.timeScale);
 			this.AssertNoException();
 		}
+
+		[Fact]
+		public void ALostBuzzsawMiniGameEndsWhileTheAppIsAwayAndTheGameGoesOnAfterResume()
+		{
+			CMiniGameBuzzsawController tmpMiniGame = this.StartMiniGame<CMiniGameBuzzsawController>(60, 90, out CMiniGameManager tmpManager);
+			CMainGameMenuManager tmpMenus = CSingleton<CGameController>.Instance.menuManager;
+			CMenuBaseZK tmpPause = Child<CMenuBaseZK>(tmpMenus.gameObject, "PauseMenu");
+			CHost.SetField(tmpPause, "id", EGameMenuId.InGame_PauseMenu);
+			AddMenu(tmpMenus, tmpPause);
+			tmpMenus.Init();
+			WaitForIndicator(tmpMiniGame, 180f, 240f);
+			tmpMiniGame.button_Press();
+
+			EngineHost.Pause(true);
+			EngineHost.Run(120);
+			Assert.True(CSingleton<CGameController>.Instance.isGamePaused);
+			EngineHost.Pause(false);
+			tmpMenus.CloseCurrentMenu();
+			EngineHost.Run(120);
+
+			Assert.True(tmpManager.IsActualMinigameDone());
+			Assert.False(tmpMiniGame.gameObject.activeSelf);
+			Assert.Equal(1f, Time.timeScale);
+			this.AssertNoException();
+		}
 		#endregion
 
 		#region Cut scenes
