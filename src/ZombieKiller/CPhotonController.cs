@@ -803,6 +803,7 @@ namespace ZombieKiller
             {
                 action(true);
             }
+            www.Dispose();
         }
 
         public void GetOnlinePlayersCount(System.Action<int> OnGetCount)

@@ -67,6 +67,9 @@ namespace UnityEngine
 		}
 		#endregion
 
+		/// <summary>Lets the download go; what was fetched stays readable.</summary>
+		public void Dispose() { }
+
 		#region Properties
 		public string url { get; private set; }
 		public bool isDone { get { this.Poll(); return this.m_Done; } }
