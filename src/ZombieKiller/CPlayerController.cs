@@ -132,7 +132,7 @@ namespace ZombieKiller {
 
 			Renderer tRenderer = screenFade.GetComponent<Renderer>();
 			if (Math.Abs(tRenderer.material.color.a - tTo) < 0.1f && !pForce) {
-				tRenderer.enabled = false;
+				tRenderer.enabled = !pFadeIn;
 				return;
 			}
 
@@ -144,7 +144,7 @@ namespace ZombieKiller {
 			}).setOnComplete(OnFadeFinished);
 
 			void OnFadeFinished() {
-				tRenderer.enabled = false;
+				tRenderer.enabled = !pFadeIn;
 			}
 		}
 
