@@ -8,6 +8,7 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 
 namespace SolvoTix
 {
@@ -94,9 +95,7 @@ namespace SolvoTix
             var success = this.StringSetting(key, out string storedValue);
             if (success)
             {
-                // float.TryParse also uses the current culture, so "1.5" may fail on a device
-                // whose decimal separator is a comma.
-                return float.TryParse(storedValue, out value);
+                return float.TryParse(storedValue, NumberStyles.Float, CultureInfo.InvariantCulture, out value);
             }
             value = 0;
             return false;

@@ -1,5 +1,6 @@
 using SolvoTix;
 using System;
+using System.Globalization;
 using UnityEngine;
 using ZombieKiller;
 
@@ -34,8 +35,8 @@ namespace ZombieKiller
 			count = int.Parse(shopItemArray[0]);
 			if (shopItemArray.Length > 1)
 			{
-				initialTimeRemaining = float.Parse(shopItemArray[1]);
-				priceDecreasePerSec = float.Parse(shopItemArray[2]);
+				initialTimeRemaining = float.Parse(shopItemArray[1], CultureInfo.InvariantCulture);
+				priceDecreasePerSec = float.Parse(shopItemArray[2], CultureInfo.InvariantCulture);
 			}
 		}
 
@@ -43,8 +44,8 @@ namespace ZombieKiller
 		{
 			string clsStr = string.Empty;
 			clsStr += count + ",";
-			clsStr += initialTimeRemaining + ",";
-			clsStr += priceDecreasePerSec;
+			clsStr += initialTimeRemaining.ToString(CultureInfo.InvariantCulture) + ",";
+			clsStr += priceDecreasePerSec.ToString(CultureInfo.InvariantCulture);
 			return clsStr;
 		}
 	}
