@@ -19,6 +19,7 @@ namespace ZombieKiller
                 if (string.IsNullOrEmpty(path))
                 {
                     Debug.LogError(enemyType + " doesn't have specified path to its prefab in its config!");
+                    continue;
                 }
 
                 GameObject gameObject = Resources.Load(path) as GameObject;
