@@ -119,6 +119,7 @@ namespace ZombieKiller
             {
                 AndroidJavaObject stat = new AndroidJavaObject("android.os.StatFs", Application.persistentDataPath);
                 long bytes_available =  stat.Call<long>("getAvailableBytes");
+                stat.Dispose();
 
                 Debug.Log("@ disk space [Bytes]: " + bytes_available);
 
@@ -156,14 +157,18 @@ namespace ZombieKiller
             {
                 FileStream file = new FileStream(Application.persistentDataPath + pFileName, FileMode.Open);
                 BinaryReader br = new BinaryReader(file);
+                try
+                {
+                    string[] stringForm = CSaveVersionConvertor.ConvertToLatestVersionStringForm(br);
+                    CPlayerData pd = CSaveVersionConvertor.GetPlayerDataFromStringForm(stringForm);
 
-                string[] stringForm = CSaveVersionConvertor.ConvertToLatestVersionStringForm(br);
-                CPlayerData pd = CSaveVersionConvertor.GetPlayerDataFromStringForm(stringForm);
-
-                file.Close();
-                br.Close();
-
-                return pd;
+                    return pd;
+                }
+                finally
+                {
+                    file.Close();
+                    br.Close();
+                }
             }
 
             string errorMessage = "Save file " + pFileName + " does not exist. Creating new save.";
@@ -207,6 +212,8 @@ namespace ZombieKiller
             if (!saveOk)
             {
                 Debug.LogError("@ Error in method WriteToBinaryWriter!:" + pExceptionMessage);
+                file.Close();
+                bw.Close();
                 return false;
             }
             file.Close();
