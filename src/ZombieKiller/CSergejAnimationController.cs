@@ -174,7 +174,7 @@ namespace ZombieKiller
         [SkipRename]
         public void animation_HeadMoveVertical(float value2)
         {
-            LeanTween.value(this.gameObject, HeadVertical, sergejAnimator.GetFloat("Head_Horizontal_f"), 0, 0.3f).setOnComplete(() => {
+            LeanTween.value(this.gameObject, HeadVertical, sergejAnimator.GetFloat("Head_Vertical_f"), 0, 0.3f).setOnComplete(() => {
                 LeanTween.value(this.gameObject, HeadVertical, 0, value2, 0.3f);
             });
         }
@@ -200,7 +200,7 @@ namespace ZombieKiller
         [SkipRename]
         void animation_HeadMoveVerticalTween(float value, float time)
         {
-            LeanTween.value(this.gameObject, HeadVertical, sergejAnimator.GetFloat("Head_Horizontal_f"), value, time);
+            LeanTween.value(this.gameObject, HeadVertical, sergejAnimator.GetFloat("Head_Vertical_f"), value, time);
         }
 
         [SkipRename]
@@ -250,7 +250,7 @@ namespace ZombieKiller
         [SkipRename]
         public void animation_BodyMoveVertical(float value2)
         {
-            LeanTween.value(this.gameObject, BodyVertical, sergejAnimator.GetFloat("Body_Horizontal_f"), 0, 0.3f).setOnComplete(() => {
+            LeanTween.value(this.gameObject, BodyVertical, sergejAnimator.GetFloat("Body_Vertical_f"), 0, 0.3f).setOnComplete(() => {
                 LeanTween.value(this.gameObject, BodyVertical, 0, value2, 0.3f);
             });
         }
@@ -276,7 +276,7 @@ namespace ZombieKiller
         [SkipRename]
         void animation_BodyMoveVerticalTween(float value, float time)
         {
-            LeanTween.value(this.gameObject, BodyVertical, sergejAnimator.GetFloat("Body_Horizontal_f"), value, time);
+            LeanTween.value(this.gameObject, BodyVertical, sergejAnimator.GetFloat("Body_Vertical_f"), value, time);
         }
 
         [SkipRename]
