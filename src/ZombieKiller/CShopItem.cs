@@ -171,7 +171,7 @@ namespace ZombieKiller
 
         private void IncreasePrice()
         {
-            priceIncrease += GetActualPrice() * 0.1f;
+            priceIncrease = ( GetActualPrice() - price ) + GetActualPrice() * 0.1f;
             CalculatePriceDecreaseAndTime( priceIncrease );
             RefreshPrice();
             RefreshPriceCountdown( true );

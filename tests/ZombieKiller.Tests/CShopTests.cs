@@ -271,6 +271,24 @@ namespace ZombieKiller.Tests
 		}
 
 		[Fact]
+		public void ABuyWhileThePriceFallsRaisesItByATenthOfThePricePaid()
+		{
+			this.Boot();
+			SetDay(5);
+			Game.GetPlayerData().coins = 1000;
+			CMainMenuScene tmpScene = OpenMenu();
+			CShopItem tmpGrenade = ShopItem(tmpScene, EShopItemID.Grenade);
+			Click(tmpGrenade.buyButton);
+			SpendInBackground(new[] { (int)EEventId.GrenadeTimer }, 5);
+			Wait(1f);
+			int tmpPaid = tmpGrenade.GetActualPrice();
+
+			Click(tmpGrenade.buyButton);
+
+			Assert.InRange(tmpGrenade.GetActualPrice(), tmpPaid + (int)(tmpPaid * 0.1f) - 1, tmpPaid + (int)(tmpPaid * 0.1f));
+		}
+
+		[Fact]
 		public void AnItemIsLockedBeforeItsDayAndTheShopBeforeItsOwn()
 		{
 			this.Boot();
