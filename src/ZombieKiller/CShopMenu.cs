@@ -98,7 +98,7 @@ namespace ZombieKiller
             {
                 if (pItemId == EShopItemID.None || shopItems[i].itemId == pItemId)
                 {
-                    if (shopItems[i].isGift)
+                    if (shopItems[i].isGift == pIsGift)
                     {
                         return i;
                     }
