@@ -91,7 +91,7 @@ namespace ZombieKiller
 
         private bool IsInRange(int pValue, RangeInt pRange)
         {
-            return pValue >= pRange.start && pValue <= pRange.end;
+            return pValue >= pRange.start && pValue < pRange.end;
         }
     }
 }
