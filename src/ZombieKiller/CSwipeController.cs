@@ -48,9 +48,9 @@ namespace ZombieKiller
 			swipeIndicator = pSwipeIndicator;
 			this.maxSwipeDistanceFromCenter = pMaxSwipeDistanceFromCenter;
 
-			swipeStart.gameObject.SetActive(debugSwipe);
-			swipeEnd.gameObject.SetActive(debugSwipe);
-			track.gameObject.SetActive(debugSwipe);
+			if (swipeStart != null) swipeStart.gameObject.SetActive(debugSwipe);
+			if (swipeEnd != null) swipeEnd.gameObject.SetActive(debugSwipe);
+			if (track != null) track.gameObject.SetActive(debugSwipe);
 		}
 		
 		public bool RegisterSwipe(bool editor)
