@@ -170,7 +170,7 @@ namespace ZombieKiller
 
         private void SetIdle()
         {
-            CSingleton<CGameController>.Instance.playerController.weaponController.SetState(EWeaponState.Idle);
+            SetAnimatorToDefault();
         }
 
         private void OnDestroy()
