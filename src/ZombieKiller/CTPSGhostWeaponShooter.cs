@@ -373,7 +373,7 @@ namespace ZombieKiller
         private void ResetReloadIfRunning()
         {
             reloadingTime = -1f;
-            StopCoroutine(CasingShellSound());
+            StopCoroutine("CasingShellSound");
 
             if (cacheReloadSound != null)
             {
@@ -581,7 +581,7 @@ namespace ZombieKiller
                     pShell.GetComponent<Rigidbody>().AddForce(pLookRotation * Vector3.forward * Random.Range(casingForceMix, casingForceMax));
                 }
 
-                StartCoroutine(CasingShellSound());
+                StartCoroutine("CasingShellSound");
             }
         }
 

@@ -18,6 +18,7 @@ namespace UnityEngine
 		internal int m_YieldFixedStep;
 		internal double m_ResumeTime;
 		internal bool m_Done;
+		internal string m_MethodName;
 
 		internal Coroutine(MonoBehaviour pOwner, IEnumerator pRoutine)
 		{

@@ -1,6 +1,7 @@
 // Stand-in for UnityEngine.MonoBehaviour: messages and coroutines.
 using System;
 using System.Collections;
+using System.Reflection;
 
 namespace UnityEngine
 {
@@ -15,6 +16,15 @@ namespace UnityEngine
 
 		#region Coroutines
 		public Coroutine StartCoroutine(IEnumerator pRoutine) { return this.StartCoroutineInternal(pRoutine); }
+		/// <summary>Starts this object's parameterless IEnumerator method of that name; StopCoroutine(pMethodName) stops it.</summary>
+		public Coroutine StartCoroutine(string pMethodName)
+		{
+			MethodInfo tmpMethod = this.GetType().GetMethod(pMethodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null);
+			if (tmpMethod == null) throw new MissingMethodException(this.GetType().Name, pMethodName);
+			Coroutine tmpCoroutine = this.StartCoroutineInternal((IEnumerator)tmpMethod.Invoke(this, null));
+			if (tmpCoroutine != null) tmpCoroutine.m_MethodName = pMethodName;
+			return tmpCoroutine;
+		}
 
 		private Coroutine StartCoroutineInternal(IEnumerator pRoutine)
 		{
@@ -35,6 +45,11 @@ namespace UnityEngine
 			if (pRoutine == null) return;
 			foreach (Coroutine tmpCoroutine in CWorld.s_Coroutines)
 				if (tmpCoroutine.m_Owner == this && tmpCoroutine.m_Root == pRoutine) CWorld.FinishCoroutine(tmpCoroutine);
+		}
+		public void StopCoroutine(string pMethodName)
+		{
+			foreach (Coroutine tmpCoroutine in CWorld.s_Coroutines)
+				if (tmpCoroutine.m_Owner == this && tmpCoroutine.m_MethodName == pMethodName) CWorld.FinishCoroutine(tmpCoroutine);
 		}
 		public void StopCoroutine(Coroutine pRoutine)
 		{
