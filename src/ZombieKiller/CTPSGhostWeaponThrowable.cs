@@ -156,7 +156,11 @@ namespace ZombieKiller
         {
             animator.SetTrigger("Throw");
 
-            animator.speed = 1f * ((holdAnimationClip.length + throwAnimationClip.length + reloadAnimationClip.length) / configWeapon.attackRate);
+            float clipsLength = (holdAnimationClip != null ? holdAnimationClip.length : 0f)
+                + (throwAnimationClip != null ? throwAnimationClip.length : 0f)
+                + (reloadAnimationClip != null ? reloadAnimationClip.length : 0f);
+
+            animator.speed = 1f * (clipsLength / configWeapon.attackRate);
         }
 
         private void ReleaseThrowableItem()
