@@ -137,7 +137,7 @@ namespace ZombieKiller
         {
             animator.SetTrigger("Attack");
 
-            animator.speed = 1.05f * ((drawAnimationClip.length + useAnimationClip.length) / configWeapon.attackRate);
+            animator.speed = 1.05f * (((drawAnimationClip ? drawAnimationClip.length : 0f) + useAnimationClip.length) / configWeapon.attackRate);
         }
 
         private void OnDestroy()
