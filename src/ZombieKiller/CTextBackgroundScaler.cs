@@ -51,8 +51,8 @@ public class CTextBackgroundScaler : CExtendedMonoBehaviour
 	}
 
 	/// <summary>
-	/// Sums the glyph width and height of every character at the best-fit font size. For example,
-	/// glyphs of 10x20 and 12x20 give 22x40, so height grows with character count, not with lines.
+	/// Sums the glyph width of every character and takes the tallest glyph height at the best-fit font size.
+	/// For example, glyphs of 10x20 and 12x20 give 22x20, so height follows the tallest glyph, not character count.
 	/// </summary>
 	private Vector2 GetTextSize()
 	{
@@ -72,7 +72,7 @@ public class CTextBackgroundScaler : CExtendedMonoBehaviour
 			textField.font.GetCharacterInfo(ch, out info, textField.cachedTextGenerator.fontSizeUsedForBestFit);
 
 			xSize += info.glyphWidth;
-			ySize += info.glyphHeight;
+			ySize = Mathf.Max(ySize, info.glyphHeight);
 
 			Debug.Log("SIZE of " + ch + " = " + xSize + "," + ySize);
 
