@@ -121,6 +121,7 @@ namespace ZombieKiller
                 return;
             }
 
+            lastSyncDisableTimestamp = pTimestamp;
             DisableAndPoolObject(pDestroyedByPlayer);
         }
 
