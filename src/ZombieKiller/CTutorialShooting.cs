@@ -4,6 +4,7 @@ namespace ZombieKiller
     using System;
     using System.Collections;
     using UnityEngine;
+    using Random = UnityEngine.Random;
 
     public class CTutorialShooting : CExtendedMonoBehaviour
     {
@@ -169,7 +170,7 @@ namespace ZombieKiller
 
             if( this.casingShellsRandomRotation )
             {
-                casingShellGo.transform.rotation = UnityEngine.Random.rotation;
+                casingShellGo.transform.rotation = Random.rotation;
             }
             else
             {
@@ -194,7 +195,7 @@ namespace ZombieKiller
 
             if( this.useForceOnCasingShells )
             {
-                casingShellGo.GetComponent< Rigidbody >().AddForce( direction * Vector3.forward * UnityEngine.Random.Range( this.casingForceMix,
+                casingShellGo.GetComponent< Rigidbody >().AddForce( direction * Vector3.forward * Random.Range( this.casingForceMix,
                         this.casingForceMax ) );
             }
 
@@ -217,8 +218,8 @@ namespace ZombieKiller
         IEnumerator MuzzleFlash( SpriteRenderer sideMuzzle, SpriteRenderer topMuzzle, SpriteRenderer frontMuzzle, ParticleSystem sparks,
         ParticleSystem smoke )
         {
-            sideMuzzle.sprite = this.muzzleflashSideSprites[ UnityEngine.Random.Range( 0, this.muzzleflashSideSprites.Length ) ];
-            topMuzzle.sprite = this.muzzleflashSideSprites[ UnityEngine.Random.Range( 0, this.muzzleflashSideSprites.Length ) ];
+            sideMuzzle.sprite = this.muzzleflashSideSprites[ Random.Range( 0, this.muzzleflashSideSprites.Length ) ];
+            topMuzzle.sprite = this.muzzleflashSideSprites[ Random.Range( 0, this.muzzleflashSideSprites.Length ) ];
             sideMuzzle.enabled = true;
             topMuzzle.enabled = true;
             frontMuzzle.enabled = true;
@@ -238,7 +239,7 @@ namespace ZombieKiller
 
         void EffectsOfFiring()
         {
-            CSingleton<CZombieKiller>.Instance.soundManager.PlayWeaponFireSound3D( this.gameShootingSound, this.audioHandle, UnityEngine.Random.Range( 0.9f,
+            CSingleton<CZombieKiller>.Instance.soundManager.PlayWeaponFireSound3D( this.gameShootingSound, this.audioHandle, Random.Range( 0.9f,
                     1.1f ) );
         }
 
