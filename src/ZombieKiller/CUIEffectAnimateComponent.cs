@@ -148,6 +148,7 @@ public class CUIEffectAnimateComponent : CExtendedMonoBehaviour
 		// make Update begin from the initial values, not from values left by an earlier run.
 		if (running == false)
 		{
+			LeanTween.cancel(animatedImage.gameObject);
 			localScaleX = initialScaleX;
 			localScaleY = initialScaleY;
 			positionY = initialPositionY;
