@@ -100,7 +100,7 @@ namespace ZombieKiller
                 gunSelectMenuManager.BeforeSwapGunAction();
 
                 MoveGunTo((dir * leftBorder), gunChangeDuration);
-                nextButtonClickTime = Time.fixedTime + gunChangeDuration;
+                nextButtonClickTime = Time.fixedTime + nextGunDelay + gunChangeDuration;
                 gunSelectMenuManager.panelBelowController.openMap.enabled = false;
 
 
