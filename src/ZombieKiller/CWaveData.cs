@@ -21,7 +21,7 @@ namespace ZombieKiller
         public CWaveData(CWaveData pWave)
         {
             this.startTime = pWave.startTime;
-            this.units = pWave.units;
+            this.units = new List<CUnitData>(pWave.units);
             this.rewardOneZombie = pWave.rewardOneZombie;
             this.waveType = pWave.waveType;
         }
