@@ -65,6 +65,7 @@ namespace ZombieKiller
 			if( CSingleton<CPromoManager>.Instance.AppInstallFinished() )
 			{
 				Debug.LogWarning( "@ Dont show promo, AppInstallFinished " + CSingleton<CPromoManager>.Instance.PromoAppInfo.Name );
+				return;
 			}
 
 			int day = CSingleton<CZombieKiller>.Instance.GetPlayerData().GetDay();
