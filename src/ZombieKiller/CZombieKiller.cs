@@ -451,6 +451,10 @@ namespace ZombieKiller
 
 		public int GetRewardBonusForLevel(int pLevel)
 		{
+			if (pLevel == -2)
+			{
+				return 0;
+			}
 			if (pLevel < this.configDayRewards.rows.Length)
 			{
 				return this.configDayRewards.rows[pLevel].__Bonus;
