@@ -399,14 +399,14 @@ namespace ZombieKiller
 
 		public void SaveGame()
 		{
-			string text;
-			bool flag = this.saveLoadController.SaveData(this.playerData, out text, null);
-			if (!flag || text.Length > 0)
+			string errorMessage;
+			bool saved = this.saveLoadController.SaveData(this.playerData, out errorMessage, null);
+			if (!saved || errorMessage.Length > 0)
 			{
 			    if (!hasShownWarning && !isInGame && playedInitialTutorial)
 			    {
-			        Debug.LogError(text);
-			        ShowSaveWarning(text);
+			        Debug.LogError(errorMessage);
+			        ShowSaveWarning(errorMessage);
 			    }
 			}
         }
@@ -429,8 +429,8 @@ namespace ZombieKiller
 
 		public void SaveGame1()
 		{
-			string text;
-			this.saveLoadController.SaveData(this.playerData, out text, "/save1.dat");
+			string errorMessage;
+			this.saveLoadController.SaveData(this.playerData, out errorMessage, "/save1.dat");
 		}
 		#endregion
 
@@ -737,18 +737,18 @@ namespace ZombieKiller
 
 		private void PrepareInitialDailyNotifications()
 		{
-			int num = 24;
-			int notificationID = num + 1000;
-			int num2 = num * 2 + 1000;
-			int num3 = num * 3 + 1000;
+			int hoursInDay = 24;
+			int firstDayNotificationID = hoursInDay + 1000;
+			int secondDayNotificationID = hoursInDay * 2 + 1000;
+			int thirdDayNotificationID = hoursInDay * 3 + 1000;
 
-			CNotificationsUT.HideNotificationWithId(notificationID);
-			CNotificationsUT.HideNotificationWithId(num2);
-			CNotificationsUT.HideNotificationWithId(num3);
+			CNotificationsUT.HideNotificationWithId(firstDayNotificationID);
+			CNotificationsUT.HideNotificationWithId(secondDayNotificationID);
+			CNotificationsUT.HideNotificationWithId(thirdDayNotificationID);
 
-			CNotificationsUT.SetNotificationInMinutes(num * 60, notificationID, CSingleton<CTranslation>.Instance.GetText("Notifications.DailyCallHeader"), CSingleton<CTranslation>.Instance.GetText("Notifications.DailyCallDesc"), "custom_notification", null);
-			CNotificationsUT.SetNotificationInMinutes(num * 2 * 60, num2, CSingleton<CTranslation>.Instance.GetText("Notifications.DailyCallHeader"), CSingleton<CTranslation>.Instance.GetText("Notifications.DailyCallDesc"), "custom_notification", null);
-			CNotificationsUT.SetNotificationInMinutes(num * 3 * 60, num3, CSingleton<CTranslation>.Instance.GetText("Notifications.DailyCallHeader"), CSingleton<CTranslation>.Instance.GetText("Notifications.DailyCallDesc"), "custom_notification", null);
+			CNotificationsUT.SetNotificationInMinutes(hoursInDay * 60, firstDayNotificationID, CSingleton<CTranslation>.Instance.GetText("Notifications.DailyCallHeader"), CSingleton<CTranslation>.Instance.GetText("Notifications.DailyCallDesc"), "custom_notification", null);
+			CNotificationsUT.SetNotificationInMinutes(hoursInDay * 2 * 60, secondDayNotificationID, CSingleton<CTranslation>.Instance.GetText("Notifications.DailyCallHeader"), CSingleton<CTranslation>.Instance.GetText("Notifications.DailyCallDesc"), "custom_notification", null);
+			CNotificationsUT.SetNotificationInMinutes(hoursInDay * 3 * 60, thirdDayNotificationID, CSingleton<CTranslation>.Instance.GetText("Notifications.DailyCallHeader"), CSingleton<CTranslation>.Instance.GetText("Notifications.DailyCallDesc"), "custom_notification", null);
 		}
 
 		private void InitialAssignmentCheck()
