@@ -66,45 +66,45 @@ namespace ZombieKiller
 		[PunRPC]
 		public void RPCConfirmation(int pRPCMethod, int pRPCId)
 		{
-			EEnemyRPCMethod eEnemyRPCMethod = (EEnemyRPCMethod)pRPCMethod;
-			int num = pRPCId;
-			switch (eEnemyRPCMethod)
+			EEnemyRPCMethod rpcMethod = (EEnemyRPCMethod)pRPCMethod;
+			int lastId = pRPCId;
+			switch (rpcMethod)
 			{
 			case EEnemyRPCMethod.ClientSetMove:
-				num = this.lastSetMoveId;
+				lastId = this.lastSetMoveId;
 				break;
 			case EEnemyRPCMethod.ClientAttack:
-				num = this.lastAttackId;
+				lastId = this.lastAttackId;
 				break;
 			case EEnemyRPCMethod.ClientChangeState:
-				num = this.lastChangeStateId;
+				lastId = this.lastChangeStateId;
 				break;
 			case EEnemyRPCMethod.ClientChangeTarget:
-				num = this.lastChangeTargetId;
+				lastId = this.lastChangeTargetId;
 				break;
 			case EEnemyRPCMethod.ClientPrepareForAttack:
-				num = this.lastPrepareForAttackId;
+				lastId = this.lastPrepareForAttackId;
 				break;
 			case EEnemyRPCMethod.ClientUpdateHealthBar:
-				num = this.lastUpdateHealthBarId;
+				lastId = this.lastUpdateHealthBarId;
 				break;
 			default:
-				Debug.LogError(eEnemyRPCMethod + " RPCConfirmation not handled!");
+				Debug.LogError(rpcMethod + " RPCConfirmation not handled!");
 				return;
 			}
-			if (pRPCId != num)
+			if (pRPCId != lastId)
 			{
 				if (this.debugRPC)
 				{
-					Debug.Log(eEnemyRPCMethod + " confirmed but with old id.");
+					Debug.Log(rpcMethod + " confirmed but with old id.");
 				}
 				return;
 			}
 			if (this.debugRPC)
 			{
-				Debug.Log(eEnemyRPCMethod + " confirmed");
+				Debug.Log(rpcMethod + " confirmed");
 			}
-			switch (eEnemyRPCMethod)
+			switch (rpcMethod)
 			{
 			case EEnemyRPCMethod.ClientSetMove:
 				this.setMoveRecieved = true;
@@ -173,9 +173,9 @@ namespace ZombieKiller
 			{
 				Debug.Log("Send " + pMethod + ". params count = " + pParams.Length);
 			}
-			object[] array = pParams;
-			string text = pMethod.ToString();
-			int assignedId = ((pRPCId == -1) ? CRPCIdManager.GetRPCId(text) : pRPCId);
+			object[] sentParams = pParams;
+			string methodName = pMethod.ToString();
+			int assignedId = ((pRPCId == -1) ? CRPCIdManager.GetRPCId(methodName) : pRPCId);
 			switch (pMethod)
 			{
 			case EEnemyRPCMethod.ClientSetMove:
@@ -206,9 +206,9 @@ namespace ZombieKiller
 				Debug.LogError(pMethod + " SendRPC not handled!");
 				return;
 			}
-			Array.Resize(ref array, array.Length + 2);
-			array[array.Length - 2] = assignedId;
-			array[array.Length - 1] = pNeedsConfirmation;
+			Array.Resize(ref sentParams, sentParams.Length + 2);
+			sentParams[sentParams.Length - 2] = assignedId;
+			sentParams[sentParams.Length - 1] = pNeedsConfirmation;
 			if (pNeedsConfirmation)
 			{
 				this.Timer(delegate
@@ -216,7 +216,7 @@ namespace ZombieKiller
 					CheckRPCConfirmation(pMethod, pParams, assignedId);
 				}, 0.5f);
 			}
-			this.photonView.RPC(text, PhotonTargets.Others, array);
+			this.photonView.RPC(methodName, PhotonTargets.Others, sentParams);
 		}
 
 		private void CheckRPCConfirmation(EEnemyRPCMethod pRpcMethod, object[] pParams, int pId)
@@ -225,46 +225,46 @@ namespace ZombieKiller
 			{
 				Debug.Log("CheckRPCConfirmation " + pRpcMethod + " with id: " + pId);
 			}
-			int num = pId;
-			bool flag = true;
+			int lastId = pId;
+			bool received = true;
 			switch (pRpcMethod)
 			{
 			case EEnemyRPCMethod.ClientSetMove:
-				num = this.lastSetMoveId;
-				flag = this.setMoveRecieved;
+				lastId = this.lastSetMoveId;
+				received = this.setMoveRecieved;
 				break;
 			case EEnemyRPCMethod.ClientAttack:
-				flag = this.attackRecieved;
-				num = this.lastAttackId;
+				received = this.attackRecieved;
+				lastId = this.lastAttackId;
 				break;
 			case EEnemyRPCMethod.ClientChangeState:
-				flag = this.changeStateRecieved;
-				num = this.lastChangeStateId;
+				received = this.changeStateRecieved;
+				lastId = this.lastChangeStateId;
 				break;
 			case EEnemyRPCMethod.ClientChangeTarget:
-				flag = this.changeTargetRecieved;
-				num = this.lastChangeTargetId;
+				received = this.changeTargetRecieved;
+				lastId = this.lastChangeTargetId;
 				break;
 			case EEnemyRPCMethod.ClientPrepareForAttack:
-				flag = this.prepareForAttackRecieved;
-				num = this.lastPrepareForAttackId;
+				received = this.prepareForAttackRecieved;
+				lastId = this.lastPrepareForAttackId;
 				break;
 			case EEnemyRPCMethod.ClientUpdateHealthBar:
-				flag = this.updateHealthBarRecieved;
-				num = this.lastUpdateHealthBarId;
+				received = this.updateHealthBarRecieved;
+				lastId = this.lastUpdateHealthBarId;
 				break;
 			default:
 				Debug.LogError(pRpcMethod + " CheckRPCConfirmation not handled!");
 				return;
 			}
-			if (pId != num)
+			if (pId != lastId)
 			{
 				if (this.debugRPC)
 				{
-					Debug.Log(pRpcMethod + " but last id is: " + num + " . No need to resend.");
+					Debug.Log(pRpcMethod + " but last id is: " + lastId + " . No need to resend.");
 				}
 			}
-			else if (!flag)
+			else if (!received)
 			{
 				if (this.debugRPC)
 				{
