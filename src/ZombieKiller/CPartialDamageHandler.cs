@@ -144,7 +144,7 @@ namespace ZombieKiller
 			{
 				return;
 			}
-			Vector3 vector = -normalizedDirectionalVectorHit * hitForce;
+			Vector3 pushForce = -normalizedDirectionalVectorHit * hitForce;
 			if (pDamageFromPlayerWeapon)
 			{
 				float enemyHitForceResistance = mainDamageHandler.enemyScript.enemyHitForceResistance;
@@ -152,12 +152,12 @@ namespace ZombieKiller
 				{
 					hitForce /= 2f;
 				}
-				float num = hitForce - enemyHitForceResistance / (float)multipleBulletsResistanceDivider;
-				if (num <= 0f)
+				float effectiveHitForce = hitForce - enemyHitForceResistance / (float)multipleBulletsResistanceDivider;
+				if (effectiveHitForce <= 0f)
 				{
-					num = 0f;
+					effectiveHitForce = 0f;
 				}
-				vector = -normalizedDirectionalVectorHit * num;
+				pushForce = -normalizedDirectionalVectorHit * effectiveHitForce;
 				if (pCanDamageEnemy && CScriptableSingleton<CConfigDebug>.Instance.kill1shotWithPlayerWeapon)
 				{
 					pDamage = Mathf.Max(mainDamageHandler.CurrentHealth() + 1, 100);
@@ -179,7 +179,7 @@ namespace ZombieKiller
 				}
 			}
 			mainDamageHandler.RecieveDamage(bodyPart, pDamage, pCanDamageEnemy);
-			mainDamageHandler.PushBody(vector, WasLastHit(pDamage));
+			mainDamageHandler.PushBody(pushForce, WasLastHit(pDamage));
 			currentHealth -= pDamage;
 			if (pCanDamageEnemy && hasExtraBloodyParts)
 			{
@@ -187,7 +187,7 @@ namespace ZombieKiller
 			}
 			if (pDamage > 0 && (currentHealth <= 0 || !mainDamageHandler.enemyScript.isAlive))
 			{
-				Destroy(vector);
+				Destroy(pushForce);
 			}
 		}
 
@@ -259,39 +259,39 @@ namespace ZombieKiller
 				return;
 			}
 			CSingleton<CZombieKiller>.Instance.soundManager.PlayEnemyAttackSound3D(EGameEnemyAttackSounds.BloodSplash, mainDamageHandler.enemyScript.audioHandle);
-			GameObject gameObject;
+			GameObject blood;
 			if (bodyPart == EBodyPart.Head || bodyPart == EBodyPart.Head2)
 			{
 				if (mainDamageHandler.enemyScript.isBoss)
 				{
-					gameObject = CSingleton<CZombieKiller>.Instance.poolManager.Blood.Get<CBloodPoolId>(4, true).gameObject;
+					blood = CSingleton<CZombieKiller>.Instance.poolManager.Blood.Get<CBloodPoolId>(4, true).gameObject;
 				}
 				else
 				{
-					gameObject = CSingleton<CZombieKiller>.Instance.poolManager.Blood.Get<CBloodPoolId>(2, true).gameObject;
+					blood = CSingleton<CZombieKiller>.Instance.poolManager.Blood.Get<CBloodPoolId>(2, true).gameObject;
 				}
 			}
 			else if (mainDamageHandler.enemyScript.isBoss)
 			{
-				gameObject = CSingleton<CZombieKiller>.Instance.poolManager.Blood.Get<CBloodPoolId>(3, true).gameObject;
+				blood = CSingleton<CZombieKiller>.Instance.poolManager.Blood.Get<CBloodPoolId>(3, true).gameObject;
 			}
 			else
 			{
-				gameObject = CSingleton<CZombieKiller>.Instance.poolManager.Blood.Get<CBloodPoolId>(1, true).gameObject;
+				blood = CSingleton<CZombieKiller>.Instance.poolManager.Blood.Get<CBloodPoolId>(1, true).gameObject;
 			}
 			if (pAdjustNumberOfParticles)
 			{
-				ParticleSystem component = gameObject.GetComponent<ParticleSystem>();
-				ParticleSystem.Burst burst = component.emission.GetBurst(0);
-				component.emission.SetBursts(new ParticleSystem.Burst[1]
+				ParticleSystem bloodParticles = blood.GetComponent<ParticleSystem>();
+				ParticleSystem.Burst burst = bloodParticles.emission.GetBurst(0);
+				bloodParticles.emission.SetBursts(new ParticleSystem.Burst[1]
 				{
 					new ParticleSystem.Burst(burst.time, (short)((float)(int)burst.minCount * pParticlesPercentage), (short)((float)(int)burst.maxCount * pParticlesPercentage))
 				});
 			}
-			gameObject.transform.position = pPosition;
-			gameObject.transform.rotation = Random.rotation;
-			CSingleton<CZombieKiller>.Instance.poolManager.ReturnToPoolInTime(CSingleton<CZombieKiller>.Instance.poolManager.Blood, gameObject, 1.2f);
-			gameObject.SetActive(value: true);
+			blood.transform.position = pPosition;
+			blood.transform.rotation = Random.rotation;
+			CSingleton<CZombieKiller>.Instance.poolManager.ReturnToPoolInTime(CSingleton<CZombieKiller>.Instance.poolManager.Blood, blood, 1.2f);
+			blood.SetActive(value: true);
 		}
 
 		private void Destroy(Vector3 pForce)
@@ -413,45 +413,45 @@ namespace ZombieKiller
 				fallenPart.FallOff(pForce);
 				return;
 			}
-			GameObject gameObject = (hasExtraBloodyParts ? bloodyPart_A : base.gameObject);
-			GameObject gameObject2 = Object.Instantiate(gameObject, gameObject.transform.position, gameObject.transform.rotation, CSingleton<CGameController>.Instance.bodyparts);
-			gameObject2.layer = 13;
-			gameObject2.SetActive(value: true);
-			gameObject2.name += " [fallen at " + Time.time + " | day = " + CSingleton<CZombieKiller>.Instance.GetPlayerData().GetMapDay() + "]";
-			Object.Destroy(gameObject2.GetComponent<CPartialDamageHandler>());
-			Object.Destroy(gameObject2.GetComponent<CDamageHandlerFromHittable>());
-			Renderer component = gameObject2.GetComponent<Renderer>();
-			if (component is SkinnedMeshRenderer)
+			GameObject sourcePart = (hasExtraBloodyParts ? bloodyPart_A : base.gameObject);
+			GameObject fallenCopy = Object.Instantiate(sourcePart, sourcePart.transform.position, sourcePart.transform.rotation, CSingleton<CGameController>.Instance.bodyparts);
+			fallenCopy.layer = 13;
+			fallenCopy.SetActive(value: true);
+			fallenCopy.name += " [fallen at " + Time.time + " | day = " + CSingleton<CZombieKiller>.Instance.GetPlayerData().GetMapDay() + "]";
+			Object.Destroy(fallenCopy.GetComponent<CPartialDamageHandler>());
+			Object.Destroy(fallenCopy.GetComponent<CDamageHandlerFromHittable>());
+			Renderer copyRenderer = fallenCopy.GetComponent<Renderer>();
+			if (copyRenderer is SkinnedMeshRenderer)
 			{
-				gameObject2.AddComponent<MeshFilter>().mesh = gameObject2.GetComponent<SkinnedMeshRenderer>().sharedMesh;
-				gameObject2.AddComponent<MeshRenderer>().material = gameObject2.GetComponent<SkinnedMeshRenderer>().material;
-				gameObject2.GetComponent<SkinnedMeshRenderer>().enabled = false;
-				Object.Destroy(component);
+				fallenCopy.AddComponent<MeshFilter>().mesh = fallenCopy.GetComponent<SkinnedMeshRenderer>().sharedMesh;
+				fallenCopy.AddComponent<MeshRenderer>().material = fallenCopy.GetComponent<SkinnedMeshRenderer>().material;
+				fallenCopy.GetComponent<SkinnedMeshRenderer>().enabled = false;
+				Object.Destroy(copyRenderer);
 			}
-			gameObject2.GetComponent<MeshRenderer>().enabled = true;
-			if (gameObject2.GetComponent<BoxCollider>() == null)
+			fallenCopy.GetComponent<MeshRenderer>().enabled = true;
+			if (fallenCopy.GetComponent<BoxCollider>() == null)
 			{
-				gameObject2.AddComponent<BoxCollider>();
+				fallenCopy.AddComponent<BoxCollider>();
 			}
-			gameObject2.GetComponent<BoxCollider>().enabled = false;
+			fallenCopy.GetComponent<BoxCollider>().enabled = false;
 			this.Timer(delegate
 			{
-				gameObject2.GetComponent<BoxCollider>().enabled = true;
+				fallenCopy.GetComponent<BoxCollider>().enabled = true;
 			}, 0.2f);
-			gameObject2.AddComponent<Rigidbody>();
+			fallenCopy.AddComponent<Rigidbody>();
 			pForce.y = Mathf.Abs(pForce.y);
 			if (pForce.magnitude > 300f)
 			{
 				pForce /= pForce.magnitude / 300f;
 			}
-			gameObject2.GetComponent<Rigidbody>().AddForce(pForce);
+			fallenCopy.GetComponent<Rigidbody>().AddForce(pForce);
 			if (!recieveDamageAfterDesctruction)
 			{
 				bodyCollider.enabled = false;
 			}
 			CSingleton<CGameController>.Instance.Timer(delegate
 			{
-				FadeOutFallenBodyPart(gameObject2);
+				FadeOutFallenBodyPart(fallenCopy);
 			}, 5f);
 		}
 
