@@ -39,8 +39,8 @@ public class CBloodSplash : MonoBehaviour, IPoolable
 
 	private void GetParticleSystemValues()
 	{
-		ParticleSystem component = base.GetComponent<ParticleSystem>();
-		ParticleSystem.Burst burst = component.emission.GetBurst(0);
+		ParticleSystem particles = base.GetComponent<ParticleSystem>();
+		ParticleSystem.Burst burst = particles.emission.GetBurst(0);
 		this.origEmissionTime = burst.time;
 		this.origMinCount = burst.minCount;
 		this.origMaxCount = burst.maxCount;
@@ -48,8 +48,8 @@ public class CBloodSplash : MonoBehaviour, IPoolable
 
 	private void SetParticleSystemOriginalValues()
 	{
-		ParticleSystem component = base.GetComponent<ParticleSystem>();
-		component.emission.SetBursts(new ParticleSystem.Burst[]
+		ParticleSystem particles = base.GetComponent<ParticleSystem>();
+		particles.emission.SetBursts(new ParticleSystem.Burst[]
 		{
 			new ParticleSystem.Burst(this.origEmissionTime, this.origMinCount, this.origMaxCount)
 		});
