@@ -105,7 +105,7 @@ namespace ZombieKiller
 				fallenPart.Init(base.transform);
 			}
 			hasExtraBloodyParts = ((bloodyPart_A != null) || (bloodyPart_B != null));
-			base.gameObject.SetActive(value: true);
+			base.gameObject.SetActive(true);
 			if (meshRenderer == null)
 			{
 				meshRenderer = GetComponent<Renderer>();
@@ -115,12 +115,12 @@ namespace ZombieKiller
 			bodyCollider.enabled = true;
 			if (hasExtraBloodyParts)
 			{
-				SetBloodyPartActive(bloodyPart_A, pValue: false);
-				SetBloodyPartActive(bloodyPart_B, pValue: false);
+				SetBloodyPartActive(bloodyPart_A, false);
+				SetBloodyPartActive(bloodyPart_B, false);
 			}
 			if (skeleton != null)
 			{
-				skeleton.SetActive(value: false);
+				skeleton.SetActive(false);
 			}
 		}
 
@@ -291,7 +291,7 @@ namespace ZombieKiller
 			blood.transform.position = pPosition;
 			blood.transform.rotation = Random.rotation;
 			CSingleton<CZombieKiller>.Instance.poolManager.ReturnToPoolInTime(CSingleton<CZombieKiller>.Instance.poolManager.Blood, blood, 1.2f);
-			blood.SetActive(value: true);
+			blood.SetActive(true);
 		}
 
 		private void Destroy(Vector3 pForce)
@@ -311,7 +311,7 @@ namespace ZombieKiller
 			}
 			if (skeleton != null)
 			{
-				skeleton.SetActive(value: true);
+				skeleton.SetActive(true);
 			}
 			switch (bodyPart)
 			{
@@ -350,8 +350,8 @@ namespace ZombieKiller
 				meshRenderer.enabled = false;
 				if (hasExtraBloodyParts)
 				{
-					SetBloodyPartActive(bloodyPart_A, pValue: false);
-					SetBloodyPartActive(bloodyPart_B, pValue: false);
+					SetBloodyPartActive(bloodyPart_A, false);
+					SetBloodyPartActive(bloodyPart_B, false);
 				}
 				AffectModelPart(1);
 				AffectModelPart(2);
@@ -365,15 +365,15 @@ namespace ZombieKiller
 				if ((float)currentHealth / (float)maxHealth < 0.33333334f && bloodyPart_B != null)
 				{
 					meshRenderer.enabled = false;
-					SetBloodyPartActive(bloodyPart_A, pValue: true);
-					SetBloodyPartActive(bloodyPart_B, pValue: false);
+					SetBloodyPartActive(bloodyPart_A, true);
+					SetBloodyPartActive(bloodyPart_B, false);
 					AffectModelPart(1);
 				}
 				else if ((float)currentHealth / (float)maxHealth < 0.6666667f)
 				{
 					meshRenderer.enabled = false;
-					SetBloodyPartActive(bloodyPart_A, pValue: true);
-					SetBloodyPartActive(bloodyPart_B, pValue: true);
+					SetBloodyPartActive(bloodyPart_A, true);
+					SetBloodyPartActive(bloodyPart_B, true);
 				}
 			}
 		}
@@ -416,7 +416,7 @@ namespace ZombieKiller
 			GameObject sourcePart = (hasExtraBloodyParts ? bloodyPart_A : base.gameObject);
 			GameObject fallenCopy = Object.Instantiate(sourcePart, sourcePart.transform.position, sourcePart.transform.rotation, CSingleton<CGameController>.Instance.bodyparts);
 			fallenCopy.layer = 13;
-			fallenCopy.SetActive(value: true);
+			fallenCopy.SetActive(true);
 			fallenCopy.name += " [fallen at " + Time.time + " | day = " + CSingleton<CZombieKiller>.Instance.GetPlayerData().GetMapDay() + "]";
 			Object.Destroy(fallenCopy.GetComponent<CPartialDamageHandler>());
 			Object.Destroy(fallenCopy.GetComponent<CDamageHandlerFromHittable>());
