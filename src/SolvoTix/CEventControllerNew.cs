@@ -457,8 +457,8 @@ namespace SolvoTix
                             pEvent.OnCountdownFinished();
                         }
                     },
-                    (float)callbackDelay,
-                    (float)pEvent.Duration,
+                    callbackDelay,
+                    pEvent.Duration,
                     pEvent.UseTimescale
                 );
             }
@@ -471,9 +471,9 @@ namespace SolvoTix
                         pEvent.OnCountdownFinished();
                     }
                 },
-                (float)callbackDelay,
+                callbackDelay,
                 pEvent.Repeat,
-                (float)pEvent.Duration,
+                pEvent.Duration,
                 pEvent.UseTimescale
             );
         }
