@@ -231,7 +231,7 @@ namespace SolvoTix {
 
         private void InstantiateParticlesOfType(ParticleType tmpType, int poolSize, int pParticleTypeIndex) {
             for (int i = 0; i < poolSize; i++) {
-                GameObject go = Instantiate(tmpType.GetSourceImageToPool.gameObject, tmpType.GetParticlesHolder.transform) as GameObject;
+                GameObject go = Instantiate(tmpType.GetSourceImageToPool.gameObject, tmpType.GetParticlesHolder.transform);
                 go.SetActive(false);
                 Particle pt = new Particle(go, tmpType.GetFromPosition, tmpType.GetBeginningOffset, tmpType.GetToPosition, tmpType.GetDestinationOffset);
                 listForEachParticleType[pParticleTypeIndex].Add(pt);
