@@ -276,7 +276,7 @@ namespace ZombieKiller
 
         private float GetHeadshotsPercentage()
         {
-            return (float)(this.numberOfHeadshots * 100) / (float)Mathf.Max(this.numberOfHits, 1);
+            return (float)(this.numberOfHeadshots * 100) / Mathf.Max(this.numberOfHits, 1);
         }
 
         private void OnCompleteAnimationText()
