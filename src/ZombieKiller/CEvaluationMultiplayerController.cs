@@ -494,8 +494,8 @@ namespace ZombieKiller
 					rewardHeadshotsTeammate = 0;
 				}
 
-				rewardHealth = (int)(CSingleton<CGameController>.Instance.playerController.healthController.health / 10) * ((int)rewardZombie / 10);
-				rewardHealthTeammate = (int)(CSingleton<CGameController>.Instance.playerController.healthController.health / 10) * ((int)rewardZombieTeammate / 10);
+				rewardHealth = (CSingleton<CGameController>.Instance.playerController.healthController.health / 10) * ((int)rewardZombie / 10);
+				rewardHealthTeammate = (CSingleton<CGameController>.Instance.playerController.healthController.health / 10) * ((int)rewardZombieTeammate / 10);
 				rewardHealth = rewardHealth / 2;
 				rewardHealthTeammate = rewardHealthTeammate / 2;
 				if ((int)CSingleton<CGameController>.Instance.playerController.healthController.health < 50)
@@ -531,7 +531,7 @@ namespace ZombieKiller
 		/// <param name="pNumberOfHits">P number of hits.</param>
 		private float GetHeadshotsPercentage(int pNumberOfHeadShots, int pNumberOfHits)
 		{
-			return (float)(pNumberOfHeadShots * 100) / (float)Mathf.Max(pNumberOfHits, 1);
+			return (float)(pNumberOfHeadShots * 100) / Mathf.Max(pNumberOfHits, 1);
 		}
 		//--------------------------------------------------------------------
 		/// <summary>
