@@ -135,7 +135,7 @@ namespace ZombieKiller
 
         public void InitializeMapManager()
         {
-            borderValue = ((float)Screen.height / 810f) * (float)backgroundWidth * 1.7f;
+            borderValue = (Screen.height / 810f) * backgroundWidth * 1.7f;
             List<CLevel> lLevelList = new List<CLevel>();
             for(int i = 0; i < CSingleton<CZombieKiller>.Instance.levelController.GetLevelsCount(); i++)
             {
