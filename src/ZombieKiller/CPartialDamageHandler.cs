@@ -134,7 +134,7 @@ namespace ZombieKiller
 
 		public void InitHealth(int pHealthPercentage)
 		{
-			maxHealth = (int)((float)mainDamageHandler.MaxHealth() * ((float)pHealthPercentage / 100f));
+			maxHealth = (int)(mainDamageHandler.MaxHealth() * (pHealthPercentage / 100f));
 			currentHealth = maxHealth;
 		}
 
@@ -152,7 +152,7 @@ namespace ZombieKiller
 				{
 					hitForce /= 2f;
 				}
-				float effectiveHitForce = hitForce - enemyHitForceResistance / (float)multipleBulletsResistanceDivider;
+				float effectiveHitForce = hitForce - enemyHitForceResistance / multipleBulletsResistanceDivider;
 				if (effectiveHitForce <= 0f)
 				{
 					effectiveHitForce = 0f;
@@ -285,7 +285,7 @@ namespace ZombieKiller
 				ParticleSystem.Burst burst = bloodParticles.emission.GetBurst(0);
 				bloodParticles.emission.SetBursts(new ParticleSystem.Burst[1]
 				{
-					new ParticleSystem.Burst(burst.time, (short)((float)(int)burst.minCount * pParticlesPercentage), (short)((float)(int)burst.maxCount * pParticlesPercentage))
+					new ParticleSystem.Burst(burst.time, (short)(burst.minCount * pParticlesPercentage), (short)(burst.maxCount * pParticlesPercentage))
 				});
 			}
 			blood.transform.position = pPosition;
@@ -362,14 +362,14 @@ namespace ZombieKiller
 		{
 			if (!destroyed)
 			{
-				if ((float)currentHealth / (float)maxHealth < 0.33333334f && bloodyPart_B != null)
+				if ((float)currentHealth / maxHealth < 0.33333334f && bloodyPart_B != null)
 				{
 					meshRenderer.enabled = false;
 					SetBloodyPartActive(bloodyPart_A, true);
 					SetBloodyPartActive(bloodyPart_B, false);
 					AffectModelPart(1);
 				}
-				else if ((float)currentHealth / (float)maxHealth < 0.6666667f)
+				else if ((float)currentHealth / maxHealth < 0.6666667f)
 				{
 					meshRenderer.enabled = false;
 					SetBloodyPartActive(bloodyPart_A, true);
