@@ -5,10 +5,10 @@ namespace ZombieKiller
 {
     public class CPhotonIdManager
     {
-        const int ID_MIN_PLAYER = (int)1;
-        const int ID_MIN_ENEMY = (int)100;
-        const int ID_ENEMY_MANAGER = (int)50;
-        const int ID_THROWABLE_OBJECT_INCREMENT = (int)100;
+        const int ID_MIN_PLAYER = 1;
+        const int ID_MIN_ENEMY = 100;
+        const int ID_ENEMY_MANAGER = 50;
+        const int ID_THROWABLE_OBJECT_INCREMENT = 100;
 
         static HashSet<int> assignedIds;
 
