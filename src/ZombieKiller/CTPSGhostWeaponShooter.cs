@@ -742,7 +742,7 @@ namespace ZombieKiller
                         {
                             if (configWeapon.useMultipleBullets)
                             {
-                                pRigidbody.AddForce(-pHit.normal * (configWeapon.hitForceItems / (float)configWeapon.numberBullets));
+                                pRigidbody.AddForce(-pHit.normal * (configWeapon.hitForceItems / configWeapon.numberBullets));
                             }
                             else
                             {
