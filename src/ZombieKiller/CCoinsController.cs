@@ -54,9 +54,9 @@ namespace ZombieKiller {
 		//Nasledujici kod zde stoji pouze pro zpetou kompatibilitu
 		//.NET nedovoluje null pro INT,proto musel byt vytvoren tento workaround
 		private void FirstFrame() {
-			ObscuredInt tBankCoins = CPlayerPrefsX.GetInt("1", 0);
+			ObscuredInt tBankCoins = CPlayerPrefsX.GetInt(CPlayerPrefsInfo.C_COINS_BANK, 0);
 			if (tBankCoins > 0) {
-				CPlayerPrefsX.SetInt("1", 0);
+				CPlayerPrefsX.SetInt(CPlayerPrefsInfo.C_COINS_BANK, 0);
 				AddCoins(tBankCoins, ETypeOfAddCoins.FromBank);
 			}
 		}
@@ -115,9 +115,9 @@ namespace ZombieKiller {
 		}
 
 		public static void AddCoinsToBank(int pCoins) {
-			int tBankCoins = CPlayerPrefsX.GetInt("1", 0);
+			int tBankCoins = CPlayerPrefsX.GetInt(CPlayerPrefsInfo.C_COINS_BANK, 0);
 			tBankCoins += pCoins;
-			CPlayerPrefsX.SetInt("1", tBankCoins);
+			CPlayerPrefsX.SetInt(CPlayerPrefsInfo.C_COINS_BANK, tBankCoins);
 		}
 
 		/// <summary>

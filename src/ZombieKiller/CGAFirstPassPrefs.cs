@@ -6,109 +6,109 @@ namespace ZombieKiller
   {
     private bool StartMap
     {
-      get => CPlayerPrefsX.GetBool("Start Map");
+      get => CPlayerPrefsX.GetBool(CPlayerPrefsInfo.C_GA_START_MAP);
       set
       {
-        CPlayerPrefsX.SetBool("Start Map", value);
+        CPlayerPrefsX.SetBool(CPlayerPrefsInfo.C_GA_START_MAP, value);
         CPlayerPrefsX.Save();
       }
     }
 
     private bool StartMainMenu
     {
-      get => CPlayerPrefsX.GetBool("Start Main Menu");
+      get => CPlayerPrefsX.GetBool(CPlayerPrefsInfo.C_GA_START_MAIN_MENU);
       set
       {
-        CPlayerPrefsX.SetBool("Start Main Menu", value);
+        CPlayerPrefsX.SetBool(CPlayerPrefsInfo.C_GA_START_MAIN_MENU, value);
         CPlayerPrefsX.Save();
       }
     }
 
     private bool StartLevelSelect
     {
-      get => CPlayerPrefsX.GetBool("Start Level Select");
+      get => CPlayerPrefsX.GetBool(CPlayerPrefsInfo.C_GA_START_LEVEL_SELECT);
       set
       {
-        CPlayerPrefsX.SetBool("Start Level Select", value);
+        CPlayerPrefsX.SetBool(CPlayerPrefsInfo.C_GA_START_LEVEL_SELECT, value);
         CPlayerPrefsX.Save();
       }
     }
 
     private bool FirstClickToShootButton
     {
-      get => CPlayerPrefsX.GetBool("First Click To Shoot Button");
+      get => CPlayerPrefsX.GetBool(CPlayerPrefsInfo.C_GA_FIRST_CLICK_TO_SHOOT_BUTTON);
       set
       {
-        CPlayerPrefsX.SetBool("First Click To Shoot Button", value);
+        CPlayerPrefsX.SetBool(CPlayerPrefsInfo.C_GA_FIRST_CLICK_TO_SHOOT_BUTTON, value);
         CPlayerPrefsX.Save();
       }
     }
 
     private int BuyGun
     {
-      get => CPlayerPrefsX.GetInt("Buy Gun");
+      get => CPlayerPrefsX.GetInt(CPlayerPrefsInfo.C_GA_BUY_GUN);
       set
       {
-        CPlayerPrefsX.SetInt("Buy Gun", value);
+        CPlayerPrefsX.SetInt(CPlayerPrefsInfo.C_GA_BUY_GUN, value);
         CPlayerPrefsX.Save();
       }
     }
 
     private int StartDay
     {
-      get => CPlayerPrefsX.GetInt("Start Day");
+      get => CPlayerPrefsX.GetInt(CPlayerPrefsInfo.C_GA_START_DAY);
       set
       {
-        CPlayerPrefsX.SetInt("Start Day", value);
+        CPlayerPrefsX.SetInt(CPlayerPrefsInfo.C_GA_START_DAY, value);
         CPlayerPrefsX.Save();
       }
     }
     private int WinDay
     {
-      get => CPlayerPrefsX.GetInt("Win Day");
+      get => CPlayerPrefsX.GetInt(CPlayerPrefsInfo.C_GA_WIN_DAY);
       set
       {
-        CPlayerPrefsX.SetInt("Win Day", value);
+        CPlayerPrefsX.SetInt(CPlayerPrefsInfo.C_GA_WIN_DAY, value);
         CPlayerPrefsX.Save();
       }
     }
 
     private bool StartCutsceneTutorialChurch
     {
-      get => CPlayerPrefsX.GetBool("Start Tutorial CutScene Church");
+      get => CPlayerPrefsX.GetBool(CPlayerPrefsInfo.C_GA_START_CUTSCENE_TUTORIAL_CHURCH);
       set
       {
-        CPlayerPrefsX.SetBool("Start Tutorial CutScene Church", value);
+        CPlayerPrefsX.SetBool(CPlayerPrefsInfo.C_GA_START_CUTSCENE_TUTORIAL_CHURCH, value);
         CPlayerPrefsX.Save();
       }
     }
 
     private bool StartTutorialGameChurch
     {
-      get => CPlayerPrefsX.GetBool("Start Tutorial Game Church");
+      get => CPlayerPrefsX.GetBool(CPlayerPrefsInfo.C_GA_START_TUTORIAL_GAME_CHURCH);
       set
       {
-        CPlayerPrefsX.SetBool("Start Tutorial Game Church", value);
+        CPlayerPrefsX.SetBool(CPlayerPrefsInfo.C_GA_START_TUTORIAL_GAME_CHURCH, value);
         CPlayerPrefsX.Save();
       }
     }
 
     private bool TutorialFirstClickToShootChurch
     {
-      get => CPlayerPrefsX.GetBool("Tutorial First Click To Shoot Button Church");
+      get => CPlayerPrefsX.GetBool(CPlayerPrefsInfo.C_GA_TUTORIAL_FIRST_CLICK_TO_SHOOT_BUTTON_CHURCH);
       set
       {
-        CPlayerPrefsX.SetBool("Tutorial First Click To Shoot Button Church", value);
+        CPlayerPrefsX.SetBool(CPlayerPrefsInfo.C_GA_TUTORIAL_FIRST_CLICK_TO_SHOOT_BUTTON_CHURCH, value);
         CPlayerPrefsX.Save();
       }
     }
 
     private bool TutorialWinChurch
     {
-      get => CPlayerPrefsX.GetBool("Tutorial Win Church");
+      get => CPlayerPrefsX.GetBool(CPlayerPrefsInfo.C_GA_TUTORIAL_WIN_CHURCH);
       set
       {
-        CPlayerPrefsX.SetBool("Tutorial Win Church", value);
+        CPlayerPrefsX.SetBool(CPlayerPrefsInfo.C_GA_TUTORIAL_WIN_CHURCH, value);
         CPlayerPrefsX.Save();
       }
     }

@@ -40,17 +40,17 @@ namespace ZombieKiller
         private int _lastGift;
 
         public CGameSettings(CGameTesting gameTesting = null) {
-            TouchSensitivity = CPlayerPrefsX.GetFloat("Sensitivity", 3.5f);
-            MasterVolume = CPlayerPrefsX.GetFloat("Master", 0.5f);
-            ControlOrientation = (EControlOrientation)CPlayerPrefsX.GetInt("ControlOrientation", (int)EControlOrientation.Left);
-            _supportedLanguageIndex = CPlayerPrefsX.GetInt("Language", 0);
-            _actualGun = CPlayerPrefsX.GetInt("ActualGun", 0);
-            _lastGift = CPlayerPrefsX.GetInt("LastGift", 0);
+            TouchSensitivity = CPlayerPrefsX.GetFloat(CPlayerPrefsInfo.C_SENSITIVITY, 3.5f);
+            MasterVolume = CPlayerPrefsX.GetFloat(CPlayerPrefsInfo.C_MASTER_VOLUME, 0.5f);
+            ControlOrientation = (EControlOrientation)CPlayerPrefsX.GetInt(CPlayerPrefsInfo.C_CONTROL_ORIENTATION, (int)EControlOrientation.Left);
+            _supportedLanguageIndex = CPlayerPrefsX.GetInt(CPlayerPrefsInfo.C_LANGUAGE, 0);
+            _actualGun = CPlayerPrefsX.GetInt(CPlayerPrefsInfo.C_ACTUAL_GUN, 0);
+            _lastGift = CPlayerPrefsX.GetInt(CPlayerPrefsInfo.C_LAST_GIFT, 0);
 
             if (CSolvoTix.Platform.IsMobile()) {
-                Quality = CPlayerPrefsX.GetInt("Quality", 1);
+                Quality = CPlayerPrefsX.GetInt(CPlayerPrefsInfo.C_QUALITY, 1);
             } else if (CSolvoTix.Platform.IsStandalone()) {
-                Quality = CPlayerPrefsX.GetInt("Quality", 2);
+                Quality = CPlayerPrefsX.GetInt(CPlayerPrefsInfo.C_QUALITY, 2);
             }
 
             this.listOfSupportedLanguages = CSingleton<CTranslation>.Instance.GetSuppotedLanguages();
@@ -60,10 +60,10 @@ namespace ZombieKiller
 
         public string MinimalGameVersion
         {
-            get { return CPlayerPrefsX.GetString("MinimalGameVersion", string.Empty); }
+            get { return CPlayerPrefsX.GetString(CPlayerPrefsInfo.C_MINIMAL_GAME_VERSION, string.Empty); }
             set
             {
-                CPlayerPrefsX.SetString("MinimalGameVersion", value);
+                CPlayerPrefsX.SetString(CPlayerPrefsInfo.C_MINIMAL_GAME_VERSION, value);
                 CPlayerPrefsX.Save();
             }
         }
@@ -74,7 +74,7 @@ namespace ZombieKiller
             set
             {
                 _touchSensitivity = value;
-                CPlayerPrefsX.SetFloat("Sensitivity", value);
+                CPlayerPrefsX.SetFloat(CPlayerPrefsInfo.C_SENSITIVITY, value);
                 CPlayerPrefsX.Save();
             }
         }
@@ -86,7 +86,7 @@ namespace ZombieKiller
             {
                 _quality = value;
                 qualitySettings.SetQuality(_quality);
-                CPlayerPrefsX.SetInt("Quality", value);
+                CPlayerPrefsX.SetInt(CPlayerPrefsInfo.C_QUALITY, value);
                 CPlayerPrefsX.Save();
             }
         }
@@ -97,7 +97,7 @@ namespace ZombieKiller
             set
             {
                 _controlOrientation = value;
-                CPlayerPrefsX.SetInt("ControlOrientation", (int)value);
+                CPlayerPrefsX.SetInt(CPlayerPrefsInfo.C_CONTROL_ORIENTATION, (int)value);
                 CPlayerPrefsX.Save();
             }
         }
@@ -108,7 +108,7 @@ namespace ZombieKiller
             set
             {
                 _supportedLanguageIndex = value;
-                CPlayerPrefsX.SetInt("Language", _supportedLanguageIndex);
+                CPlayerPrefsX.SetInt(CPlayerPrefsInfo.C_LANGUAGE, _supportedLanguageIndex);
                 CPlayerPrefsX.Save();
             }
         }
@@ -156,7 +156,7 @@ namespace ZombieKiller
             set
             {
                 _masterVolume = value;
-                CPlayerPrefsX.SetFloat("Master", value);
+                CPlayerPrefsX.SetFloat(CPlayerPrefsInfo.C_MASTER_VOLUME, value);
                 CPlayerPrefsX.Save();
             }
         }
@@ -167,7 +167,7 @@ namespace ZombieKiller
             set
             {
                 _actualGun = value;
-                CPlayerPrefsX.SetInt("ActualGun", value);
+                CPlayerPrefsX.SetInt(CPlayerPrefsInfo.C_ACTUAL_GUN, value);
                 CPlayerPrefsX.Save();
             }
         }
@@ -178,7 +178,7 @@ namespace ZombieKiller
             set
             {
                 _lastGift = value;
-                CPlayerPrefsX.SetInt("LastGift", value);
+                CPlayerPrefsX.SetInt(CPlayerPrefsInfo.C_LAST_GIFT, value);
                 CPlayerPrefsX.Save();
             }
         }

@@ -8,20 +8,20 @@ namespace ZombieKiller
   {
     private bool StartDateDimensionSent
     {
-      get => CPlayerPrefsX.GetBool("Dimension Start date sent");
+      get => CPlayerPrefsX.GetBool(CPlayerPrefsInfo.C_GA_DIMENSION_START_DATE_SENT);
       set
       {
-        CPlayerPrefsX.SetBool("Dimension Start date sent", value);
+        CPlayerPrefsX.SetBool(CPlayerPrefsInfo.C_GA_DIMENSION_START_DATE_SENT, value);
         CPlayerPrefsX.Save();
       }
     }
 
     private string StartDateDimensionSave
     {
-      get => CPlayerPrefsX.GetString("Dimension Start date save");
+      get => CPlayerPrefsX.GetString(CPlayerPrefsInfo.C_GA_DIMENSION_START_DATE_SAVE);
       set
       {
-        CPlayerPrefsX.SetString("Dimension Start date save", value);
+        CPlayerPrefsX.SetString(CPlayerPrefsInfo.C_GA_DIMENSION_START_DATE_SAVE, value);
         CPlayerPrefsX.Save();
       }
     }

@@ -47,7 +47,7 @@ namespace ZombieKiller
         private void Awake()
         {
             gameObject.SetActive(!CScriptableSingleton<CConfigDebug>.Instance.dontShowTutorial);
-            hint6and7done = CPlayerPrefsX.GetBool("hint6and7done");
+            hint6and7done = CPlayerPrefsX.GetBool(CPlayerPrefsInfo.C_HINT_6_AND_7_DONE);
         }
 
         // Use this for initialization

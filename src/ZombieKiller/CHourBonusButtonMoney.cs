@@ -20,11 +20,11 @@ namespace ZombieKiller
         {
             get
             {
-                return CPlayerPrefsX.GetBool("First3HBonusNotification");
+                return CPlayerPrefsX.GetBool(CPlayerPrefsInfo.C_FIRST_3H_NOTIFICATION);
             }
             set
             {
-                CPlayerPrefsX.SetBool("First3HBonusNotification", value);
+                CPlayerPrefsX.SetBool(CPlayerPrefsInfo.C_FIRST_3H_NOTIFICATION, value);
                 CPlayerPrefsX.Save();
             }
         }

@@ -64,20 +64,20 @@ namespace ZombieKiller
         [SerializeField] private Image gloryBadge;
         public int lastPlayedMultiplayerArena
         {
-            get { return CPlayerPrefsX.GetInt("Last played multiplayer arena", 0); }
+            get { return CPlayerPrefsX.GetInt(CPlayerPrefsInfo.C_LAST_PLAYED_MULTIPLAYER_ARENA_CACHE, 0); }
             set
             {
-                CPlayerPrefsX.SetInt("Last played multiplayer arena", value);
+                CPlayerPrefsX.SetInt(CPlayerPrefsInfo.C_LAST_PLAYED_MULTIPLAYER_ARENA_CACHE, value);
                 CPlayerPrefsX.Save();
             }
         }
 
         public int lastGloryBeforeMultiplayerMatch
         {
-            get { return CPlayerPrefsX.GetInt("Last glory before multiplayer match", 0); }
+            get { return CPlayerPrefsX.GetInt(CPlayerPrefsInfo.C_BEFORE_MULTIPLAYER_MATCH_GLORY, 0); }
             set
             {
-                CPlayerPrefsX.SetInt("Last glory before multiplayer match", value);
+                CPlayerPrefsX.SetInt(CPlayerPrefsInfo.C_BEFORE_MULTIPLAYER_MATCH_GLORY, value);
                 CPlayerPrefsX.Save();
             }
         }

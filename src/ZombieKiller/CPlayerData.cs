@@ -38,8 +38,8 @@ namespace ZombieKiller
 			{
 				if (_playerMapLevel == -9999)
 				{
-					if (CPlayerPrefsX.HasKey("PlayerMapLevel"))
-						_playerMapLevel = CPlayerPrefsX.GetInt("PlayerMapLevel", 0); 
+					if (CPlayerPrefsX.HasKey(CPlayerPrefsInfo.C_PLAYER_MAP_LEVEL))
+						_playerMapLevel = CPlayerPrefsX.GetInt(CPlayerPrefsInfo.C_PLAYER_MAP_LEVEL, 0); 
 					else
 						_playerMapLevel = level;
 				}
@@ -48,7 +48,7 @@ namespace ZombieKiller
 			set
 			{
 				_playerMapLevel = value;
-				CPlayerPrefsX.SetInt("PlayerMapLevel", _playerMapLevel);
+				CPlayerPrefsX.SetInt(CPlayerPrefsInfo.C_PLAYER_MAP_LEVEL, _playerMapLevel);
 				CPlayerPrefsX.Save();
 			}
 		}

@@ -246,10 +246,10 @@ namespace ZombieKiller
                     Array.Resize(ref stringForm, 9);
                     stringForm[0] = "3.45";
 
-                    if (CPlayerPrefsX.GetInt("Quality", 0) == 0)
+                    if (CPlayerPrefsX.GetInt(CPlayerPrefsInfo.C_QUALITY, 0) == 0)
                     {
                         Debug.Log("Changing quality from LOW to MEDIUM.");
-                        CPlayerPrefsX.SetInt("Quality", 1);
+                        CPlayerPrefsX.SetInt(CPlayerPrefsInfo.C_QUALITY, 1);
                         CPlayerPrefsX.Save();
                     }
 
@@ -274,11 +274,11 @@ namespace ZombieKiller
                     float yMinSensitivity = 1f;
                     float yMaxSensitivity = 6f;
 
-                    float defaultSensitivity = CPlayerPrefsX.GetFloat("Sensitivity", 3.5f);
+                    float defaultSensitivity = CPlayerPrefsX.GetFloat(CPlayerPrefsInfo.C_SENSITIVITY, 3.5f);
                     float oldSensY = defaultSensitivity;
                     float newSensitivity = (oldSensY - xMinSensitivity) * (yMaxSensitivity - yMinSensitivity) / (xMaxSensitivity - xMinSensitivity) + yMinSensitivity;
 
-                    CPlayerPrefsX.SetFloat("Sensitivity", newSensitivity);
+                    CPlayerPrefsX.SetFloat(CPlayerPrefsInfo.C_SENSITIVITY, newSensitivity);
                     CPlayerPrefsX.Save();
 
                     break;

@@ -119,11 +119,11 @@ namespace ZombieKiller
 		{
 			get
 			{
-				return CPlayerPrefsX.GetBool("hasPLayed", false);
+				return CPlayerPrefsX.GetBool(CPlayerPrefsInfo.C_PLAYER_HAS_PLAYED, false);
 			}
 			set
 			{
-				CPlayerPrefsX.SetBool("hasPLayed", value);
+				CPlayerPrefsX.SetBool(CPlayerPrefsInfo.C_PLAYER_HAS_PLAYED, value);
 			}
 		}
 
@@ -131,11 +131,11 @@ namespace ZombieKiller
 		{
 			get
 			{
-				return CPlayerPrefsX.GetBool("PlayedInitialTutorial", false);
+				return CPlayerPrefsX.GetBool(CPlayerPrefsInfo.C_PLAYED_INITIAL_TUTORIAL, false);
 			}
 			set
 			{
-				CPlayerPrefsX.SetBool("PlayedInitialTutorial", value);
+				CPlayerPrefsX.SetBool(CPlayerPrefsInfo.C_PLAYED_INITIAL_TUTORIAL, value);
 			}
 		}
 
