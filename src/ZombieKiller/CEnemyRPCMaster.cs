@@ -214,7 +214,7 @@ namespace ZombieKiller
 				this.Timer(delegate
 				{
 					CheckRPCConfirmation(pMethod, pParams, assignedId);
-				}, 0.5f);
+				}, CONFIRMATION_DELAY);
 			}
 			this.photonView.RPC(methodName, PhotonTargets.Others, sentParams);
 		}
