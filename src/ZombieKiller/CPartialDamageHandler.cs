@@ -171,7 +171,7 @@ namespace ZombieKiller
 				}
 				if (IsHeadshot() && pCanDamageEnemy && pPlayerIsLocal)
 				{
-					pDamage *= 2;
+					pDamage *= HEADSHOT_MULTIPLIER;
 					if (mainDamageHandler.enemyScript.recieveReward)
 					{
 						CSingleton<CZombieKiller>.Instance.googlePlayServices.IncrementAchievement("YOUR_HEADSHOT_ACHIEVEMENT_ID", 1);
@@ -202,7 +202,7 @@ namespace ZombieKiller
 
 		public int GetHeadshotMultiplier()
 		{
-			return 2;
+			return HEADSHOT_MULTIPLIER;
 		}
 
 		private void EvaluationStatistics()
@@ -440,9 +440,9 @@ namespace ZombieKiller
 			}, 0.2f);
 			fallenCopy.AddComponent<Rigidbody>();
 			pForce.y = Mathf.Abs(pForce.y);
-			if (pForce.magnitude > 300f)
+			if (pForce.magnitude > MAX_FALL_FORCE)
 			{
-				pForce /= pForce.magnitude / 300f;
+				pForce /= pForce.magnitude / MAX_FALL_FORCE;
 			}
 			fallenCopy.GetComponent<Rigidbody>().AddForce(pForce);
 			if (!recieveDamageAfterDesctruction)
