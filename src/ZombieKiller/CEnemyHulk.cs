@@ -122,7 +122,7 @@ namespace ZombieKiller {
             stone.parent = throwBone;
             stone.localPosition = Vector3.zero;
             stone.localRotation = Quaternion.identity;
-            stone.localScale = Vector3.one * 2;
+            stone.localScale = Vector3.one * STONE_LOCAL_SCALE;
 
             stone.gameObject.SetActive(true);
             stone.GetComponent<Rigidbody>().isKinematic = true;
