@@ -657,7 +657,7 @@ namespace ZombieKiller
                 }
                 else
                 {
-                    damageHandler.FadeOut(2f, 2f);
+                    damageHandler.FadeOut(CMainDamageHandler.FADE_Y_NEGATIVE_MOVE, CMainDamageHandler.FADE_DURATION);
                 }
             }
             else

@@ -94,7 +94,7 @@ namespace ZombieKiller {
         #region -= ANIMATION EVENT =-
         [Beebyte.Obfuscator.SkipRename]
         public void animation_DeathAnimationEnd() {
-            damageHandler.FadeOut(2, 2);
+            damageHandler.FadeOut(CMainDamageHandler.FADE_Y_NEGATIVE_MOVE, CMainDamageHandler.FADE_DURATION);
         }
         #endregion
 
