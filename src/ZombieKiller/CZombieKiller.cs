@@ -482,8 +482,7 @@ namespace ZombieKiller
 
 		public CPlayerData GetPlayerData()
 		{
-			bool flag = this.playerData == null;
-			if (flag)
+			if (this.playerData == null)
 			{
 				this.playerData = new CPlayerData();
 			}
@@ -495,8 +494,7 @@ namespace ZombieKiller
 		{
 			get
 			{
-				bool flag = this.weaponDataManager == null;
-				if (flag)
+				if (this.weaponDataManager == null)
 				{
 					this.weaponDataManager = new CPlayerWeaponDataManager(GetPlayerData());
 				}
@@ -508,8 +506,7 @@ namespace ZombieKiller
 		{
 			get
 			{
-				bool flag = this.shopItemDataManager == null;
-				if (flag)
+				if (this.shopItemDataManager == null)
 				{
 					this.shopItemDataManager = new CPlayerShopItemDataManager(GetPlayerData());
 				}
