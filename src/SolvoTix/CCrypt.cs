@@ -35,26 +35,26 @@ public static class CCrypt
             Mode = CipherMode.CBC,
             Padding = PaddingMode.Zeros
         };
-        using (MemoryStream stream = new MemoryStream())
+        using (MemoryStream memoryStream = new MemoryStream())
         {
             using (ICryptoTransform transform = managed.CreateEncryptor(rijnKey, rijnIV))
             {
-                using (CryptoStream stream2 = new CryptoStream(stream, transform, CryptoStreamMode.Write))
+                using (CryptoStream cryptoStream = new CryptoStream(memoryStream, transform, CryptoStreamMode.Write))
                 {
-                    using (StreamWriter writer = new StreamWriter(stream2))
+                    using (StreamWriter writer = new StreamWriter(cryptoStream))
                     {
                         writer.Write(str);
                         // Closing the writer flushes the text through the crypto stream, so the
                         // final padded block is in the MemoryStream before ToArray reads it.
                         writer.Close();
                     }
-                    stream2.Close();
+                    cryptoStream.Close();
                 }
             }
             // ToArray still returns the buffer after the MemoryStream has been closed by the
             // nested streams.
-            base64String = Convert.ToBase64String(stream.ToArray());
-            stream.Close();
+            base64String = Convert.ToBase64String(memoryStream.ToArray());
+            memoryStream.Close();
         }
         managed.Clear();
         managed = null;
@@ -83,18 +83,18 @@ public static class CCrypt
             // null result.
             byte[] buffer = Convert.FromBase64String(data);
             ICryptoTransform transform = managed.CreateDecryptor(rijnKey, rijnIV);
-            using (MemoryStream stream = new MemoryStream(buffer))
+            using (MemoryStream memoryStream = new MemoryStream(buffer))
             {
-                using (CryptoStream stream2 = new CryptoStream(stream, transform, CryptoStreamMode.Read))
+                using (CryptoStream cryptoStream = new CryptoStream(memoryStream, transform, CryptoStreamMode.Read))
                 {
-                    using (StreamReader reader = new StreamReader(stream2))
+                    using (StreamReader reader = new StreamReader(cryptoStream))
                     {
                         str = reader.ReadToEnd();
                         reader.Close();
                     }
-                    stream2.Close();
+                    cryptoStream.Close();
                 }
-                stream.Close();
+                memoryStream.Close();
             }
             transform = null;
             buffer = null;
