@@ -303,7 +303,7 @@ namespace ZombieKiller
 			destroyed = true;
 			if (CScriptableSingleton<CConfigDebug>.Instance.debug)
 			{
-				Debug.Log((bodyPart.ToString() ?? "") + " destroyed");
+				Debug.Log(bodyPart + " destroyed");
 			}
 			if (canFallOff)
 			{
@@ -345,7 +345,7 @@ namespace ZombieKiller
 			{
 				if (meshRenderer == null)
 				{
-					Debug.Log(base.gameObject.name + " - " + ((bodyPart.ToString() ?? "") + ""));
+					Debug.Log(base.gameObject.name + " - " + bodyPart);
 				}
 				meshRenderer.enabled = false;
 				if (hasExtraBloodyParts)
