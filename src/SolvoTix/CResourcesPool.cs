@@ -160,42 +160,12 @@ namespace SolvoTix
         }
 
         /// <summary>
-        /// Uses the same growth rule as Get&lt;T&gt;, but returns the GameObject itself.
+        /// Get&lt;T&gt; for the pool id, returning the GameObject itself.
         /// </summary>
         public GameObject Get(bool pSetActive)
         {
-            if (freeObjects.Count == 0)
-            {
-                CreateResources(Mathf.Max(1, InitialCacheSize));
-            }
-        
-            if (freeObjects.Count > 0)
-            {
-                CPoolIdBase poolableObject = GetFreeFreeObject();
-
-                while (poolableObject == null)
-                {
-                    if (freeObjects.Count == 0)
-                    {
-                        CreateResources(Mathf.Max(1, InitialCacheSize));
-                    }
-                    if (freeObjects.Count == 0)
-                    {
-                        return null;
-                    }
-                    poolableObject = GetFreeFreeObject();
-                }
-
-                if (pSetActive)
-                {
-                    CUtils.SetActive(poolableObject.gameObject, true);
-                }
-            
-                poolableObject.SetIsActive(true);
-
-                return poolableObject.gameObject;
-            }
-            return null;
+            CPoolIdBase poolableObject = Get<CPoolIdBase>(pSetActive);
+            return poolableObject != null ? poolableObject.gameObject : null;
         }
 
         public void Return(CPoolIdBase pObject, bool pReturnToPoolHolderParent)
