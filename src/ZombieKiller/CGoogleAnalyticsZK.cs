@@ -2,7 +2,6 @@ using UnityEngine;
 using UnityEngine.Analytics;
 using SolvoTix;
 using UnityEngine.Purchasing;
-using GoogleAnalyticsV4;
 using UnityEngine.SceneManagement;
 using System.Threading;
 using System;

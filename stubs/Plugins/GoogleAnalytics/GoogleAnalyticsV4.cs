@@ -1,100 +1,86 @@
 // Stand-in for the Google Analytics v4 Unity plug-in: the tracker component; it keeps the hits it is given and sends none.
 using System.Collections.Generic;
 
-// The game's files both import the namespace `GoogleAnalyticsV4` and name the component
-// `GoogleAnalyticsV4` from inside `namespace ZombieKiller`. A namespace and a global type of one name
-// cannot live together, so the namespace holds only this placeholder and the component is declared
-// in `ZombieKiller`, where the game's lookup finds it first.
-namespace GoogleAnalyticsV4
+/// <summary>
+/// The analytics tracker. Each hit is recorded in <see cref="Hits"/> (oldest first); nothing
+/// leaves this machine.
+/// </summary>
+public class GoogleAnalyticsV4 : UnityEngine.MonoBehaviour
 {
-	internal static class CNamespacePlaceholder
-	{
-	}
-}
+	private readonly object sync = new object();
+	private readonly List<object> hits = new List<object>();
 
-namespace ZombieKiller
-{
+	#region Recorded hits
+
 	/// <summary>
-	/// The analytics tracker. Each hit is recorded in <see cref="Hits"/> (oldest first); nothing
-	/// leaves this machine.
+	/// The hits sent so far: the builders as they were handed over (a copy of the list).
 	/// </summary>
-	public class GoogleAnalyticsV4 : UnityEngine.MonoBehaviour
+	public IList<object> Hits
 	{
-		private readonly object sync = new object();
-		private readonly List<object> hits = new List<object>();
-
-		#region Recorded hits
-
-		/// <summary>
-		/// The hits sent so far: the builders as they were handed over (a copy of the list).
-		/// </summary>
-		public IList<object> Hits
+		get
 		{
-			get
-			{
-				lock (this.sync)
-				{
-					return this.hits.ToArray();
-				}
-			}
-		}
-
-		private void Record(object pHit)
-		{
-			if (pHit == null)
-			{
-				return;
-			}
 			lock (this.sync)
 			{
-				this.hits.Add(pHit);
+				return this.hits.ToArray();
 			}
 		}
-
-		#endregion
-
-		#region Logging
-
-		public void LogScreen(string pTitle)
-		{
-			this.LogScreen(new AppViewHitBuilder().SetScreenName(pTitle));
-		}
-
-		public void LogScreen(AppViewHitBuilder pBuilder)
-		{
-			this.Record(pBuilder);
-		}
-
-		public void LogEvent(EventHitBuilder pBuilder)
-		{
-			this.Record(pBuilder);
-		}
-
-		public void LogTransaction(TransactionHitBuilder pBuilder)
-		{
-			this.Record(pBuilder);
-		}
-
-		public void LogItem(ItemHitBuilder pBuilder)
-		{
-			this.Record(pBuilder);
-		}
-
-		public void LogTiming(TimingHitBuilder pBuilder)
-		{
-			this.Record(pBuilder);
-		}
-
-		public void LogException(string pExceptionDescription, bool pIsFatal)
-		{
-			this.LogException(new ExceptionHitBuilder().SetExceptionDescription(pExceptionDescription).SetFatal(pIsFatal));
-		}
-
-		public void LogException(ExceptionHitBuilder pBuilder)
-		{
-			this.Record(pBuilder);
-		}
-
-		#endregion
 	}
+
+	private void Record(object pHit)
+	{
+		if (pHit == null)
+		{
+			return;
+		}
+		lock (this.sync)
+		{
+			this.hits.Add(pHit);
+		}
+	}
+
+	#endregion
+
+	#region Logging
+
+	public void LogScreen(string pTitle)
+	{
+		this.LogScreen(new AppViewHitBuilder().SetScreenName(pTitle));
+	}
+
+	public void LogScreen(AppViewHitBuilder pBuilder)
+	{
+		this.Record(pBuilder);
+	}
+
+	public void LogEvent(EventHitBuilder pBuilder)
+	{
+		this.Record(pBuilder);
+	}
+
+	public void LogTransaction(TransactionHitBuilder pBuilder)
+	{
+		this.Record(pBuilder);
+	}
+
+	public void LogItem(ItemHitBuilder pBuilder)
+	{
+		this.Record(pBuilder);
+	}
+
+	public void LogTiming(TimingHitBuilder pBuilder)
+	{
+		this.Record(pBuilder);
+	}
+
+	public void LogException(string pExceptionDescription, bool pIsFatal)
+	{
+		this.LogException(new ExceptionHitBuilder().SetExceptionDescription(pExceptionDescription).SetFatal(pIsFatal));
+	}
+
+	public void LogException(ExceptionHitBuilder pBuilder)
+	{
+		this.Record(pBuilder);
+	}
+
+	#endregion
 }
