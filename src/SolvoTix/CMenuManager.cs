@@ -254,6 +254,8 @@ namespace SolvoTix
         public virtual CMenuBase OpenMenu(int pId, bool pCloseCurrent = true, bool pPlayAnim = true, bool pExecuteImmediately = false)
         {
             CMenuBase menu = GetMenu(pId);
+            // An id that is not registered (GetMenu has logged it) opens nothing and closes nothing.
+            if (menu == null) { return null; }
 
             if (pCloseCurrent)
             {
@@ -279,7 +281,7 @@ namespace SolvoTix
         {
             CMenuBase menu = GetMenu(pId);
 
-            return menu.IsActive;
+            return menu != null && menu.IsActive;
         }
 
         public CMenuBase CloseMenu(int pId, bool pPlayAnim = true, bool pExecuteImmediately = false)

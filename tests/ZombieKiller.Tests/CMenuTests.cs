@@ -109,6 +109,9 @@ namespace ZombieKiller.Tests
 			Assert.True(tmpScene.gunSelect.gameObject.activeSelf);
 			Assert.False(tmpScene.baseMenu.gameObject.activeSelf);
 			Assert.Equal(CMenuBase.EMenuState.Closed, tmpScene.baseMenu.MenuState);
+			Assert.Null(tmpScene.manager.OpenMenu((int)EGameMenuId.MainMenu_Multiplayer));
+			EngineHost.Run(3);
+			Assert.Same(tmpScene.gunSelect, tmpScene.manager.GetActualMenu());
 
 			Escape();
 
