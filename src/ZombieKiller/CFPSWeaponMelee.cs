@@ -42,7 +42,7 @@ namespace ZombieKiller
                         return configWeapon.damage;
                     }
 
-                    return CSingleton<CZombieKiller>.Instance.levelController.GetMapInfoForCurrentMap().meleeShopDamageMultiplier;
+                    return CSingleton<CZombieKiller>.Instance.levelController.GetMapInfoForCurrentMap().meleeShopDamageMultiplier * configWeapon.damage;
                 }
 
                 return configWeapon.damage;

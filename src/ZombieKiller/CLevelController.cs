@@ -37,28 +37,28 @@ namespace ZombieKiller
 
 		#region Private methods
 		/// <summary>
-		/// Damage multipliers of each map: grenade, sniper, the damage of the shop knife and barrel.
+		/// Damage multipliers of each map: grenade, sniper, shop knife and barrel.
 		/// </summary>
 		private void AddMapInfos()
 		{
-			this.AddMapInfo(EMap.Tutorial, 1, 1, 100, 1);
-			this.AddMapInfo(EMap.Church, 1, 1, 100, 1);
-			this.AddMapInfo(EMap.Hospital, 1, 1, 120, 1);
-			this.AddMapInfo(EMap.Forest, 1, 1, 150, 1);
-			this.AddMapInfo(EMap.PoliceStation, 1, 1, 180, 1);
-			this.AddMapInfo(EMap.Underground, 1, 1, 220, 1);
-			this.AddMapInfo(EMap.UndegroundBasecamp, 1, 1, 260, 1);
-			this.AddMapInfo(EMap.UndegroundBasecamp2, 1, 1, 300, 1);
-			this.AddMapInfo(EMap.Street, 1, 1, 340, 1);
-			this.AddMapInfo(EMap.Motel, 1, 1, 380, 1);
-			this.AddMapInfo(EMap.NuclearPowerPlant, 1, 1, 430, 1);
-			this.AddMapInfo(EMap.Ship, 1, 1, 480, 1);
-			this.AddMapInfo(EMap.Quarantine, 1, 1, 540, 1);
-			this.AddMapInfo(EMap.DirtyRound, 1, 1, 100, 1);
-			this.AddMapInfo(EMap.SniperStreetRound, 1, 1, 100, 1);
-			this.AddMapInfo(EMap.ArenaChurch, 1, 1, 100, 1);
-			this.AddMapInfo(EMap.ArenaHospital, 1, 1, 120, 1);
-			this.AddMapInfo(EMap.ArenaStreet, 1, 1, 340, 1);
+			this.AddMapInfo(EMap.Tutorial, 1, 1, 1, 1);
+			this.AddMapInfo(EMap.Church, 1, 1, 1, 1);
+			this.AddMapInfo(EMap.Hospital, 1, 1, 1, 1);
+			this.AddMapInfo(EMap.Forest, 1, 1, 2, 1);
+			this.AddMapInfo(EMap.PoliceStation, 1, 1, 2, 1);
+			this.AddMapInfo(EMap.Underground, 1, 1, 2, 1);
+			this.AddMapInfo(EMap.UndegroundBasecamp, 1, 1, 3, 1);
+			this.AddMapInfo(EMap.UndegroundBasecamp2, 1, 1, 3, 1);
+			this.AddMapInfo(EMap.Street, 1, 1, 3, 1);
+			this.AddMapInfo(EMap.Motel, 1, 1, 4, 1);
+			this.AddMapInfo(EMap.NuclearPowerPlant, 1, 1, 4, 1);
+			this.AddMapInfo(EMap.Ship, 1, 1, 5, 1);
+			this.AddMapInfo(EMap.Quarantine, 1, 1, 5, 1);
+			this.AddMapInfo(EMap.DirtyRound, 1, 1, 1, 1);
+			this.AddMapInfo(EMap.SniperStreetRound, 1, 1, 1, 1);
+			this.AddMapInfo(EMap.ArenaChurch, 1, 1, 1, 1);
+			this.AddMapInfo(EMap.ArenaHospital, 1, 1, 1, 1);
+			this.AddMapInfo(EMap.ArenaStreet, 1, 1, 3, 1);
 		}
 
 		/// <summary>

@@ -226,6 +226,9 @@ namespace ZombieKiller.Tests
 			Assert.Equal(1, tmpController.hud.evaluationController.GetShotsStat());
 			Assert.Equal(1, tmpGame.ShopItemDataManager.GetPlayerShopItemData(EShopItemID.Knife).count);
 			Assert.Equal("1x", Field<Text>(QuickBarButton(tmpController, EShopItemID.Knife), "textNumOfItems").text);
+			// The strike's damage (the raycast that would deal it hits nothing headless): the knife's own damage times the map's multiplier.
+			Assert.Equal(tmpGame.levelController.GetMapInfoForCurrentMap().meleeShopDamageMultiplier * Field<CConfigPlayerWeaponMelee>(tmpKnife, "configWeapon").damage,
+				(int)typeof(CFPSWeaponMelee).GetProperty("WeaponDamage", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(tmpKnife));
 			this.AssertNoException();
 		}
 
