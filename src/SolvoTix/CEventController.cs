@@ -4,7 +4,8 @@
  * and the start time is written back on pause, quit and destroy, so a countdown keeps running
  * across restarts. StartEventTimer resets an expired countdown. It then either hands the remaining
  * time to Timer, or registers a CTimer update event that calls CheckEndOfCountdown until the time
- * runs out. IsRunning and StopEventTimer both depend on the id stored in userActionId.
+ * runs out. IsRunning and StopEventTimer both depend on the id stored in userActionId or on the
+ * pending Timer.
  */
 using System;
 using UnityEngine;
@@ -36,6 +37,9 @@ namespace SolvoTix
  
 		/// <summary>Id uzivatelske akce.</summary>
 		public int userActionId = -1;
+
+		/// <summary>The pending Timer of a countdown started without pInvokeWhenInactive, until it calls back.</summary>
+		private System.Collections.IEnumerator userActionTimer;
  
 		/// <summary>Zda je event inicializovany.</summary>
 		private bool isInited;
@@ -67,7 +71,7 @@ namespace SolvoTix
         {
             get
             {
-                return CSingleton<CTimer>.Instance.ContainsEvent(this.userActionId);
+                return this.userActionTimer != null || CSingleton<CTimer>.Instance.ContainsEvent(this.userActionId);
             }
         }
         #endregion
@@ -146,15 +150,20 @@ namespace SolvoTix
             }
             else
             {
-                // In this branch the callback is scheduled once, after the remaining time, and
-                // userActionId is not changed.
-                this.Timer(new Action(() =>
+                // In this branch the callback is scheduled once, after the remaining time; the
+                // pending Timer is kept so that IsRunning and StopEventTimer can find it. An
+                // expired countdown calls back at once, inside Timer, and leaves nothing pending.
+                var pending = true;
+                var timer = this.Timer(new Action(() =>
                 {
+                    pending = false;
+                    this.userActionTimer = null;
                     if (pUserFunc != null)
                     {
                         pUserFunc();
                     }
                 }), this.GetRemainingTime, false);
+                if (pending) { this.userActionTimer = timer; }
             }
         }
 
@@ -189,6 +198,11 @@ namespace SolvoTix
         public void StopEventTimer()
         {
             CSingleton<CTimer>.Instance.RemoveUpdateEvent(this.userActionId);
+            if (this.userActionTimer != null)
+            {
+                this.StopTimer(this.userActionTimer);
+                this.userActionTimer = null;
+            }
         }
 
         /// <summary>
