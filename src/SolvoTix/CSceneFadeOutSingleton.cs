@@ -26,7 +26,7 @@ namespace SolvoTix
         public EFadeType fadeType;
         public bool      active;
         public float     fadeSpeed = C_DEFAULT_FADE_SPEED;
-        private float    alpha = 1.0f;
+        private float    alpha = 0.0f;
 
         private Texture2D fadeTexture;
         private bool      finalSceneCompleted;
@@ -38,16 +38,16 @@ namespace SolvoTix
 
         private void OnGUI()
         {
-            // At exactly 1 nothing is drawn. Otherwise GUI.color is lerped toward clear by alpha,
-            // so 0 draws the texture in the full GUI.color and 0.25 draws it at three quarters of
-            // that opacity.
-            if (alpha == 1)
+            // At exactly 0 nothing is drawn. Otherwise GUI.color is lerped toward clear by
+            // 1 - alpha, so 1 draws the texture in the full GUI.color and 0.75 draws it at three
+            // quarters of that opacity.
+            if (alpha == 0)
             {
                 return;
             }
             // Set alpha;
 
-            GUI.color = Color.Lerp(GUI.color, Color.clear, alpha);
+            GUI.color = Color.Lerp(GUI.color, Color.clear, 1 - alpha);
 
 
             // Lower GUI.depth draws on top, placing the overlay above the OnGUI output of scripts
@@ -72,14 +72,14 @@ namespace SolvoTix
 
         private void FadeToClear(float pValue)
         {
-            // Lowering alpha makes the overlay more opaque; the clamp keeps alpha in 0..1.
+            // Lowering alpha makes the overlay less visible; the clamp keeps alpha in 0..1.
             alpha -= pValue;
             alpha =  Mathf.Clamp01(alpha);
         }
 
         private void FadeToBlack(float pValue)
         {
-            // Subtracting the negated step raises alpha, making the overlay less visible, clamped
+            // Subtracting the negated step raises alpha, making the overlay more opaque, clamped
             // to 0..1.
             alpha -= -pValue;
             alpha =  Mathf.Clamp01(alpha);
@@ -297,7 +297,7 @@ namespace SolvoTix
             active              = false;
             finalSceneCompleted = false;
             sceneName           = null;
-            alpha               = 1;
+            alpha               = 0;
             chapterProcess      = 0;
         }
     }
