@@ -3,9 +3,9 @@
  * and a callback, and runs through a Timer coroutine handle. Events move between three
  * dictionaries: running events have an active timer, paused events are parked by SetPause, and
  * frozen events are held only while the application is paused. Start times are saved to
- * CPlayerPrefsX under the controller id plus the event id. Real-time events save their start, so
- * time keeps passing while the app is closed. Other events save their remaining delay, so they
- * resume where they stopped.
+ * CPlayerPrefsX under the controller id plus the event id, or only in memory for an event that
+ * does not use the cache. Real-time events save their start, so time keeps passing while the app
+ * is closed. Other events save their remaining delay, so they resume where they stopped.
  */
 using UnityEngine;
 using System;
@@ -72,6 +72,7 @@ namespace SolvoTix
         private Dictionary<int, SEvent> runningEvents = default(Dictionary<int, SEvent>);
         private Dictionary<int, SEvent> pausedEvents = default(Dictionary<int, SEvent>);
         private Dictionary<int, SEvent> frozenEvents = default(Dictionary<int, SEvent>);
+        private Dictionary<int, long> uncachedEventTimes = default(Dictionary<int, long>);
 
         /// <summary>
         /// The dictionaries are created in the constructor, so they exist before any Unity callback
@@ -82,6 +83,7 @@ namespace SolvoTix
             this.runningEvents = new Dictionary<int, SEvent>();
             this.pausedEvents = new Dictionary<int, SEvent>();
             this.frozenEvents = new Dictionary<int, SEvent>();
+            this.uncachedEventTimes = new Dictionary<int, long>();
         }
 
         private void OnApplicationQuit()
@@ -178,6 +180,7 @@ namespace SolvoTix
                 this.runningEvents.Remove(pId);
             }
             else if (!this.pausedEvents.Remove(pId) && !pSilent) Debug.LogWarning("Odpocet k odstraneni nenalezen");
+            this.uncachedEventTimes.Remove(pId);
         }
 
         public void UpdateDuration(int pId, long pDuration, bool pSilent = true)
@@ -203,12 +206,12 @@ namespace SolvoTix
             {
                 // A paused event stores the new duration and shifts any saved remaining delay by
                 // the same amount. Its timer is created when it is unpaused.
-                if (tmpEvent.UseCache && !tmpEvent.CountdownInRealTime)
+                if (!tmpEvent.CountdownInRealTime)
                 {
-                    var savedDelay = CPlayerPrefsX.GetLong(this.GetEventPrefsKey(pId), -1);
+                    var savedDelay = this.GetSavedEventTime(tmpEvent);
                     if (savedDelay >= 0)
                     {
-                        CPlayerPrefsX.SetLong(this.GetEventPrefsKey(pId), Math.Max(0L, savedDelay + pDuration - tmpEvent.Duration));
+                        this.SetSavedEventTime(tmpEvent, Math.Max(0L, savedDelay + pDuration - tmpEvent.Duration));
                     }
                 }
                 tmpEvent.Duration = pDuration;
@@ -394,20 +397,16 @@ namespace SolvoTix
         /// </summary>
         private void SaveEventTime(SEvent pEvent)
         {
-            // Events created with pUseCache false are never persisted.
-            if (!pEvent.UseCache)
-            {
-                return;
-            }
+            // Events created with pUseCache false are never persisted: their time is kept in memory.
             if (pEvent.CountdownInRealTime)
             {
                 // Save when countdown starts
-                CPlayerPrefsX.SetLong(this.GetEventPrefsKey(pEvent.Id), pEvent.StartTimeTimestamp);
+                this.SetSavedEventTime(pEvent, pEvent.StartTimeTimestamp);
             }
             else
             {
                 // Save counted time to track remaining time
-                CPlayerPrefsX.SetLong(this.GetEventPrefsKey(pEvent.Id), this.GetDelayFromNow(pEvent.EndTimeTimestamp));
+                this.SetSavedEventTime(pEvent, this.GetDelayFromNow(pEvent.EndTimeTimestamp));
             }
         }
 
@@ -416,14 +415,10 @@ namespace SolvoTix
         /// </summary>
         private void LoadEventTime(ref SEvent pEvent)
         {
-            if (!pEvent.UseCache)
-            {
-                return;
-            }
             if (pEvent.CountdownInRealTime)
             {
                 // Load when countdown starts
-                var savedStartTime = CPlayerPrefsX.GetLong(this.GetEventPrefsKey(pEvent.Id), -1);
+                var savedStartTime = this.GetSavedEventTime(pEvent);
                 if (savedStartTime >= 0)
                 {
                     pEvent.StartTimeTimestamp = savedStartTime;
@@ -432,7 +427,7 @@ namespace SolvoTix
             else
             {
                 // Load remaining time to track remaining time
-                var savedDelayFromUnixTime = CPlayerPrefsX.GetLong(this.GetEventPrefsKey(pEvent.Id), -1);
+                var savedDelayFromUnixTime = this.GetSavedEventTime(pEvent);
                 if (savedDelayFromUnixTime >= 0)
                 {
                     // Rebuilds the start so that the saved delay remains. For example, with a
@@ -491,6 +486,32 @@ namespace SolvoTix
                 return delay > 0 ? delay : 0;
             }
             return delay;
+        }
+
+        /// <summary>
+        /// The time saved for an event, from prefs or, for an event that does not use the cache,
+        /// from memory; -1 when none is saved.
+        /// </summary>
+        private long GetSavedEventTime(SEvent pEvent)
+        {
+            long savedTime;
+            if (pEvent.UseCache)
+            {
+                return CPlayerPrefsX.GetLong(this.GetEventPrefsKey(pEvent.Id), -1);
+            }
+            return this.uncachedEventTimes.TryGetValue(pEvent.Id, out savedTime) ? savedTime : -1;
+        }
+
+        private void SetSavedEventTime(SEvent pEvent, long pTime)
+        {
+            if (pEvent.UseCache)
+            {
+                CPlayerPrefsX.SetLong(this.GetEventPrefsKey(pEvent.Id), pTime);
+            }
+            else
+            {
+                this.uncachedEventTimes[pEvent.Id] = pTime;
+            }
         }
 
         private string GetEventPrefsKey(int pId)
